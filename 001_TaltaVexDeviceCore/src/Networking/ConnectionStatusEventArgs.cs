@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace TaltaVex.Device.Core.Networking
+{
+    /// <summary>
+    /// Carries the new connection state to ConnectionStatusChanged handlers.
+    /// </summary>
+    public class ConnectionStatusEventArgs : EventArgs
+    {
+        public bool IsOnline { private set; get; }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ConnectionStatusEventArgs(bool isOnline)
+        {
+            IsOnline = isOnline;
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+
+namespace TaltaVex.Device.Core.Networking
+{
+    /// <summary>
+    /// RESTClient for communicating against the Webserver.
+    /// </summary>
+    public interface IRestClient
+    {
+        /// <summary>
+        /// Gets entity with the specified URl.
+        /// </summary>
+        /// <typeparam name="T">Entity type.</typeparam>
+        /// <param name="url">The URl to call.</param>
+        /// <returns>A <see cref="Task"/>.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<T> GetAsync<T>(string url);
+
+        /// <summary>
+        /// Post async with no return.
+        /// </summary>
+        /// <param name="url">Url to call.</param>
+        /// <param name="content">Content to send.</param>
+        /// <returns>A <see cref="Task"/>.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task PostAsync(string url, object content);
+
+        /// <summary>
+        /// Post async with response.
+        /// </summary>
+        /// <param name="url">Url to call.</param>
+        /// <param name="content">Content to send.</param>
+        /// <returns>A <see cref="Task"/> with response type.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<T> PostAsync<T>(string url, object content);
+
+        /// <summary>
+        /// Delete async.
+        /// </summary>
+        /// <param name="url">Url to call.</param>
+        /// <returns>A <see cref="Task"/>.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task DeleteAsync(string url);
+    }
+}

@@ -1,0 +1,52 @@
+using TaltaVex.Device.Core.Caching;
+using TaltaVex.Device.Core.Model;
+using Xamarin.Forms;
+using TaltaVex.Device.Entities;
+using System.Runtime.CompilerServices;
+
+namespace TaltaVex.Device.Core.Repositories
+{
+    public class CachedCategoryRepository
+    {
+        private readonly ICategoryRepository _categoryRepository;
+
+        /// <summary>
+        /// The key is "categoriesCache" despite the constant's name, so it does not collide with
+        /// the sales-channel cache key.
+        /// </summary>
+        private const string STORES_KEY = "categoriesCache";
+
+
+
+        private readonly Device.IDevice _device;
+
+        private readonly ICacheProvider _cacheService;
+
+        private CategoryCacheItem _categoryCacheItem;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CachedCategoryRepository(ICategoryRepository categoryRepository, ICacheProvider cacheProvider, Device.IDevice device)
+        {
+            _categoryRepository = categoryRepository;
+            _cacheService = cacheProvider;
+            _device = device;
+            // The cached item is loaded once at construction and may be null if nothing was stored
+            // under the key.
+            _categoryCacheItem = _cacheService.GetCachedObjectForKey<CategoryCacheItem>(STORES_KEY);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Invalidate()
+        {
+        }
+
+        /// <summary>
+        /// Writes the current in-memory item back under the same key, replacing the stored copy.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void StoreCacheObject()
+        {
+            _cacheService.StoreObject(STORES_KEY, _categoryCacheItem);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using TaltaVex.Device.Core.DependencyInjection;
+using TaltaVex.Device.Core.Networking;
+using TaltaVex.Device.Core.Storage;
+using TaltaVex.Device.Entities;
+using Plugin.DeviceInfo;
+using XLabs.Serialization;
+
+namespace TaltaVex.Device.Core.Repositories
+{
+    /// <summary>
+    /// Campaigns are fetched per language and each image reference is replaced by the downloaded
+    /// image.
+    /// </summary>
+    public class CampaignRepository : ICampaignRepository
+    {
+        private IRestClient _restClient;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CampaignRepository(IRestClient restClient)
+        {
+            _restClient = restClient;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<List<Campaign>> GetCampaignsForLanguage(string languageId)
+        {
+            // The language id is sent in the request's version field.
+            var campaignRequest = new CampaignLanguageRequest { version = languageId };
+            var responseCampaign = await _restClient.SendPostRequest<CampaignLanguageRequest, CampaignContent>(campaignRequest);
+            
+            var campaigns = responseCampaign.campaigns;
+            // Images are downloaded one after another, also for campaigns that the language filter
+            // below then drops.
+            foreach (var campaign in campaigns)
+            {
+                campaign.image = await _restClient.DownloadImage(campaign.image);
+            }
+            // Filtering happens client-side, so the server may return campaigns for other
+            // languages too.
+            return campaigns.Where(c=>c.languageid == languageId).ToList();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using TaltaVex.Device.Entities;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+
+namespace TaltaVex.Device.Core.Repositories
+{
+    /// <summary>
+    /// Repository for app version.
+    /// </summary>
+    public interface IAppVersionRepository
+    {
+        /// <summary>
+        /// Get updated info for app version.
+        /// </summary>
+        /// <param name="version">Version.</param>
+        /// <returns>A <see cref="Task{AppVersionResult}"/> of <see cref="AppVersionResult"/> .</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<AppVersionResult> GetUpdateInfoAsync(AppVersion version);
+    }
+}

@@ -1,0 +1,21 @@
+using TaltaVex.Device.Entities.Store;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+
+
+namespace TaltaVex.Device.Core.Repositories
+{
+    /// <summary>
+    /// Agent for handling API with stock.
+    /// </summary>
+    public interface ISalesChannelRepository
+    {
+        /// <summary>
+        /// Get all from DB, nothing but the full list with languages.
+        /// </summary>
+        /// <returns>A <see cref="IEnumerable{T}"/> of <see cref="SalesChannel"/>.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<IEnumerable<SalesChannel>> GetAllAsync(string languageId);
+    }   
+}

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using TaltaVex.Device.Core.DependencyInjection;
+using TaltaVex.Device.Core.Networking;
+using TaltaVex.Device.Core.Storage;
+using TaltaVex.Device.Entities;
+using TaltaVex.Device.Entities.Settings;
+using XLabs.Serialization;
+
+namespace TaltaVex.Device.Core.Repositories
+{
+    /// <summary>
+    /// Keeps at most one loyalty member on the device, stored as a one-item list under
+    /// LoyaltyMember.StorageKey, and mirrors its VAT receipt preference to the server.
+    /// </summary>
+    public class LoyaltyMemberRepository : ILoyaltyMemberRepository
+    {
+        private readonly IStorage _storage;
+        private readonly IRestClient _restClient;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public LoyaltyMemberRepository(Storage<StorageItem> storage, IRestClient restClient)
+        {
+            _storage = storage;
+            _restClient = restClient;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<bool> DeleteAsync()
+        {
+            // Local data is cleared before the VAT call, so the card number sent there is "0"
+            // rather than the removed member's number.
+            var res1 = await _storage.InvalidateAsync(LoyaltyMember.StorageKey);
+            var vatres = await SendVatSettings(false);
+            // Both steps always run; true only if local invalidation and the server call both
+            // succeeded.
+            return res1 && vatres;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<List<LoyaltyMember>> ReadAsync()
+        {
+            var member = await _storage.GetAsync<List<LoyaltyMember>>(LoyaltyMember.StorageKey);
+            return member;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<LoyaltyMemberAddState> SaveAsync(LoyaltyMember member)
+        {
+            // Saving replaces any existing member, so the list never holds more than one entry; a
+            // failed delete aborts before anything is written.
+            var deleted = await DeleteAsync();
+            if (!deleted)
+            {
+                return LoyaltyMemberAddState.Error;
+            }
+
+            var list = new List<LoyaltyMember>{member};
+            await _storage.SaveAsync(LoyaltyMember.StorageKey, list);
+
+            // Success means only that a non-null list could be read back, not that it equals the
+            // member just saved.
+            var stored = await ReadAsync();
+            if (stored != null)
+            {
+                return LoyaltyMemberAddState.Success;
+            }
+
+            return LoyaltyMemberAddState.Error;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<LoyaltyMemberStatusCode> FetchLoyaltyMember(string cardnumber, string zipcode)
+        {
+            var request = new SendLoyaltyMemberRequest {cardnumber = cardnumber, zipcode = zipcode};
+            var response = await _restClient.SendPostRequest<SendLoyaltyMemberRequest, LoyaltyMemberResponseMessage>(request);
+            // The response is used without a null check; the member may itself be null and is
+            // still stored as the single list entry.
+            var statuscode = response.SelectedStatusCode;
+            LoyaltyMember member = response.SelectedLoyaltyMember;
+            // The status code is returned whether or not the old member could be deleted and the
+            // new one saved.
+            bool deleted = await this.DeleteAsync();
+            if (deleted)
+            {
+                var list = new List<LoyaltyMember>{member};
+                await _storage.SaveAsync(LoyaltyMember.StorageKey, list);
+            }
+
+            return statuscode;
+
+        }
+
+        public async Task<bool> RemoveLoyaltyMember(string cardnumber)
+        {
+            var members = await this.ReadAsync();
+            if (members == null)
+            {
+                return false;
+            }
+            // Any match triggers DeleteAsync, which wipes the whole stored list and resets VAT on
+            // the server; the delete result is not reported.
+            var member = members.FirstOrDefault(m => m.cardnumber == cardnumber);
+            if (member != null)
+            {
+                await this.DeleteAsync();
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<bool> SendVatSettings(bool value)
+        {
+            // Every VAT request targets the stored card; with no member stored the card number is
+            // "0".
+            var request = new SendVatSettingsRequest
+            {
+                cardnumber = await GetCardNumber(),
+                vatbreakdown = value
+            };
+            var response = await _restClient.SendPostRequest<SendVatSettingsRequest, VatSettingItem>(request);
+
+            // A non-null response counts as success; the returned item's content is not checked.
+            return response != null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<bool> SendVatSettings()
+        {
+            var request = new SendVatSettingsRequest
+            {
+                cardnumber = await GetCardNumber(),
+                vatbreakdown = true
+            };
+            var response = await _restClient.SendPostRequest<SendVatSettingsRequest, VatSettingItem>(request);
+            
+            return response != null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<bool> RemoveVatSetting()
+        {
+            var request = new SendVatSettingsRequest
+            {
+                cardnumber = await GetCardNumber(),
+                vatbreakdown = false
+            };
+
+            var response = await _restClient.SendPostRequest<SendVatSettingsRequest, VatSettingItem>(request);
+            return response != null;
+        }
+
+        private async Task<string> GetCardNumber()
+        {
+            var members = await ReadAsync();
+            if (members != null)
+            {
+                // First() throws on an empty stored list; only a null list falls back to "0".
+                return members.First().cardnumber;
+            }
+            return "0";
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Net.Http;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using TaltaVex.Device.Core.DependencyInjection;
+
+namespace TaltaVex.Device.Core.Repositories
+{
+    /// <summary>
+    /// Downloads PDF files as raw bytes over one HttpClient kept for the repository's lifetime.
+    /// </summary>
+    public class PdfRepository : IPdfRepository
+    {
+        private HttpClient client;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PdfRepository()
+        {
+            client = new HttpClient();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<byte[]> GetPdf(string url)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, url);
+
+            // The HTTP status is not checked, so an error response's body comes back as the
+            // result.
+            var response = await client.SendAsync(request);
+            var result = await response.Content.ReadAsByteArrayAsync();
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using TaltaVex.Device.Core.Networking;
+using TaltaVex.Device.Entities.Store;
+
+namespace TaltaVex.Device.Core.Repositories
+{
+    public class SalesChannelRepository : ISalesChannelRepository
+    {
+        IRestClient _restClient;
+
+        /// <summary>
+        /// The client is stored without a check, so a null one fails only when later used.
+        /// </summary>
+        public SalesChannelRepository(IRestClient restClient)
+        {
+            _restClient = restClient;
+        }
+    }
+}

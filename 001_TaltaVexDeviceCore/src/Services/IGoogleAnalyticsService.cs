@@ -1,0 +1,44 @@
+using System.Runtime.CompilerServices;
+using TaltaVex.Device.Core.Services.GoogleAnalytics;
+
+namespace TaltaVex.Device.Core.Services
+{
+    /// <summary>
+    /// GoogleAnalyticsService class to track activity.
+    /// </summary>
+    public interface IGoogleAnalyticsService
+    {
+        /// <summary>
+        /// Method that tracks a page by name.
+        /// </summary>
+        /// <param name="pageNameToTrack">Specified name for the page to track.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void TrackPage(string pageNameToTrack);
+
+        /// <summary>
+        /// Method that tracks an event.
+        /// </summary>
+        /// <param name="eventCategory">Category of the event.</param>
+        /// <param name="eventToTrack">The event to track.</param>
+        /// <param name="label">Optional label.</param>
+        /// <param name="value">Optional value.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void TrackEvent(GAEventCategory eventCategory, string eventToTrack, string label = null, long? value = null);
+            
+        /// <summary>
+        /// Method that tracks exception.
+        /// </summary>
+        /// <param name="exceptionMessageToTrack">The exception message to track.</param>
+        /// <param name="isFatalException">Was it a fatal exception.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]  
+        void TrackException(string exceptionMessageToTrack, bool isFatalException);
+
+        /// <summary>
+        /// Tracks a timing measurement with value under the given category. Unlike TrackEvent, the
+        /// category is a plain string, not a GAEventCategory. Name and label are optional and
+        /// default to null.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void Timing(string category, long value, string name = null, string label = null);
+    }
+}

@@ -1,0 +1,46 @@
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+
+namespace TaltaVex.Device.Core.Storage
+{
+    /// <summary>
+    /// Interface for storage
+    /// </summary>
+    public interface IStorage
+    {
+        /// <summary>
+        /// Method to store async.
+        /// </summary>
+        /// <param name="key">Key to save under.</param>
+        /// <param name="value">Value to save.</param>
+        /// <returns>A <see cref="Task"/>.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task SetAsync(string key, object value);
+
+        /// <summary>
+        /// Method to retreive from store.
+        /// </summary>
+        /// <typeparam name="T">Genetic type.</typeparam>
+        /// <param name="key">Key to get.</param>
+        /// <param name="defaultValue">Optional default value.</param>
+        /// <returns>A <see cref="Task{T}"/>.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<T> GetAsync<T>(string key, T defaultValue = default(T));
+
+        /// <summary>
+        /// Method to check if it contains a key.
+        /// </summary>
+        /// <param name="key">Key to check if contains in store.</param>
+        /// <returns>A <see cref="Task"/>.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<bool> ContainsAsync(string key);
+
+        /// <summary>
+        /// Method to remove from store.
+        /// </summary>
+        /// <param name="key">Key to delete from store.</param>
+        /// <returns>A <see cref="Task"/>.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task RemoveAsync(string key);
+    }
+}

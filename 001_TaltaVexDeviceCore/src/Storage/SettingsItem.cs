@@ -1,0 +1,32 @@
+using SQLite.Net.Attributes;
+using System.Runtime.CompilerServices;
+
+namespace TaltaVex.Device.Core.Storage
+{
+    /// <summary>
+    /// Key/value row for settings, where the primary key makes each key unique in its table.
+    /// </summary>
+    public class SettingsItem : IStorageItem
+    {
+        private string _key;
+
+        private byte[] _value;
+
+        /// <summary>
+        /// Marked PrimaryKey, so inserting a second row with an existing key conflicts instead of
+        /// adding a duplicate.
+        /// </summary>
+        [PrimaryKey]
+        public string Key
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { _key = value; }
+        }
+
+        public byte[] Value
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { _value = value; }
+        }
+    }
+}

@@ -1,0 +1,149 @@
+using Autofac;
+using AutoMapper;
+using TaltaVex.Device.Core;
+using TaltaVex.Device.Core.Device;
+using TaltaVex.Device.Core.Logging;
+using TaltaVex.Device.Core.Message;
+using TaltaVex.Device.Core.Networking;
+using TaltaVex.Device.Core.Repositories;
+using TaltaVex.Device.Core.Routing;
+using TaltaVex.Device.Core.Search;
+using TaltaVex.Device.Core.Service;
+using TaltaVex.Device.Core.Storage;
+using TaltaVex.Device.Core.Sync;
+using TaltaVex.Device.Core.Threading;
+using TaltaVex.Device.Entities;
+using TaltaVex.Device.Extensions;
+using TaltaVex.Device.Factories;
+using TaltaVex.Device.Messaging;
+using TaltaVex.Device.Resources;
+using TaltaVex.Device.Views;
+using Plugin.Connectivity.Abstractions;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using Xamarin;
+using Xamarin.Forms;
+
+namespace TaltaVex.Device
+{
+    using Model;
+    using Toasts.Forms.Plugin.Abstractions;
+    using ViewModel;
+    public partial class App : Application
+    {
+        private ILocaleSetter _localeHelper;
+        
+
+        public static bool IsNetworkRechable
+        {
+            set;
+            get;
+        }
+
+        public static App Current
+        {
+            set;
+            get;
+        }
+
+        public App()
+        {
+        }
+
+        public void Init()
+        {
+            Current = this;
+
+            _localeHelper = AppContainer.Container.Resolve<ILocaleSetter>();
+
+            var currLocale = _localeHelper.GetCurrentLocale();
+            if(currLocale == null || currLocale.LanguageCode == null || currLocale.CountryCode == null)
+                _localeHelper.SetLocale(new Locale(c.Common.App.Locale.Language, c.Common.App.Locale.Country), true, false);
+
+            BaseViewModel.OnAppException += OnAppExceptionOccurred;
+
+            var app = AppContainer.Container.Resolve<IApplication>();
+#if DEBUG
+            app.Configurations["env"] = "test";
+#else
+			app.Configurations["env"] = "";
+#endif
+            app.Configurations["applicationVersion"] = TaltaVex.Device.Core.PlatformSpecific.GetVersion();
+
+            var restClient = AppContainer.Container.Resolve<IRestClient>();
+            restClient.ConnectionStatusChanged += RestClient_ConnectionStatusChanged;
+
+            // Mapping
+            Mapper.CreateMap<Product, Product>()
+                .ForMember(opt => opt.IsInWishlist, (opt) => opt.Ignore());
+
+            this.MainPage = new BaseAppPage();
+        }
+
+
+        public async void SetPosition() 
+        {
+            var device = AppContainer.Container.Resolve<IDevice>();
+
+            if (await device.GetPositionAsync(1000, TimeSpan.FromMilliseconds(1000)) == null)
+            {
+                await Task.Delay(15000);
+                if (await device.GetPositionAsync(1000, TimeSpan.FromMilliseconds(15000)) == null)
+                {
+                    await Task.Delay(30000);
+
+                    await device.GetPositionAsync(1000, TimeSpan.FromMilliseconds(30000));
+                }
+            }
+        }
+
+
+        void OnAppExceptionOccurred(BaseViewModel viewModel, Exception exception)
+        {
+        }
+
+        private void RestClient_ConnectionStatusChanged(object sender, ConnectionStatusEventArgs e)
+        {
+            Insight.Info("RestClient_ConnectionStatusChanged");
+            Insight.Info("RestClient_ConnectionStatusChanged.IsConnected =" + e.IsConnected);
+            IsNetworkRechable = e.IsConnected;
+
+            if (e.IsConnected == true)
+            {
+                var sync = AppContainer.Container.Resolve<ISync>();
+                if (!sync.IsActive)
+                    sync.StartSync();
+            }
+        }
+
+        protected override async void OnSleep()
+        {
+            await Task.Delay(0);
+        }
+
+        protected override async void OnResume()
+        {
+                var consumer = AppContainer.Container.Resolve<IMessageConsumer>();
+                var depService = AppContainer.Container.Resolve<IDependencyService>();
+
+                // Initialize dates in the stock and sales dependency service for the day
+                depService.Register<DateTime>("StockDependency", DateTime.Now.Date);
+                depService.Register<DateTime>("SalesDependency", DateTime.Now.Date);
+
+            await consumer.ProcessMessages();
+
+            if (AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result != null)
+            {
+                Locale chosenLocale = AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result;
+                AppContainer.Container.Resolve<ILocalizationService>().SetLocalization(chosenLocale.LanguageCode, chosenLocale.CountryCode);
+                Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.LanguageCode + "-" + AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.CountryCode);
+                Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.LanguageCode + "-" + AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.CountryCode);
+                AppResources.Culture = new System.Globalization.CultureInfo(AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.LanguageCode + "-" + AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.CountryCode);
+            
+            }
+            var scheduler = AppContainer.Container.Resolve<ISync>();
+            await scheduler.StartSync();
+        }
+	}
+}

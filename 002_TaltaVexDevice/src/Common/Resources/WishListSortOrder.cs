@@ -1,0 +1,14 @@
+namespace TaltaVex.Device.Common.Resources
+{
+	/// <summary>
+	/// Values follow declaration order, so inserting a member renumbers those after it.
+	/// </summary>
+	public enum WishListSortOrder
+	{
+		Price,
+		Name,
+		Id,
+		Shelv,
+		Picked
+	}
+}

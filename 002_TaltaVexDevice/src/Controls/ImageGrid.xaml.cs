@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TaltaVex.Device.Helpers;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace TaltaVex.Device.Controls
+{
+    public partial class ImageGrid : Grid
+    {
+        public ImageGrid()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Column count comes from masterLayout's current width. Definitions are appended to this
+        /// grid on every call and are never cleared.
+        /// </summary>
+        public void ChangeImages(List<String> images)
+        {
+            int width = 200;
+            int columnWidth = 220;
+            int rowHeight = 170;
+            int currentRow, currentColumn;
+
+            float columnDefs = (float)masterLayout.Width;
+            // Before the first layout, Width is -1, so this yields 0 and the check below forces
+            // one column. A width of 700 gives 3 columns of 220.
+            int columns = (int)(columnDefs / columnWidth);
+
+            if (columns == 0)
+                columns = 1;
+
+            // For example, 7 images in 3 columns give 7 / 3 + 1 = 3 rows.
+            int rows = (int)(images.Count / columns) + 1;
+
+            for (int i = 0; i < columns; i++)
+            {
+                ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(columnWidth) });
+            }
+
+            for (int i = 0; i < rows; i++)
+            {
+                RowDefinitions.Add(new RowDefinition() { Height = new GridLength(rowHeight) });
+            }
+
+            masterLayout.Children.Clear();
+
+            currentRow = currentColumn = 0;
+            foreach (String image in images)
+            {
+                Image imageView = new CachedImage();
+                imageView.Source = image;
+                imageView.WidthRequest = width;
+                // Height uses the width, so each image requests 200 x 200, cropped by AspectFill.
+                imageView.HeightRequest = width;
+                imageView.Aspect = Aspect.AspectFill;
+
+                masterLayout.Children.Add(imageView, currentColumn, currentRow);
+
+                currentColumn++;
+                // Wrapping follows ColumnDefinitions.Count, which counts every definition added to
+                // this grid so far.
+                if(currentColumn >= ColumnDefinitions.Count)
+                {
+                    currentRow++;
+                    currentColumn = 0;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace TaltaVex.Device.Controls
+{
+	[XamlCompilation (XamlCompilationOptions.Compile)]
+	public partial class MainViewContent : ContentView
+	{
+		public MainViewContent ()
+		{
+			InitializeComponent ();
+		}
+
+
+	    /// <summary>
+	    /// Call this after BindingContext is a MainPageViewModel, because any other context makes
+	    /// the cast throw. Each call subscribes the handler again.
+	    /// </summary>
+	    public void Initialize()
+	    {
+	        var mainPageViewModel = (MainPageViewModel)BindingContext;
+	        mainPageViewModel.ShortSearchStringEvent += ViewModel_ShortSearchStringEvent;
+	    }
+
+
+
+	    private void ViewModel_ShortSearchStringEvent(object sender, EventArgs e)
+	    {
+	    }
+
+	    void Menu_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+		{
+		}
+        public async void OnSearchSelected(object sender, SelectedItemChangedEventArgs e)
+        {
+            if (e == null) return;
+            var product = (Product)e.SelectedItem;
+        }
+	}
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace TaltaVex.Device.Controls
+{
+	/// <summary>
+	/// Adds nothing to ListView; its own type lets styles or renderers select it.
+	/// </summary>
+	public class MenuListView : ListView
+	{
+        public MenuListView ()
+		{
+		}
+	}
+}

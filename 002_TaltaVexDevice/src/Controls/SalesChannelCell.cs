@@ -1,0 +1,170 @@
+using TaltaVex.Device.Entities;
+using TaltaVex.Device.Localization;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.Services;
+using TaltaVex.Device.ViewModel;
+using Xamarin.Forms;
+using Toasts.Forms.Plugin.Abstractions;
+
+namespace TaltaVex.Device.Controls
+{
+    /// <summary>
+    /// Builds one tappable grid for each entry in the bound SalesChannelSelectorViewModel's Source.
+    /// A tap selects that entry's channel Id.
+    /// </summary>
+    public class SalesChannelCell : ViewCell
+    {
+        public static readonly BindableProperty SalesChannelIdProperty =
+            BindableProperty.Create(nameof(SalesChannelId), typeof(int), typeof(SalesChannelCell), default(int));
+
+        public int SalesChannelId
+        {
+            set
+            {
+                SetValue(SalesChannelIdProperty, value);
+            }
+        }
+
+        public SalesChannelCell()
+        {
+        }
+
+        /// <summary>
+        /// Runs for each non-null binding context. The context must be a
+        /// SalesChannelSelectorViewModel, otherwise channelSelectorVM is null and reading Source
+        /// throws.
+        /// </summary>
+        protected override void OnBindingContextChanged()
+        {
+            if (BindingContext != null)
+            {
+                var channelSelectorVM = BindingContext as SalesChannelSelectorViewModel;
+
+
+                for (int i = 0; i < channelSelectorVM.Source.Count; ++i)
+                {
+                    // The tap handler captures this copy, not i. A for-loop variable is shared, so
+                    // a captured i would read Source.Count on every tap and index past the end.
+                    var index = i;
+
+                    // Row 2 is a fixed 81 units. Rows 0, 1 and 3 split the remaining height
+                    // 44:70:50. Columns are 30 fixed, star, and 69 fixed.
+                    Grid informationGrid = new Grid()
+                    {
+                        RowDefinitions =
+                    {
+                        new RowDefinition {Height=new GridLength(44, GridUnitType.Star)},
+                        new RowDefinition {Height=new GridLength(70, GridUnitType.Star)},
+                        new RowDefinition {Height=new GridLength(81, GridUnitType.Absolute)},
+                        new RowDefinition {Height=new GridLength(50, GridUnitType.Star)}
+                    },
+                        ColumnDefinitions =
+                    {
+                        new ColumnDefinition {Width=new GridLength(30, GridUnitType.Absolute)},
+                        new ColumnDefinition {Width=new GridLength(119, GridUnitType.Star)},
+                        new ColumnDefinition {Width=new GridLength(69, GridUnitType.Absolute)}
+
+                    }
+
+                    };
+
+                    StackLayout stack = new StackLayout();
+                    stack.Margin = new Thickness(0);
+                    stack.Padding = new Thickness(0);
+                    stack.Spacing = 0;
+                    stack.HorizontalOptions = LayoutOptions.FillAndExpand;
+                    stack.VerticalOptions = LayoutOptions.FillAndExpand;
+
+                    Label label = new Label()
+                    {
+                        VerticalTextAlignment = TextAlignment.Center,
+                        HorizontalTextAlignment = TextAlignment.Center,
+                        TextColor = Color.FromHex("#44278C"),
+                        FontSize = 10,
+                        FontAttributes = FontAttributes.Bold,
+                        Margin = new Thickness(8),
+                        Text = channelSelectorVM.Source[i].ChannelName,
+                        HorizontalOptions = LayoutOptions.EndAndExpand
+                    };
+
+                    // The channel name sits in row 0 and spans columns 1 and 2.
+                    informationGrid.Children.Add(label, 1, 0);
+                    Grid.SetColumnSpan(label, 2);
+
+
+                    var address = channelSelectorVM.Source[i].Address;
+
+                    // Without an address, fixed street and city texts are shown. The "" + prefix
+                    // turns a null Street1 or City into an empty string.
+                    var streetName = address != null ? "" + address.Street1 : "Exempelvägen 1";
+                    var city = address != null ? "" + address.City : "Exempelstad";
+
+                    var description = new Label()
+                    {
+                        Margin = new Thickness(7, 0, 0, 0),
+                        VerticalTextAlignment = TextAlignment.Start,
+                        HorizontalTextAlignment = TextAlignment.Start,
+                        VerticalOptions = LayoutOptions.FillAndExpand,
+                        TextColor = Color.FromHex("#585858"),
+                        FontSize = 9,
+                        FontFamily = "OpenSans-extrabold",
+                        Text = streetName + "\r\n" + city
+
+
+                    };
+
+                    // The street and city description spans all three columns of row 1. Row 2 gets
+                    // no child and only reserves its height.
+                    informationGrid.Children.Add(description, 0, 1);
+                    Grid.SetColumnSpan(description, 3);
+
+                    var dist = new Image()
+                    {
+                        
+                        VerticalOptions = LayoutOptions.CenterAndExpand,
+                        HorizontalOptions = LayoutOptions.CenterAndExpand,
+                        Source = "Pin_Ikon2.png"
+                    };
+
+                    informationGrid.Children.Add(dist, 0, 3);
+                    Grid.SetColumnSpan(dist, 1);
+
+                    // The distance text is fixed and is not computed from the channel.
+                    var distance = new Label()
+                    {
+                        Margin = new Thickness(7),
+                        VerticalTextAlignment = TextAlignment.Start,
+                        HorizontalTextAlignment = TextAlignment.Start,
+                        VerticalOptions = LayoutOptions.EndAndExpand,
+                        TextColor = Color.FromHex("#585858"),
+                        FontSize = 9,
+                        FontFamily = "OpenSans-extrabold",
+                        Text = "aaa km away"
+                    };
+
+                    informationGrid.Children.Add(distance, 1, 3);
+                    Grid.SetColumnSpan(distance, 1);
+
+                    stack.Children.Add(informationGrid);
+
+
+                    // Only the grid carries the tap recognizer. A tap stores the chosen Id first,
+                    // then calls Logger_SelectChannel.
+                    TapGestureRecognizer recognizer = new TapGestureRecognizer();
+                    recognizer.Tapped += (sender, args) =>
+                    {
+                        channelSelectorVM.SelectedChannelId = channelSelectorVM.Source[index].Id;
+
+
+                        channelSelectorVM.Logger_SelectChannel();
+
+                    };
+                    informationGrid.GestureRecognizers.Add(recognizer);
+
+
+                }
+
+            }
+        }
+    }
+}

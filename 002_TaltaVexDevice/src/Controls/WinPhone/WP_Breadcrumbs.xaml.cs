@@ -1,0 +1,130 @@
+using TaltaVex.Device.Entities;
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace TaltaVex.Device.Controls.WinPhone
+{
+    public partial class WP_Breadcrumbs : ContentView
+    {
+        public WP_Breadcrumbs()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The default is 0, so a bound 0 at start raises no change and keeps the XAML state.
+        /// </summary>
+        public static BindableProperty CategoryIdProperty = BindableProperty.Create("CategoryId", typeof(int), typeof(WP_Breadcrumbs), 0, BindingMode.Default, null, (bindable, oldValue, newValue) =>
+        {
+            ((WP_Breadcrumbs)bindable).UpdateCategories((int)newValue);
+        });
+
+        public int CategoryId { set { SetValue(CategoryIdProperty, value); } }
+
+        /// <summary>
+        /// Same three-level layout as Breadcrumbs, but lookups go through CategoryDto.GetByIdAsync
+        /// without the current user. Id 0 hides everything and clears all texts.
+        /// </summary>
+        private async void UpdateCategories(int categoryId)
+        {
+            Label0.IsVisible = false;
+            Label1.IsVisible = false;
+            Label2.IsVisible = false;
+            Arrow1.IsVisible = false;
+            Arrow2.IsVisible = false;
+            String label0Text = String.Empty;
+            String label1Text = String.Empty;
+            String label2Text = String.Empty;
+
+            if (categoryId != 0)
+            {
+                CategoryDto category = await CategoryDto.GetByIdAsync(categoryId);
+                // A SuperCategoryId of 0 marks a top-level category. Each further level costs one
+                // more lookup.
+                if (category.SuperCategoryId != 0)
+                {
+                    CategoryDto superCategory = await CategoryDto.GetByIdAsync((int)category.SuperCategoryId);
+                    if (superCategory.SuperCategoryId != 0)
+                    {
+                        label0Text = (await CategoryDto.GetByIdAsync((int)superCategory.SuperCategoryId)).Name;
+                        Label0.IsVisible = true;
+                        Arrow1.IsVisible = true;
+                    }
+                    label1Text = superCategory.Name;
+                    Label1.IsVisible = true;
+                    label2Text = category.Name;
+                    Label2.IsVisible = true;
+                    Arrow2.IsVisible = true;
+                }
+                else
+                {
+                    // A top-level category appears in Label1 only, with Arrow1 shown.
+                    label1Text = category.Name;
+                    Label1.IsVisible = true;
+                    Arrow1.IsVisible = true;
+                }
+            }
+
+
+            // Visibility is set directly after the awaits. Texts are set on the main thread.
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
+            {
+                Label0.Text = label0Text;
+                Label1.Text = label1Text;
+                Label2.Text = label2Text;
+            });
+
+        }
+
+        /// <summary>
+        /// CommandParameter must hold an integer string, or Int32.Parse throws.
+        /// </summary>
+        public void Label0Tapped(object sender, TappedEventArgs e)
+        {
+            PerformSearch(Int32.Parse((String)Label0.CommandParameter), Label0.Text);
+        }
+
+        public void Label1Tapped(object sender, TappedEventArgs e)
+        {
+            PerformSearch(Int32.Parse((String)Label1.CommandParameter), Label1.Text);
+        }
+
+        public void Label2Tapped(object sender, TappedEventArgs e)
+        {
+            PerformSearch(Int32.Parse((String)Label2.CommandParameter), Label2.Text);
+        }
+
+        /// <summary>
+        /// A successful parse navigates to the response's category id. A failed parse shows the
+        /// localized network alert. An exception falls back to the tapped id.
+        /// </summary>
+        public void PerformSearch(int id, String categoryName)
+        {
+            var core = new BusinessCore();
+            core.PerformAsyncProductSearch((response) =>
+            {
+                ProductCategoryDto productCategoryPageDto;
+                String result = new EntityDeserializer().DeserializeSingleJsonStream<ProductCategoryDto>(response.Content, out productCategoryPageDto);
+                if (result == String.Empty)
+                {
+                    // The analytics name comes from the tapped id, not from the response.
+                    AnalyticsService.TrackEvent("BreadcrumbTapped", CategoryDto.GetById(id).Name);
+                    Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
+                    new BusinessCore().NavigatePage(new ProductsPage(categoryName, productCategoryPageDto.Id.Value, true))
+                    );
+                }
+                else
+                    Xamarin.Forms.Device.BeginInvokeOnMainThread(
+                           async () => await Application.Current.MainPage.DisplayAlert(LocalizationResources.Instance.GetText("Common_Network_Connection_FailedTitle", LocalizationResources.Instance.GetCultureInfo()), LocalizationResources.Instance.GetText("Common_Network_Connection_FailedText", LocalizationResources.Instance.GetCultureInfo()), LocalizationResources.Instance.GetText("Common_Ok", LocalizationResources.Instance.GetCultureInfo())));
+            },
+            (e) =>
+            {
+                System.Diagnostics.Debug.WriteLine("Caught exception: " + e.Message);
+                Xamarin.Forms.Device.BeginInvokeOnMainThread(() => new BusinessCore().NavigatePage(new ProductsPage(categoryName, id, true)));
+            },
+            hash: true,
+            categoryId: id);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System.Runtime.CompilerServices;
+using TaltaVex.Device.Core.Data;
+
+namespace TaltaVex.Device.Model
+{
+    /// <summary>
+    /// One row in the settings list; each setter raises a change notice so a bound row refreshes.
+    /// </summary>
+    public class AppSettingDetail : ObservableObject
+    {
+        private string _name;
+        private bool _isToggled;
+        private AppSettingType _settingType;
+
+        public string Name
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _name = value;
+                OnPropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Bound to the switch row; setting it raises a change notice but does not save anything.
+        /// </summary>
+        public bool IsToggled
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _isToggled = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public AppSettingType SettingType
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _settingType = value;
+                OnPropertyChanged();
+            }
+        }
+    }
+}

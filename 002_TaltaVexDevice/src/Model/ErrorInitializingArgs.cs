@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+namespace TaltaVex.Device.Model
+{
+    /// <summary>
+    /// Carries an error message, the exception and optional string metadata about a failure while
+    /// initializing.
+    /// </summary>
+    public class ErrorInitializingArgs
+    {
+        public string Message { get; set; }
+
+        public Exception Exception { get; set; }
+
+        public Dictionary<string, string> Metadata { get; set; }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Runtime.CompilerServices;
+using Xamarin.Forms;
+
+namespace TaltaVex.Device.Selectors
+{
+    /// <summary>
+    /// Holds the two card templates: one for Soltarel cards and one for Office cards.
+    /// </summary>
+    public class LoyaltyCardListViewSelector : DataTemplateSelector
+    {
+        private DataTemplate _soltarelTemplate;
+        private DataTemplate _officeTemplate;
+
+        public DataTemplate SoltarelTemplate
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { _soltarelTemplate = value; }
+        }
+
+        public DataTemplate OfficeTemplate
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { _officeTemplate = value; }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public LoyaltyCardListViewSelector()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Runtime.CompilerServices;
+using Xamarin.Forms;
+
+namespace TaltaVex.Device.Selectors
+{
+    /// <summary>
+    /// Holds the template used for base category rows in the root category list.
+    /// </summary>
+    public class RootCategoryListViewSelector : DataTemplateSelector
+    {
+        private DataTemplate _baseCategoryTemplate;
+
+        public DataTemplate BaseCategoryTemplate
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { _baseCategoryTemplate = value; }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public RootCategoryListViewSelector()
+        {
+
+        }
+    }
+}

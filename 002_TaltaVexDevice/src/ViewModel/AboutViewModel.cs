@@ -1,0 +1,143 @@
+namespace TaltaVex.Device.ViewModel
+{
+    using System;
+    using System.Collections.ObjectModel;
+    using System.Globalization;
+    using System.Windows.Input;
+    using Autofac;
+    using Controls;
+    using Core.Device;
+    using Core.Extensions;
+    using Core.Repositories;
+    using Core.VersionTracking;
+    using Helpers;
+    using Services;
+    using Xamarin.Forms;
+
+    /// <summary>
+    /// Builds a list of labelled app-info rows (version history, culture, support email and phone)
+    /// for the about screen.
+    /// </summary>
+    public class AboutViewModel : BaseViewModel
+    {
+        #region Fields
+
+        private ObservableCollection<NameValue> _appInfoLabelValues;
+
+        #endregion
+
+        #region Properties
+
+        public ObservableCollection<NameValue> AppInfoLabelValues
+        {
+            get
+            {
+                return this._appInfoLabelValues;
+            }
+            set
+            {
+                this._appInfoLabelValues = value;
+            }
+        }
+
+        #endregion
+
+        #region Commands
+
+        public ICommand Call { get; }
+
+        public ICommand Mail { get; }
+
+        #endregion
+
+        #region Initialization
+
+        /// <summary>
+        /// Replaces the whole collection rather than clearing it, so each call starts from an empty
+        /// list.
+        /// </summary>
+        public void SetupAppInfo()
+        {
+            this.AppInfoLabelValues = new ObservableCollection<NameValue>();
+
+            var versionTracking = _container.Resolve<IVersionTracking>();
+
+            var sb = new System.Text.StringBuilder();
+
+            // The "Current Version" line prints the build part and "Current Build" prints
+            // major.minor.build, so the labels read the other way round from their values.
+            sb.AppendLine("Current Version: " + versionTracking.CurrentVersion.Build);
+            sb.AppendLine("Current Build: " + versionTracking.CurrentVersion.MajorMinorBuild);
+            sb.AppendLine("First Version Installed: " + versionTracking.FirstInstalledVersion + " Build: " + versionTracking.FirstInstalledVersion.Build);
+            var sbb = new System.Text.StringBuilder();
+
+            var versions = versionTracking.GetPreviousInstalledVersions();
+
+            // Every entry is followed by ", ", so a non-empty list ends with a trailing separator,
+            // and an empty one leaves the label with nothing after it.
+            foreach (var version in versions)
+            {
+                sbb.AppendFormat("{0}, ", version);
+            }
+
+            var sbbb = new System.Text.StringBuilder();
+
+            var builds = versionTracking.GetPreviousInstalledBuilds();
+
+            foreach (var build in builds)
+            {
+                sbbb.AppendFormat("{0}, ", build);
+            }
+
+            sb.AppendLine($"Previous Version Installed: {sbb}");
+            sb.AppendLine($"Previous Build Installed: {sbbb}");
+            sb.AppendLine("Version History: " + versionTracking.VersionHistory);
+            // This line prints the result of ShouldShowWhatsNew under a "Prev Version Installed"
+            // label.
+            sb.AppendLine("Prev Version Installed: " + versionTracking.ShouldShowWhatsNew());
+
+            this.AppInfoLabelValues.Add(new NameValue("General Settings", sb.ToString()));
+
+            this.AppInfoLabelValues.Add(new NameValue("Current Localization", CultureInfo.CurrentCulture.Name));
+
+            var seller = _container.Resolve<IRepository>();
+
+            var s = new System.Text.StringBuilder();
+
+            s.AppendLine("Version" + _container.Resolve<IDevice>().GetAppDisplayVersion());
+            s.AppendLine("Version(special)" + _container.Resolve<IDevice>().GetAppBuild());
+
+            // The "Special" row is added only when an IRepository resolves to a non-null instance,
+            // although the text is built either way.
+            if (seller != null)
+            {
+                this.AppInfoLabelValues.Add(new NameValue("Special", s.ToString()));
+            }
+
+
+            var mail = _container.Resolve<IComposeEmailService>();
+
+            var t = new NameValue(
+                Localize.ProductPage_CE_SEPARATOR,
+                (mail.FeedbackEmail + " " + Localize.AboutPage_Email_Label).ToUpper());
+            // The row's second action forwards to the Mail command, so Mail must be set before the
+            // row is tapped.
+            t.SecondAction = new Command(() => this.Mail.Execute(null));
+
+            this.AppInfoLabelValues.Add(t);
+
+            var phone = _container.Resolve<ITaltaVexServiceSettings>();
+
+            // DefaultPhone must be non-null here, because ToUpper would throw before the row is
+            // added.
+            t = new NameValue(
+                Localize.SOMEWISE_CALL_CS_SLASH_IOS + " " + phone.DefaultPhone,
+                phone.DefaultPhone.ToUpper());
+            t.SecondAction = new Command(() => this.Call.Execute(null));
+
+            this.AppInfoLabelValues.Add(t);
+        }
+
+        #endregion
+    }
+}

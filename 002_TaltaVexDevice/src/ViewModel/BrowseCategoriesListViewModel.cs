@@ -1,0 +1,145 @@
+namespace TaltaVex.Device.ViewModel
+{
+    using System;
+    using System.Collections.ObjectModel;
+    using System.Linq;
+    using Core.VersionTracking;
+    using Entities;
+    using Extensions;
+    using Helpers;
+    using Model;
+    using Services;
+    using Xamarin.Forms;
+
+    /// <summary>
+    /// Lists categories at the level of the selected CategoryId and one level above, keeping only
+    /// the first entry of each version group.
+    /// </summary>
+    public class BrowseCategoriesListViewModel : BaseViewModel
+    {
+        #region Fields
+
+        private readonly ICategories _categories;
+
+        private ObservableCollection<CategoryItem> _categoryLevel;
+
+        private int _categoryId;
+
+        private CategoryDetail _category;
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// Gets or sets the categories.
+        /// </summary>
+        /// <value>The categories.</value>
+        public ObservableCollection<CategoryItem> Categories
+        {
+            get
+            {
+                return this._categoryLevel;
+            }
+            set
+            {
+                this._categoryLevel = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the (selected) category id.
+        /// </summary>
+        /// <value>The category id.</value>
+        public int CategoryId
+        {
+            get
+            {
+                return this._categoryId;
+            }
+            set
+            {
+                this._categoryId = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the category.
+        /// </summary>
+        /// <value>The category.</value>
+        public CategoryDetail Category
+        {
+            get
+            {
+                return this._category;
+            }
+            set
+            {
+                this._category = value;
+            }
+        }
+
+        #endregion
+
+        #region Constructor
+
+        public BrowseCategoriesListViewModel(ICategories categories)
+        {
+            this._categories = categories;
+        }
+
+        #endregion
+
+        #region Initialization
+
+        /// <summary>
+        /// Loads the categories.
+        /// </summary>
+        private void LoadCategories()
+        {
+            // Remove all items
+            this.Categories.RemoveAll(_ => true);
+
+            // First throws when no category matches CategoryId, so CategoryId must exist in the
+            // loaded set.
+            var categoryLevel =
+                this._categories.Categories.
+                            Where(_ => _.CategoryId == this.CategoryId)
+                            .First().CategoryLevel;
+
+            // Group level and level above
+            var filteredCategories =
+                from version in this._categories.Categories
+                                       .Where(_ => _.CategoryLevel == categoryLevel || _.CategoryLevel == categoryLevel - 1)
+                    select version;
+
+            var categories =
+                filteredCategories.GroupBy(_ => _.VersionName).
+                                       Select((_, idx) => _.Where(__ => __.CategoryLevel >= 6
+                                                                        && (__.MetaInf == null
+                                                                            || __.MetaInf.InfoCategories == null
+                                                                            || __.MetaInf.InfoCategories.Count <= 0))
+                                                              .OrderBy(__ => __.CategoryLevel)
+                                                              .ThenBy(__ => __.CategoryNo)
+                                                              .ToList())
+                                       .Where(_ => _ != null && _.Count > 0)
+                                       .ToList();
+
+            var i = this._categories.CurrentCategoryIndex;
+
+            // ElementAtOrDefault guards an out-of-range CurrentCategoryIndex; Category then keeps
+            // its previous value.
+            if (categories.ElementAtOrDefault(i) != null)
+            {
+                this.Category = new CategoryDetail
+                {
+                    Category = categories[i].First()
+                };
+            }
+
+            categories.ForEach(_ => this.Categories.Add(_.First()));
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,270 @@
+using System;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using TaltaVex.Device.Core.Device;
+using TaltaVex.Device.Core.Repositories;
+using TaltaVex.Device.Core.Services;
+using TaltaVex.Device.Core.ViewModel;
+using TaltaVex.Device.Core.ViewModel.Menu;
+using TaltaVex.Device.Resources;
+using Toasts.Forms.Plugin.Abstractions;
+using TaltaVex.Device.Entities;
+using TaltaVex.Device.Extensions;
+using System.Runtime.CompilerServices;
+
+namespace TaltaVex.Device.ViewModel.Loyalty
+{
+    public partial class LoyaltyOverviewViewModel : BaseViewModel
+    {
+        private readonly ILoyaltyMemberRepository _loyaltyMemberRepository;
+        private LoyaltyMember _currentLoyaltyMember;
+        private string _memberFullName;
+        private bool _pointsVisible;
+        private bool _hasSubCategories;
+        private bool _hasReceipts;
+        private bool _hasBonusChecks;
+        private readonly IGoogleAnalyticsService _googleAnalyticsService;
+        private IDevice _device;
+
+        public LoyaltyMember CurrentLoyaltyMember
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _currentLoyaltyMember = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public string MemberFullName
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _memberFullName = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public bool PointsVisible
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _pointsVisible = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public bool HasSubCategories
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _hasSubCategories = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public bool HasReceipts
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _hasReceipts = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public bool HasBonusChecks
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                this._hasBonusChecks = value;
+                OnPropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// True only when a member is loaded and its card type is Office; false when no member is
+        /// set.
+        /// </summary>
+        public bool IsGalviNiaMember
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _currentLoyaltyMember != null && _currentLoyaltyMember.Type == MemberCardType.Office; }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public LoyaltyOverviewViewModel(ILoyaltyMemberRepository loyaltyMemberRepository,
+            IGoogleAnalyticsService googleAnalyticsService, IDevice device)
+        {
+            _loyaltyMemberRepository = loyaltyMemberRepository;
+            _googleAnalyticsService = googleAnalyticsService;
+            _device = device;
+        }
+
+        /// <summary>
+        /// Each read builds a new Command, so bindings that read it twice get two separate
+        /// instances.
+        /// </summary>
+        public ICommand ShowReceipts
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return new Command(NavigateToReceipts);
+            }
+        }
+
+        public ICommand ShowBonusChecks
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return new Command(NavigateToBonusChecks);
+            }
+        }
+
+        public ICommand ShowFullCardView
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return new Command(NavigateToFullCardview); }
+        }
+
+        private Action _showConfirmRemovePopup;
+
+        public Action ShowConfirmRemoveMemberPopup
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { _showConfirmRemovePopup = value; }
+        }
+
+
+        /// <summary>
+        /// The command only raises the popup through the view-supplied action; the action must be
+        /// set first or the call throws.
+        /// </summary>
+        public ICommand ConfirmRemove
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return new Command(async () =>
+                {
+                    _showConfirmRemovePopup();
+                });
+            }
+        }
+
+        /// <summary>
+        /// Deletes the current member's card on a background task while the busy indicator shows,
+        /// then toasts and pops the page.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async void RemoveCard()
+        {
+            using (Busy.Indicate(LocalizedStrings.LoadingText))
+            {
+                // The busy scope ends before the toast, so the indicator is gone when the message
+                // appears.
+                await Task.Run(() => _loyaltyMemberRepository.Delete(_currentLoyaltyMember));
+            }
+
+            ToastNotification.Text1 = LocalizedStrings.SoltarelsCardRemoved;
+            ToastNotification.Show();
+
+            // Depends on PopThis having been assigned by the view; an unassigned action throws
+            // here after the card is already deleted.
+            _popThisAsync();
+        }
+
+        public ICommand AddNewCard
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return new Command(NavigateToCredentials);
+            }
+        }
+
+        private Action _popThisAsync;
+        public Action PopThis
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { _popThisAsync = value; }
+        }
+
+        private Action _showPopupIncorrectCardDetails;
+        public Action ShowPopupIncorrectCardDetails
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { _showPopupIncorrectCardDetails = value; }
+        }
+
+        /// <summary>
+        /// The member is read into a local once, so a later change to the field cannot swap the
+        /// card mid-navigation.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private async void NavigateToFullCardview()
+        {
+            var currentMember = _currentLoyaltyMember;
+            if (currentMember == null)
+                return;
+
+
+            using (Busy.Indicate(LocalizedStrings.LoadingText))
+            {
+                var viewModel = new LoyaltyFullScreenViewModel(_loyaltyMemberRepository);
+                viewModel.SetCurrentCard(currentMember);
+
+                // Analytics is sent only after the push completes and still inside the busy scope.
+                await CurrentNavigation.PushAsync<LoyaltyFullScreenViewModel>(viewModel);
+
+                _googleAnalyticsService.SendScreen(Page.LoyaltyCardFullScreenView);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private async void NavigateToReceipts()
+        {
+            var currentMember = _currentLoyaltyMember;
+            if (currentMember == null)
+                return;
+
+            using (Busy.Indicate(LocalizedStrings.LoadingText))
+            {
+                // The receipts screen is keyed by card number and social security number of the
+                // member captured above.
+                var viewModel = new LoyaltyReceiptViewModel(_loyaltyMemberRepository, _device);
+                viewModel.SoltarelCardNumber = currentMember.CardNumber;
+                viewModel.SoltarelPersonalNumber = currentMember.SocialSecurityNumber;
+
+                await CurrentNavigation.PushAsync<LoyaltyReceiptViewModel>(viewModel);
+
+                _googleAnalyticsService.SendScreen(Page.LoyaltyReceiptsView);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private async void NavigateToBonusChecks()
+        {
+            var currentMember = _currentLoyaltyMember;
+            if (currentMember == null)
+                return;
+
+
+            using (Busy.Indicate(LocalizedStrings.LoadingText))
+            {
+                // Unlike receipts, the bonus check screen gets no member details here.
+                var viewModel = new LoyaltyBonusCheckViewModel(_loyaltyMemberRepository, _device);
+
+                await CurrentNavigation.PushAsync<LoyaltyBonusCheckViewModel>(viewModel);
+
+                _googleAnalyticsService.SendScreen(Page.LoyaltyBonusChecksView);
+            }
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using TaltaVex.Device.Core.Repositories;
+using TaltaVex.Device.Entities.RatingAndReviews;
+using TaltaVex.Device.Localization;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.Reporting;
+
+namespace TaltaVex.Device.ViewModel
+{
+    public class ProductReviewsNativeViewModel : BaseViewModel
+    {
+        private readonly IProductRepository _productRepository;
+
+        ProductDetail _productDetail;
+        public ProductDetail ProductDetail
+        {
+            set { _productDetail = value; }
+        }
+
+        ObservableCollection<Review> _reviews;
+        public ObservableCollection<Review> Reviews
+        {
+            set { _reviews = value; }
+        }
+
+        string _nextPageUrl;
+        public string NextPageUrl
+        {
+            set { _nextPageUrl = value; }
+        }
+
+        public ProductReviewsNativeViewModel()
+        {
+        }
+
+        private async Task LoadTestFeaksReviews()
+        {
+            // Reviews are fetched by the picture id, so _productDetail and its Picture must be set
+            // before this runs.
+            TestFreaksReviews testFreaksReviews = await _productRepository.GetProductReview(_productDetail.Picture.PictureId);
+            // These setters only store the field, so assigning here raises no change notification
+            // of its own.
+            Reviews = testFreaksReviews.AllReviews;
+            NextPageUrl = testFreaksReviews.NextPageUrl;
+            // The analytics event name is the description with the article number appended, and it
+            // is sent only after the reviews have loaded.
+            _productRepository.RegisterAnalytics(EventDescription.Product_Reviews_View + _productDetail.PrimaryArticleNumber);
+        }
+    }
+}

@@ -1,0 +1,291 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Input;
+using TaltaVex.Device.Controls;
+using TaltaVex.Device.Core;
+using TaltaVex.Device.Core.Device;
+using TaltaVex.Device.Core.DI;
+using TaltaVex.Device.Core.Settings;
+using TaltaVex.Device.Core.Share;
+using TaltaVex.Device.Core.Storage;
+using TaltaVex.Device.Localized;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.Resources;
+using TaltaVex.Device.Settings;
+using TaltaVex.Device.Utility.Extensions;
+using TaltaVex.Device.Entities.Settings;
+using TaltaVex.Device.Entities.Store;
+using TaltaVex.Device.Interfaces;
+using Xamarin.Forms;
+
+namespace TaltaVex.Device.ViewModel
+{
+    /// <summary>
+    /// View model for one shop's detail screen: opening and holiday hours, calling the shop,
+    /// navigation and the favourite mark.
+    /// </summary>
+    public class StoreDetailsViewModel : BaseViewModel
+    {
+        public event System.EventHandler FavoriteStoreChanged;
+
+        private Command _loadSalesChannelCommand;
+
+        private Command _navigateToStoreCommand;
+
+        private readonly TaltaVex.Device.Core.IMapsNavigation _mapsNavigation;
+
+        private readonly TaltaVex.Device.Core.Device.IDevice _device;
+
+        private readonly TaltaVex.Device.Model.IStores _stores;
+
+        private bool _isFavorite;
+
+        private bool _isOpen;
+
+        private readonly TaltaVex.Device.Core.Storage.IStorage _storage;
+
+        /// <summary>
+        /// Counts SetupOpeningHours calls that have not been matched by a decrement.
+        /// UpdateOpeningHours only runs setup itself while this is zero.
+        /// </summary>
+        private int _openingHoursSetupCount;
+
+        public bool IsFavorite
+        {
+            set
+            {
+                bool flag = this._isFavorite == value;
+                if (!(flag))
+                {
+                    this._isFavorite = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Only a change of value has any effect. A change to false also runs SetupOpeningHours,
+        /// which raises _openingHoursSetupCount by one.
+        /// </summary>
+        public bool IsOpen
+        {
+            set
+            {
+                bool flag = this._isOpen == value;
+                if (!(flag))
+                {
+                    this._isOpen = value;
+                    bool flag2 = !value;
+                    if (flag2)
+                    {
+                        this.SetupOpeningHours();
+                    }
+                }
+            }
+        }
+
+        public int StoreId { set; get; }
+
+        private TaltaVex.Device.Model.StoreDetail _store;
+
+        private System.Collections.ObjectModel.ObservableCollection<TaltaVex.Device.Entities.Store.OpeningHours> _openingHours;
+
+        private System.Collections.ObjectModel.ObservableCollection<TaltaVex.Device.Entities.Store.HolidayHours> _holidayHours;
+
+        private System.Collections.ObjectModel.ObservableCollection<TaltaVex.Device.Controls.NameValue> _openingHoursLabelValues;
+
+        private string _openingDaysString;
+
+        private string _openingHoursString;
+
+        public TaltaVex.Device.Model.StoreDetail Store { private set; get; } = new TaltaVex.Device.Model.StoreDetail(null);
+
+        public ObservableCollection<OpeningHours> OpeningHours
+        {
+            get
+            {
+                return this._openingHours;
+            }
+            set
+            {
+                bool flag = this._openingHours == value;
+                if (!(flag))
+                {
+                    this._openingHours = value;
+                }
+            }
+        }
+
+        public ObservableCollection<HolidayHours> HolidayHours
+        {
+            get
+            {
+                return this._holidayHours;
+            }
+            set
+            {
+                bool flag = this._holidayHours == value;
+                if (!(flag))
+                {
+                    this._holidayHours = value;
+                }
+            }
+        }
+
+        public ObservableCollection<NameValue> OpeningHoursLabelValues
+        {
+            set
+            {
+                bool flag = this._openingHoursLabelValues == value;
+                if (!(flag))
+                {
+                    this._openingHoursLabelValues = value;
+                }
+            }
+        }
+
+        public System.Windows.Input.ICommand StartNavigator { get; }
+
+        public System.Windows.Input.ICommand Call { get; }
+
+        public System.Windows.Input.ICommand SetFavoriteStore { get; }
+
+        public Xamarin.Forms.Command LoadSalesChannel { get; }
+
+        public Xamarin.Forms.Command NavigateToStore { get; }
+
+        public string OpeningDaysString
+        {
+            private set
+            {
+                this._openingDaysString = value;
+            }
+            get
+            {
+                return this._openingDaysString;
+            }
+        }
+
+        public string OpeningHoursString
+        {
+            private set
+            {
+                this._openingHoursString = value;
+            }
+            get
+            {
+                return this._openingHoursString;
+            }
+        }
+
+        /// <summary>
+        /// Clears the generated label values only when both hour lists are present. The counter is
+        /// raised either way, so every call must be matched by one decrement.
+        /// </summary>
+        private void SetupOpeningHours()
+        {
+            bool flag = this.HolidayHours != null && this.OpeningHours != null;
+            if ((flag))
+            {
+                this.OpeningHoursLabelValues = null;
+            }
+            this._openingHoursSetupCount++;
+        }
+
+        /// <summary>
+        /// Stops at zero, so extra calls leave the count at 0 instead of going negative.
+        /// </summary>
+        private void TryDecrementSetupCount()
+        {
+            bool flag = this._openingHoursSetupCount == 0;
+            if (!(flag))
+            {
+                this._openingHoursSetupCount--;
+            }
+        }
+
+        /// <summary>
+        /// Has no zero check, unlike TryDecrementSetupCount. Calling it with the count at 0 leaves
+        /// it at -1, and UpdateOpeningHours will then skip its setup step until the count returns
+        /// to 0.
+        /// </summary>
+        private void DecrementSetupCount()
+        {
+            this._openingHoursSetupCount--;
+        }
+
+        /// <summary>
+        /// The label rows need both lists and are rebuilt only when both are set. The opening time
+        /// and day strings need only OpeningHours. If OpeningHours is null, OpeningHoursString is
+        /// reset to null but OpeningDaysString keeps its earlier value.
+        /// </summary>
+        private async void UpdateOpeningHours()
+        {
+            bool flag = this._isOpen && this.HolidayHours != null && this.OpeningHours != null && this._openingHoursSetupCount == 0;
+            if (flag)
+            {
+                this.SetupOpeningHours();
+            }
+            bool flag2 = this.HolidayHours != null && this.OpeningHours != null;
+            if (flag2)
+            {
+                ObservableCollection<NameValue> labelValues = DrawerHelper.GenerateOpeningHoursControl(this.OpeningHours, this.HolidayHours);
+                this.OpeningHoursLabelValues = labelValues;
+            }
+            string openingHoursString = null;
+            bool flag3 = this.OpeningHours != null;
+            if (flag3)
+            {
+                // The time string comes from the first day not marked closed, in collection order.
+                INameable firstOpenDay = this.OpeningHours.FirstOrDefault((OpeningHours openingHour) => !openingHour.IsClosed);
+                IApiValueConverter converter = new ApiValueConverter();
+                openingHoursString = firstOpenDay.ToTimespanString(converter, true);
+            }
+            this.OpeningHoursString = openingHoursString;
+            bool flag4 = this.OpeningHours != null;
+            if (flag4)
+            {
+                string openingDays = this.OpeningHours.BuildOpeningDays();
+                this.OpeningDaysString = openingDays;
+            }
+        }
+
+        /// <summary>
+        /// Fetches from _stores only when nothing is cached and StoreId is positive. With StoreId
+        /// 0, _store must already be set before this runs.
+        /// </summary>
+        private async void LoadStore()
+        {
+            ArgumentValidator.AssertNotNull<Command>(this._loadSalesChannelCommand, "_loadSalesChannelCommand");
+            bool flag = this._store == null && this.StoreId > 0;
+            if (flag)
+            {
+                TaltaVex.Device.Model.StoreDetail store = await this._stores.GetByStoreId(this.StoreId);
+                this._store = store;
+            }
+            // Store is copied from _store after the fetch, so the bound object stays the same
+            // instance and only its values change.
+            this.Store.ApplyValues(this._store);
+            this.OpeningHours = this._store.OpeningHours;
+            this.HolidayHours = this._store.HolidayHours;
+            bool flag2 = this._store.IsFavorite();
+            if (flag2)
+            {
+                // A favourite shop's id is written to storage each time its details load.
+                this._storage.Add<long>(StorageKey.FavoriteStoreId, this._store.Id, false);
+            }
+        }
+
+        private async void CallStore()
+        {
+            // The parsed number is always prefixed with the +46 country code. A shop number "08
+            // 123" becomes "tel:+46" followed by whatever ParseNoneSwedishPhoneNumber returns for
+            // it.
+            string phoneUrl = "tel:+46" + this._device.ParseNoneSwedishPhoneNumber(this._store.Phone);
+            await this._device.OpenUrlInApp(phoneUrl);
+        }
+
+        public StoreDetailsViewModel()
+        {
+        }
+    }
+}

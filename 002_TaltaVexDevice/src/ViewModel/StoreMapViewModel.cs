@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using TaltaVex.Device.Core.Repositories;
+using TaltaVex.Device.Core.Services;
+using TaltaVex.Device.Entities.Store;
+using TaltaVex.Device.Model;
+using Xamarin.Forms;
+using Xamarin.Forms.Maps;
+
+namespace TaltaVex.Device.ViewModel
+{
+    /// <summary>
+    /// Loads the chain's stores for the map, sorted by name, and builds one map pin per store so a
+    /// tapped pin can be traced back to its store.
+    /// </summary>
+    public class StoreMapViewModel : BaseViewModel
+    {
+        private readonly IStores _stores;
+        private ObservableCollection<SalesChannel> _stores_elem;
+        private Dictionary<Pin, SalesChannel> _pinForStore;
+        private Command _loadItemsCommand;
+        
+
+        public ObservableCollection<SalesChannel> Stores
+        {
+            get { return _stores_elem; }
+            set
+            {
+                _stores_elem = value;
+            }
+        }
+        public Dictionary<Pin, SalesChannel> PinForStore
+        {
+            get { return _pinForStore; }
+            set
+            {
+                _pinForStore = value;
+                
+            }
+        }
+        public StoreMapViewModel()
+        {
+            
+        }
+
+        public Command LoadItemsCommand
+        {
+            get { return _loadItemsCommand ?? (_loadItemsCommand = new Command(() => ExecuteLoadItemsCommand())); }
+        }
+        /// <summary>
+        /// Re-entry is blocked by IsBusy, so repeated taps while a load is running do nothing; any
+        /// exception is swallowed, leaving the previous stores and pins in place and StoresLoaded
+        /// unraised.
+        /// </summary>
+        async void ExecuteLoadItemsCommand()
+        {
+            if (IsBusy)
+                return;
+
+            IsBusy = true;
+
+            try
+            {
+                var stores = await _stores.GetAll();
+                // Clearing Stores first drops the old collection before the sorted replacement is
+                // assigned.
+                Stores = null;
+
+                Stores = new ObservableCollection<SalesChannel>(stores.OrderBy(x => x.Name));
+
+                // Pins are built only after Stores is set, and StoresLoaded fires only once both
+                // are ready, so handlers can read them together.
+                PinForStore = await CreatePinsForStores(Stores);
+
+                if (StoresLoaded != null)
+                {
+                    StoresLoaded(this, new EventArgs());
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                IsBusy = false;
+            }
+        }
+        /// <summary>
+        /// Runs on a worker thread; each pin maps back to the first store at exactly the same
+        /// coordinates, so two stores sharing a position both point to the earlier one.
+        /// </summary>
+        internal async Task<Dictionary<Pin, SalesChannel>> CreatePinsForStores(IEnumerable<SalesChannel> stores)
+        {
+            return await Task.Run(() =>
+            {
+                return stores.Select(store => new Pin
+                {
+                    Type = PinType.Place,
+                    Position = new Position((double)store.Latitude, (double)store.Longitude),
+                    Label = store.Name
+                }).ToDictionary<Pin, Pin, SalesChannel>(pin => pin, 
+                pin => stores.FirstOrDefault(s => (double)s.Latitude == pin.Position.Latitude && (double)s.Longitude == pin.Position.Longitude));
+            });
+        }
+        public EventHandler StoresLoaded;
+    }
+}

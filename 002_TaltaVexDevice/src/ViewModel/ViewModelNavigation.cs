@@ -1,0 +1,27 @@
+using System;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+
+namespace TaltaVex.Device.ViewModel
+{
+    public class ViewModelNavigation
+    {
+        private readonly INavigation _navigation;
+        public ViewModelNavigation(INavigation navigation)
+        {
+            _navigation = navigation;
+        }
+
+        /// <summary>
+        /// The page type comes from the view model's runtime type, and the view model becomes its
+        /// binding context before the push so bindings resolve on first display.
+        /// </summary>
+        private async Task NavigateToAsync<TViewModel>(TViewModel viewModel, bool animated) where TViewModel : BaseViewModel
+        {
+            Page page = ViewFactory.CreatePage(viewModel.GetType());
+            
+            page.BindingContext = viewModel;
+            await _navigation.PushAsync(page, animated);
+        }
+    }
+}

@@ -1,0 +1,658 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using TaltaVex.Device.Common.Messages;
+using TaltaVex.Device.Common.Resources;
+using TaltaVex.Device.Converters;
+using TaltaVex.Device.Core;
+using TaltaVex.Device.Core.Model;
+using TaltaVex.Device.Core.Repositories;
+using TaltaVex.Device.Core.Storage;
+using TaltaVex.Device.Entities;
+using TaltaVex.Device.Entities.Settings;
+using TaltaVex.Device.Extensions;
+using TaltaVex.Device.Helpers;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.Views;
+using TaltaVex.Device.Views.Popups;
+using Plugin.Permissions.Abstractions;
+using Plugin.Share;
+using Plugin.Toasts;
+using Xamarin.Forms;
+
+namespace TaltaVex.Device.ViewModel
+{
+    public partial class WishListViewModel : BaseViewModel
+    {
+        private readonly IToastNotificator _notificator;
+        private string _currentWishlist;
+        private readonly IWishListRepository _wishListRepository;
+        private IList<WishListItem> _wishListItems;
+        private readonly IProductRepository _productRepository;
+        private readonly IStorage _settings;
+        private readonly IQRCodeScanner _scanner;
+        private Command _deleteAllCommand;
+        private Command _confirmDeleteCommand;
+        private Command _closeView;
+        private readonly IStores _stores;
+        private bool _favStoreOverride;
+
+        public bool NavigateUpInStack { set; private get; }
+        public bool NavigateScan { set; private get; }
+        public bool LoadFromServer { set; private get; }
+        public string ShoppingListId { set; private get; }
+        public WishListSortOrder SortOrder { set; private get; }
+        public Product ScanAddProduct { set; private get; }
+
+        private IProductRepository _prodRepo;
+        public int _salesChannelId;
+
+        public int SalesChannelId
+        {
+            get { return _salesChannelId; }
+            private set
+            {
+                _salesChannelId = value;
+            }
+        }
+        public bool _showEmptyLayout;
+
+        private bool _isSharing;
+
+        public bool ShowEmptyLayout
+        {
+            get { return _showEmptyLayout; }
+            private set
+            {
+                _showEmptyLayout = value;
+            }
+        }
+        public bool IsSharing
+        {
+            private get
+            {
+                return _isSharing;
+            }
+
+            set
+            {
+                _isSharing = value;
+                // Sharing changes what the view shows, so both dependent properties are notified
+                // even though neither is defined here.
+                OnPropertyChanged("ShouldShowList");
+                OnPropertyChanged("ShouldDisplayFlyOut");
+            }
+        }
+
+        public event EventHandler ErrorCreateWishlist;
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            PropertyChangedEventHandler handler = PropertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
+        }
+        public bool _showListLayout;
+
+        public bool ShowListLayout
+        {
+            get { return _showListLayout; }
+            private set
+            {
+                _showListLayout = value;
+            }
+        }
+        private readonly WishlistHelper _wishlistHelper;
+        private PriceConverter _converter;
+        private readonly ILoyaltyMemberRepository _memberRepository;
+        private bool _isOfficeMember;
+        private Store.SalesChannel _currentStore;
+        private bool WishListSelected;
+        private int _storeId;
+        private ObservableCollection<WishListItemModel> _hackedList;
+        private bool _initialized;
+        public Action<List<string>> ShowSelectWishlist;
+
+        public string WishlistName
+        {
+            set
+            {
+                _currentWishlist = value;
+            }
+        }
+
+        public WishListViewModel()
+        {
+        }
+
+        public void PickAndNotify(string arg)
+        {
+            Messenger.Default.Send(new WishListPicked { WishListItemId = arg });
+        }
+
+        public ObservableCollection<WishListItemModel> WishListItemModelList
+        {
+            private get
+            {
+                return _hackedList;
+            }
+
+            set
+            {
+                _hackedList = value;
+            }
+        }
+
+        public ICommand SortBy
+        {
+            get
+            {
+                return new Command((object arg) =>
+                {
+                    var list = (List<string>)arg;
+                    // The first string in the argument must be the exact name of a
+                    // WishListSortOrder member. Otherwise Enum.Parse throws.
+                    var wishlistSortOrder = (WishListSortOrder)Enum.Parse(typeof(WishListSortOrder), list.First());
+                    SortList(wishlistSortOrder);
+                });
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private async void FetchMissingArticle(string barcode)
+        {
+            var searchResult = await new RestGetProductBarcodeQuery(barcode).Execute();
+
+            // When the barcode lookup fails, nothing is saved or reloaded and the list stays as it
+            // was.
+            if (searchResult.Valid)
+            {
+                _productRepository.Add(searchResult.Product);
+            }
+            else
+            {
+                return;
+            }
+
+            // The list is saved before it is reloaded, because LoadItems reads from the repository
+            // and would otherwise drop unsaved in-memory items.
+            _wishListRepository.Save(_wishListItems, _currentWishlist);
+            await LoadItems(true);
+        }
+
+        public ICommand AddToWishList
+        {
+            get
+            {
+                return new Command((object arg) =>
+                {
+                    //This method does not save the list we need save when the user is exiting the wish list.
+                    //This is in the WishListView
+                    //If it becomes more connected to this view model, we need add a save in this method. 
+
+                    var product = (Product)arg;
+
+                    //Add it if the product is not already in the list
+                    var exist = _wishListItems.Any(p => p.ArtId == product.ArtId);
+                    // A duplicate is matched on ArtId only. The toast is still shown, and the list
+                    // and the product repository are left unchanged.
+                    if (exist)
+                    {
+                        //Show a popup dialog that remains visible while navigating
+                        _notificator.Notify(ToastNotificationType.Success,
+                            Translations.NotificationSuccess_header,
+                            Translations.NotificationSuccess_message,
+                            TimeSpan.FromMilliseconds(3500));
+                        return;
+                    }
+
+                    var newItem = product.ToWishListItem();
+                    if (_wishListItems.Any())
+                    {
+                        // New items get a position one below the current first item, so with an
+                        // ascending position sort a new product lands at the top. Example: if the
+                        // first item has Position 3, the new item gets 2.
+                        newItem.Position = _wishListItems.First().Position - 1;
+                    }
+
+                    _wishListItems.Add(newItem);
+                    _productRepository.Add(product);
+
+                    // ShowEmptyLayout and ShowListLayout are always set as opposites. Their
+                    // setters raise no change notification, so the view only sees the new values
+                    // after a later notification or rebind.
+                    ShowEmptyLayout = !_wishListItems.Any();
+                    ShowListLayout = _wishListItems.Any();
+
+                    UpdateWishListItemModelList();
+                });
+            }
+        }
+
+        public Store.SalesChannel CurrentStore
+        {
+            get
+            {
+                return _currentStore;
+            }
+            set
+            {
+                _currentStore = value;
+                // A null store is stored as id 0.
+                _storeId = _currentStore != null ? _currentStore.Id : 0;
+                // SetCurrentStore is not awaited, so the store mode may still be changing when the
+                // property notifications below are raised.
+                SetCurrentStore();
+                OnPropertyChanged("CurrentStoreSet");
+                OnPropertyChanged("CurrentStoreNotSet");
+            }
+        }
+
+        public bool CurrentStoreSet
+        {
+            get { return _currentStore != null; }
+        }
+
+        public bool CurrentStoreNotSet { get { return _currentStore == null; } }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task RefreshWishList()
+        {
+            BeginBusy();
+            //Takes all local items and updates outdated products with info from the server while removing un available products
+            await _wishlistHelper.Refresh(_wishListRepository.Load(_currentWishlist));
+            EndBusy(updateModel: false);
+        }
+
+        private async Task SetCurrentStore()
+        {
+            if (_currentStore == null)
+            {
+                var favStoreSetting = await _settings.GetSetting("FavStore", new FavoriteStoreSettingItem());
+                if (favStoreSetting == null)
+                    return;
+
+                // When no store is chosen, the saved favourite setting decides the product mode.
+                // With the All relation, the setting is rewritten with the TotArtPro price type.
+                switch (favStoreSetting.StoreRelation)
+                {
+                    case StoreRelation.All:
+                        _productRepository.WorkingOnAllProduct();
+                        _settings.Save("WorkingOnAllProduct", true);
+
+                        _settings.Save("FavStore", new FavoriteStoreSettingItem { IsFavorite = false, PriceType = "TotArtPro", StoreRelation = StoreRelation.All });
+
+                        break;
+                    case StoreRelation.SpecificFavStore:
+                        _productRepository.WorkingOnStoreProduct();
+                        _settings.Save("WorkingOnAllProduct", false);
+                        break;
+                }
+            }
+            else
+            {
+                // Any explicitly chosen store forces store-specific products.
+                _productRepository.WorkingOnStoreProduct();
+                _settings.Save("WorkingOnAllProduct", false);
+            }
+        }
+
+        public ICommand ChangeStore
+        {
+            get
+            {
+                return new Command((o) =>
+                {
+                    // The relation is set to SpecificFavStore before the change message is sent,
+                    // so the store picker starts from a store-specific setting.
+                    _settings.Save("FavStore", new FavoriteStoreSettingItem { IsFavorite = false, StoreRelation = StoreRelation.SpecificFavStore, });
+                    Messenger.Default.Send<WishListMessage>(new ChangeStoreMessage());
+                });
+            }
+        }
+        public ICommand Share
+        {
+            get
+            {
+                return new GenericMessageCommand(() =>
+                {
+                    OnShare();
+                    CrossShare.Current.Share(string.Format(Translations.Wishlist_share_title, BuildUri().ToString()));
+
+                });
+            }
+        }
+
+        public ICommand Scan
+        {
+            get
+            {
+                var permissionService = DependencyService.Get<IPermissionService>();
+                return new Command(async () =>
+                {
+                    //Check status for camera access
+                    var status = await permissionService.CheckPermissionStatus(Permission.Camera);
+
+                    // Denied and Disabled report the camera as unusable. Unknown returns quietly.
+                    // Any other status asks for permission, and the scan continues only if at
+                    // least one result is Granted.
+                    switch (status)
+                    {
+                        //Denied or Disabled
+                        case PermissionStatus.Denied:
+                        case PermissionStatus.Disabled:
+                            if (CameraIsNotValid != null)
+                                CameraIsNotValid();
+
+                            return;
+
+                        //Unknown 
+                        case PermissionStatus.Unknown:
+                            return;
+
+                        default:
+                            var plugins = await permissionService.RequestPermissionsAsync(Permission.Camera);
+                            if (plugins == null || plugins.All(x => x.Value != PermissionStatus.Granted))
+                            {
+                                if (CameraIsNotValid != null)
+                                    CameraIsNotValid();
+
+                                return;
+                            }
+
+                            var scanningResult = await DependencyService.Get<IQRCodeScanner>().ScanAsync();
+
+                            // A cancelled scan returns null and is ignored. A scanned code is sent
+                            // on to the listeners as a picked item id.
+                            if (scanningResult != null) PickAndNotify(scanningResult);
+                            break;
+                    }
+                });
+            }
+        }
+
+        public Command CloseView { get { return _closeView; } }
+        public Action CameraIsNotValid { private get; set; }
+
+        public async void OnErrorCreateWishlist(object sender, EventArgs args)
+        {
+            var result = await Messenger.Default.Send(new ConfirmPopupMessage(Translations.Wishlist_error_new, Translations.Discard_back, Translations.Wishlist_modal_discard));
+            if (result)
+                Messenger.Default.Send(new WishListMessage { Close = true });
+        }
+
+        public ICommand Switch
+        {
+            get
+            {
+                return new Command(async (arg) =>
+                {
+                    var list = (KeyValuePair<string, IList<WishListItem>>)arg;
+                    // A default pair, with a null key and null items, means no selection was made,
+                    // so the current list is kept.
+                    if (list.Equals(default(KeyValuePair<string, IList<WishListItem>>)))
+                        return;
+
+                    SetWishlist(list.Key);
+
+                    await LoadItems();
+                });
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SetWishlist(string name)
+        {
+            _currentWishlist = name;
+            // The chosen list name is saved so the same list opens next time.
+            _settings.Save(WishlistStorageKeys.CurrentWishlist, _currentWishlist);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void CreateWishlist(string name)
+        {
+            _currentWishlist = name;
+            _settings.Save(WishlistStorageKeys.CurrentWishlist, _currentWishlist);
+            // A new list is saved straight away with no items, so it appears in GetAll before
+            // anything is added to it.
+            _wishListRepository.Save(new List<WishListItem>(), name);
+        }
+
+        public Func<Task<bool>> ConfirmDeleteList { private get; set; }
+
+        public ICommand DeleteList
+        {
+            get { return new Command(async () => await DeleteWishlist()); }
+        }
+
+        private async Task DeleteWishlist()
+        {
+            // With only one list left, that list is not removed. The delete-all flow runs instead,
+            // so CurrentWishlists never becomes empty and the First() call below has a key to
+            // select.
+            if(CurrentWishlists.Count == 1)
+            {
+                DeleteAll.Execute(null);
+                return;
+            }
+
+            if (ConfirmDeleteList != null)
+            {
+                var action = await ConfirmDeleteList();
+                if (!action)
+                    return;
+            }
+
+            // The order matters. The list is removed from storage and from the in-memory map
+            // before another list is selected. Otherwise First() could pick the list that was just
+            // deleted.
+            _wishListRepository.Delete(_currentWishlist);
+            CurrentWishlists.Remove(_currentWishlist);
+            SetWishlist(CurrentWishlists.Keys.First());
+            await LoadItems();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task Init()
+        {
+            Initializing = true;
+            ShowEmptyLayout = false;
+            ShowListLayout = false;
+            Initialized = false;
+
+            // The override flag is read before the items are loaded. If the setting is missing it
+            // defaults to false.
+            _favStoreOverride = await _settings.GetSetting("FavoriteStoreOverride", false);
+
+            await LoadItems();
+
+            var productRepository = DependencyService.Get<IProductRepository>();
+            await CurrentStoreWorkingProduct(productRepository, (sender, args) =>
+            {
+            });
+
+            //First we have to update the wishlist if there are any items that is coupled to the "wrong" version (if any toggles have occurred)
+            await _wishlistHelper.RefreshWorkingOnAllProducts(WishListItemModelList);
+
+            Initialized = true;
+            Initializing = false;
+        }
+
+        public Command ConfirmDeleteAll
+        {
+            get
+            {
+                // The command is created once and cached, so every binding shares the same
+                // instance.
+                return _confirmDeleteCommand ?? (_confirmDeleteCommand = new Command(async () =>
+                {
+                    foreach (var name in CurrentWishlists.Keys)
+                    {
+                        // Every list name is kept, but its contents are saved as null. LoadItems
+                        // then turns a null load into an empty list.
+                        _wishListRepository.Save(null, name);
+                    }
+
+                    await LoadItems();
+                }));
+            }
+        }
+
+        public Command DeleteAll
+        {
+            get
+            {
+                return _deleteAllCommand ?? (_deleteAllCommand = new Command(
+                    () =>
+                    {
+                        Messenger.Default.Send(new DeleteAllMessage());
+                    }));
+            }
+        }
+
+        public bool Initialized
+        {
+            get { return _initialized; }
+            private set { _initialized = value; }
+        }
+
+        public bool NotInitialized
+        {
+            get { return !Initialized; }
+        }
+
+        public bool Initializing { get; private set; }
+
+        public string Sum
+        {
+            get
+            {
+                return _converter.PriceFormat(GetSum());
+            }
+        }
+
+        public string PickedSum
+        {
+            get
+            {
+                return _converter.PriceFormat(GetPickedSum());
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RecalculateSum()
+        {
+            OnPropertyChanged("Sum");
+            OnPropertyChanged("PickedSum");
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void CheckForLayoutSwitch()
+        {
+            // A list that has not loaded yet counts as empty.
+            var count = _wishListItems != null ? _wishListItems.Count : 0;
+            ShowListLayout = count > 0;
+            ShowEmptyLayout = !ShowListLayout;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RemoveWishListItemFromListView(long artId)
+        {
+            var wishItem = _wishListItems.FirstOrDefault(item => item.ArtId == artId);
+            if (wishItem == null)
+            {
+                return;
+            }
+
+            _wishListItems.Remove(wishItem);
+            // The matching model is removed by ArtId as well, so the list view and the backing
+            // items stay in step before the layout and the sums are refreshed.
+            WishListItemModelList.Remove(WishListItemModelList.FirstOrDefault(item => item.ArtId == artId));
+            CheckForLayoutSwitch();
+            RecalculateSum();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private async Task LoadItems(bool forceSorting = false)
+        {
+            // The busy indicator is only started when nothing is shown yet. Both branches below
+            // end it, so EndBusy runs whether or not BeginBusy ran.
+            var isEmpty = _wishListItems == null || !_wishListItems.Any();
+
+            if (isEmpty)
+                BeginBusy();
+
+            CurrentWishlists = _wishListRepository.GetAll();
+            // A list that has never been saved, or was cleared, loads as null. It is replaced with
+            // an empty list so the later Any, First and Add calls do not throw.
+            _wishListItems = _wishListRepository.Load(_currentWishlist) ?? new List<WishListItem>();
+            UpdateWishListItemModelList();
+
+            if (isEmpty)
+                EndBusy();
+            else
+                EndBusy();
+
+            OnPropertyChanged("Sum");
+            OnPropertyChanged("PickedSum");
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private async void UpdateWishListItemModelList()
+        {
+            bool sortingOrder = false;
+            if (_memberRepository != null)
+            {
+                Member member = null;
+                var cachedMemberCard = await _memberRepository.CachedOrOnline();
+                if (cachedMemberCard != null)
+                {
+                    member = cachedMemberCard.Member;
+                }
+                if (member != null)
+                {
+                    // Only the member type codes "OH" and "PR" switch on this flag. With a member
+                    // repository present, the SortOrder property is ignored for this flag.
+                    sortingOrder = member.MemberTypeCode == "OH" || member.MemberTypeCode == "PR";
+                }
+                // The model collection is rebuilt from scratch and not updated in place. Earlier
+                // references to WishListItemModelList stop tracking it after this line.
+                WishListItemModelList = new ObservableCollection<WishListItemModel>(_wishListItems.Select(wItem => new WishListItemModel(wItem, wItem.Picked, sortingOrder)));
+            }
+            else
+            {
+                WishListItemModelList = new ObservableCollection<WishListItemModel>(_wishListItems.Select(wItem => new WishListItemModel(wItem, wItem.Picked, SortOrder == WishListSortOrder.SortOrder)));
+            }
+            OnPropertyChanged("Sum");
+            OnPropertyChanged("PickedSum");
+            OnPropertyChanged("ShouldDisplayMissingProductOnServer");
+            OnPropertyChanged("WishListItemModelList");
+        }
+
+        public ICommand Picked
+        {
+            get
+            {
+                return new Command((object arg) =>
+                {
+                    var productArguments = CommandExtensions.ConvertToWishListItemModel(arg);
+                    // First throws if the ArtId is not in the current list. The picked flag and
+                    // the position are both copied from the incoming model before the list is
+                    // saved.
+                    _wishListItems.First(item => item.ArtId == productArguments.ArtId).Picked = productArguments.Picked;
+                    _wishListItems.First(item => item.ArtId == productArguments.ArtId).Position = productArguments.WishListItem.Position;
+                    OnPropertyChanged("PickedSum");
+                    // The list is saved on every pick so ticked items survive a restart.
+                    // AddToWishList, by contrast, does not save.
+                    _wishListRepository.Save(_wishListItems, _currentWishlist);
+                });
+            }
+        }
+
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using Autofac;
+using TaltaVex.Device.Analytics;
+using TaltaVex.Device.Common;
+using TaltaVex.Device.Common.MessageCenter;
+using TaltaVex.Device.Controls;
+using TaltaVex.Device.Helpers;
+using TaltaVex.Device.Helpers.Methods;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.Resources;
+using TaltaVex.Device.ViewModel;
+using Xamarin.Forms;
+
+namespace TaltaVex.Device.Views
+{
+	public partial class AboutView : AboutViewXaml
+	{
+
+		private bool hasIntitialized = false;
+		public AboutView () : base()
+		{
+			InitializeComponent ();
+		}
+
+		private void Initialize () {
+			this.hasIntitialized = true;
+
+		}
+
+        public void OnPrivacyPolicyTapped(object sender, EventArgs args)
+        {
+            // Each tap builds a new page; no instance is reused.
+            var page = new PrivacyPolicyView();
+            // PushAsync is not awaited, so this handler returns before navigation finishes.
+            Navigation.PushAsync(page);
+
+		}
+	}
+
+	public class AboutViewXaml : BaseContentPage<AboutViewModel>
+	{
+		public AboutViewXaml () : base ()
+		{
+		}
+	}
+}

@@ -1,0 +1,75 @@
+using TaltaVex.Device.Common;
+using TaltaVex.Device.Entities;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.Utilities;
+using TaltaVex.Device.Utilities.Enums;
+using TaltaVex.Device.ViewModel;
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using System.Threading;
+
+namespace TaltaVex.Device.Views.Category
+{
+	public partial class BrowseCategoriesRootView : BrowseCategoriesRootViewXaml
+	{
+		public BrowseCategoriesRootView()
+		{
+			InitializeComponent();
+			_viewModel = new BrowseCategoriesRootViewModel();
+			Initialize();
+			LoadCategories();
+		}
+
+		private void Initialize()
+		{
+			ErrorInitializing += OnErrorInitializing;
+			rootList.ItemSelected += OnItemSelected;
+		}
+
+		private async void LoadCategories()
+		{
+			// This stays false after a timeout or an exception. The list is hidden only when the
+			// root actually came back with categories.
+			var shouldHideErrorView = false;
+			try
+			{
+				CancellationToken ct = CancelPreviousRequest();
+				// The root page always starts from UISettings.RootCategoryId.
+				var task = Task.Run(async () => await _viewModel.GetCategories(UISettings.RootCategoryId), ct);
+				var completedTask = await Task.WhenAny(task, Task.Delay(Constants.TimeOutMilliseconds));
+				// A timeout shows the no-connection alert instead of touching the list.
+				if (completedTask == task)
+				{
+					shouldHideErrorView = !_viewModel.CurrentRoot.Categories.IsNullOrEmpty();
+				}
+				else
+				{
+					OnErrorInitializing(this, new ErrorInitializingArgs() { CurrentCategoryPath = _viewModel.CurrentRoot });
+				}
+			}
+			finally
+			{
+				if (shouldHideErrorView)
+					Hidelistview(_viewModel.CurrentProductState);
+			}
+		}
+
+		public void OnItemSelected(object sender, SelectedItemChangedEventArgs e)
+		{
+			if (e.SelectedItem != null)
+			{
+				var node = e.SelectedItem as Entities.Category;
+				NavigateToNextCategoryNode(node);
+			}
+		}
+
+		protected override void OnErrorInitializing(object sender, ErrorInitializingArgs args)
+		{
+			var displayAlert = new DisplayAlert(Navigation, UserOutputs.ErrorNoConnection);
+			displayAlert.Show();
+		}
+	}
+}

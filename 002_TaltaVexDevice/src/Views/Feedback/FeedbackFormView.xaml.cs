@@ -1,0 +1,29 @@
+using Xamarin.Forms;
+using TaltaVex.Device.ViewModel.Feedback;
+
+namespace TaltaVex.Device.Views.Feedback
+{
+	public partial class FeedbackFormView : FeedbackFormViewXaml
+	{
+		/// <summary>
+		/// The page only loads its XAML. The form's behavior comes from FeedbackFormViewModel
+		/// through the base page.
+		/// </summary>
+		public FeedbackFormView ()
+		{
+			InitializeComponent ();
+		}
+
+		protected override void OnAppearing ()
+		{
+			base.OnAppearing ();
+		}
+
+		protected override void OnDisappearing () 
+		{
+			base.OnDisappearing ();
+		}
+	}
+
+	public class FeedbackFormViewXaml : BaseContentPage<FeedbackFormViewModel> { }
+}

@@ -1,0 +1,69 @@
+using TaltaVex.Device.Core;
+using TaltaVex.Device.Core.Services;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.ViewModel;
+using TaltaVex.Device.Views.Modules;
+using System;
+using System.Runtime.CompilerServices;
+using Autofac;
+using Xamarin.Forms.Xaml;
+
+namespace TaltaVex.Device.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PopupView : PopupViewXaml
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PopupView() : this(null)
+        {}
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PopupView(string shoppingListId)
+        {
+            InitializeComponent();
+            Initialize();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void OnAppearing()
+        {
+            // ViewModel can still be null here, so the subscription is skipped until one exists.
+            if (ViewModel != null)
+            {
+                // Removing the handler before adding it keeps a single subscription, since the
+                // page can appear many times while keeping the same view model.
+                ViewModel.Error -= OnSharedShoppinglistExist;
+                ViewModel.Error += OnSharedShoppinglistExist;
+            }
+            
+            base.OnAppearing();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SaveWishlist(object sender, EventArgs e)
+        {
+            InitializeViewModel();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void OnErrorInitializing(object sender, Model.ErrorInitializingArgs args)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected void OnSharedShoppinglistExist(object sender, ViewModel.SharedShoppinglistExistEventArgs args)
+        {
+            // A shared shopping list that already exists leads to the view model being initialized
+            // again.
+            InitializeViewModel();
+        }
+    }
+    
+    /// <summary>
+    /// Non-generic base type so that XAML, which cannot name a generic type, can derive the page
+    /// from BaseContentPage&lt;PopupViewModel&gt;.
+    /// </summary>
+    public class PopupViewXaml : BaseContentPage<PopupViewModel>
+    {
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using TaltaVex.Device.Controls;
+using TaltaVex.Device.Entities.MobileApi;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.Services;
+using TaltaVex.Device.Services.Tracking.Analytics;
+using TaltaVex.Device.ViewModel;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Xaml;
+
+namespace TaltaVex.Device.Views
+{
+    [XamlFilePath("Views/Store/StoreDetailsView.xaml")]
+    public partial class StoreDetailsView : StoreDetailsViewXaml
+    {
+
+        /// <summary>
+        /// The store id is not used here; the view model supplies the store.
+        /// </summary>
+        public StoreDetailsView(int storeId)
+        {
+            InitializeComponent();
+        }
+
+        public void OnLocationButtonClicked(object sender, EventArgs args)
+        {
+            // The map can only open once the store has loaded.
+            if (ViewModel.Store != null)
+            {
+                ViewModel.RequestOpenMap();
+            }
+        }
+
+        public void OnCallButtonClicked(object sender,EventArgs args)
+        {
+            AnalyticsService.Current.TrackPageAction("StoreDetailsCall");
+            var viewModel = ViewModel;
+            viewModel.CallStore(PhoneType.Store);
+        }
+    }
+
+    public class StoreDetailsViewXaml : BaseContentPage<StoreDetailsViewModel>
+    {
+
+    }
+}

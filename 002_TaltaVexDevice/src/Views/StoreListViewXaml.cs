@@ -1,0 +1,11 @@
+using TaltaVex.Device.ViewModel;
+
+namespace TaltaVex.Device.Views
+{
+    /// <summary>
+    /// Non-generic base that fixes the view model type for the partial page class.
+    /// </summary>
+    public class StoreListViewXaml : BaseContentPage<StoreListViewModel>
+    {
+    }
+}
