@@ -42,5 +42,20 @@ namespace TaltaVex.Device.Core.Networking
         /// <returns>A <see cref="Task"/>.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task DeleteAsync(string url);
+
+        /// <summary>
+        /// Posts a request to the route named after its type and reads the response.
+        /// </summary>
+        Task<TResponse> SendPostRequest<TRequest, TResponse>(TRequest request);
+
+        /// <summary>
+        /// Posts a request to the route named after its type, with no response.
+        /// </summary>
+        Task SendPostRequest(object request);
+
+        /// <summary>
+        /// Raised once for each change between online and offline.
+        /// </summary>
+        event System.EventHandler<ConnectionStatusEventArgs> ConnectionStatusChanged;
     }
 }

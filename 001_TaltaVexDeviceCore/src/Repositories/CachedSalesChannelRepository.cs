@@ -4,7 +4,11 @@ using TaltaVex.Device.Entities;
 using TaltaVex.Device.Core.Device;
 using TaltaVex.Device.Entities.Store;
 using Xamarin.Forms.Maps;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Repositories
 {
@@ -24,6 +28,8 @@ namespace TaltaVex.Device.Core.Repositories
 
         private StoresCacheItem _storesCacheItem;
 
+        private Position? _position;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CachedSalesChannelRepository(ISalesChannelRepository salesChannelRepository, ICacheProvider cacheProvider, IDevice device)
         {
@@ -38,12 +44,54 @@ namespace TaltaVex.Device.Core.Repositories
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Invalidate()
         {
+            _storesCacheItem = null;
+            StoreCacheObject();
         }
 
         public Position Position
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _position = value; }
+        }
+
+        /// <summary>
+        /// The stores from the cache, fetched again when the cache is empty or holds another
+        /// language; each carries its distance from the last position set.
+        /// </summary>
+        public async Task<List<SalesChannel>> GetAll()
+        {
+            var languageId = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+            if (_storesCacheItem == null || _storesCacheItem.LanguageId != languageId)
+            {
+                var salesChannels = await _salesChannelRepository.GetAllAsync(languageId);
+                _storesCacheItem = new StoresCacheItem { LanguageId = languageId, SalesChannels = salesChannels.ToList() };
+                StoreCacheObject();
+            }
+
+            var stores = _storesCacheItem.SalesChannels;
+            if (_position.HasValue)
+            {
+                foreach (var store in stores)
+                    store.Distance = (int)_position.Value.GetDistanceTo(new Position(store.Latitude, store.Longitude));
+            }
+            return stores;
+        }
+
+        public async Task<SalesChannel> GetById(int id)
+        {
+            return (await GetAll()).FirstOrDefault(s => s.Id == id);
+        }
+
+        /// <summary>The store nearest the point, or null when none lies within the radius in metres.</summary>
+        public async Task<SalesChannel> GetNearestStore(double latitude, double longitude, int radius)
+        {
+            var here = new Position(latitude, longitude);
+            return (await GetAll())
+                .Select(s => new { Store = s, Distance = here.GetDistanceTo(new Position(s.Latitude, s.Longitude)) })
+                .Where(s => s.Distance <= radius)
+                .OrderBy(s => s.Distance)
+                .Select(s => s.Store)
+                .FirstOrDefault();
         }
 
         /// <summary>

@@ -99,5 +99,7 @@ namespace TaltaVex.Device.Core.Repositories
         /// list, since a device can hold several.
         /// </summary>
         Multiple = 2,
+        Success = 3,
+        Error = 4,
     }
 }

@@ -20,6 +20,8 @@ namespace TaltaVex.Device.Core.Repositories
     {
         private readonly IStorage _storage;
         private readonly IRestClient _restClient;
+        private const string ShowVatKey = "LoyaltyMemberShowVat";
+        private LoyaltyMember _member;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public LoyaltyMemberRepository(Storage<StorageItem> storage, IRestClient restClient)
@@ -44,7 +46,48 @@ namespace TaltaVex.Device.Core.Repositories
         public async Task<List<LoyaltyMember>> ReadAsync()
         {
             var member = await _storage.GetAsync<List<LoyaltyMember>>(LoyaltyMember.StorageKey);
+            _member = member?.FirstOrDefault();
             return member;
+        }
+
+        public Task AddOrUpdateLoyaltyMember(LoyaltyMember member)
+        {
+            return SaveAsync(member);
+        }
+
+        public async Task<List<LoyaltyMember>> FetchAllLoyaltyMembers()
+        {
+            return (await ReadAsync())?.Where(m => m != null).ToList() ?? new List<LoyaltyMember>();
+        }
+
+        public async Task<LoyaltyMemberAddState> LoyaltyMemberExists()
+        {
+            var count = (await FetchAllLoyaltyMembers()).Count;
+            return count == 0 ? LoyaltyMemberAddState.NonExisting : count == 1 ? LoyaltyMemberAddState.One : LoyaltyMemberAddState.Multiple;
+        }
+
+        /// <summary>
+        /// Answers from the member last read or saved.
+        /// </summary>
+        public bool IsOfficeMember()
+        {
+            return _member != null && _member.Type == MemberCardType.Office;
+        }
+
+        public async Task SwitchShowVat()
+        {
+            await SetShowVat(!await VatShowStatus());
+        }
+
+        public Task<bool> VatShowStatus()
+        {
+            return _storage.GetAsync(ShowVatKey, true);
+        }
+
+        public async Task SetShowVat(bool value)
+        {
+            await _storage.SetAsync(ShowVatKey, value);
+            await SendVatSettings(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -73,7 +116,7 @@ namespace TaltaVex.Device.Core.Repositories
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public async Task<LoyaltyMemberStatusCode> FetchLoyaltyMember(string cardnumber, string zipcode)
+        public async Task<LoyaltyMemberStatusCode> VerifyLoyaltyMemberAsync(string cardnumber, string zipcode)
         {
             var request = new SendLoyaltyMemberRequest {cardnumber = cardnumber, zipcode = zipcode};
             var response = await _restClient.SendPostRequest<SendLoyaltyMemberRequest, LoyaltyMemberResponseMessage>(request);

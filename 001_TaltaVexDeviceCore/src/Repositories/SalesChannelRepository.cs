@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using TaltaVex.Device.Core.Networking;
 using TaltaVex.Device.Entities.Store;
 
@@ -13,6 +15,11 @@ namespace TaltaVex.Device.Core.Repositories
         public SalesChannelRepository(IRestClient restClient)
         {
             _restClient = restClient;
+        }
+
+        public async Task<IEnumerable<SalesChannel>> GetAllAsync(string languageId)
+        {
+            return await _restClient.GetAsync<List<SalesChannel>>("stores?languageId=" + System.Uri.EscapeDataString(languageId));
         }
     }
 }

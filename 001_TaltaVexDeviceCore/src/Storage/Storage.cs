@@ -2,6 +2,7 @@ using SQLite.Net;
 using XLabs.Serialization;
 using SQLite.Net.Async;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Storage
 {
@@ -23,6 +24,66 @@ namespace TaltaVex.Device.Core.Storage
             // This call must stay after the assignments so initialisation sees both the connection
             // and the serializer.
             InitStorage();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void InitStorage()
+        {
+            using (_sqlConnection.Lock())
+            {
+                _sqlConnection.CreateTable<T>();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task SetAsync(string key, object value)
+        {
+            return Task.Run(() =>
+            {
+                var item = new T { Key = key, Value = _serializer.SerializeToBytes(value) };
+                using (_sqlConnection.Lock())
+                {
+                    _sqlConnection.InsertOrReplace(item);
+                }
+            });
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task<TValue> GetAsync<TValue>(string key, TValue defaultValue = default(TValue))
+        {
+            return Task.Run(() =>
+            {
+                T item;
+                using (_sqlConnection.Lock())
+                {
+                    item = _sqlConnection.Find<T>(key);
+                }
+                return item == null ? defaultValue : _serializer.DeserializeFromBytes<TValue>(item.Value);
+            });
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task<bool> ContainsAsync(string key)
+        {
+            return Task.Run(() =>
+            {
+                using (_sqlConnection.Lock())
+                {
+                    return _sqlConnection.Find<T>(key) != null;
+                }
+            });
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task RemoveAsync(string key)
+        {
+            return Task.Run(() =>
+            {
+                using (_sqlConnection.Lock())
+                {
+                    _sqlConnection.Delete<T>(key);
+                }
+            });
         }
     }
 }

@@ -3,6 +3,7 @@ using SQLite.Net.Async;
 using Newtonsoft.Json;
 using XLabs.Serialization;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Storage
 {
@@ -24,6 +25,66 @@ namespace TaltaVex.Device.Core.Storage
             // Initialisation runs last, after both fields are assigned, because the setup may use
             // them.
             InitStorage();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void InitStorage()
+        {
+            using (_sqlConnection.Lock())
+            {
+                _sqlConnection.CreateTable<T>();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task SetAsync(string key, object value)
+        {
+            return Task.Run(() =>
+            {
+                var item = new T { Key = key, Value = System.Text.Encoding.UTF8.GetBytes(_serializer.SerializeToString(value)) };
+                using (_sqlConnection.Lock())
+                {
+                    _sqlConnection.InsertOrReplace(item);
+                }
+            });
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task<TValue> GetAsync<TValue>(string key, TValue defaultValue = default(TValue))
+        {
+            return Task.Run(() =>
+            {
+                T item;
+                using (_sqlConnection.Lock())
+                {
+                    item = _sqlConnection.Find<T>(key);
+                }
+                return item == null ? defaultValue : _serializer.DeserializeFromString<TValue>(System.Text.Encoding.UTF8.GetString(item.Value));
+            });
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task<bool> ContainsAsync(string key)
+        {
+            return Task.Run(() =>
+            {
+                using (_sqlConnection.Lock())
+                {
+                    return _sqlConnection.Find<T>(key) != null;
+                }
+            });
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task RemoveAsync(string key)
+        {
+            return Task.Run(() =>
+            {
+                using (_sqlConnection.Lock())
+                {
+                    _sqlConnection.Delete<T>(key);
+                }
+            });
         }
     }
 }

@@ -1,6 +1,8 @@
 namespace TaltaVex.Device.Core.Caching.SQLite
 {
+    using System.Text;
     using Autofac;
+    using Newtonsoft.Json;
     using global::SQLite.Net;
     using global::SQLite.Net.Attributes;
     using global::SQLite.Net.Async;
@@ -8,6 +10,35 @@ namespace TaltaVex.Device.Core.Caching.SQLite
 
     public class SQLiteSimpleCache : SQLiteConnectionWithLock, IAsyncCacheProvider
     {
+        public SQLiteSimpleCache(string databasePath) : base(databasePath)
+        {
+            using (Lock())
+            {
+                CreateTable<SQliteCacheTable>();
+            }
+        }
+
+        public T GetCachedObjectForKey<T>(string key)
+        {
+            SQliteCacheTable row;
+            using (Lock())
+            {
+                row = Find<SQliteCacheTable>(key);
+            }
+            return row == null ? default(T) : JsonConvert.DeserializeObject<T>(Encoding.UTF8.GetString(row.Blob));
+        }
+
+        public void StoreObject(string key, object value)
+        {
+            using (Lock())
+            {
+                if (value == null)
+                    Delete<SQliteCacheTable>(key);
+                else
+                    InsertOrReplace(new SQliteCacheTable(key, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(value))));
+            }
+        }
+
         protected class SQliteCacheTable
         {
 
@@ -21,6 +52,8 @@ namespace TaltaVex.Device.Core.Caching.SQLite
 
             public SQliteCacheTable(string key, byte[] blob)
             {
+                Key = key;
+                Blob = blob;
             }
 
             /// <summary>

@@ -19,12 +19,16 @@ namespace TaltaVex.Device.Core.Storage.Test
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             set { _key = value; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _key; }
         }
 
         public byte[] Value
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             set { _value = value; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _value; }
         }
     }
 }

@@ -1,0 +1,24 @@
+using System;
+using System.Threading.Tasks;
+using Xamarin.Forms.Maps;
+
+namespace TaltaVex.Device.Core.Device
+{
+    /// <summary>
+    /// The platform's device services: position, scanner, versions and links.
+    /// </summary>
+    public interface IDevice
+    {
+        /// <summary>Raised when a new position is known.</summary>
+        event EventHandler<EventArgs> DevicePositionChanged;
+
+        /// <summary>Gets a position fix within the timeout, or null when none was had.</summary>
+        Task<Position?> GetPositionAsync(int desiredAccuracy, TimeSpan timeout);
+
+        /// <summary>Distance in metres from the last known position to the given point.</summary>
+        double GetDistanceToDevice(string name, double latitude, double longitude);
+
+        /// <summary>Opens the platform's barcode scanner.</summary>
+        Task ShowScanner();
+    }
+}

@@ -1,0 +1,28 @@
+using System.Threading.Tasks;
+
+namespace TaltaVex.Device.Core.Storage
+{
+    /// <summary>
+    /// The other call shapes that callers use on <see cref="IStorage"/>.
+    /// </summary>
+    public static class StorageExtensions
+    {
+        public static Task SaveAsync(this IStorage storage, string key, object value)
+        {
+            return storage.SetAsync(key, value);
+        }
+
+        /// <summary>Removes the key and reports whether it is gone.</summary>
+        public static async Task<bool> InvalidateAsync(this IStorage storage, string key)
+        {
+            await storage.RemoveAsync(key);
+            return !await storage.ContainsAsync(key);
+        }
+
+        /// <summary>The favourite store's id, or 0 when none is chosen.</summary>
+        public static Task<long> GetFavoriteStoreAsync(this IStorage storage)
+        {
+            return storage.GetAsync<long>(StorageKey.FavoriteStoreId);
+        }
+    }
+}
