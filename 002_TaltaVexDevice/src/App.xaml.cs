@@ -6,19 +6,14 @@ using TaltaVex.Device.Core.Logging;
 using TaltaVex.Device.Core.Message;
 using TaltaVex.Device.Core.Networking;
 using TaltaVex.Device.Core.Repositories;
-using TaltaVex.Device.Core.Routing;
-using TaltaVex.Device.Core.Search;
 using TaltaVex.Device.Core.Service;
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Core.Storage;
 using TaltaVex.Device.Core.Sync;
-using TaltaVex.Device.Core.Threading;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Extensions;
-using TaltaVex.Device.Factories;
-using TaltaVex.Device.Messaging;
 using TaltaVex.Device.Resources;
 using TaltaVex.Device.Views;
-using Plugin.Connectivity.Abstractions;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -28,7 +23,6 @@ using Xamarin.Forms;
 namespace TaltaVex.Device
 {
     using Model;
-    using Toasts.Forms.Plugin.Abstractions;
     using ViewModel;
     public partial class App : Application
     {
@@ -59,7 +53,7 @@ namespace TaltaVex.Device
 
             var currLocale = _localeHelper.GetCurrentLocale();
             if(currLocale == null || currLocale.LanguageCode == null || currLocale.CountryCode == null)
-                _localeHelper.SetLocale(new Locale(c.Common.App.Locale.Language, c.Common.App.Locale.Country), true, false);
+                _localeHelper.SetLocale(Locale.Default, true, false);
 
             BaseViewModel.OnAppException += OnAppExceptionOccurred;
 
@@ -75,10 +69,10 @@ namespace TaltaVex.Device
             restClient.ConnectionStatusChanged += RestClient_ConnectionStatusChanged;
 
             // Mapping
-            Mapper.CreateMap<Product, Product>()
-                .ForMember(opt => opt.IsInWishlist, (opt) => opt.Ignore());
+            Mapper.Initialize(cfg => cfg.CreateMap<Product, Product>()
+                .ForMember(opt => opt.IsInWishlist, (opt) => opt.Ignore()));
 
-            this.MainPage = new BaseAppPage();
+            this.MainPage = AppContainer.Container.Resolve<RootView>();
         }
 
 
@@ -106,10 +100,10 @@ namespace TaltaVex.Device
         private void RestClient_ConnectionStatusChanged(object sender, ConnectionStatusEventArgs e)
         {
             Insight.Info("RestClient_ConnectionStatusChanged");
-            Insight.Info("RestClient_ConnectionStatusChanged.IsConnected =" + e.IsConnected);
-            IsNetworkRechable = e.IsConnected;
+            Insight.Info("RestClient_ConnectionStatusChanged.IsConnected =" + e.IsOnline);
+            IsNetworkRechable = e.IsOnline;
 
-            if (e.IsConnected == true)
+            if (e.IsOnline == true)
             {
                 var sync = AppContainer.Container.Resolve<ISync>();
                 if (!sync.IsActive)
@@ -139,7 +133,7 @@ namespace TaltaVex.Device
                 AppContainer.Container.Resolve<ILocalizationService>().SetLocalization(chosenLocale.LanguageCode, chosenLocale.CountryCode);
                 Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.LanguageCode + "-" + AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.CountryCode);
                 Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.LanguageCode + "-" + AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.CountryCode);
-                AppResources.Culture = new System.Globalization.CultureInfo(AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.LanguageCode + "-" + AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.CountryCode);
+                LocalizationResources.Culture = new System.Globalization.CultureInfo(AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.LanguageCode + "-" + AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.CountryCode);
             
             }
             var scheduler = AppContainer.Container.Resolve<ISync>();

@@ -11,7 +11,7 @@ namespace TaltaVex.Device.Core.Service
         IDictionary<string, string> Configurations { get; }
     }
 
-    public class Application : IApplication
+    public class ApplicationConfiguration : IApplication
     {
         public IDictionary<string, string> Configurations { get; } = new Dictionary<string, string>();
     }

@@ -19,6 +19,18 @@ namespace TaltaVex.Device.Core.Storage
             return !await storage.ContainsAsync(key);
         }
 
+        /// <summary>Reads a value, waiting for it.</summary>
+        public static T GetValue<T>(this IStorage storage, string key)
+        {
+            return storage.GetAsync<T>(key).GetAwaiter().GetResult();
+        }
+
+        /// <summary>Writes a value, waiting for it.</summary>
+        public static void SetValue<T>(this IStorage storage, string key, T value)
+        {
+            storage.SetAsync(key, value).GetAwaiter().GetResult();
+        }
+
         /// <summary>The favourite store's id, or 0 when none is chosen.</summary>
         public static Task<long> GetFavoriteStoreAsync(this IStorage storage)
         {

@@ -6,5 +6,9 @@ namespace TaltaVex.Device.Core.Storage
     public static class StorageKey
     {
         public const string FavoriteStoreId = "FavoriteStoreId";
+        public const string DeviceLocationLatitude = "DeviceLocationLatitude";
+        public const string DeviceLocationLongitude = "DeviceLocationLongitude";
+        public const string StorePickedFromPosition = "StorePickedFromPosition";
+        public const string SearchString = "SearchString";
     }
 }

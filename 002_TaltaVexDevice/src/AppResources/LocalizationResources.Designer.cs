@@ -39,6 +39,9 @@ namespace TaltaVex.Device.AppResources {
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         public static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
             set {
                 resourceCulture = value;
             }

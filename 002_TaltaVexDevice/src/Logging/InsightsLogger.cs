@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using TaltaVex.Device.Core;
 using Xamarin;
 
 namespace TaltaVex.Device.Logging
@@ -24,6 +26,18 @@ namespace TaltaVex.Device.Logging
         {
             // The metadata dictionary is passed through as given alongside the warning.
             Insights.Report(ex, metadata, Insights.Severity.Warning);
+        }
+
+        public Task Initialize()
+        {
+            Insights.Initialize(Keys.InsightsApiKey);
+            return Task.CompletedTask;
+        }
+
+        public Task TrackAsync(string identifier, Dictionary<string, string> details = null)
+        {
+            Insights.Track(identifier, details);
+            return Task.CompletedTask;
         }
     }
 }

@@ -14,5 +14,14 @@ namespace TaltaVex.Device.Model
         public Exception Exception { get; set; }
 
         public Dictionary<string, string> Metadata { get; set; }
+
+        public ErrorInitializingType ErrorType { get; set; }
+    }
+
+    public enum ErrorInitializingType
+    {
+        Connectivity,
+        Api,
+        NullArgument
     }
 }

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using TaltaVex.Device.Model.Store;
 using System.Runtime.CompilerServices;
 using TaltaVex.Device.Entities.Store;
+using System.Threading.Tasks;
+using OpeningHours = TaltaVex.Device.Model.Store.OpeningHours;
 
 namespace TaltaVex.Device.Model
 {
@@ -21,5 +23,11 @@ namespace TaltaVex.Device.Model
 		List<OpeningHours> GetOpeningHours(int salesChannelId, int numberOfDays);
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void Invalidate();
+
+		/// <summary>The store nearest the point, within the radius in metres, or null.</summary>
+		Task<SalesChannel> GetNearestStore(double latitude, double longitude, int radius);
+
+		/// <summary>The store last found nearest.</summary>
+		SalesChannel SalesChannel { get; }
 	}
 }

@@ -21,6 +21,12 @@ namespace TaltaVex.Device.Model
         private ICommand _command;
         private string _menuAutomationId;
 
+        public MenuItemEx(string name, MenuType type)
+        {
+            _menuName = name;
+            _menuType = type;
+        }
+
         /// <summary>
         /// Gets or sets the Navigation Type
         /// </summary>

@@ -2,6 +2,7 @@ namespace TaltaVex.Device.ViewModel
 {
     using System;
     using System.Threading;
+    using System.Threading.Tasks;
     using Autofac;
     using Core.Device;
     using Core.Extensions;
@@ -11,6 +12,8 @@ namespace TaltaVex.Device.ViewModel
     using Helpers;
     using Model;
     using Services;
+    using Views;
+    using Xamarin.Forms;
     using Xamarin.Forms.Maps;
 
     public partial class BaseViewModel : NotifyPropertyChanged
@@ -38,6 +41,11 @@ namespace TaltaVex.Device.ViewModel
         #endregion
 
         #region Events
+
+        /// <summary>
+        /// Raised when a view model meets an exception that it does not handle itself.
+        /// </summary>
+        public static event Action<BaseViewModel, Exception> OnAppException;
 
         /// <summary>
         /// Adds and removes handlers with a compare-and-swap loop so concurrent subscribers are
@@ -141,6 +149,11 @@ namespace TaltaVex.Device.ViewModel
 
         #endregion
 
+        /// <summary>
+        /// The app's container, which every view model resolves its services from.
+        /// </summary>
+        protected static IContainer _container => AppContainer.Container;
+
         #region Constructors
 
         /// <summary>
@@ -152,6 +165,11 @@ namespace TaltaVex.Device.ViewModel
             if (_container.IsRegistered<IGoogleAnalyticsService>())
             {
                 this._googleAnalytics = _container.Resolve<IGoogleAnalyticsService>();
+            }
+
+            if (_container.IsRegistered<ILogger>())
+            {
+                this._logger = _container.Resolve<ILogger>();
             }
 
             if (_container.IsRegistered<IDevice>())
@@ -201,6 +219,50 @@ namespace TaltaVex.Device.ViewModel
         }
 
         #endregion
+
+        /// <summary>
+        /// Loads what the view shows. A failure is reported through ErrorInitializing, as a
+        /// connectivity error when the network failed.
+        /// </summary>
+        public async Task InitializeAsync()
+        {
+            try
+            {
+                await this.OnInitializeAsync();
+                this.IsInitialized = true;
+            }
+            catch (Exception ex)
+            {
+                this._logger?.LogExceptionWarning(ex);
+                OnAppException?.Invoke(this, ex);
+                var type = ex is System.Net.Http.HttpRequestException || ex is TaskCanceledException
+                    ? ErrorInitializingType.Connectivity
+                    : ErrorInitializingType.Api;
+                this.OnErrorInitializing(this, new ErrorInitializingArgs { ErrorType = type, Message = ex.Message, Exception = ex });
+            }
+        }
+
+        /// <summary>
+        /// The view model's own loading; nothing by default.
+        /// </summary>
+        protected virtual Task OnInitializeAsync()
+        {
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Shows the offline page; its try-again button closes it and runs <paramref name="retry"/>.
+        /// </summary>
+        public void SetAsOfflineView(Func<Task> retry)
+        {
+            var page = new OfflineView();
+            page.ViewModel.TryAgainAsyncCommand = new Command(async () =>
+            {
+                await Application.Current.MainPage.Navigation.PopModalAsync();
+                await retry();
+            });
+            Application.Current.MainPage.Navigation.PushModalAsync(page);
+        }
 
         #region Overridden
 

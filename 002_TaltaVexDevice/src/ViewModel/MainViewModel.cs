@@ -1,30 +1,19 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using TaltaVex.Device.Core;
 using Xamarin.Forms;
 using TaltaVex.Device.Model;
 using Autofac;
-using TaltaVex.Device.View;
-using Plugin.Geolocator.Abstractions;
 using TaltaVex.Device.Core.Services;
+using TaltaVex.Device.Core.Services.GoogleAnalytics;
 using TaltaVex.Device.Core.Storage;
-using Plugin.Connectivity;
-using TaltaVex.Device.Core.Connectivity;
-using TaltaVex.Device.Core.i18n;
-using Plugin.Geolocator;
-using TaltaVex.Device.Entities;
-using Toasts.Forms.Plugin.Abstractions;
-using Plugin.Permissions;
-using Plugin.Permissions.Abstractions;
-using Plugin.Share;
-using Plugin.Share.Abstractions;
 using Xamarin.Forms.Maps;
 using TaltaVex.Device.Entities.Store;
-using TaltaVex.Device.Core.Repositories;
-using TaltaVex.Device.Entities.FindInStore;
-using Xamarin.Insights;
-using TaltaVex.Device.Core.Analytics;
-using TaltaVex.Device.Core.ViewModel;
+using TaltaVex.Device.Common.Resources;
+using TaltaVex.Device.Services;
+using TaltaVex.Device.Views;
+using TaltaVex.Device.AppResources;
 
 namespace TaltaVex.Device.ViewModel
 {
@@ -33,6 +22,7 @@ namespace TaltaVex.Device.ViewModel
         private readonly IStores _stores;
         private readonly IQRCodeScanner _scanner;
         private readonly IMapsNavigation _mapsNavigation;
+        private const int _shortLength = 2;
         private Command _scanCommand;
         private readonly Core.Storage.IStorage _settings;
         private SalesChannel _store;
@@ -49,26 +39,26 @@ namespace TaltaVex.Device.ViewModel
         {
             if (!_showStore)
             {
-                _stores = Container.Factory.Resolve<IAppSettings>().Stores;
-                _scanner = Container.Factory.Resolve<IQRCodeScanner>();
-                _mapsNavigation = Container.Factory.Resolve<IMapsNavigation>();
-                _settings = Container.Factory.Resolve<Core.Storage.IStorage>();
+                _stores = AppContainer.Container.Resolve<IStores>();
+                _scanner = AppContainer.Container.Resolve<IQRCodeScanner>();
+                _mapsNavigation = AppContainer.Container.Resolve<IMapsNavigation>();
+                _settings = AppContainer.Container.Resolve<Core.Storage.IStorage>();
                 // Scan results arrive through MessagingCenter with a string payload holding the
                 // scanned code, which ScanCompleted receives as its argument.
                 MessagingCenter.Subscribe<object, string>(this,
-                    MessageConstants.ScanCompleted,
+                    MessageResources.ScanCompleted,
                     ScanCompleted);
 
                 NavigateTo = new Command<MenuType>(OnMenuTypeClicked);
                 Scan = new Command(() => OnCodeScanner());
-                _scanCommand = new Command(async () => await Container.GetInstance<IDeviceInfo>().ShowScanner());
+                _scanCommand = new Command(async () => await _currentDevice.ShowScanner());
 
                 Search = new Command(Find);
                 ShowProducts = new Command(ToggleProducts);
                 ShowStores = new Command(ToggleStores);
-                CheckSupportedLocale = new Command(Container.Factory.Resolve<ISupportedLocaleChecker>().Check);
+                CheckSupportedLocale = new Command(AppContainer.Container.Resolve<ISupportedLocaleChecker>().Check);
 
-                var deviceInfo = Container.Factory.Resolve<IDeviceInfo>();
+                var deviceInfo = _currentDevice;
                 // The handler is attached to the shared IDeviceInfo instance, so every new
                 // MainViewModel adds another subscription to the same event.
                 deviceInfo.DevicePositionChanged += _deviceInfo_DevicePositionChanged;
@@ -82,15 +72,15 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private async void _deviceInfo_DevicePositionChanged(object sender, EventArgs e)
         {
-            var lat = _settings.GetValue<double>(Constants.DeviceLocationLatitude);
-            var lon = _settings.GetValue<double>(Constants.DeviceLocationLongitude);
+            var lat = _settings.GetValue<double>(StorageKey.DeviceLocationLatitude);
+            var lon = _settings.GetValue<double>(StorageKey.DeviceLocationLongitude);
 
             // The last argument is the search radius passed to GetNearestStore. If no store lies
             // within it, the result is null and the store-specific steps below are skipped.
             _store = await _stores.GetNearestStore(lat,lon,50000);
             if (_store != null)
             {
-                var deviceInfo = Container.Factory.Resolve<IDeviceInfo>();
+                var deviceInfo = _currentDevice;
 
                 // The distance is cast to int, so any fraction is dropped. For example, 1234.9
                 // becomes 1234.
@@ -110,8 +100,8 @@ namespace TaltaVex.Device.ViewModel
                 StoreViewModel.Store = _store;
                 ShowStore = true;
 
-                _settings.SetValue<SalesChannel>(Constants.StorePickedFromPosition, _store);
-                MessagingCenter.Send<object,SalesChannel>(this, MessageConstants.DeviceLocationChanged, _store);
+                _settings.SetValue<SalesChannel>(StorageKey.StorePickedFromPosition, _store);
+                MessagingCenter.Send<object,SalesChannel>(this, MessageResources.DeviceLocationChanged, _store);
 
                 if (ShortSearchStringEvent != null)
                     ShortSearchStringEvent(this, e);
@@ -125,14 +115,14 @@ namespace TaltaVex.Device.ViewModel
             if (_store != null)
             {
                 var storeDistanceMessage = new StoreDistanceMessage {Title=_store.Name,StoreDistance=_store.Distance,DistanceToDevice=_store.DistanceToDevice};
-                MessagingCenter.Send<object,StoreDistanceMessage>(this, MessageConstants.StoreDistanceChanged, storeDistanceMessage);
+                MessagingCenter.Send<object,StoreDistanceMessage>(this, MessageResources.StoreDistanceChanged, storeDistanceMessage);
             }
 
             // This runs even when _store is null, so the stored setting and the
             // DeviceLocationChanged message can both carry null. Listeners must handle a null
             // store.
-            _settings.SetValue<SalesChannel>(Constants.StorePickedFromPosition, _store);
-            MessagingCenter.Send<object, SalesChannel>(this, MessageConstants.DeviceLocationChanged, _store);
+            _settings.SetValue<SalesChannel>(StorageKey.StorePickedFromPosition, _store);
+            MessagingCenter.Send<object, SalesChannel>(this, MessageResources.DeviceLocationChanged, _store);
 
             if (ShortSearchStringEvent != null)
                 ShortSearchStringEvent(this, e);
@@ -141,12 +131,17 @@ namespace TaltaVex.Device.ViewModel
         public string SearchString
         {
             set { _searchString = value; }
+            get { return _searchString; }
         }
 
         public SalesChannel Store
         {
             set { _store = value; }
+            get { return _store; }
         }
+
+        /// <summary>The store panel on the home page.</summary>
+        public StoreViewModel StoreViewModel { get; } = new StoreViewModel();
 
         public Command<MenuType> NavigateTo { get; private set; }
         public Command Scan { get; private set; }
@@ -154,6 +149,7 @@ namespace TaltaVex.Device.ViewModel
         public Action CameraIsNotValid
         {
             set { _cameraIsNotValid = value; }
+            get { return _cameraIsNotValid; }
         }
 
         public Command Search { get; private set; }
@@ -230,164 +226,46 @@ namespace TaltaVex.Device.ViewModel
             {
                 if (value != null)
                 {
-                    OnMenuTypeClicked(value.MenuType);
+                    OnMenuTypeClicked(value.Type);
                 }
             }
         }
 
         /// <summary>
-        /// Handles a code from the scanner. A known product is tracked and opened on the product
-        /// page; an unknown one raises an alert. The scanner modal is popped in both cases.
+        /// Hands a code from the scanner to the search's barcode path, which opens the product or
+        /// tells that none was found. The scanner modal is popped.
         /// </summary>
         private void ScanCompleted(object scanner, string arg)
         {
             //Show speed indicator
-            MessagingCenter.Send<object>(this, MessageConstants.SetActivityIndicatorOn);
+            MessagingCenter.Send<object>(this, MessageResources.SetActivityIndicatorOn);
 
             // The camera callback runs before the lookup, on every scan.
             if (_cameraIsNotValid != null)
                 _cameraIsNotValid();
 
-            var scannedProductRepo = Container.Factory.Resolve<IScannedProductRepository>();
-            var product = scannedProductRepo.GetScannedProduct(arg);
-            if (product != null)
-            {
-                // Analytics are only tracked when a sales channel is selected. Tracking failures
-                // are logged and never stop navigation to the product.
-                if (_stores.SalesChannel == null)
-                {
-                    Debug.Trace(TraceLevel.Warning, "TaltaVex.Device.MainViewModel.ScanCompleted: _stores.SelectedStore is null, Could not track scan");
-                }
-                else
-                {
-                    try
-                    {
-                        Debug.Trace(TraceLevel.Info, "TaltaVex.Device.MainViewModel.ScanCompleted: Tracking scanned product");
+            _googleAnalytics?.TrackEvent(GAEventCategory.Product, GAEventAction.Scan, arg);
+            _settings.SetValue(MessageResources.SearchBarcode, arg);
+            OnMenuTypeClicked(MenuType.Barcode);
 
-                        Insights.Track(Constants.BarcodeScanned,
-                            GetScannedProperties(product, _scanner.UseFrontCamera),
-                            null);
-                    }
-                    catch (Exception ex)
-                    {
-                        Debug.Trace(TraceLevel.Error, "TaltaVex.Device.MainViewModel.ScanCompleted: Could not track scan, exception {0}", ex);
-                    }
-                }
-
-                var productRepo = Container.Factory.Resolve<IProductRepository>();
-
-                // The product key and its loaded product are registered in the container before
-                // navigation, so the product page can resolve them.
-                Container.RegisterInstance(new ProductKey(product.Key));
-                Container.RegisterInstance(productRepo.GetProduct(product.Key));
-
-                OnMenuTypeClicked(MenuType.Product);
-            }
-            else
-            {
-                // The activity indicator is only switched off here. On the success path, the page
-                // that is opened is left to turn it off.
-                MessagingCenter.Send<object>(this, MessageConstants.SetActivityIndicatorOff);
-                /* Wasn't able to get any product no results */
-                var language = Container.Factory.Resolve<Core.Storage.IStorage>().GetValue<AppLanguageVersion>(Constants.AppLanguageSettings);
-                var translator = Container.Factory.Resolve<ITranslator>();
-
-                /* Alert the user */
-                Container.Factory.Resolve<IUserDialogService>().Alert(new AlertOptions
-                {
-                    Title = string.Concat(translator.Translate("moreInfoAboutScan", language), " \n", arg),
-                    OkText = translator.Translate("yes", language),
-                    Message = translator.Translate("noPriceFound", language)
-                });
-            }
             /* Close the scanning menu page */
-            App.Instance.MainPage.Navigation.PopModalAsync();
+            if (Application.Current.MainPage.Navigation.ModalStack.Count > 0)
+                Application.Current.MainPage.Navigation.PopModalAsync();
         }
 
         /// <summary>
-        /// async void: every case catches its own exceptions, because nothing awaits this method.
+        /// Opens the page of a menu entry in the root page, as the side menu does. async void:
+        /// failures are logged here, because nothing awaits this method.
         /// </summary>
         private async void OnMenuTypeClicked(MenuType menuType)
         {
-            switch (menuType)
+            try
             {
-                case MenuType.Scanner:
-                    /* Open default scanning menu page */
-                    try
-                    {
-                        // The scanner menu is announced before the camera permission request. The
-                        // returned status is not checked, so the page opens whether the permission
-                        // was granted or refused.
-                        MessagingCenter.Send(new object(), "openScannerMenu");
-
-                        var cameraStatus = await CrossPermissions.Current.RequestPermissionsAsync(Permission.Camera);
-
-                        /* Open the menu page */
-                        await App.Instance.MainPage.Navigation.PushModalAsync(new CodeScannerPage(), false);
-                    }
-                    catch (Exception ex)
-                    {
-                        Debug.Trace(TraceLevel.Error, "TaltaVex.Device.MainPage.OnMenuTypeClicked: Could not open camera for barcode scanning, exception {0}", ex);
-
-                        // Any failure while opening the scanner is reported through this message
-                        // instead of being rethrown.
-                        MessagingCenter.Send(new object(), "cameraIsNotValid");
-                    }
-                    break;
-
-                case MenuType.Product:
-                    // Every page case returns early without navigating when there is no internet
-                    // connection.
-                    try { if (await InternetIsUnavailable()) return; PushAsync<ProductPage>(); Scan.ChangeCanExecute(); }
-                    catch (Exception ex) { Debug.Trace(TraceLevel.Error, "++DevTeam: BUG: MainViewModel:OnMenuTypeClicked:MenuType.Product: Caught exception {0} ++", ex); }
-                    break;
-
-                case MenuType.Recipe:
-                    try { if (await InternetIsUnavailable()) return; PushAsync<RecipesPage>(); }
-                    catch (Exception ex) { Debug.Trace(TraceLevel.Error, "++DevTeam: BUG: MainViewModel:OnMenuTypeClicked:MenuType.Recipe: Caught exception {0} ++", ex); }
-                    break;
-
-                case MenuType.Navigator:
-                    try { if (await InternetIsUnavailable()) return; PushAsync<NavigationPage>(); }
-                    catch (Exception ex) { Debug.Trace(TraceLevel.Error, "++DevTeam: BUG: MainViewModel:OnMenuTypeClicked:MenuType.Navigator: Caught exception {0} ++", ex); }
-                    break;
-
-                case MenuType.Favorites:
-                    try { if (await InternetIsUnavailable()) return; PushAsync<WishlistGroupsPage>(); }
-                    catch (Exception ex) { Debug.Trace(TraceLevel.Error, "++DevTeam: BUG: MainViewModel:OnMenuTypeClicked:MenuType.Favorites: Caught exception {0} ++", ex); }
-                    break;
-
-                case MenuType.Language:
-                    try { if (await InternetIsUnavailable()) return; PushAsync<LanguagesPage>(); }
-                    catch (Exception ex) { Debug.Trace(TraceLevel.Error, "++DevTeam: BUG: MainViewModel:OnMenuTypeClicked:MenuType.Language: Caught exception {0} ++", ex); }
-                    break;
-
-                case MenuType.Store:
-                    try {
-
-                        if (await InternetIsUnavailable()) return; PushAsync<ClosestStorePage>();
-                        break;
-                    }
-                    catch (Exception ex) { Debug.Trace(TraceLevel.Error, "++DevTeam: BUG: MainViewModel:OnMenuTypeClicked:MenuType.Store: Caught exception {0} ++", ex); }
-                    break;
-
-                case MenuType.Stores:
-                    try {
-
-                        if (await InternetIsUnavailable()) return; PushAsync<StoreListPage>();
-                        break;
-                    }
-                    catch
-                    (Exception ex) { Debug.Trace(TraceLevel.Error, "++DevTeam: BUG: MainViewModel:OnMenuTypeClicked:MenuType.Stores: Caught exception {0} ++", ex); }
-                    break;
-
-                case MenuType.More:
-                    try { if (await InternetIsUnavailable()) return; PushAsync<MoreInfoPage>(); }
-                    catch (Exception ex) { Debug.Trace(TraceLevel.Error, "++DevTeam: BUG: MainViewModel:OnMenuTypeClicked:MenuType.More: Caught exception {0} ++", ex); }
-                    break;
-
-                default:
-                    break;
+                RootView.Current.Detail = await RootView.Current.createNavigationPageForMenuType(menuType);
+            }
+            catch (Exception ex)
+            {
+                _logger?.LogException(ex);
             }
         }
 
@@ -397,7 +275,7 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private void ToggleProducts()
         {
-            if (DeviceInfo.Platform == "iOS")
+            if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.iOS)
             {
                 // Only on iOS is the input trimmed before its length is checked, so on other
                 // platforms surrounding spaces count toward the minimum.
@@ -410,12 +288,10 @@ namespace TaltaVex.Device.ViewModel
                 Find();
             else
             {
-                var translator = Container.Factory.Resolve<ITranslator>();
-
-                Container.Factory.Resolve<IUserDialogService>().Alert(new AlertOptions
+                AppContainer.Container.Resolve<IUserDialogService>().Alert(new AlertOptions
                 {
-                    Title = translator.Translate("gettingWrongResults",App.AppLanguage),
-                    Message = translator.Translate("gettingOutOfRangeResults",App.AppLanguage)
+                    Message = LocalizationResources.SearchMinimumThree,
+                    OkText = LocalizationResources.OK
                 });
             }
         }
@@ -431,56 +307,33 @@ namespace TaltaVex.Device.ViewModel
         }
 
         /// <summary>
-        /// Builds the product search URL, registers it in the container for ProductsPage to pick
-        /// up, and then pushes that page.
+        /// Keeps the search text for the search page and opens it.
         /// </summary>
-        private async void Find()
+        private void Find()
         {
-            if (await InternetIsUnavailable())
-                return;
-
-            //Show small spinner
-            MessagingCenter.Send<object>(this, MessageConstants.SetActivityIndicatorOn);
-
             // Any running scan is cancelled before the search page opens.
             _scanner.Cancel();
 
-            MessagingCenter.Send(new object(), MessageConstants.BroadSearchStarted);
-            Debug.Trace(TraceLevel.Info, "TaltaVex.Device.MainPage.OnFind: search for products {0}", _searchString);
-            // The search text is followed by '|'-separated product field names, then fixed paging
-            // of offset 0 and limit 25 for the first page.
-            var nextPageUrl = string.Format(@"{0} {1}|{2}|{3}|{4}|{5}|{6}|{7}|{8}&offset=0&limit=25&clearance=false&bundle=false",
-                    Constants.SearchProductNextUrl,
-                    _searchString,
-                    nameof(Product.internalItemCode),
-                    nameof(Product.name),
-                    nameof(Product.minPrice),
-                    nameof(Product.minPriceStoreName),
-                    nameof(Product.supplierItemCode),
-                    nameof(Product.assortedBrand),
-                    nameof(Product.departmentCode));
-
-            var language = Container.Factory.Resolve<Core.Storage.IStorage>().GetValue<AppLanguageVersion>(Constants.AppLanguageSettings);
-
-            // The current language is broadcast before the results page opens, so listeners hold
-            // it when results load.
-            MessagingCenter.Send<object, AppLanguageVersion>(this, MessageConstants.StoreLanguageChanged, language);
-
-            // The URL is registered as a plain string instance, so it is the value a later string
-            // resolution returns.
-            Container.RegisterInstance(nextPageUrl);
+            MessagingCenter.Send(new object(), MessageResources.BroadSearchStarted);
+            _settings.SetValue(StorageKey.SearchString, _searchString);
             ShowProducts.ChangeCanExecute();
-            await App.Instance.MainPage.Navigation.PushAsync(new ProductsPage());
+            OnMenuTypeClicked(MenuType.SearchProduct);
         }
 
         /// <summary>
-        /// Pages come from the container, so each TPage must be registered there. async void: push
-        /// failures are not seen by the caller.
+        /// Looks up the nearest store again from the last known position.
         /// </summary>
-        private async void PushAsync<TPage>() where TPage : Page
+        private async Task UpdateNearestStore()
         {
-            var nextPage = Container.GetInstance<TPage>();
-            await App.Instance.MainPage.Navigation.PushAsync(nextPage);
+            ShowSearchingStore = true;
+            StoreViewModel.ShowSearchingStore = true;
+            var position = await _currentDevice.GetPositionAsync(1000, TimeSpan.FromSeconds(15));
+            if (position.HasValue)
+            {
+                _settings.SetValue(StorageKey.DeviceLocationLatitude, position.Value.Latitude);
+                _settings.SetValue(StorageKey.DeviceLocationLongitude, position.Value.Longitude);
+            }
+            _deviceInfo_DevicePositionChanged(this, EventArgs.Empty);
         }
     }
 }

@@ -1,15 +1,16 @@
+using System;
 using System.Collections.Generic;
 using TaltaVex.Device.Core;
 using System.Collections.ObjectModel;
-using TaltaVex.Device.Core.i18n;
+using TaltaVex.Device.AppResources;
+using TaltaVex.Device.Common.Resources;
 using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Core.Storage;
 using Xamarin.Forms;
-using TaltaVex.Device.View;
+using TaltaVex.Device.Services;
 using TaltaVex.Device.Core.Services;
 using TaltaVex.Device.Extensions;
-using TaltaVex.Device.Core.Resources;
 using Autofac;
 
 namespace TaltaVex.Device.ViewModel
@@ -25,41 +26,55 @@ namespace TaltaVex.Device.ViewModel
         {
             // The dialog service is resolved here only to confirm it is available; the result is
             // not kept.
-            Container.Factory.Resolve<IUserDialogService>();
+            AppContainer.Container.Resolve<IUserDialogService>();
+            MenuItemCommand = new Command<string>(id => MenuSelected?.Invoke(this, (MenuType)Enum.Parse(typeof(MenuType), id)));
+            Initialize();
         }
+
+        /// <summary>
+        /// Raised with the entry the user chose.
+        /// </summary>
+        public event EventHandler<MenuType> MenuSelected;
+
+        public Command<string> MenuItemCommand { get; }
+
+        public ObservableCollection<MenuItemEx> ItemsSource => MenuItems;
 
         public void Initialize()
         {
             
             //Show large spinner
-            MessagingCenter.Send<object>(this, MessageConstants.SetActivityIndicatorOn);
+            MessagingCenter.Send<object>(this, MessageResources.SetActivityIndicatorOn);
 
             // order affects sorting in menu, first in menu list
             var departments = new List<MenuItemEx>();
 
-            // Each entry pairs translated text with the MenuType that OnMenuTypeClicked switches
-            // on.
-            departments.Add(new MenuItemEx(Translator.Get(TextResources.MenuScanner), MenuType.Scanner));
-            departments.Add(new MenuItemEx(Translator.Get(TextResources.MenuArticles), MenuType.Product));
-            departments.Add(new MenuItemEx(Translator.Get(TextResources.MenuRecipes), MenuType.Recipe));
-            departments.Add(new MenuItemEx(Translator.Get(TextResources.MenuFindInStore), MenuType.Navigator));
-            departments.Add(new MenuItemEx(Translator.Get(TextResources.MenuFavorites), MenuType.Favorites));
-            departments.Add(new MenuItemEx(Translator.Get(TextResources.MenuLanguage), MenuType.Language));
-            departments.Add(new MenuItemEx(Translator.Get(TextResources.MenuStore), MenuType.Store));
-            departments.Add(new MenuItemEx(Translator.Get(TextResources.MenuStores), MenuType.Stores));
+            // Each entry pairs its text with the MenuType that the root page opens.
+            departments.Add(new MenuItemEx(LocalizationResources.MenuItemHome, MenuType.Main));
+            departments.Add(new MenuItemEx(LocalizationResources.MenuItemSearch, MenuType.SearchProduct));
+            departments.Add(new MenuItemEx(LocalizationResources.ScanBarcode, MenuType.Barcode));
+            departments.Add(new MenuItemEx(LocalizationResources.MenuItemBrowseCategories, MenuType.BrowseCategories));
+            departments.Add(new MenuItemEx(LocalizationResources.MenuItemProductDetail, MenuType.ProductDetail));
+            departments.Add(new MenuItemEx(LocalizationResources.MenuItemWishList, MenuType.WishList));
+            departments.Add(new MenuItemEx(LocalizationResources.MenuItemStores, MenuType.Store));
+            departments.Add(new MenuItemEx(LocalizationResources.FavoriteStore, MenuType.FavoriteStore));
+            departments.Add(new MenuItemEx(LocalizationResources.MenuItemLogin, MenuType.Login));
+            departments.Add(new MenuItemEx(LocalizationResources.MenuItemUserSettings, MenuType.UserSettings));
+            departments.Add(new MenuItemEx(LocalizationResources.Feedback, MenuType.Feedback));
             // sorting she comes last always
-            departments.Add(new MenuItemEx(Translator.Get(TextResources.MenuMore), MenuType.More));
+            departments.Add(new MenuItemEx(LocalizationResources.About, MenuType.About));
 
             // Filter the list
             MenuItems = departments.FilterIcons().ToObservableCollection();
 
-            MessagingCenter.Send<object>(this, MessageConstants.SetActivityIndicatorOff);
+            MessagingCenter.Send<object>(this, MessageResources.SetActivityIndicatorOff);
 
         }
 
         public ObservableCollection<MenuItemEx> MenuItems
         {
             set { _menuItems = value; }
+            get { return _menuItems; }
         }
     }
 }

@@ -12,5 +12,7 @@ namespace TaltaVex.Device.ViewModel
         }
 
         #endregion
+
+        public System.Windows.Input.ICommand TryAgainAsyncCommand { get; set; }
     }
 }

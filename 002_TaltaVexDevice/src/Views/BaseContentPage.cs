@@ -1,7 +1,8 @@
+using System;
 using System.Collections.Generic;
 
 using Autofac;
-using TaltaVex.Device.Analytics;
+using TaltaVex.Device.Core.Services;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -12,27 +13,56 @@ using TaltaVex.Device.Helpers;
 namespace TaltaVex.Device.Views
 {
 	/// <summary>
-	/// TViewModel is only constrained to BaseViewModel, never stored or created here.
+	/// Creates its view model from the container and binds to it.
 	/// </summary>
 	public class BaseContentPage<TViewModel> : MainBaseContentPage where TViewModel : BaseViewModel
 	{
+		private string _viewName;
+		private bool _trackingEnabled = true;
+		private bool _contentSetRaised;
+
 		public string ViewName
 		{
 			set
 			{
+				_viewName = value;
 			}
+			get { return _viewName ?? GetType().Name; }
 		}
 
 		public bool TrackingEnabled
 		{
 			set
 			{
+				_trackingEnabled = value;
 			}
+			get { return _trackingEnabled; }
 		}
+
+		/// <summary>
+		/// Raised once, when the page first appears with its content.
+		/// </summary>
+		public event EventHandler<bool> HasSetContent;
+
+		public TViewModel ViewModel => BindingContext as TViewModel;
 
 		public BaseContentPage () : base()
 		{
+			InitializeViewModel();
+		}
 
+		/// <summary>
+		/// Binds to a view model from the container, unless one is bound already.
+		/// </summary>
+		protected void InitializeViewModel()
+		{
+			if (ViewModel != null)
+				return;
+
+			var viewModel = AppContainer.Container.Resolve<TViewModel>();
+			viewModel.ErrorInitializing += OnErrorInitializing;
+			viewModel.Navigation = new ViewModelNavigation(Navigation);
+			BindingContext = viewModel;
 		}
 
 		/// <summary>
@@ -46,10 +76,26 @@ namespace TaltaVex.Device.Views
 		protected override void OnAppearing()
 		{
 			base.OnAppearing ();
+
+			if (!_contentSetRaised && Content != null)
+			{
+				_contentSetRaised = true;
+				HasSetContent?.Invoke(this, true);
+			}
+
+			if (TrackingEnabled)
+				TrackPage(null);
+		}
+
+		protected void TrackPage()
+		{
+			TrackPage(null);
 		}
 
 		protected virtual void TrackPage(Dictionary<string, string> metadata)
 		{
+			if (AppContainer.Container.TryResolve<IGoogleAnalyticsService>(out var analytics))
+				analytics.TrackPage(ViewName);
 		}
 	}
 }

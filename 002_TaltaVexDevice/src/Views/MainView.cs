@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using TaltaVex.Device.Constants;
 using TaltaVex.Device.Controls;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.ViewModel;

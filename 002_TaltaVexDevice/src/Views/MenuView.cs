@@ -1,4 +1,3 @@
-using TaltaVex.Device.Constants;
 using TaltaVex.Device.Controls;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.ViewModel;
@@ -21,10 +20,9 @@ namespace TaltaVex.Device.Views
             if (e.SelectedItem == null)
                 return;
 
-            // A direct cast: every selected menu item must be a SelectionItem, otherwise this
-            // throws.
-            SelectionItem mp = (SelectionItem)e.SelectedItem;
-            this.ViewModel.MenuItemCommand.Execute(mp.ID.ToString());
+            // A direct cast: every selected menu item must be a MenuItemEx, otherwise this throws.
+            MenuItemEx mp = (MenuItemEx)e.SelectedItem;
+            this.ViewModel.MenuItemCommand.Execute(mp.Type.ToString());
 
             // Clearing the selection lets the same entry be chosen again; the null it raises is
             // skipped above.

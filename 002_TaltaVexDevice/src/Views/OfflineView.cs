@@ -1,5 +1,4 @@
 using System;
-using TaltaVex.Device.Constants;
 using TaltaVex.Device.Controls;
 using TaltaVex.Device.ViewModel;
 using Xamarin.Forms;

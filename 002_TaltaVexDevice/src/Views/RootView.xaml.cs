@@ -4,11 +4,10 @@ using TaltaVex.Device.Core.Device;
 using TaltaVex.Device.Core.Logging;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Storage;
-using TaltaVex.Device.Core.Threading;
 using TaltaVex.Device.Extensions;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Resources;
-using TaltaVex.Device.UI.Settings.Features;
+using TaltaVex.Device.AppResources;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -31,11 +30,13 @@ namespace TaltaVex.Device.Views
             _storage = storage;
             _loyaltyMemberRepository = loyaltyMemberRepository;
             _deviceInfo = AppContainer.Container.Resolve<IDevice>();
-            Title = AppResources.LanguageId;
+            Title = LocalizationResources.ResourceLanguage;
             // Not awaited: Detail may still be unset when the constructor returns, and a failure
             // in the favorite-store lookup goes unobserved.
-            HandleMenuOptionSelectedAsync(MenuType.Home);
-            Master = new MenuTabView();
+            HandleMenuOptionSelectedAsync(MenuType.Main);
+            var menu = new MenuView();
+            menu.ViewModel.MenuSelected += handle_options_menuSelected;
+            Master = menu;
             BindingContext = this;
             NavigationPage.SetHasNavigationBar(this, false);
             Current = this;
@@ -43,7 +44,7 @@ namespace TaltaVex.Device.Views
 
         public void OnToolbarSearchTapped(object source, EventArgs e)
         {
-            HandleMenuOptionSelectedAsync(MenuType.Search);
+            HandleMenuOptionSelectedAsync(MenuType.SearchProduct);
         }
 
         async void handle_options_menuSelected(object sender, MenuType arg)
@@ -63,40 +64,12 @@ namespace TaltaVex.Device.Views
             // there, a null store throws when StoreCode is read.
             var store = await _storage.GetFavoriteStoreAsync();
             switch(menuType){
-                case MenuType.Search:
-                    // Search, Orders, ConferenceRooms, Settings, Store, ChangeStore, StoreDetails
-                    // and Stock are given the menuType they were opened with.
-                    return new NavigationPage(new Search.View(menuType));
-                case MenuType.Home:
-                    return new NavigationPage(new StartView());
-                case MenuType.EventsActivities:
-                    return new NavigationPage(new MyEventsView(_storage, _deviceInfo, _loyaltyMemberRepository));
-                case MenuType.MyProducts:
-                    return new NavigationPage(new MyProductsView());
-                case MenuType.Orders:
-                    return new NavigationPage(new Orders.View(menuType));
-                case MenuType.Scan:
-                    return new NavigationPage(new Product.ScanProductCode.View());
-                case MenuType.BuildInformation:
-                    return new NavigationPage(new BuildInformationView());
-                case MenuType.CustomerService:
-                    return new NavigationPage(new CustomerServiceView());
-                case MenuType.ConferenceRooms:
-                    return new NavigationPage(new ConferenceRooms.View(menuType));
-                case MenuType.Settings:
-                    return new NavigationPage(new Settings.View(menuType, _storage, AppContainer.Container.Resolve<INavigator>()));
-                case MenuType.Store:
-                    return new NavigationPage(new MyStore.View(menuType));
-                case MenuType.ChangeStore:
-                    return new NavigationPage(new MyStore.Change.View(menuType));
-                case MenuType.StoreDetails:
-                    return new NavigationPage(new Stores.Details.View(menuType, store.StoreCode));
-                case MenuType.StockQueries:
-                    return new NavigationPage(new Stock.View(menuType));
+                case MenuType.Main:
+                    return new NavigationPage(new MainView());
                 
                 // Unknown menu types fall back to the home page.
                 default:
-                    return new NavigationPage(new StartView());
+                    return new NavigationPage(new MainView());
             }
         }
 

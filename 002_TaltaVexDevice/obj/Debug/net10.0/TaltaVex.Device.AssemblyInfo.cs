@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("TaltaVex.Device")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+926cbc48b9f31eca94c97ec2762ed65138ee92e0")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+bfab51f278958fb7da303ec75540604d1f771342")]
 [assembly: System.Reflection.AssemblyProductAttribute("TaltaVex.Device")]
 [assembly: System.Reflection.AssemblyTitleAttribute("TaltaVex.Device")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]

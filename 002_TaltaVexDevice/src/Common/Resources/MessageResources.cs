@@ -13,8 +13,12 @@ namespace TaltaVex.Device.Common.Resources
         public static readonly string SelectMenuItem = "SelectedMenuItemName";
         public static readonly string GestureEnable = "SlideInMenuGestureEnable";
 
+        public static readonly string SetActivityIndicatorOn = "SetActivityIndicatorOn";
+        public static readonly string SetActivityIndicatorOff = "SetActivityIndicatorOff";
+
         // Barcode
         public static readonly string ScanResult = "ScanResult";
+        public static readonly string ScanCompleted = "ScanCompleted";
         public static readonly string ScanError = "ScanError";
 
         // Search
@@ -22,6 +26,7 @@ namespace TaltaVex.Device.Common.Resources
         public static readonly string SearchAllCategoryId = "SearchAllCategoryId";
         public static readonly string SearchBarcode = "SearchWithBarcodeResult";
         public static readonly string PickScanResult = "ResultItemTapped";
+        public static readonly string BroadSearchStarted = "BroadSearchStarted";
 
         // Wishlist
         public static readonly string AddToWishList = "AddToWishList";
@@ -34,6 +39,8 @@ namespace TaltaVex.Device.Common.Resources
 
         // Store
         public static readonly string NewStoreSetShelfInfo = "NewStoreSetShelfInfo";
+        public static readonly string DeviceLocationChanged = "DeviceLocationChanged";
+        public static readonly string StoreDistanceChanged = "StoreDistanceChanged";
 
         // Feedback
         public static readonly string SwitchShakeForFeedback = "ShakeForFeedbackEnableChange";

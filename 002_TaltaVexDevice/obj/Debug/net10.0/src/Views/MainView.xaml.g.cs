@@ -8,17 +8,17 @@
 // </auto-generated>
 //------------------------------------------------------------------------------
 
-[assembly: global::Xamarin.Forms.Xaml.XamlResourceIdAttribute("TaltaVex.Device.src.Views.StoreTabbedView.xaml", "src/Views/StoreTabbedView.xaml", typeof(global::TaltaVex.Device.Views.StoreTabbedView))]
+[assembly: global::Xamarin.Forms.Xaml.XamlResourceIdAttribute("TaltaVex.Device.src.Views.MainView.xaml", "src/Views/MainView.xaml", typeof(global::TaltaVex.Device.Views.MainView))]
 
 namespace TaltaVex.Device.Views {
     
     
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("src/Views/StoreTabbedView.xaml")]
-    public partial class StoreTabbedView : global::TaltaVex.Device.Controls.ExtendedTabbedPage {
+    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("src/Views/MainView.xaml")]
+    public partial class MainView : global::TaltaVex.Device.Views.MainViewXaml {
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private void InitializeComponent() {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(StoreTabbedView));
+            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(MainView));
         }
     }
 }

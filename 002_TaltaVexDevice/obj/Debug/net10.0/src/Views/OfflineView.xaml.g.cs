@@ -8,17 +8,17 @@
 // </auto-generated>
 //------------------------------------------------------------------------------
 
-[assembly: global::Xamarin.Forms.Xaml.XamlResourceIdAttribute("TaltaVex.Device.src.Views.FullscreenImageCarouselView.xaml", "src/Views/FullscreenImageCarouselView.xaml", typeof(global::TaltaVex.Device.Views.FullscreenImageCarouselView))]
+[assembly: global::Xamarin.Forms.Xaml.XamlResourceIdAttribute("TaltaVex.Device.src.Views.OfflineView.xaml", "src/Views/OfflineView.xaml", typeof(global::TaltaVex.Device.Views.OfflineView))]
 
 namespace TaltaVex.Device.Views {
     
     
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("src/Views/FullscreenImageCarouselView.xaml")]
-    public partial class FullscreenImageCarouselView : global::Xamarin.Forms.CarouselPage {
+    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("src/Views/OfflineView.xaml")]
+    public partial class OfflineView : global::TaltaVex.Device.Views.OfflineViewXaml {
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private void InitializeComponent() {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(FullscreenImageCarouselView));
+            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(OfflineView));
         }
     }
 }

@@ -1,0 +1,47 @@
+using System;
+using Autofac;
+using TaltaVex.Device.Core;
+using TaltaVex.Device.Core.DependencyInjection;
+using TaltaVex.Device.Core.Logging;
+using TaltaVex.Device.Core.Message;
+using TaltaVex.Device.Core.Service;
+using TaltaVex.Device.Core.Services;
+using TaltaVex.Device.Core.Sync;
+using TaltaVex.Device.Logging;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.Services;
+using TaltaVex.Device.Views;
+
+namespace TaltaVex.Device
+{
+    /// <summary>
+    /// The app's one container. The platform registers its own services (IDevice, the HTTP
+    /// handler, the scanner...) through <paramref name="registerPlatform"/>; the app adds its own.
+    /// </summary>
+    public static class AppContainer
+    {
+        public static IContainer Container { get; private set; }
+
+        public static IContainer Build(Action<ContainerBuilder> registerPlatform)
+        {
+            var builder = new ContainerBuilder();
+            registerPlatform(builder);
+            builder.RegisterModule<CoreModule>();
+
+            builder.RegisterType<InsightsLogger>().As<ILogger>().SingleInstance();
+            builder.RegisterType<GoogleAnalyticsService>().As<IGoogleAnalyticsService>().SingleInstance();
+            builder.RegisterType<UserDialogService>().As<IUserDialogService>().SingleInstance();
+            builder.RegisterType<SupportedLocaleChecker>().As<ISupportedLocaleChecker>().SingleInstance();
+            builder.RegisterType<LocaleService>().As<ILocaleSetter>().As<ISettingsRepository>().As<ILocalizationService>().SingleInstance();
+            builder.RegisterType<ApplicationConfiguration>().As<IApplication>().SingleInstance();
+            builder.RegisterType<DependencyService>().As<IDependencyService>().SingleInstance();
+            builder.RegisterType<MessageConsumer>().As<IMessageConsumer>().SingleInstance();
+            builder.RegisterType<Sync>().As<ISync>().SingleInstance();
+            builder.RegisterType<Stores>().As<IStores>().SingleInstance();
+            builder.RegisterType<RootView>().AsSelf();
+
+            Container = builder.Build();
+            return Container;
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Globalization;
+using System.Threading;
+using System.Threading.Tasks;
+using TaltaVex.Device.AppResources;
+using TaltaVex.Device.Core;
+using TaltaVex.Device.Core.Service;
+using TaltaVex.Device.Core.Storage;
+
+namespace TaltaVex.Device.Services
+{
+    /// <summary>
+    /// The locale the texts are shown in, kept in the settings between starts.
+    /// </summary>
+    public class LocaleService : ILocaleSetter, ISettingsRepository, ILocalizationService
+    {
+        public const string LocaleKey = "Locale";
+
+        private readonly IStorage _settings;
+        private Locale _current;
+
+        public LocaleService(Storage<SettingsItem> settings)
+        {
+            _settings = settings;
+        }
+
+        public Locale GetCurrentLocale()
+        {
+            return _current ?? (_current = _settings.GetValue<Locale>(LocaleKey));
+        }
+
+        public void SetLocale(Locale locale, bool save, bool reloadMainPage)
+        {
+            _current = locale;
+            if (save)
+                _settings.SetValue(LocaleKey, locale);
+            SetLocalization(locale.LanguageCode, locale.CountryCode);
+        }
+
+        public Task<Locale> GetLocaleAsync()
+        {
+            return _settings.GetAsync<Locale>(LocaleKey);
+        }
+
+        public void SetLocalization(string languageCode, string countryCode)
+        {
+            var culture = new CultureInfo(languageCode + "-" + countryCode);
+            LocalizationResources.Culture = culture;
+            CultureInfo.DefaultThreadCurrentCulture = culture;
+            CultureInfo.DefaultThreadCurrentUICulture = culture;
+            Thread.CurrentThread.CurrentCulture = culture;
+            Thread.CurrentThread.CurrentUICulture = culture;
+        }
+    }
+}
