@@ -10,6 +10,7 @@ using TaltaVex.Device.Core.Sync;
 using TaltaVex.Device.Logging;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Services;
+using TaltaVex.Device.ViewModel;
 using TaltaVex.Device.Views;
 
 namespace TaltaVex.Device
@@ -39,6 +40,9 @@ namespace TaltaVex.Device
             builder.RegisterType<Sync>().As<ISync>().SingleInstance();
             builder.RegisterType<Stores>().As<IStores>().SingleInstance();
             builder.RegisterType<RootView>().AsSelf();
+            builder.RegisterAssemblyTypes(typeof(AppContainer).Assembly)
+                .Where(t => typeof(BaseViewModel).IsAssignableFrom(t) && !t.IsAbstract)
+                .AsSelf();
 
             Container = builder.Build();
             return Container;

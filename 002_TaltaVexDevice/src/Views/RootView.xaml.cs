@@ -31,9 +31,8 @@ namespace TaltaVex.Device.Views
             _loyaltyMemberRepository = loyaltyMemberRepository;
             _deviceInfo = AppContainer.Container.Resolve<IDevice>();
             Title = LocalizationResources.ResourceLanguage;
-            // Not awaited: Detail may still be unset when the constructor returns, and a failure
-            // in the favorite-store lookup goes unobserved.
-            HandleMenuOptionSelectedAsync(MenuType.Main);
+            // The home page is set at once: the root page must have its detail before it is shown.
+            Detail = _navigationPage = new NavigationPage(new MainView());
             var menu = new MenuView();
             menu.ViewModel.MenuSelected += handle_options_menuSelected;
             Master = menu;

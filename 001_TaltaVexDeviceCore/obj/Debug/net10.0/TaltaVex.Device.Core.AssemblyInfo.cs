@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("TaltaVex.Device.Core")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+bfab51f278958fb7da303ec75540604d1f771342")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+dd518fc7d3f40bd1a3a06ec8e1d20d13d58f90f1")]
 [assembly: System.Reflection.AssemblyProductAttribute("TaltaVex.Device.Core")]
 [assembly: System.Reflection.AssemblyTitleAttribute("TaltaVex.Device.Core")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]

@@ -1,0 +1,477 @@
+// Stand-in for the renderer: prints the current page as numbered text and acts out typed
+// commands (tap N, type N text, pick N i, back, menu, show, quit, or an answer to an alert).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using Autofac;
+using TaltaVex.Device;
+using TaltaVex.Device.Core;
+using TaltaVex.Device.Core.Device;
+using TaltaVex.Device.Core.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace TaltaVex.Host
+{
+    public class HostSession
+    {
+        private static bool _formsReady;
+        private readonly List<object> _numbered = new List<object>();
+        private readonly StringBuilder _out = new StringBuilder();
+        private AlertArguments _alert;
+        private ActionSheetArguments _actionSheet;
+        private Page _shown;
+
+        public HostSession(HostSettings settings)
+        {
+            Settings = settings;
+        }
+
+        public HostSettings Settings { get; }
+
+        public MainLoop Loop { get; } = new MainLoop();
+
+        public App App { get; private set; }
+
+        public bool Quit { get; private set; }
+
+        /// <summary>
+        /// Does what the platform project does: sets up Xamarin.Forms, registers the platform's
+        /// services, lets the app build its container, then creates and starts the app.
+        /// </summary>
+        public string Start()
+        {
+            Directory.CreateDirectory(Settings.DataDirectory);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Settings.DataDirectory);
+            Loop.UnhandledException += ex => _out.AppendLine("error: " + ex.GetBaseException().Message);
+            Loop.Run(() =>
+            {
+                Xamarin.Forms.Device.PlatformServices = new PlatformServices(Loop);
+                Xamarin.Forms.Device.Info = new HostDeviceInfo();
+                if (!_formsReady)
+                {
+                    DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+                    DependencyService.RegisterSingleton<IKeyServices>(new KeyServices(Settings));
+                    _formsReady = true;
+                }
+                MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, args) => _alert = args);
+                MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, args) => _actionSheet = args);
+
+                AppContainer.Build(builder =>
+                {
+                    builder.RegisterInstance(Settings);
+                    builder.RegisterInstance<HttpMessageHandler>(new HttpClientHandler());
+                    builder.RegisterType<HostDevice>().As<IDevice>().SingleInstance();
+                    builder.RegisterType<HostScanner>().As<IQRCodeScanner>().SingleInstance();
+                    builder.RegisterType<HostMaps>().As<IMapsNavigation>().SingleInstance();
+                });
+                App = new App();
+                App.Init();
+            });
+            return Flush();
+        }
+
+        public void Stop()
+        {
+            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
+            MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
+            AppContainer.Container?.Dispose();
+        }
+
+        /// <summary>Runs one typed line and returns what the screen shows after it.</summary>
+        public string Command(string line)
+        {
+            line = (line ?? string.Empty).Trim();
+            if (line.Length == 0)
+                return string.Empty;
+            var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            var verb = parts[0].ToLowerInvariant();
+            if (verb == "quit")
+            {
+                Quit = true;
+                return string.Empty;
+            }
+
+            Loop.Run(() =>
+            {
+                if (_alert != null || _actionSheet != null)
+                {
+                    Answer(line);
+                    return;
+                }
+                switch (verb)
+                {
+                    case "show":
+                        break;
+                    case "menu":
+                        if (Application.Current.MainPage is MasterDetailPage root)
+                            root.IsPresented = true;
+                        break;
+                    case "back":
+                        Back();
+                        break;
+                    case "tap":
+                        Tap(Element(parts, 1));
+                        break;
+                    case "type":
+                        Type(Element(parts, 1), parts.Length > 2 ? parts[2] : string.Empty);
+                        break;
+                    case "pick":
+                        var picker = (Picker)Element(parts, 1);
+                        picker.SelectedIndex = int.Parse(parts.Length > 2 ? parts[2] : "0");
+                        break;
+                    default:
+                        _out.AppendLine("unknown command: " + line);
+                        break;
+                }
+            });
+            Loop.Run(Render);
+            return Flush();
+        }
+
+        private string Flush()
+        {
+            var text = _out.ToString();
+            _out.Clear();
+            return text;
+        }
+
+        private object Element(string[] parts, int index)
+        {
+            var number = int.Parse(parts[index]);
+            if (number < 1 || number > _numbered.Count)
+                throw new ArgumentOutOfRangeException(nameof(number), "no element " + number + " on this page");
+            return _numbered[number - 1];
+        }
+
+        private void Answer(string line)
+        {
+            if (_alert != null)
+            {
+                var alert = _alert;
+                _alert = null;
+                var accept = alert.Accept != null && (string.Equals(line, alert.Accept, StringComparison.OrdinalIgnoreCase) || line == "1" || line.Equals("ok", StringComparison.OrdinalIgnoreCase) || line.Equals("yes", StringComparison.OrdinalIgnoreCase));
+                alert.SetResult(accept || alert.Cancel == null);
+                return;
+            }
+            var sheet = _actionSheet;
+            _actionSheet = null;
+            var buttons = sheet.Buttons?.ToList() ?? new List<string>();
+            var choice = int.TryParse(line, out var n) && n >= 1 && n <= buttons.Count ? buttons[n - 1] : buttons.FirstOrDefault(b => string.Equals(b, line, StringComparison.OrdinalIgnoreCase));
+            sheet.SetResult(choice ?? sheet.Cancel);
+        }
+
+        private void Back()
+        {
+            var main = Application.Current.MainPage;
+            if (main.Navigation.ModalStack.Count > 0)
+                main.Navigation.PopModalAsync();
+            else if (main is MasterDetailPage root && root.IsPresented)
+                root.IsPresented = false;
+            else if (CurrentNavigationPage() is NavigationPage navigation && navigation.StackDepth > 1)
+                navigation.PopAsync();
+        }
+
+        private NavigationPage CurrentNavigationPage()
+        {
+            Page page = Application.Current.MainPage;
+            if (page.Navigation.ModalStack.Count > 0)
+                page = page.Navigation.ModalStack.Last();
+            while (true)
+            {
+                switch (page)
+                {
+                    case NavigationPage navigation:
+                        return navigation;
+                    case MasterDetailPage root:
+                        page = root.Detail;
+                        break;
+                    case TabbedPage tabs:
+                        page = tabs.CurrentPage;
+                        break;
+                    default:
+                        return null;
+                }
+            }
+        }
+
+        private void Tap(object element)
+        {
+            switch (element)
+            {
+                case Button button:
+                    ((IButtonController)button).SendClicked();
+                    break;
+                case ToolbarItem item:
+                    ((IMenuItemController)item).Activate();
+                    break;
+                case Switch toggle:
+                    toggle.IsToggled = !toggle.IsToggled;
+                    break;
+                case Row row:
+                    row.Tap();
+                    break;
+                case Tab tab:
+                    tab.Pages.CurrentPage = tab.Page;
+                    break;
+                case View view:
+                    foreach (var gesture in view.GestureRecognizers.OfType<TapGestureRecognizer>())
+                        gesture.SendTapped(view);
+                    break;
+            }
+        }
+
+        private static void Type(object element, string text)
+        {
+            switch (element)
+            {
+                case Entry entry:
+                    entry.Text = text;
+                    ((IEntryController)entry).SendCompleted();
+                    break;
+                case SearchBar search:
+                    search.Text = text;
+                    ((ISearchBarController)search).OnSearchButtonPressed();
+                    break;
+                case Editor editor:
+                    editor.Text = text;
+                    break;
+            }
+        }
+
+        /// <summary>The page the user sees, with the containers it sits in.</summary>
+        private Page Visible(Page page, List<TabbedPage> tabs)
+        {
+            switch (page)
+            {
+                case MasterDetailPage root:
+                    return Visible(root.IsPresented ? root.Master : root.Detail, tabs);
+                case NavigationPage navigation:
+                    return Visible(navigation.CurrentPage, tabs);
+                case TabbedPage tabbed:
+                    tabs.Add(tabbed);
+                    return Visible(tabbed.CurrentPage ?? tabbed.Children.FirstOrDefault(), tabs);
+                default:
+                    return page;
+            }
+        }
+
+        public void Render()
+        {
+            _numbered.Clear();
+            var main = Application.Current?.MainPage;
+            if (main == null)
+            {
+                _out.AppendLine("(no page)");
+                return;
+            }
+            var top = main.Navigation.ModalStack.Count > 0 ? main.Navigation.ModalStack.Last() : main;
+            var tabs = new List<TabbedPage>();
+            var page = Visible(top, tabs);
+            if (page != _shown)
+            {
+                _shown?.SendDisappearing();
+                _shown = page;
+                page?.SendAppearing();
+                Loop.Run(null, 200);
+                page = Visible(top, tabs = new List<TabbedPage>());
+            }
+
+            _out.AppendLine("== " + (page?.Title ?? string.Empty) + " ==");
+            foreach (var tabbed in tabs)
+            {
+                foreach (var child in tabbed.Children)
+                    Add(new Tab { Pages = tabbed, Page = child }, "tab: " + child.Title + (child == tabbed.CurrentPage ? " *" : string.Empty));
+            }
+            foreach (var item in ToolbarItems(top))
+                Add(item, "toolbar: " + item.Text);
+            if (page is ContentPage content)
+                Walk(content.Content);
+            if (_alert != null)
+                _out.AppendLine("ALERT: " + _alert.Title + " | " + _alert.Message + " [" + _alert.Accept + "]" + (_alert.Cancel != null ? " [" + _alert.Cancel + "]" : string.Empty));
+            if (_actionSheet != null)
+                _out.AppendLine("CHOOSE: " + _actionSheet.Title + " " + string.Join(" ", _actionSheet.Buttons.Select((b, i) => "[" + (i + 1) + "] " + b)) + " [" + _actionSheet.Cancel + "]");
+        }
+
+        private IEnumerable<ToolbarItem> ToolbarItems(Page page)
+        {
+            var items = new List<ToolbarItem>();
+            while (page != null)
+            {
+                items.AddRange(page.ToolbarItems);
+                page = page switch
+                {
+                    MasterDetailPage root => root.IsPresented ? root.Master : root.Detail,
+                    NavigationPage navigation => navigation.CurrentPage,
+                    TabbedPage tabbed => tabbed.CurrentPage,
+                    _ => null
+                };
+            }
+            return items;
+        }
+
+        private void Add(object element, string text)
+        {
+            _numbered.Add(element);
+            _out.AppendLine(_numbered.Count + ". " + text);
+        }
+
+        private void Walk(Element element)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                return;
+            switch (element)
+            {
+                case Label label:
+                    var text = label.FormattedText?.ToString() ?? label.Text;
+                    if (!string.IsNullOrWhiteSpace(text))
+                        Add(label, text);
+                    return;
+                case Button button:
+                    Add(button, "[" + button.Text + "]" + (button.IsEnabled ? string.Empty : " (disabled)"));
+                    return;
+                case Entry entry:
+                    Add(entry, "entry: " + (string.IsNullOrEmpty(entry.Text) ? "(" + entry.Placeholder + ")" : entry.Text));
+                    return;
+                case SearchBar search:
+                    Add(search, "search: " + (string.IsNullOrEmpty(search.Text) ? "(" + search.Placeholder + ")" : search.Text));
+                    return;
+                case Editor editor:
+                    Add(editor, "editor: " + (string.IsNullOrEmpty(editor.Text) ? "(" + editor.Placeholder + ")" : editor.Text));
+                    return;
+                case Switch toggle:
+                    Add(toggle, "switch: " + (toggle.IsToggled ? "on" : "off"));
+                    return;
+                case Picker picker:
+                    Add(picker, "picker: " + picker.Title + " = " + (picker.SelectedItem ?? "-") + " (" + string.Join(" | ", picker.Items) + ")");
+                    return;
+                case ActivityIndicator busy:
+                    if (busy.IsRunning)
+                        _out.AppendLine("(busy)");
+                    return;
+                case ListView list:
+                    WalkList(list);
+                    return;
+                case ScrollView scroll:
+                    Walk(scroll.Content);
+                    return;
+                case ContentView view:
+                    Walk(view.Content);
+                    return;
+                case Layout<View> layout:
+                    foreach (var child in layout.Children)
+                        Walk(child);
+                    return;
+            }
+        }
+
+        private void WalkList(ListView list)
+        {
+            if (list.Header is View header)
+                Walk(header);
+            if (list.ItemsSource == null)
+                return;
+            var groups = list.IsGroupingEnabled ? list.ItemsSource.Cast<object>().ToList() : new List<object> { list.ItemsSource };
+            for (var g = 0; g < groups.Count; g++)
+            {
+                if (list.IsGroupingEnabled)
+                    _out.AppendLine("-- " + (groups[g] is IEnumerable && !(groups[g] is string) ? groups[g].GetType().GetProperty("Key")?.GetValue(groups[g]) ?? groups[g] : groups[g]));
+                var i = 0;
+                foreach (var item in (IEnumerable)groups[g])
+                {
+                    var cell = CreateCell(list, item);
+                    Add(new Row { List = list, Item = item, Cell = cell, Group = g, Index = i++ }, "row: " + CellText(cell, item));
+                }
+            }
+            if (list.Footer is View footer)
+                Walk(footer);
+        }
+
+        private static Cell CreateCell(ListView list, object item)
+        {
+            var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
+            var cell = template?.CreateContent() as Cell ?? new TextCell { Text = item?.ToString() };
+            cell.BindingContext = item;
+            cell.Parent = list;
+            return cell;
+        }
+
+        private static string CellText(Cell cell, object item)
+        {
+            switch (cell)
+            {
+                case ImageCell image:
+                    return Join(image.Text, image.Detail);
+                case TextCell text:
+                    return Join(text.Text, text.Detail);
+                case SwitchCell toggle:
+                    return toggle.Text + ": " + (toggle.On ? "on" : "off");
+                case EntryCell entry:
+                    return Join(entry.Label, entry.Text);
+                case ViewCell view:
+                    var texts = new List<string>();
+                    Texts(view.View, texts);
+                    return string.Join(" | ", texts);
+                default:
+                    return item?.ToString();
+            }
+        }
+
+        private static string Join(params string[] parts) => string.Join(" | ", parts.Where(p => !string.IsNullOrWhiteSpace(p)));
+
+        private static void Texts(Element element, List<string> texts)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                return;
+            switch (element)
+            {
+                case Label label when !string.IsNullOrWhiteSpace(label.FormattedText?.ToString() ?? label.Text):
+                    texts.Add(label.FormattedText?.ToString() ?? label.Text);
+                    break;
+                case Button button:
+                    texts.Add("[" + button.Text + "]");
+                    break;
+                case Switch toggle:
+                    texts.Add("switch: " + (toggle.IsToggled ? "on" : "off"));
+                    break;
+                case ContentView view:
+                    Texts(view.Content, texts);
+                    break;
+                case ScrollView scroll:
+                    Texts(scroll.Content, texts);
+                    break;
+                case Layout<View> layout:
+                    foreach (var child in layout.Children)
+                        Texts(child, texts);
+                    break;
+            }
+        }
+
+        private class Tab
+        {
+            public TabbedPage Pages;
+            public Page Page;
+        }
+
+        private class Row
+        {
+            public ListView List;
+            public object Item;
+            public Cell Cell;
+            public int Group;
+            public int Index;
+
+            public void Tap()
+            {
+                if (List.IsGroupingEnabled)
+                    List.NotifyRowTapped(Group, Index, Cell);
+                else
+                    List.NotifyRowTapped(Index, Cell);
+            }
+        }
+    }
+}
