@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("TaltaVex.Stubs.Packages")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+dd518fc7d3f40bd1a3a06ec8e1d20d13d58f90f1")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+3d4f9f8bb39eae41dda4ec3bb079bf57b0aa6f3b")]
 [assembly: System.Reflection.AssemblyProductAttribute("TaltaVex.Stubs.Packages")]
 [assembly: System.Reflection.AssemblyTitleAttribute("TaltaVex.Stubs.Packages")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
