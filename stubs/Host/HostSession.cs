@@ -72,7 +72,11 @@ namespace TaltaVex.Host
                 App = new App();
                 App.Init();
             });
-            return Flush();
+            var started = Flush();
+            // The first page is laid out, unprinted, so that its elements can be told by number.
+            Loop.Run(Render);
+            Flush();
+            return started;
         }
 
         public void Stop()

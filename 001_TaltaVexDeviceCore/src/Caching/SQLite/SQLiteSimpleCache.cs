@@ -7,6 +7,7 @@ namespace TaltaVex.Device.Core.Caching.SQLite
     using global::SQLite.Net.Attributes;
     using global::SQLite.Net.Async;
     using global::SQLite.Net.Interop;
+    using PrimaryKeyAttribute = global::SQLite.PrimaryKeyAttribute;
 
     public class SQLiteSimpleCache : SQLiteConnectionWithLock, IAsyncCacheProvider
     {
