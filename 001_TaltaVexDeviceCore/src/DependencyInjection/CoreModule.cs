@@ -26,12 +26,13 @@ namespace TaltaVex.Device.Core.DependencyInjection
             builder.RegisterType<JsonSerializer>().As<IByteSerializer>().As<IJsonSerializer>().SingleInstance();
             builder.RegisterGeneric(typeof(Storage<>)).AsSelf().SingleInstance();
             builder.RegisterGeneric(typeof(StorageJson<>)).AsSelf().SingleInstance();
-            builder.Register(c => c.Resolve<Storage<SettingsItem>>()).As<IStorage>();
+            builder.Register(c => c.Resolve<Storage<SettingsItem>>()).As<IStorage>().Keyed<IStorage>(StorageKey.SettingsStorageKey);
 
             builder.RegisterType<RestClient>().As<IRestClient>().SingleInstance();
             builder.Register(c => new SQLiteSimpleCache(Path.Combine(DataFolder(), CacheDatabaseName))).As<ICacheProvider>().As<IAsyncCacheProvider>().SingleInstance();
             builder.RegisterType<SalesChannelRepository>().As<ISalesChannelRepository>().SingleInstance();
             builder.RegisterType<CachedSalesChannelRepository>().AsSelf().SingleInstance();
+            builder.RegisterType<CachedCategoryRepository>().AsSelf().SingleInstance();
             builder.RegisterType<LoyaltyMemberRepository>().As<ILoyaltyMemberRepository>().SingleInstance();
         }
 

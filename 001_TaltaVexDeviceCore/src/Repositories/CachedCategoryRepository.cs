@@ -2,7 +2,11 @@ using TaltaVex.Device.Core.Caching;
 using TaltaVex.Device.Core.Model;
 using Xamarin.Forms;
 using TaltaVex.Device.Entities;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Repositories
 {
@@ -38,6 +42,24 @@ namespace TaltaVex.Device.Core.Repositories
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Invalidate()
         {
+            _categoryCacheItem = null;
+            StoreCacheObject();
+        }
+
+        /// <summary>
+        /// The categories from the cache, fetched again when the cache is empty or holds another
+        /// language.
+        /// </summary>
+        public async Task<List<CategoryItem>> GetAll()
+        {
+            var languageId = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+            if (_categoryCacheItem == null || _categoryCacheItem.LanguageId != languageId)
+            {
+                var categories = await _categoryRepository.GetByLanguageIdAsync(languageId);
+                _categoryCacheItem = new CategoryCacheItem { LanguageId = languageId, Categories = categories.ToList() };
+                StoreCacheObject();
+            }
+            return _categoryCacheItem.Categories;
         }
 
         /// <summary>

@@ -12,6 +12,40 @@ namespace TaltaVex.Device.Core.Storage
             return storage.SetAsync(key, value);
         }
 
+        public static Task<bool> ExistsAsync(this IStorage storage, string key)
+        {
+            return storage.ContainsAsync(key);
+        }
+
+        /// <summary>Writes a value without waiting for it.</summary>
+        public static void Save(this IStorage storage, string key, object value)
+        {
+            storage.SetAsync(key, value);
+        }
+
+        public static Task SaveValue(this IStorage storage, string key, object value)
+        {
+            return storage.SetAsync(key, value);
+        }
+
+        public static Task<T> GetSetting<T>(this IStorage storage, string key, T defaultValue)
+        {
+            return storage.GetAsync(key, defaultValue);
+        }
+
+        public static T Get<T>(this IStorage storage, string key)
+        {
+            return storage.GetValue<T>(key);
+        }
+
+        /// <summary>Writes a value; <paramref name="wait"/> waits for it.</summary>
+        public static void Add<T>(this IStorage storage, string key, T value, bool wait)
+        {
+            var task = storage.SetAsync(key, value);
+            if (wait)
+                task.GetAwaiter().GetResult();
+        }
+
         /// <summary>Removes the key and reports whether it is gone.</summary>
         public static async Task<bool> InvalidateAsync(this IStorage storage, string key)
         {

@@ -5,6 +5,8 @@ namespace TaltaVex.Device.Core.Storage
     /// </summary>
     public static class StorageKey
     {
+        /// <summary>The key the settings storage is registered under.</summary>
+        public const string SettingsStorageKey = "Settings";
         public const string FavoriteStoreId = "FavoriteStoreId";
         public const string DeviceLocationLatitude = "DeviceLocationLatitude";
         public const string DeviceLocationLongitude = "DeviceLocationLongitude";

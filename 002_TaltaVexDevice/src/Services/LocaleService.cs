@@ -23,9 +23,18 @@ namespace TaltaVex.Device.Services
             _settings = settings;
         }
 
+        /// <summary>
+        /// The locale in effect: on first read, the one kept from before, which is then applied.
+        /// </summary>
         public Locale GetCurrentLocale()
         {
-            return _current ?? (_current = _settings.GetValue<Locale>(LocaleKey));
+            if (_current == null)
+            {
+                _current = _settings.GetValue<Locale>(LocaleKey);
+                if (_current?.LanguageCode != null && _current.CountryCode != null)
+                    SetLocalization(_current.LanguageCode, _current.CountryCode);
+            }
+            return _current;
         }
 
         public void SetLocale(Locale locale, bool save, bool reloadMainPage)

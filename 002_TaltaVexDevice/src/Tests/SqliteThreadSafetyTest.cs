@@ -1,11 +1,10 @@
 using System;
-using TaltaVex.Device.Core.Data;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Storage;
-using TaltaVex.Device.Core.Settings;
 using TaltaVex.Device.Core.Storage.Test;
 using System.Runtime.CompilerServices;
 using System.Diagnostics;
+using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Tests
 {
@@ -20,16 +19,25 @@ namespace TaltaVex.Device.Tests
             _storage1 = storage1;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CallSetAsyncTest1()
+        /// <summary>
+        /// Runs both writers at once; true when each could read back what it wrote.
+        /// </summary>
+        public async Task<bool> Run()
         {
-            CallSetAsync("1");
+            await Task.WhenAll(Task.Run(CallSetAsyncTest1), Task.Run(CallSetAsyncTest2));
+            return !_error;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CallSetAsyncTest2()
+        private Task CallSetAsyncTest1()
         {
-            CallSetAsync("2");
+            return CallSetAsync("1");
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Task CallSetAsyncTest2()
+        {
+            return CallSetAsync("2");
         }
 
         /// <summary>
@@ -37,7 +45,7 @@ namespace TaltaVex.Device.Tests
         /// the shared error flag.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private async void CallSetAsync(string key)
+        private async Task CallSetAsync(string key)
         {
             await _storage1.SetAsync(key, new TestItem());
 
@@ -47,7 +55,7 @@ namespace TaltaVex.Device.Tests
                 Debug.WriteLine("Fail: " + key);
             }
 
-            if (await _storage1.GetAsync<string>(key) == null)
+            if (await _storage1.GetAsync<TestItem>(key) == null)
             {
                 _error = true;
                 Debug.WriteLine("Fail: " + key);
