@@ -45,7 +45,10 @@ namespace TaltaVex.Device.Tests
             Assert.False(await storage.ContainsAsync(key));
             Assert.Equal(7, await storage.GetAsync(key, 7));
 
+            StorageSettingItem changed = null;
+            storage.Changed += (sender, e) => changed = e.StorageSettingItem;
             await storage.SetAsync(key, new Locale("nb", "NO"));
+            Assert.Equal(key, changed.Key);
             await storage.SetAsync(key, new Locale("da", "DK"));
             Assert.True(await storage.ContainsAsync(key));
             Assert.Equal("da-DK", (await storage.GetAsync<Locale>(key)).ToString());

@@ -42,5 +42,10 @@ namespace TaltaVex.Device.Core.Storage
         /// <returns>A <see cref="Task"/>.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task RemoveAsync(string key);
+
+        /// <summary>
+        /// Raised after a value is set.
+        /// </summary>
+        event System.EventHandler<StorageSettingItemChangedEventArgs> Changed;
     }
 }

@@ -27,6 +27,8 @@ namespace TaltaVex.Device.Core.Storage
             InitStorage();
         }
 
+        public event System.EventHandler<StorageSettingItemChangedEventArgs> Changed;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitStorage()
         {
@@ -46,6 +48,7 @@ namespace TaltaVex.Device.Core.Storage
                 {
                     _sqlConnection.InsertOrReplace(item);
                 }
+                Changed?.Invoke(this, new StorageSettingItemChangedEventArgs(new StorageSettingItem { Key = key, Value = value }));
             });
         }
 
