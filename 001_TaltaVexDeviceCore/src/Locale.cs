@@ -21,8 +21,6 @@ namespace TaltaVex.Device.Core
         public string LanguageCode { get; set; }
 
         public string CountryCode { get; set; }
-
-        public override string ToString() => LanguageCode + "-" + CountryCode;
     }
 
     /// <summary>

@@ -16,11 +16,8 @@ namespace Xamarin
             Critical
         }
 
-        public static bool IsInitialized { get; private set; }
-
         public static void Initialize(string apiKey)
         {
-            IsInitialized = true;
         }
 
         public static void Report(Exception exception, Severity severity)

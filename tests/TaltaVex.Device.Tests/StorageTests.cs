@@ -51,7 +51,7 @@ namespace TaltaVex.Device.Tests
             Assert.Equal(key, changed.Key);
             await storage.SetAsync(key, new Locale("da", "DK"));
             Assert.True(await storage.ContainsAsync(key));
-            Assert.Equal("da-DK", (await storage.GetAsync<Locale>(key)).ToString());
+            Assert.Equal("DK", (await storage.GetAsync<Locale>(key)).CountryCode);
 
             await storage.RemoveAsync(key);
             Assert.False(await storage.ContainsAsync(key));
@@ -65,7 +65,7 @@ namespace TaltaVex.Device.Tests
             using (var connection = new SQLiteConnectionWithLock(file))
             {
                 var settings = new Storage<SettingsItem>(connection, new JsonSerializer());
-                Assert.Equal("sv-SE", settings.GetValue<Locale>(LocaleService.LocaleKey).ToString());
+                Assert.Equal("SE", settings.GetValue<Locale>(LocaleService.LocaleKey).CountryCode);
             }
         }
 

@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Concurrent;
 using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Message
@@ -9,26 +7,17 @@ namespace TaltaVex.Device.Core.Message
     /// </summary>
     public interface IMessageConsumer
     {
-        void Enqueue(Func<Task> message);
-
         Task ProcessMessages();
     }
 
     public class MessageConsumer : IMessageConsumer
     {
-        private readonly ConcurrentQueue<Func<Task>> _messages = new ConcurrentQueue<Func<Task>>();
-
-        public void Enqueue(Func<Task> message)
+        /// <summary>
+        /// No part of the app queues work while it is away, so there is nothing to run yet.
+        /// </summary>
+        public Task ProcessMessages()
         {
-            _messages.Enqueue(message);
-        }
-
-        public async Task ProcessMessages()
-        {
-            while (_messages.TryDequeue(out var message))
-            {
-                await message();
-            }
+            return Task.CompletedTask;
         }
     }
 }
