@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Text;
 using Autofac;
 using TaltaVex.Device;
@@ -64,7 +63,6 @@ namespace TaltaVex.Host
                 AppContainer.Build(builder =>
                 {
                     builder.RegisterInstance(Settings);
-                    builder.RegisterInstance<HttpMessageHandler>(new HttpClientHandler());
                     builder.RegisterType<HostDevice>().As<IDevice>().SingleInstance();
                     builder.RegisterType<HostScanner>().As<IQRCodeScanner>().SingleInstance();
                     builder.RegisterType<HostMaps>().As<IMapsNavigation>().SingleInstance();

@@ -41,7 +41,7 @@ namespace TaltaVex.Device.Tests
 
         public string StartOutput { get; }
 
-        private static int FreePort()
+        public static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

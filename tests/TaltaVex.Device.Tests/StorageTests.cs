@@ -111,6 +111,8 @@ namespace TaltaVex.Device.Tests
             public Task<TResponse> SendPostRequest<TRequest, TResponse>(TRequest request) => throw new HttpRequestException("unreachable");
 
             public Task SendPostRequest(object request) => throw new HttpRequestException("unreachable");
+
+            public Task<string> DownloadImage(string url) => throw new HttpRequestException("unreachable");
         }
     }
 }

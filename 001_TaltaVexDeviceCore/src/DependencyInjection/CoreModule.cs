@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net.Http;
 using Autofac;
 using SQLite.Net;
 using TaltaVex.Device.Core.Caching;
@@ -12,8 +13,8 @@ using XLabs.Serialization;
 namespace TaltaVex.Device.Core.DependencyInjection
 {
     /// <summary>
-    /// Registers the core's storage, REST client and repositories. The platform registers the
-    /// HttpMessageHandler and IDevice.
+    /// Registers the core's storage, REST client and repositories. The platform registers IDevice,
+    /// and may register its own HttpMessageHandler before this module.
     /// </summary>
     public class CoreModule : Module
     {
@@ -28,12 +29,21 @@ namespace TaltaVex.Device.Core.DependencyInjection
             builder.RegisterGeneric(typeof(StorageJson<>)).AsSelf().SingleInstance();
             builder.Register(c => c.Resolve<Storage<SettingsItem>>()).As<IStorage>().Keyed<IStorage>(StorageKey.SettingsStorageKey);
 
+            builder.RegisterType<HttpClientHandler>().As<HttpMessageHandler>().SingleInstance().PreserveExistingDefaults();
             builder.RegisterType<RestClient>().As<IRestClient>().SingleInstance();
             builder.Register(c => new SQLiteSimpleCache(Path.Combine(DataFolder(), CacheDatabaseName))).As<ICacheProvider>().As<IAsyncCacheProvider>().SingleInstance();
             builder.RegisterType<SalesChannelRepository>().As<ISalesChannelRepository>().SingleInstance();
             builder.RegisterType<CachedSalesChannelRepository>().AsSelf().SingleInstance();
             builder.RegisterType<CachedCategoryRepository>().AsSelf().SingleInstance();
             builder.RegisterType<LoyaltyMemberRepository>().As<ILoyaltyMemberRepository>().SingleInstance();
+            builder.RegisterType<AppVersionRepository>().As<IAppVersionRepository>().SingleInstance();
+            builder.RegisterType<CampaignRepository>().As<ICampaignRepository>().SingleInstance();
+            builder.RegisterType<CategoryRepository>().As<ICategoryRepository>().SingleInstance();
+            builder.RegisterType<CountryRepository>().AsSelf().SingleInstance();
+            builder.RegisterType<FeedbackRepository>().As<IFeedbackRepository>().SingleInstance();
+            builder.RegisterType<PdfRepository>().As<IPdfRepository>().SingleInstance();
+            builder.RegisterType<ProductRepository>().As<IProductRepository>().SingleInstance();
+            builder.RegisterType<WishListRepository>().As<IWishListRepository>().SingleInstance();
         }
 
         /// <summary>The app's data folder on the device.</summary>

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace TaltaVex.Device.Entities
 {
     /// <summary>
@@ -5,12 +7,38 @@ namespace TaltaVex.Device.Entities
     /// </summary>
     public class CategoryItem
     {
-        public int id { get; set; }
+        public int CategoryId { get; set; }
 
-        public int parentid { get; set; }
+        public int ParentId { get; set; }
 
-        public string name { get; set; }
+        public string Name { get; set; }
+
+        public int CategoryLevel { get; set; }
+
+        public int CategoryNo { get; set; }
+
+        public string VersionName { get; set; }
+
+        public CategoryMetaInf MetaInf { get; set; }
 
         public string image { get; set; }
+    }
+
+    /// <summary>
+    /// Info pages under a category; a category that has them is not browsed as products.
+    /// </summary>
+    public class CategoryMetaInf
+    {
+        public List<string> InfoCategories { get; set; }
+    }
+
+    public class CategoryLanguageRequest
+    {
+        public string languageid { get; set; }
+    }
+
+    public class CategoryRootContent
+    {
+        public List<CategoryItem> categories { get; set; }
     }
 }

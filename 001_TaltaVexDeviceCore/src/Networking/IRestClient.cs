@@ -54,6 +54,11 @@ namespace TaltaVex.Device.Core.Networking
         Task SendPostRequest(object request);
 
         /// <summary>
+        /// Downloads an image and returns where it is kept on the device.
+        /// </summary>
+        Task<string> DownloadImage(string url);
+
+        /// <summary>
         /// Raised once for each change between online and offline.
         /// </summary>
         event System.EventHandler<ConnectionStatusEventArgs> ConnectionStatusChanged;

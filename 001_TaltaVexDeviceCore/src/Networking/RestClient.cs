@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
 using TaltaVex.Device.Core.Device;
@@ -71,13 +73,49 @@ namespace TaltaVex.Device.Core.Networking
         }
 
         /// <summary>
-        /// Sends JSON to an address under Keys.BaseApiUrl. A network failure reports offline and is
-        /// rethrown; any answer from the server reports online, and an error status then throws.
+        /// Downloads an image into the app's data folder and returns the file's path; an image
+        /// the server does not have comes back as null and is not drawn.
+        /// </summary>
+        public async Task<string> DownloadImage(string url)
+        {
+            if (string.IsNullOrEmpty(url))
+                return url;
+
+            using (var response = await SendRequestAsync(HttpMethod.Get, url, null))
+            {
+                if (!response.IsSuccessStatusCode)
+                    return null;
+
+                var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "images");
+                Directory.CreateDirectory(folder);
+                var name = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(url)));
+                var path = Path.Combine(folder, name + Path.GetExtension(response.RequestMessage.RequestUri.AbsolutePath));
+                File.WriteAllBytes(path, await response.Content.ReadAsByteArrayAsync());
+                return path;
+            }
+        }
+
+        /// <summary>
+        /// Sends JSON and reads the answer; an error status throws.
         /// </summary>
         private async Task<string> SendAsync(HttpMethod method, string url, object content)
         {
+            using (var response = await SendRequestAsync(method, url, content))
+            {
+                response.EnsureSuccessStatusCode();
+                return await response.Content.ReadAsStringAsync();
+            }
+        }
+
+        /// <summary>
+        /// Sends to an absolute address, or to one under Keys.BaseApiUrl. A network failure
+        /// reports offline and is rethrown; any answer from the server reports online.
+        /// </summary>
+        private async Task<HttpResponseMessage> SendRequestAsync(HttpMethod method, string url, object content)
+        {
+            var address = Uri.IsWellFormedUriString(url, UriKind.Absolute) ? url : Keys.BaseApiUrl.TrimEnd('/') + "/" + url.TrimStart('/');
             using (var client = new HttpClient(_messageHandler, false))
-            using (var message = new HttpRequestMessage(method, Keys.BaseApiUrl.TrimEnd('/') + "/" + url.TrimStart('/')))
+            using (var message = new HttpRequestMessage(method, address))
             {
                 message.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 if (content != null)
@@ -95,8 +133,7 @@ namespace TaltaVex.Device.Core.Networking
                 }
 
                 ChangeConnectionStatus(true);
-                response.EnsureSuccessStatusCode();
-                return await response.Content.ReadAsStringAsync();
+                return response;
             }
         }
 

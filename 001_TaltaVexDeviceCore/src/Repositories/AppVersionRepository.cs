@@ -23,7 +23,7 @@ namespace TaltaVex.Device.Core.Repositories
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public async Task<AppVersionResult> Check(AppVersion version)
+        public async Task<AppVersionResult> GetUpdateInfoAsync(AppVersion version)
         {
             var request = new AppVersionRequest() { version = version };
             // No handling here: a null result or a network failure reaches the caller as is.

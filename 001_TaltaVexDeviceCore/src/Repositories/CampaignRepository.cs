@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
@@ -7,7 +8,6 @@ using TaltaVex.Device.Core.DependencyInjection;
 using TaltaVex.Device.Core.Networking;
 using TaltaVex.Device.Core.Storage;
 using TaltaVex.Device.Entities;
-using Plugin.DeviceInfo;
 using XLabs.Serialization;
 
 namespace TaltaVex.Device.Core.Repositories
@@ -24,6 +24,14 @@ namespace TaltaVex.Device.Core.Repositories
         public CampaignRepository(IRestClient restClient)
         {
             _restClient = restClient;
+        }
+
+        /// <summary>
+        /// The campaigns in the language the app shows.
+        /// </summary>
+        public Task<List<Campaign>> Get()
+        {
+            return GetCampaignsForLanguage(CultureInfo.CurrentUICulture.TwoLetterISOLanguageName);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -25,7 +25,7 @@ namespace TaltaVex.Device.Core.Repositories
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public async Task<IEnumerable<CategoryItem>> GetCategories(string languageId)
+        public async Task<IEnumerable<CategoryItem>> GetByLanguageIdAsync(string languageId)
         {
             var catrequest = new CategoryLanguageRequest { languageid = languageId };
             // A null response or null categories list throws here.

@@ -23,7 +23,7 @@ namespace TaltaVex.Device.Core.Repositories
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public async Task SendFeedback(Feedback feedback, Screenshot screenshot)
+        public async Task Send(Feedback feedback, Screenshot screenshot)
         {
             // Feedback is sent first; if it throws, the screenshot is never sent.
             await _restClient.SendPostRequest(feedback);

@@ -13,6 +13,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <returns>A <see cref="Task{TResult}"/> with <see cref="T:byte[]"/></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        Task<byte[]> FetchPdf(string url);
+        Task<byte[]> GetPdf(string url);
     }
 }
