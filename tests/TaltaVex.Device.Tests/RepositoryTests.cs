@@ -101,6 +101,11 @@ namespace TaltaVex.Device.Tests
 
             var manual = await Resolve<IPdfRepository>().GetPdf(chain.Documents.Single().Url);
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(manual, 0, 4));
+
+            // A downloaded file is kept on the device; one the server lacks is not drawn.
+            var restClient = Resolve<IRestClient>();
+            Assert.Equal(manual, System.IO.File.ReadAllBytes(await restClient.DownloadImage(chain.Documents.Single().Url)));
+            Assert.Null(await restClient.DownloadImage("images/none.png"));
         }
 
         [Fact]
