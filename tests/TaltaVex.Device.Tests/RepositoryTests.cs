@@ -59,6 +59,7 @@ namespace TaltaVex.Device.Tests
             search.FilterBrands.Add("Gardo");
             search.MinPrice = 2000;
             Assert.Equal(new[] { "Gräsklippare 46 cm" }, Names((await products.SearchProductsAsync(search)).Result));
+            search.FilterBrands.Clear();
 
             search.CopySearchParameters("7310000030029", SearchType.Barcode);
             Assert.Equal(new[] { "LED-lampa E27 806 lm" }, Names((await products.SearchProductsAsync(search)).Result));

@@ -57,16 +57,19 @@ namespace TaltaVex.Device.Entities
 
         public int MaxPrice { get; set; }
 
-        /// <summary>Starts a fresh search for the value, with no filters, from the first page.</summary>
+        /// <summary>
+        /// Starts again from the first page for the value and type, with the default sort, no
+        /// categories and an open price range. The brand filters stay: callers clear them.
+        /// </summary>
         public void CopySearchParameters(string value, SearchType type)
         {
             Value = value;
             Type = type;
             StartIndex = 0;
+            SortOrder = SearchSortOrder.Relevance;
             IsFilterMode = false;
             FilterCategories = false;
             Categories = new List<int>();
-            FilterBrands = new List<string>();
             MinPrice = 0;
             MaxPrice = 0;
         }
