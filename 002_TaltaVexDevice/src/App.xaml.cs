@@ -13,6 +13,7 @@ using TaltaVex.Device.Core.Sync;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Extensions;
 using TaltaVex.Device.Resources;
+using TaltaVex.Device.Services;
 using TaltaVex.Device.Views;
 using System;
 using System.Threading;
@@ -49,6 +50,8 @@ namespace TaltaVex.Device
         {
             Current = this;
 
+            // Made first, so that it reads the device's language before the app sets its own.
+            var localeChecker = AppContainer.Container.Resolve<ISupportedLocaleChecker>();
             _localeHelper = AppContainer.Container.Resolve<ILocaleSetter>();
 
             var currLocale = _localeHelper.GetCurrentLocale();
@@ -72,7 +75,37 @@ namespace TaltaVex.Device
             Mapper.Initialize(cfg => cfg.CreateMap<Product, Product>()
                 .ForMember(opt => opt.IsInWishlist, (opt) => opt.Ignore()));
 
+            Start(localeChecker);
+        }
+
+        /// <summary>
+        /// The start checks, then the root page. A version that the server no longer accepts shows
+        /// only the update page, and a newer one is offered; with the server out of reach the app
+        /// starts as it is. A device language that the app lacks is asked for.
+        /// </summary>
+        private async void Start(ISupportedLocaleChecker localeChecker)
+        {
+            AppVersionResult update = null;
+            try
+            {
+                var version = new AppVersion { Version = AppContainer.Container.Resolve<IDevice>().GetAppDisplayVersion() };
+                update = await AppContainer.Container.Resolve<IAppVersionRepository>().GetUpdateInfoAsync(version);
+            }
+            catch (Exception ex)
+            {
+                AppContainer.Container.Resolve<ILogger>().LogExceptionWarning(ex);
+            }
+
+            if (update?.UpdateRequired == true)
+            {
+                this.MainPage = new UpdateRequiredView();
+                return;
+            }
+
             this.MainPage = AppContainer.Container.Resolve<RootView>();
+            localeChecker.Check();
+            if (update?.UpdateAvailable == true)
+                await this.MainPage.DisplayAlert(LocalizationResources.UpdateAvailableTitle, LocalizationResources.UpdateAvailableText, LocalizationResources.UpdateAvailableCancel);
         }
 
 

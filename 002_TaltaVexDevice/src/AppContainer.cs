@@ -39,6 +39,7 @@ namespace TaltaVex.Device
             builder.RegisterType<MessageConsumer>().As<IMessageConsumer>().SingleInstance();
             builder.RegisterType<Sync>().As<ISync>().SingleInstance();
             builder.RegisterType<Stores>().As<IStores>().SingleInstance();
+            builder.RegisterType<AppSettings>().AsSelf().SingleInstance();
             builder.RegisterType<RootView>().AsSelf();
             builder.RegisterAssemblyTypes(typeof(AppContainer).Assembly)
                 .Where(t => typeof(BaseViewModel).IsAssignableFrom(t) && !t.IsAbstract)

@@ -34,7 +34,7 @@ namespace TaltaVex.Api
         public List<CategoryData> Categories { get; }
         public JsonElement Campaigns { get; }
         public List<MemberData> Members { get; }
-        public AppVersionData AppVersion { get; }
+        public AppVersionData AppVersion { get; set; }
         public Dictionary<long, List<Review>> Reviews { get; }
         public Dictionary<long, List<Question>> Questions { get; }
 

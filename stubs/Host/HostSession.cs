@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -11,6 +12,7 @@ using TaltaVex.Device;
 using TaltaVex.Device.Core;
 using TaltaVex.Device.Core.Device;
 using TaltaVex.Device.Core.Services;
+using TaltaVex.Device.Core.VersionTracking;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -49,6 +51,8 @@ namespace TaltaVex.Host
             Loop.UnhandledException += ex => _out.AppendLine("error: " + ex.GetBaseException().Message);
             Loop.Run(() =>
             {
+                if (!string.IsNullOrEmpty(Settings.Language))
+                    CultureInfo.CurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(Settings.Language);
                 Xamarin.Forms.Device.PlatformServices = new PlatformServices(Loop);
                 Xamarin.Forms.Device.Info = new HostDeviceInfo();
                 if (!_formsReady)
@@ -66,15 +70,22 @@ namespace TaltaVex.Host
                     builder.RegisterType<HostDevice>().As<IDevice>().SingleInstance();
                     builder.RegisterType<HostScanner>().As<IQRCodeScanner>().SingleInstance();
                     builder.RegisterType<HostMaps>().As<IMapsNavigation>().SingleInstance();
+                    builder.RegisterType<HostServiceSettings>().As<ITaltaVexServiceSettings>().As<IComposeEmailService>().SingleInstance();
+                    builder.RegisterType<HostVersionTracking>().As<IVersionTracking>().SingleInstance();
                 });
                 App = new App();
                 App.Init();
             });
+            // The app's start checks ask the server first; the start ends when a page is shown.
+            var waited = System.Diagnostics.Stopwatch.StartNew();
+            while (Application.Current.MainPage == null && waited.ElapsedMilliseconds < 20000)
+                Loop.Run(null, 100);
             var started = Flush();
-            // The first page is laid out, unprinted, so that its elements can be told by number.
+            // The first page is laid out, unprinted, so that its elements can be told by number; an
+            // alert that it shows is printed.
             Loop.Run(Render);
-            Flush();
-            return started;
+            var first = Flush();
+            return _alert != null || _actionSheet != null ? started + first : started;
         }
 
         public void Stop()
@@ -82,6 +93,8 @@ namespace TaltaVex.Host
             MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
             MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
             AppContainer.Container?.Dispose();
+            // The app ends as its process would: the next start initializes the mappings again.
+            AutoMapper.Mapper.Reset();
         }
 
         /// <summary>Runs one typed line and returns what the screen shows after it.</summary>
@@ -100,7 +113,7 @@ namespace TaltaVex.Host
 
             Loop.Run(() =>
             {
-                if (_alert != null || _actionSheet != null)
+                if ((_alert != null || _actionSheet != null) && verb != "show")
                 {
                     Answer(line);
                     return;
@@ -271,6 +284,9 @@ namespace TaltaVex.Host
                 _out.AppendLine("(no page)");
                 return;
             }
+            Enable(main);
+            foreach (var modal in main.Navigation.ModalStack)
+                Enable(modal);
             var top = main.Navigation.ModalStack.Count > 0 ? main.Navigation.ModalStack.Last() : main;
             var tabs = new List<TabbedPage>();
             var page = Visible(top, tabs);
@@ -297,6 +313,32 @@ namespace TaltaVex.Host
                 _out.AppendLine("ALERT: " + _alert.Title + " | " + _alert.Message + " [" + _alert.Accept + "]" + (_alert.Cancel != null ? " [" + _alert.Cancel + "]" : string.Empty));
             if (_actionSheet != null)
                 _out.AppendLine("CHOOSE: " + _actionSheet.Title + " " + string.Join(" ", _actionSheet.Buttons.Select((b, i) => "[" + (i + 1) + "] " + b)) + " [" + _actionSheet.Cancel + "]");
+        }
+
+        /// <summary>
+        /// Marks the page and those it holds as drawn, as a renderer does: alerts that a page
+        /// showed before are shown then.
+        /// </summary>
+        private static void Enable(Page page)
+        {
+            if (page == null)
+                return;
+            page.IsPlatformEnabled = true;
+            switch (page)
+            {
+                case MasterDetailPage root:
+                    Enable(root.Master);
+                    Enable(root.Detail);
+                    break;
+                case NavigationPage navigation:
+                    foreach (var child in navigation.Navigation.NavigationStack)
+                        Enable(child);
+                    break;
+                case TabbedPage tabbed:
+                    foreach (var child in tabbed.Children)
+                        Enable(child);
+                    break;
+            }
         }
 
         private IEnumerable<ToolbarItem> ToolbarItems(Page page)
@@ -347,6 +389,9 @@ namespace TaltaVex.Host
                     return;
                 case Switch toggle:
                     Add(toggle, "switch: " + (toggle.IsToggled ? "on" : "off"));
+                    return;
+                case WebView web:
+                    Add(web, "web: " + (web.Source as UrlWebViewSource)?.Url);
                     return;
                 case Picker picker:
                     Add(picker, "picker: " + picker.Title + " = " + (picker.SelectedItem ?? "-") + " (" + string.Join(" | ", picker.Items) + ")");
@@ -469,6 +514,9 @@ namespace TaltaVex.Host
 
             public void Tap()
             {
+                // A tap on a switch row flips its switch.
+                if (Cell is SwitchCell toggle)
+                    toggle.On = !toggle.On;
                 if (List.IsGroupingEnabled)
                     List.NotifyRowTapped(Group, Index, Cell);
                 else

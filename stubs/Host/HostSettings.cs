@@ -7,8 +7,11 @@ namespace TaltaVex.Host
 {
     /// <summary>
     /// The host's settings, from the environment: TALTAVEX_API_URL (the web API, on this machine),
-    /// TALTAVEX_DATA_DIR (the app's data folder), TALTAVEX_POSITION ("lat,lon") and TALTAVEX_SCAN
-    /// (the code the camera reads).
+    /// TALTAVEX_DATA_DIR (the app's data folder), TALTAVEX_POSITION ("lat,lon"), TALTAVEX_SCAN
+    /// (the code the camera reads), TALTAVEX_LANGUAGE (the device's language, as "fr-FR"; Swedish by default),
+    /// TALTAVEX_APP_VERSION and TALTAVEX_APP_BUILD (the installed app's version and build), and
+    /// TALTAVEX_SERVICE_PHONE and TALTAVEX_SERVICE_MAIL (the customer service contacts the app is
+    /// set up with).
     /// </summary>
     public class HostSettings
     {
@@ -20,6 +23,16 @@ namespace TaltaVex.Host
         public Position? Position { get; set; } = ParsePosition(Environment.GetEnvironmentVariable("TALTAVEX_POSITION"));
 
         public string ScanCode { get; set; } = Environment.GetEnvironmentVariable("TALTAVEX_SCAN");
+
+        public string Language { get; set; } = Environment.GetEnvironmentVariable("TALTAVEX_LANGUAGE") ?? "sv-SE";
+
+        public string AppVersion { get; set; } = Environment.GetEnvironmentVariable("TALTAVEX_APP_VERSION") ?? "1.1.0";
+
+        public string AppBuild { get; set; } = Environment.GetEnvironmentVariable("TALTAVEX_APP_BUILD") ?? "1100";
+
+        public string ServicePhone { get; set; } = Environment.GetEnvironmentVariable("TALTAVEX_SERVICE_PHONE") ?? "020-123 45 67";
+
+        public string ServiceMail { get; set; } = Environment.GetEnvironmentVariable("TALTAVEX_SERVICE_MAIL") ?? "kundservice@taltavex.example";
 
         public static Position? ParsePosition(string text)
         {

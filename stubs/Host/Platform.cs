@@ -2,6 +2,7 @@
 // scanner, the map application and the keys, each answering from the host's settings or printing
 // what it was asked to do.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -14,6 +15,7 @@ using TaltaVex.Device.Common.Resources;
 using TaltaVex.Device.Core;
 using TaltaVex.Device.Core.Device;
 using TaltaVex.Device.Core.Services;
+using TaltaVex.Device.Core.VersionTracking;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Maps;
@@ -146,6 +148,17 @@ namespace TaltaVex.Host
             return _position.HasValue ? _position.Value.GetDistanceTo(new Position(latitude, longitude)) : 0;
         }
 
+        public string GetAppDisplayVersion() => _settings.AppVersion;
+
+        public string GetAppBuild() => _settings.AppBuild;
+
+        /// <summary>Prints the address that the platform was asked to open.</summary>
+        public Task OpenUrlInApp(string url)
+        {
+            Console.WriteLine("(open " + url + ")");
+            return Task.CompletedTask;
+        }
+
         /// <summary>The camera reads the code from the host's setting, when one is set.</summary>
         public Task ShowScanner()
         {
@@ -154,6 +167,58 @@ namespace TaltaVex.Host
                 MessagingCenter.Send<object, string>(this, MessageResources.ScanCompleted, _settings.ScanCode);
             return Task.CompletedTask;
         }
+    }
+
+    /// <summary>The customer service contacts the app is set up with, from the host's settings.</summary>
+    public class HostServiceSettings : ITaltaVexServiceSettings, IComposeEmailService
+    {
+        private readonly HostSettings _settings;
+
+        public HostServiceSettings(HostSettings settings)
+        {
+            _settings = settings;
+        }
+
+        public string DefaultPhone => _settings.ServicePhone;
+
+        public string FeedbackEmail => _settings.ServiceMail;
+    }
+
+    /// <summary>
+    /// The versions that have run, one line each ("version build") in the app's data folder; the
+    /// current one is added on its first start.
+    /// </summary>
+    public class HostVersionTracking : IVersionTracking
+    {
+        private readonly List<AppVersionInfo> _history;
+        private readonly bool _firstStartOfThisVersion;
+
+        public HostVersionTracking(HostSettings settings)
+        {
+            var file = Path.Combine(settings.DataDirectory, "versions.txt");
+            _history = File.Exists(file)
+                ? File.ReadAllLines(file).Select(l => l.Split(' ')).Select(p => new AppVersionInfo { MajorMinorBuild = p[0], Build = p[1] }).ToList()
+                : new List<AppVersionInfo>();
+            CurrentVersion = new AppVersionInfo { MajorMinorBuild = settings.AppVersion, Build = settings.AppBuild };
+            _firstStartOfThisVersion = !_history.Any(v => v.MajorMinorBuild == CurrentVersion.MajorMinorBuild && v.Build == CurrentVersion.Build);
+            if (_firstStartOfThisVersion)
+            {
+                _history.Add(CurrentVersion);
+                File.AppendAllLines(file, new[] { CurrentVersion.MajorMinorBuild + " " + CurrentVersion.Build });
+            }
+        }
+
+        public AppVersionInfo CurrentVersion { get; }
+
+        public AppVersionInfo FirstInstalledVersion => _history[0];
+
+        public IEnumerable<string> GetPreviousInstalledVersions() => _history.Take(_history.Count - 1).Select(v => v.MajorMinorBuild);
+
+        public IEnumerable<string> GetPreviousInstalledBuilds() => _history.Take(_history.Count - 1).Select(v => v.Build);
+
+        public string VersionHistory => string.Join(", ", _history.Select(v => v.MajorMinorBuild));
+
+        public bool ShouldShowWhatsNew() => _firstStartOfThisVersion;
     }
 
     public class HostScanner : IQRCodeScanner

@@ -16,28 +16,46 @@ namespace TaltaVex.Device.Tests
     /// </summary>
     public sealed class AppFixture : IDisposable
     {
+        private readonly int _port = FreePort();
+
         public AppFixture()
         {
-            var port = FreePort();
-            Api = ApiServer.Build(new[] { "--urls", "http://127.0.0.1:" + port });
-            Api.StartAsync().GetAwaiter().GetResult();
-
+            StartApi();
             DataDirectory = Path.Combine(Path.GetTempPath(), "taltavex-tests-" + Guid.NewGuid().ToString("N"));
-            Session = new HostSession(new HostSettings
-            {
-                ApiUrl = "http://127.0.0.1:" + port + "/api",
-                DataDirectory = DataDirectory,
-                Position = null,
-                ScanCode = null
-            });
-            StartOutput = Session.Start();
+            StartOutput = Restart();
         }
 
-        public WebApplication Api { get; }
+        public WebApplication Api { get; private set; }
 
         public string DataDirectory { get; }
 
-        public HostSession Session { get; }
+        public HostSession Session { get; private set; }
+
+        /// <summary>The web API stand-in, started afresh on the app's port.</summary>
+        public void StartApi()
+        {
+            Api = ApiServer.Build(new[] { "--urls", "http://127.0.0.1:" + _port });
+            Api.StartAsync().GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// Starts the app, after stopping the one that runs, on the same data folder; the test may
+        /// change the host's settings first.
+        /// </summary>
+        public string Restart(Action<HostSettings> change = null)
+        {
+            Session?.Stop();
+            var settings = new HostSettings
+            {
+                ApiUrl = "http://127.0.0.1:" + _port + "/api",
+                DataDirectory = DataDirectory,
+                Position = null,
+                ScanCode = null
+            };
+            change?.Invoke(settings);
+            Session = new HostSession(settings);
+            return Session.Start();
+        }
 
         public string StartOutput { get; }
 

@@ -5,6 +5,7 @@ using Autofac;
 using SQLite.Net;
 using TaltaVex.Device.Core.Caching;
 using TaltaVex.Device.Core.Caching.SQLite;
+using TaltaVex.Device.Core.Data.Utils;
 using TaltaVex.Device.Core.Networking;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Storage;
@@ -28,6 +29,7 @@ namespace TaltaVex.Device.Core.DependencyInjection
             builder.RegisterGeneric(typeof(Storage<>)).AsSelf().SingleInstance();
             builder.RegisterGeneric(typeof(StorageJson<>)).AsSelf().SingleInstance();
             builder.Register(c => c.Resolve<Storage<SettingsItem>>()).As<IStorage>().Keyed<IStorage>(StorageKey.SettingsStorageKey);
+            builder.RegisterBuildCallback(c => SettingsManager.Storage = c.Resolve<IStorage>());
 
             builder.RegisterType<HttpClientHandler>().As<HttpMessageHandler>().SingleInstance().PreserveExistingDefaults();
             builder.RegisterType<RestClient>().As<IRestClient>().SingleInstance();

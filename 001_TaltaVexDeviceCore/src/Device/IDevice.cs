@@ -20,5 +20,14 @@ namespace TaltaVex.Device.Core.Device
 
         /// <summary>Opens the platform's barcode scanner.</summary>
         Task ShowScanner();
+
+        /// <summary>The app's version, as the store shows it ("1.2.0").</summary>
+        string GetAppDisplayVersion();
+
+        /// <summary>The app's build number.</summary>
+        string GetAppBuild();
+
+        /// <summary>Hands an address (tel:, mailto:, http:) to the platform to open.</summary>
+        Task OpenUrlInApp(string url);
     }
 }

@@ -71,7 +71,9 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         public bool IsOfficeMember()
         {
-            return _member != null && _member.Type == MemberCardType.Office;
+            // The stored card is read here when nothing has read it since the start.
+            var member = _member ?? _storage.GetValue<List<LoyaltyMember>>(LoyaltyMember.StorageKey)?.FirstOrDefault();
+            return member != null && member.Type == MemberCardType.Office;
         }
 
         public async Task SwitchShowVat()

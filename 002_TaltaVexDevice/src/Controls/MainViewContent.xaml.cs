@@ -1,6 +1,7 @@
 using System;
 using TaltaVex.Device.Model;
-using TaltaVex.Device.ViewModels;
+using TaltaVex.Device.Entities;
+using TaltaVex.Device.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -16,12 +17,12 @@ namespace TaltaVex.Device.Controls
 
 
 	    /// <summary>
-	    /// Call this after BindingContext is a MainPageViewModel, because any other context makes
+	    /// Call this after BindingContext is a MainViewModel, because any other context makes
 	    /// the cast throw. Each call subscribes the handler again.
 	    /// </summary>
 	    public void Initialize()
 	    {
-	        var mainPageViewModel = (MainPageViewModel)BindingContext;
+	        var mainPageViewModel = (MainViewModel)BindingContext;
 	        mainPageViewModel.ShortSearchStringEvent += ViewModel_ShortSearchStringEvent;
 	    }
 

@@ -1,3 +1,4 @@
+using Autofac;
 using TaltaVex.Device.Core.Data.Utils;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Services;
@@ -30,18 +31,20 @@ namespace TaltaVex.Device.Helpers
         }
 
         /// <summary>
+        /// With the repository and analytics of the app's container.
+        /// </summary>
+        public WishlistHelper() : this(AppContainer.Container.Resolve<IWishListRepository>(), AppContainer.Container.Resolve<IGoogleAnalyticsService>())
+        {
+        }
+
+        /// <summary>
         /// Sets the active wishlist.
         /// </summary>
         /// <param name="name">The name of the wishlist.</param>
-        public async void SetActiveWishlist(string name)
+        public void SetActiveWishlist(string name)
         {
-            // async void, so callers cannot await completion, and exceptions here are not returned
-            // to them. If no list has that name, list.WishlistId throws.
-            Wishlist list = await _wishListRepository.GetByName(name);
-            // Stored as "id|name", the format SetDefaultActiveWishlist splits on '|'. For example,
-            // id 7 named "Home" is stored as "7|Home".
-            SettingsManager.SetValue<string>(SettingsManager.Keys.WishlistActiveWishlist,
-                string.Format("{0}|{1}", list.WishlistId, list.Name));
+            // Lists are known by their names.
+            SettingsManager.SetValue<string>(SettingsManager.Keys.WishlistActiveWishlist, name);
         }
 
         public void SetDefaultActiveWishlist()
@@ -53,16 +56,7 @@ namespace TaltaVex.Device.Helpers
                 // If neither a main nor an active list exists, nothing is stored.
                 if (!string.IsNullOrEmpty(active))
                 {
-                    // The main list is set from the raw active value first. SetMainWishlist then
-                    // rewrites it from the parsed id and name.
                     SettingsManager.SetValue(SettingsManager.Keys.WishlistMainWishlist, active);
-                    // The active list can be renamed or deleted and then the stored name would be incorrect.
-                    SetMainWishlist(
-                        new Wishlist
-                        {
-                            Name = active.Split(new char[] { '|' })[1],
-                            WishlistId = int.Parse(active.Split(new char[] { '|' })[0])
-                        });
                 }
             }
             else

@@ -14,6 +14,7 @@ namespace TaltaVex.Device.Model
 
         public string Name
         {
+            get { return _name; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -27,6 +28,7 @@ namespace TaltaVex.Device.Model
         /// </summary>
         public bool IsToggled
         {
+            get { return _isToggled; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -37,6 +39,7 @@ namespace TaltaVex.Device.Model
 
         public AppSettingType SettingType
         {
+            get { return _settingType; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {

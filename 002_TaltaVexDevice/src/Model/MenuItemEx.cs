@@ -1,4 +1,5 @@
 using System.Windows.Input;
+using Xamarin.Forms;
 
 
 
@@ -46,6 +47,16 @@ namespace TaltaVex.Device.Model
             get { return _menuName; }
             set { _menuName = value; }
         }
+
+        /// <summary>
+        /// The name, as a tile's text.
+        /// </summary>
+        public string Text => _menuName;
+
+        /// <summary>
+        /// The colour of the entry's tile on the home page.
+        /// </summary>
+        public Color BackgroundColor { get; set; }
 
         /// <summary>
         /// Gets or sets the menu icon.

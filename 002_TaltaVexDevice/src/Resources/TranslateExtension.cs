@@ -6,6 +6,7 @@ using Xamarin.Forms.Xaml;
 namespace TaltaVex.Device.Resources
 {
     /// <summary>
+    /// A text of <see cref="LocalizationResources"/> by its key, in the app's culture.
     /// ContentProperty lets XAML give the text as the extension's direct content without naming
     /// Text.
     /// </summary>
@@ -23,6 +24,11 @@ namespace TaltaVex.Device.Resources
         public TranslateExtension()
         {
 
+        }
+
+        public object ProvideValue(System.IServiceProvider serviceProvider)
+        {
+            return _text == null ? null : LocalizationResources.ResourceManager.GetString(_text, LocalizationResources.Culture) ?? _text;
         }
     }
 }

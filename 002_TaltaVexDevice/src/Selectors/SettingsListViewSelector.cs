@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using TaltaVex.Device.Model;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.Selectors
@@ -27,6 +28,11 @@ namespace TaltaVex.Device.Selectors
         public SettingsListViewSelector()
         {
 
+        }
+
+        protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
+        {
+            return (item as AppSettingDetail)?.SettingType == AppSettingType.Switch ? _switchTemplate : _normalTemplate;
         }
     }
 }

@@ -5,6 +5,9 @@ using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Core;
 using TaltaVex.Device.Core.Service;
 using TaltaVex.Device.Core.Storage;
+using TaltaVex.Device.Views;
+using Autofac;
+using Xamarin.Forms;
 
 namespace TaltaVex.Device.Services
 {
@@ -37,12 +40,17 @@ namespace TaltaVex.Device.Services
             return _current;
         }
 
+        /// <summary>
+        /// <paramref name="reloadMainPage"/> builds the root page again, in the new language.
+        /// </summary>
         public void SetLocale(Locale locale, bool save, bool reloadMainPage)
         {
             _current = locale;
             if (save)
                 _settings.SetValue(LocaleKey, locale);
             SetLocalization(locale.LanguageCode, locale.CountryCode);
+            if (reloadMainPage)
+                Application.Current.MainPage = AppContainer.Container.Resolve<RootView>();
         }
 
         public Task<Locale> GetLocaleAsync()

@@ -1,11 +1,12 @@
 using System.Globalization;
 using System.Linq;
-using TaltaVex.Device.AppResources;
+using TaltaVex.Device.Views;
+using Xamarin.Forms;
 
 namespace TaltaVex.Device.Services
 {
     /// <summary>
-    /// Tells the user when the phone's language is one the app has no texts for.
+    /// Asks the user for a language when the phone's language is one the app has no texts for.
     /// </summary>
     public interface ISupportedLocaleChecker
     {
@@ -16,11 +17,14 @@ namespace TaltaVex.Device.Services
     {
         public static readonly string[] SupportedLanguages = { "sv", "nb", "no", "da", "fi", "en", "de" };
 
-        private readonly IUserDialogService _dialogs;
+        private readonly CultureInfo _deviceCulture;
 
-        public SupportedLocaleChecker(IUserDialogService dialogs)
+        /// <summary>
+        /// The phone's language is read when the checker is made, before the app sets its own.
+        /// </summary>
+        public SupportedLocaleChecker()
         {
-            _dialogs = dialogs;
+            _deviceCulture = CultureInfo.CurrentUICulture;
         }
 
         public static bool IsSupported(CultureInfo culture)
@@ -30,8 +34,8 @@ namespace TaltaVex.Device.Services
 
         public void Check()
         {
-            if (!IsSupported(CultureInfo.CurrentUICulture))
-                _dialogs.Alert(new AlertOptions { Message = LocalizationResources.UnsupportedLanguage });
+            if (!IsSupported(_deviceCulture))
+                Application.Current.MainPage = new NavigationPage(new UnsupportedLanguageView());
         }
     }
 }

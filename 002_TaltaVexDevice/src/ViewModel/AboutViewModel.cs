@@ -5,10 +5,12 @@ namespace TaltaVex.Device.ViewModel
     using System.Globalization;
     using System.Windows.Input;
     using Autofac;
+    using AppResources;
     using Controls;
     using Core.Device;
     using Core.Extensions;
     using Core.Repositories;
+    using Core.Services.GoogleAnalytics;
     using Core.VersionTracking;
     using Helpers;
     using Services;
@@ -53,6 +55,25 @@ namespace TaltaVex.Device.ViewModel
         #region Initialization
 
         /// <summary>
+        /// The mail row writes to customer service and the phone row calls it, through the
+        /// platform.
+        /// </summary>
+        public AboutViewModel()
+        {
+            this.Mail = new Command(async () =>
+            {
+                this._googleAnalytics?.TrackEvent(GAEventCategory.About, GAEventAction.Mail);
+                await this._currentDevice.OpenUrlInApp("mailto:" + _container.Resolve<IComposeEmailService>().FeedbackEmail);
+            });
+            this.Call = new Command(async () =>
+            {
+                this._googleAnalytics?.TrackEvent(GAEventCategory.About, GAEventAction.Phone);
+                await this._currentDevice.OpenUrlInApp("tel:" + _container.Resolve<ITaltaVexServiceSettings>().DefaultPhone);
+            });
+            this.SetupAppInfo();
+        }
+
+        /// <summary>
         /// Replaces the whole collection rather than clearing it, so each call starts from an empty
         /// list.
         /// </summary>
@@ -64,10 +85,8 @@ namespace TaltaVex.Device.ViewModel
 
             var sb = new System.Text.StringBuilder();
 
-            // The "Current Version" line prints the build part and "Current Build" prints
-            // major.minor.build, so the labels read the other way round from their values.
-            sb.AppendLine("Current Version: " + versionTracking.CurrentVersion.Build);
-            sb.AppendLine("Current Build: " + versionTracking.CurrentVersion.MajorMinorBuild);
+            sb.AppendLine("Current Version: " + versionTracking.CurrentVersion.MajorMinorBuild);
+            sb.AppendLine("Current Build: " + versionTracking.CurrentVersion.Build);
             sb.AppendLine("First Version Installed: " + versionTracking.FirstInstalledVersion + " Build: " + versionTracking.FirstInstalledVersion.Build);
             var sbb = new System.Text.StringBuilder();
 
@@ -100,15 +119,15 @@ namespace TaltaVex.Device.ViewModel
 
             this.AppInfoLabelValues.Add(new NameValue("Current Localization", CultureInfo.CurrentCulture.Name));
 
-            var seller = _container.Resolve<IRepository>();
+            var seller = _container.Resolve<CachedSalesChannelRepository>();
 
             var s = new System.Text.StringBuilder();
 
             s.AppendLine("Version" + _container.Resolve<IDevice>().GetAppDisplayVersion());
             s.AppendLine("Version(special)" + _container.Resolve<IDevice>().GetAppBuild());
 
-            // The "Special" row is added only when an IRepository resolves to a non-null instance,
-            // although the text is built either way.
+            // The "Special" row is added only when the sales channel repository resolves to a
+            // non-null instance, although the text is built either way.
             if (seller != null)
             {
                 this.AppInfoLabelValues.Add(new NameValue("Special", s.ToString()));
@@ -118,8 +137,8 @@ namespace TaltaVex.Device.ViewModel
             var mail = _container.Resolve<IComposeEmailService>();
 
             var t = new NameValue(
-                Localize.ProductPage_CE_SEPARATOR,
-                (mail.FeedbackEmail + " " + Localize.AboutPage_Email_Label).ToUpper());
+                LocalizationResources.AboutCustomerServiceMail,
+                (mail.FeedbackEmail + " " + LocalizationResources.Email).ToUpper());
             // The row's second action forwards to the Mail command, so Mail must be set before the
             // row is tapped.
             t.SecondAction = new Command(() => this.Mail.Execute(null));
@@ -131,7 +150,7 @@ namespace TaltaVex.Device.ViewModel
             // DefaultPhone must be non-null here, because ToUpper would throw before the row is
             // added.
             t = new NameValue(
-                Localize.SOMEWISE_CALL_CS_SLASH_IOS + " " + phone.DefaultPhone,
+                LocalizationResources.AboutCustomerServicePhone + " " + phone.DefaultPhone,
                 phone.DefaultPhone.ToUpper());
             t.SecondAction = new Command(() => this.Call.Execute(null));
 

@@ -14,6 +14,7 @@ using TaltaVex.Device.Common.Resources;
 using TaltaVex.Device.Services;
 using TaltaVex.Device.Views;
 using TaltaVex.Device.AppResources;
+using Plugin.Connectivity;
 
 namespace TaltaVex.Device.ViewModel
 {
@@ -318,6 +319,16 @@ namespace TaltaVex.Device.ViewModel
             _settings.SetValue(StorageKey.SearchString, _searchString);
             ShowProducts.ChangeCanExecute();
             OnMenuTypeClicked(MenuType.SearchProduct);
+        }
+
+        /// <summary>
+        /// The home page needs the web API; when it is out of reach, the page goes offline.
+        /// </summary>
+        protected override async Task OnInitializeAsync()
+        {
+            var api = new Uri(Keys.BaseApiUrl);
+            if (!CrossConnectivity.Current.IsConnected || !await CrossConnectivity.Current.IsRemoteReachable(api.Host, api.Port))
+                throw new System.Net.Http.HttpRequestException(LocalizationResources.NoNetworkMessage);
         }
 
         /// <summary>

@@ -13,6 +13,14 @@ namespace TaltaVex.Device.ViewModel
         }
 
         /// <summary>
+        /// Shows the page over the current one.
+        /// </summary>
+        public Task PushAsync(Page page)
+        {
+            return _navigation.PushAsync(page);
+        }
+
+        /// <summary>
         /// The page type comes from the view model's runtime type, and the view model becomes its
         /// binding context before the push so bindings resolve on first display.
         /// </summary>

@@ -1,11 +1,8 @@
 using System;
 using Autofac;
-using TaltaVex.Device.Analytics;
 using TaltaVex.Device.Common;
-using TaltaVex.Device.Common.MessageCenter;
 using TaltaVex.Device.Controls;
 using TaltaVex.Device.Helpers;
-using TaltaVex.Device.Helpers.Methods;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Resources;
 using TaltaVex.Device.ViewModel;

@@ -51,18 +51,23 @@ namespace TaltaVex.Device.Views
 			InitializeViewModel();
 		}
 
-		/// <summary>
-		/// Binds to a view model from the container, unless one is bound already.
-		/// </summary>
 		protected void InitializeViewModel()
 		{
-			if (ViewModel != null)
+			Bind(this, OnErrorInitializing);
+		}
+
+		/// <summary>
+		/// Binds the page to a view model from the container, unless one is bound already.
+		/// </summary>
+		internal static void Bind(Page page, EventHandler<ErrorInitializingArgs> onErrorInitializing)
+		{
+			if (page.BindingContext is TViewModel)
 				return;
 
 			var viewModel = AppContainer.Container.Resolve<TViewModel>();
-			viewModel.ErrorInitializing += OnErrorInitializing;
-			viewModel.Navigation = new ViewModelNavigation(Navigation);
-			BindingContext = viewModel;
+			viewModel.ErrorInitializing += onErrorInitializing;
+			viewModel.Navigation = new ViewModelNavigation(page.Navigation);
+			page.BindingContext = viewModel;
 		}
 
 		/// <summary>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using Autofac;
-using TaltaVex.Device.Analytics;
+using TaltaVex.Device.Core.Services;
 
 using Xamarin.Forms;
 using TaltaVex.Device.ViewModel;
@@ -16,23 +16,37 @@ namespace TaltaVex.Device.Views
 	/// </summary>
 	public class BaseSlideInContentPage<TViewModel> : MainBaseSlideInContentPage where TViewModel : BaseViewModel
 	{
+		private string _viewName;
+		private bool _trackingEnabled = true;
+
 		public string ViewName
 		{
 			set
 			{
+				_viewName = value;
 			}
+			get { return _viewName ?? GetType().Name; }
 		}
 
 		public bool TrackingEnabled
 		{
 			set
 			{
+				_trackingEnabled = value;
 			}
+			get { return _trackingEnabled; }
 		}
+
+		public TViewModel ViewModel => BindingContext as TViewModel;
 
 		public BaseSlideInContentPage () : base()
 		{
+			InitializeViewModel();
+		}
 
+		protected void InitializeViewModel()
+		{
+			BaseContentPage<TViewModel>.Bind(this, OnErrorInitializing);
 		}
 
 		/// <summary>
@@ -48,10 +62,19 @@ namespace TaltaVex.Device.Views
 		{
 			base.OnAppearing ();
 
+			if (TrackingEnabled)
+				TrackPage(null);
+		}
+
+		protected void TrackPage()
+		{
+			TrackPage(null);
 		}
 
 		protected virtual void TrackPage(Dictionary<string, string> metadata)
 		{
+			if (AppContainer.Container.TryResolve<IGoogleAnalyticsService>(out var analytics))
+				analytics.TrackPage(ViewName);
 		}
 	}
 }

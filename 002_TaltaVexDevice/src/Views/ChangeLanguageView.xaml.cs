@@ -1,7 +1,5 @@
 using System;
 using Autofac;
-using TaltaVex.Device.Analytics;
-using TaltaVex.Device.Common.MessageCenter;
 using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Resources;
@@ -25,8 +23,8 @@ namespace TaltaVex.Device.Views
             if (((ListView)sender).SelectedItem == null)
                 return;
 
-            // Items must be plain strings; any other item type throws InvalidCastException here.
-            string language = (string)((ListView)sender).SelectedItem;
+            // Each item is a country, and its locale code names the language.
+            string language = ((LocaleCountryInfo)((ListView)sender).SelectedItem).LocaleCode;
 
             if (!String.IsNullOrEmpty(language))
             {

@@ -1,5 +1,4 @@
 using Autofac;
-using TaltaVex.Device.Analytics;
 
 using Xamarin.Forms;
 using TaltaVex.Device.ViewModel;

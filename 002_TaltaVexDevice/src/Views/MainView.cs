@@ -9,18 +9,25 @@ namespace TaltaVex.Device.Views
 {
     public partial class MainView : MainViewXaml
     {
-        /// <summary>
-        /// Nothing happens on appearing beyond the base class; loading is driven by the view model.
-        /// </summary>
+        private bool _loadStarted;
+
         public MainView()
             : base()
         {
 			InitializeComponent();
         }
 
+        /// <summary>
+        /// The page loads when it first appears; a retry from the offline page loads it again.
+        /// </summary>
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            if (!_loadStarted)
+            {
+                _loadStarted = true;
+                this.ViewModel.InitializeAsync();
+            }
         }
 
 		protected override void OnErrorInitializing (object sender, ErrorInitializingArgs args)

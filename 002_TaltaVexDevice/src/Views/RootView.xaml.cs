@@ -65,7 +65,11 @@ namespace TaltaVex.Device.Views
             switch(menuType){
                 case MenuType.Main:
                     return new NavigationPage(new MainView());
-                
+                case MenuType.UserSettings:
+                    return new NavigationPage(new SettingsView());
+                case MenuType.About:
+                    return new NavigationPage(new AboutView());
+
                 // Unknown menu types fall back to the home page.
                 default:
                     return new NavigationPage(new MainView());

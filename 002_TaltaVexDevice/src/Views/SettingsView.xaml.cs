@@ -2,7 +2,6 @@ using TaltaVex.Device.ViewModel;
 using TaltaVex.Device.Views;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
-using TaltaVex.Device.Services.Tracking.Analytics;
 using TaltaVex.Device.Controls;
 using Xamarin.Forms;
 using TaltaVex.Device.Model;
@@ -10,7 +9,6 @@ using TaltaVex.Device.Services;
 
 namespace TaltaVex.Device.Views
 {
-    [XamlFilePath("Views/SettingsView.xaml")]
 	public partial class SettingsView : SettingsViewXaml
 	{
         public SettingsView()

@@ -1,6 +1,6 @@
 using System.Diagnostics;
 using Xamarin.Forms;
-using TaltaVex.Device.Core.Models;
+using TaltaVex.Device.Model;
 using TaltaVex.Device.ViewModel;
 
 namespace TaltaVex.Device.Views
@@ -17,11 +17,12 @@ namespace TaltaVex.Device.Views
         }
 
         /// <summary>
-        /// Selecting an item only writes a debug line; it changes no language.
+        /// The chosen language is applied, and the app goes on to its root page.
         /// </summary>
         public void OnItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            Debug.WriteLine("eeeee");
+            if (e.SelectedItem is LocaleCountryInfo country)
+                ViewModel.SelectedSupportedLocale.Execute(country);
         }
     }
 }

@@ -9,35 +9,28 @@ namespace TaltaVex.Device.Controls.SlideIn
     /// </summary>
     public class SlideInContentPage : ContentPage, ISlideInContentPage
     {
+        private SlideInView _slideInView;
 
         /// <summary>
         /// Sets the slide in view shown on the page.
         /// </summary>
         public SlideInView SlideInView
         {
-            // Write-only: there is no getter, so the page cannot be asked which view it holds.
-            set { }
+            get { return _slideInView; }
+            set { _slideInView = value; }
         }
 
         // ReSharper disable once InconsistentNaming
         /// <summary>
         /// Method <c>ShowSlideInAction</c> shows the slide in view.
         /// </summary>
-        public Action ShowSlideInAction
-        {
-            // Write-only, like the view setter, so the assigned action cannot be read back or
-            // invoked through this property.
-            set { }
-        }
+        public Action ShowSlideInAction { get; set; }
 
         // ReSharper disable once InconsistentNaming
         /// <summary>
         ///  Method <c>HideSlideInAction</c> hides the slide in view.
         /// </summary>
-        public Action HideSlideInAction
-        {
-            set { }
-        }
+        public Action HideSlideInAction { get; set; }
 
         /// <summary>
         /// NoInlining keeps this method as its own call frame, so it is never folded into its
@@ -47,7 +40,12 @@ namespace TaltaVex.Device.Controls.SlideIn
         /// <summary>
         /// Method <c>ShowSlideIn</c> shows the slide in view.
         /// </summary>
-        public void ShowSlideIn() { }
+        public void ShowSlideIn()
+        {
+            if (_slideInView != null)
+                _slideInView.IsVisible = true;
+            ShowSlideInAction?.Invoke();
+        }
 
         /// <summary>
         /// NoInlining keeps this method as its own call frame, so it is never folded into its
@@ -57,7 +55,12 @@ namespace TaltaVex.Device.Controls.SlideIn
         /// <summary>
         /// Method <c>HideSlideIn</c> hides the slide in view.
         /// </summary>
-        public void HideSlideIn() { }
+        public void HideSlideIn()
+        {
+            if (_slideInView != null)
+                _slideInView.IsVisible = false;
+            HideSlideInAction?.Invoke();
+        }
 
     }
 }
