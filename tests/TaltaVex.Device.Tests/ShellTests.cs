@@ -100,9 +100,9 @@ namespace TaltaVex.Device.Tests
         }
 
         [Fact]
-        public void HomeGoesOfflineWithoutTheServerAndLoadsAgainWhenItIsBack()
+        public async Task HomeGoesOfflineWithoutTheServerAndLoadsAgainWhenItIsBack()
         {
-            _app.Api.StopAsync().GetAwaiter().GetResult();
+            await _app.Api.StopAsync();
             try
             {
                 _app.Restart();
