@@ -16,6 +16,7 @@ using TaltaVex.Device.Resources;
 using TaltaVex.Device.Services;
 using TaltaVex.Device.Views;
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin;
@@ -72,8 +73,16 @@ namespace TaltaVex.Device
             restClient.ConnectionStatusChanged += RestClient_ConnectionStatusChanged;
 
             // Mapping
-            Mapper.Initialize(cfg => cfg.CreateMap<Product, Product>()
-                .ForMember(opt => opt.IsInWishlist, (opt) => opt.Ignore()));
+            Mapper.Initialize(cfg =>
+            {
+                cfg.CreateMap<Product, Product>()
+                    .ForMember(opt => opt.IsInWishlist, (opt) => opt.Ignore());
+                // The search's filter lists: a category among the hits filters on that category.
+                cfg.CreateMap<FilterItemCategory, FilterSearchCategory>()
+                    .ForMember(opt => opt.TopCategory, (opt) => opt.MapFrom(c => new FilterCategoryItem { CategoryId = c.Id, Name = c.Name, Count = c.Count }))
+                    .ForMember(opt => opt.Items, (opt) => opt.MapFrom(c => new List<FilterCategoryItem> { new FilterCategoryItem { CategoryId = c.Id, Name = c.Name, Count = c.Count } }));
+                cfg.CreateMap<FilterItemBrand, FilterSearchBrand>();
+            });
 
             Start(localeChecker);
         }

@@ -40,10 +40,13 @@ namespace TaltaVex.Device
             builder.RegisterType<Sync>().As<ISync>().SingleInstance();
             builder.RegisterType<Stores>().As<IStores>().SingleInstance();
             builder.RegisterType<AppSettings>().AsSelf().SingleInstance();
+            builder.RegisterType<Categories>().As<ICategories>();
             builder.RegisterType<RootView>().AsSelf();
             builder.RegisterAssemblyTypes(typeof(AppContainer).Assembly)
                 .Where(t => typeof(BaseViewModel).IsAssignableFrom(t) && !t.IsAbstract)
                 .AsSelf();
+            // One home page view model: the scanner's and the position's events reach it once.
+            builder.RegisterType<MainViewModel>().AsSelf().SingleInstance();
 
             Container = builder.Build();
             return Container;

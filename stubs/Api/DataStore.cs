@@ -136,7 +136,7 @@ namespace TaltaVex.Api
             return new
             {
                 HasItems = all.Count > 0,
-                Result = page.Select(p => ProductView(p, null, baseUrl)),
+                Result = page.Select(p => ProductView(p, request.SalesChannelId > 0 ? request.SalesChannelId : null, baseUrl)),
                 TotalHits = all.Count,
                 FilterItems = filterItems
             };

@@ -71,6 +71,7 @@ namespace TaltaVex.Api
         public List<string> FilterBrands { get; set; } = new();
         public int MinPrice { get; set; }
         public int MaxPrice { get; set; }
+        public int SalesChannelId { get; set; }
     }
 
     public record ShoppingListItem(long ArticleId, int Quantity);

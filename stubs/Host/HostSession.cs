@@ -13,6 +13,7 @@ using TaltaVex.Device.Core;
 using TaltaVex.Device.Core.Device;
 using TaltaVex.Device.Core.Services;
 using TaltaVex.Device.Core.VersionTracking;
+using RangeSlider = TaltaVex.Device.Controls.RangeSlider;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -64,9 +65,12 @@ namespace TaltaVex.Host
                 MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, args) => _alert = args);
                 MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, args) => _actionSheet = args);
 
+                var network = new HostHttpHandler();
+                Loop.Working = () => network.Pending;
                 AppContainer.Build(builder =>
                 {
                     builder.RegisterInstance(Settings);
+                    builder.RegisterInstance(network).As<System.Net.Http.HttpMessageHandler>();
                     builder.RegisterType<HostDevice>().As<IDevice>().SingleInstance();
                     builder.RegisterType<HostScanner>().As<IQRCodeScanner>().SingleInstance();
                     builder.RegisterType<HostMaps>().As<IMapsNavigation>().SingleInstance();
@@ -93,8 +97,10 @@ namespace TaltaVex.Host
             MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
             MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
             AppContainer.Container?.Dispose();
-            // The app ends as its process would: the next start initializes the mappings again.
+            // The app ends as its process would: the next start initializes the mappings again,
+            // and what its pages listened for goes with it.
             AutoMapper.Mapper.Reset();
+            typeof(MessagingCenter).GetMethod("ClearSubscribers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
         }
 
         /// <summary>Runs one typed line and returns what the screen shows after it.</summary>
@@ -234,7 +240,11 @@ namespace TaltaVex.Host
                     tab.Pages.CurrentPage = tab.Page;
                     break;
                 case View view:
-                    foreach (var gesture in view.GestureRecognizers.OfType<TapGestureRecognizer>())
+                    // A tap reaches the nearest view, this one or one that holds it, that listens
+                    // for taps.
+                    while (view != null && !view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+                        view = view.Parent as View;
+                    foreach (var gesture in view?.GestureRecognizers.OfType<TapGestureRecognizer>().ToList() ?? new List<TapGestureRecognizer>())
                         gesture.SendTapped(view);
                     break;
             }
@@ -254,6 +264,12 @@ namespace TaltaVex.Host
                     break;
                 case Editor editor:
                     editor.Text = text;
+                    break;
+                case RangeSlider range:
+                    // "type N 100 500" chooses the range from 100 to 500.
+                    var values = text.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+                    range.LeftValue = values[0];
+                    range.RightValue = values[1];
                     break;
             }
         }
@@ -396,6 +412,9 @@ namespace TaltaVex.Host
                 case Picker picker:
                     Add(picker, "picker: " + picker.Title + " = " + (picker.SelectedItem ?? "-") + " (" + string.Join(" | ", picker.Items) + ")");
                     return;
+                case RangeSlider range:
+                    Add(range, "range: " + range.MinValue + "-" + range.MaxValue + " = " + range.LeftValue + "-" + range.RightValue);
+                    return;
                 case ActivityIndicator busy:
                     if (busy.IsRunning)
                         _out.AppendLine("(busy)");
@@ -432,6 +451,8 @@ namespace TaltaVex.Host
                 {
                     var cell = CreateCell(list, item);
                     Add(new Row { List = list, Item = item, Cell = cell, Group = g, Index = i++ }, "row: " + CellText(cell, item));
+                    // The row is shown, as a renderer tells when it scrolls into view.
+                    list.SendCellAppearing(cell);
                 }
             }
             if (list.Footer is View footer)
@@ -442,8 +463,8 @@ namespace TaltaVex.Host
         {
             var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
             var cell = template?.CreateContent() as Cell ?? new TextCell { Text = item?.ToString() };
-            cell.BindingContext = item;
             cell.Parent = list;
+            cell.BindingContext = item;
             return cell;
         }
 

@@ -11,6 +11,9 @@ namespace TaltaVex.Host
 
         public Thread Thread { get; private set; }
 
+        /// <summary>Whether work that will come back here is still out, such as a request.</summary>
+        public Func<bool> Working { get; set; }
+
         /// <summary>Told of each exception that work on this thread threw.</summary>
         public event Action<Exception> UnhandledException;
 
@@ -40,7 +43,7 @@ namespace TaltaVex.Host
 
         /// <summary>
         /// Runs the action on this thread, then the work it leads to, until nothing has come for
-        /// the idle time (network answers come back here too).
+        /// the idle time and nothing is out (network answers come back here too).
         /// </summary>
         public void Run(Action action, int idleMilliseconds = 400, int maxMilliseconds = 20000)
         {
@@ -51,8 +54,13 @@ namespace TaltaVex.Host
             {
                 Guard(action);
                 var started = Environment.TickCount64;
-                while (Environment.TickCount64 - started < maxMilliseconds && _queue.TryTake(out var work, idleMilliseconds))
-                    Guard(work);
+                while (Environment.TickCount64 - started < maxMilliseconds)
+                {
+                    if (_queue.TryTake(out var work, idleMilliseconds))
+                        Guard(work);
+                    else if (Working?.Invoke() != true)
+                        break;
+                }
             }
             finally
             {

@@ -92,6 +92,31 @@ namespace TaltaVex.Host
         }
     }
 
+    /// <summary>The phone's network: requests go out as they are, and the ones still out are counted.</summary>
+    public class HostHttpHandler : DelegatingHandler
+    {
+        private int _pending;
+
+        public HostHttpHandler() : base(new HttpClientHandler())
+        {
+        }
+
+        public bool Pending => Volatile.Read(ref _pending) > 0;
+
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            Interlocked.Increment(ref _pending);
+            try
+            {
+                return await base.SendAsync(request, cancellationToken);
+            }
+            finally
+            {
+                Interlocked.Decrement(ref _pending);
+            }
+        }
+    }
+
     public class SystemResourcesProvider : ISystemResourcesProvider
     {
         public IResourceDictionary GetSystemResources() => new ResourceDictionary();
@@ -224,6 +249,10 @@ namespace TaltaVex.Host
     public class HostScanner : IQRCodeScanner
     {
         public bool UseFrontCamera { get; set; }
+
+        public string BarcodeText { get; set; }
+
+        public event Action OnQRCodeReceived;
 
         public void Cancel() => Console.WriteLine("(scanner closed)");
     }

@@ -59,6 +59,33 @@ namespace TaltaVex.Device.Tests
 
         public string StartOutput { get; }
 
+        /// <summary>Taps the element whose line on the page shown holds the text.</summary>
+        public string Tap(string text) => Session.Command("tap " + Number(text));
+
+        /// <summary>Types into the element whose line on the page shown holds the text.</summary>
+        public string Type(string text, string value) => Session.Command("type " + Number(text) + " " + value);
+
+        /// <summary>
+        /// Shows the page again until it holds the text, as a user waits for a page that loads
+        /// in the background.
+        /// </summary>
+        public string ShowWhen(string text)
+        {
+            var page = Session.Command("show");
+            for (var i = 0; i < 50 && !page.Contains(text); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                page = Session.Command("show");
+            }
+            return page;
+        }
+
+        private int Number(string text)
+        {
+            var line = Session.Command("show").Split('\n').First(l => l.Length > 0 && char.IsDigit(l[0]) && l.Contains(text));
+            return int.Parse(line.Substring(0, line.IndexOf('.')));
+        }
+
         public static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);

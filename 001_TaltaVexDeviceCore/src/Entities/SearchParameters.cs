@@ -57,6 +57,18 @@ namespace TaltaVex.Device.Entities
 
         public int MaxPrice { get; set; }
 
+        /// <summary>Whether the user left the filtered hits for all of them.</summary>
+        public bool SearchResultCanceled { get; set; }
+
+        /// <summary>Whether the filter narrows by a text of its own.</summary>
+        public bool FilterContainsText { get; set; }
+
+        /// <summary>Whether the filter narrows to given products.</summary>
+        public bool FilterContainsProduct { get; set; }
+
+        /// <summary>The store whose prices and stock the hits carry; 0 for none.</summary>
+        public int SalesChannelId { get; set; }
+
         /// <summary>
         /// Starts again from the first page for the value and type, with the default sort, no
         /// categories and an open price range. The brand filters stay: callers clear them.

@@ -7,6 +7,12 @@ namespace TaltaVex.Device.Core.Services
     {
         bool UseFrontCamera { get; set; }
 
+        /// <summary>The code last read, or set to be looked up.</summary>
+        string BarcodeText { get; set; }
+
+        /// <summary>Raised when the camera has read a code.</summary>
+        event System.Action OnQRCodeReceived;
+
         void Cancel();
     }
 }

@@ -1,4 +1,8 @@
+using Autofac;
 using TaltaVex.Device.Entities;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.Services.Tracking.Analytics;
+using TaltaVex.Device.Views.Category;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -23,6 +27,9 @@ namespace TaltaVex.Device.Controls
 
         public int CategoryId { set { SetValue(CategoryIdProperty, value); } }
 
+        /// <summary>The ids of the categories that the three crumbs show.</summary>
+        private readonly int[] _crumbIds = new int[3];
+
         /// <summary>
         /// Shows up to three levels: grandparent, parent, then the category itself. Id 0 means no
         /// category, so everything is hidden and all texts are cleared.
@@ -40,22 +47,26 @@ namespace TaltaVex.Device.Controls
 
             if (categoryId != 0)
             {
-                BusinessCore core = new BusinessCore();
-                CategoryDto category = await core.GetProductCategoryByIdAsync(GlobalSettings.Instance.CurrentUser, categoryId);
-                // A SuperCategoryId of 0 marks a top-level category. Each level costs one more
+                var categories = AppContainer.Container.Resolve<ICategories>();
+                await categories.ReloadAsync();
+                Entities.CategoryItem category = categories.GetById(categoryId);
+                // A ParentId of 0 marks a top-level category. Each level costs one more
                 // lookup, up to three.
-                if (category.SuperCategoryId != 0)
+                if (category.ParentId != 0)
                 {
-                    CategoryDto superCategory = await core.GetProductCategoryByIdAsync(GlobalSettings.Instance.CurrentUser, (int)category.SuperCategoryId);
-                    if (superCategory.SuperCategoryId != 0)
+                    Entities.CategoryItem superCategory = categories.GetById(category.ParentId);
+                    if (superCategory.ParentId != 0)
                     {
-                        label0Text = (await core.GetProductCategoryByIdAsync(GlobalSettings.Instance.CurrentUser, (int)superCategory.SuperCategoryId)).Name;
+                        label0Text = categories.GetById(superCategory.ParentId).Name;
+                        _crumbIds[0] = superCategory.ParentId;
                         Label0.IsVisible = true;
                         Arrow1.IsVisible = true;
                     }
                     label1Text = superCategory.Name;
+                    _crumbIds[1] = superCategory.CategoryId;
                     Label1.IsVisible = true;
                     label2Text = category.Name;
+                    _crumbIds[2] = categoryId;
                     Label2.IsVisible = true;
                     Arrow2.IsVisible = true;
                 }
@@ -63,6 +74,7 @@ namespace TaltaVex.Device.Controls
                 {
                     // A top-level category appears in Label1 only, with Arrow1 shown.
                     label1Text = category.Name;
+                    _crumbIds[1] = categoryId;
                     Label1.IsVisible = true;
                     Arrow1.IsVisible = true;
                 }
@@ -82,57 +94,30 @@ namespace TaltaVex.Device.Controls
         
 
         /// <summary>
-        /// CommandParameter must hold the category id as an integer string, because Int32.Parse
-        /// throws otherwise.
+        /// Each crumb lists its category.
         /// </summary>
-        public void Label0Tapped(object sender, TappedEventArgs e)
+        public void Label0Tapped(object sender, EventArgs e)
         {
-            PerformSearch(Int32.Parse((String)Label0.CommandParameter), Label0.Text);
+            PerformSearch(_crumbIds[0], Label0.Text);
         }
 
-        public void Label1Tapped(object sender, TappedEventArgs e)
+        public void Label1Tapped(object sender, EventArgs e)
         {
-            PerformSearch(Int32.Parse((String)Label1.CommandParameter), Label1.Text);
+            PerformSearch(_crumbIds[1], Label1.Text);
         }
 
-        public void Label2Tapped(object sender, TappedEventArgs e)
+        public void Label2Tapped(object sender, EventArgs e)
         {
-            PerformSearch(Int32.Parse((String)Label2.CommandParameter), Label2.Text);
+            PerformSearch(_crumbIds[2], Label2.Text);
         }
 
         /// <summary>
-        /// Runs a hashed product search for the category. A successful parse opens the products
-        /// page for the id in the response. A failed parse shows the localized network-failure
-        /// alert. An exception still opens the page, using the tapped id.
+        /// Opens the category's page.
         /// </summary>
         public void PerformSearch(int id, String categoryName)
         {
-            new BusinessCore().PerformAsyncProductSearch((response) =>
-            {
-                ProductCategoryDto productCategoryPageDto;
-                String result = new EntityDeserializer().DeserializeSingleJsonStream<ProductCategoryDto>(response.Content, out productCategoryPageDto);
-                // An empty result string from the deserializer means the response parsed.
-                if (result == String.Empty)
-                {
-                    // The analytics name is looked up by the tapped id, not taken from the
-                    // response.
-                    AnalyticsService.TrackEvent("BreadcrumbTapped", CategoryDto.GetById(id).Name);
-                    Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
-                    new BusinessCore().NavigatePage(new ProductsPage(categoryName, productCategoryPageDto.Id.Value, true))
-                    );
-
-                }
-                else
-                    Xamarin.Forms.Device.BeginInvokeOnMainThread(
-                           async () => await Application.Current.MainPage.DisplayAlert(LocalizationResources.Instance.GetText("Common_Network_Connection_FailedTitle", LocalizationResources.Instance.GetCultureInfo()), LocalizationResources.Instance.GetText("Common_Network_Connection_FailedText", LocalizationResources.Instance.GetCultureInfo()), LocalizationResources.Instance.GetText("Common_Ok", LocalizationResources.Instance.GetCultureInfo())));
-            },
-            (e) => 
-            {
-                System.Diagnostics.Debug.WriteLine("Caught exception: " + e.Message);
-                Xamarin.Forms.Device.BeginInvokeOnMainThread( () => new BusinessCore().NavigatePage(new ProductsPage(categoryName, id, true)));
-            },
-            hash: true,
-            categoryId: id);
+            AnalyticsService.Current.TrackPageAction("BreadcrumbTapped");
+            Navigation.PushAsync(new BrowseCategoriesListView(id));
         }
     }
 }

@@ -2,10 +2,6 @@ using TaltaVex.Device.Common;
 using TaltaVex.Device.Controls.SlideIn;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Model;
-using TaltaVex.Device.Pages;
-using TaltaVex.Device.Services.Interface;
-using TaltaVex.Device.Utilities;
-using TaltaVex.Device.Utilities.Enums;
 using TaltaVex.Device.ViewModel;
 using System;
 using System.Collections.Generic;
@@ -21,7 +17,7 @@ namespace TaltaVex.Device.Controls
 {
 	public partial class FilterSlideIn : SlideInView
 	{
-		private FilterOverlayPageViewModel _viewModel;
+		private SearchViewModel _viewModel;
 
 		private RangeSlider RangeSlider;
 
@@ -32,6 +28,12 @@ namespace TaltaVex.Device.Controls
 		public event EventHandler<ItemTappedEventArgs> ChosenFilterTapped;
 
 		public event EventHandler<PropertyChangedEventArgs> RangeSliderChosenValue;
+
+		public bool RangeSliderEnabled { get; set; }
+
+		public bool ExpandingListViewEnabled { get; set; }
+
+		public IList<BindingBase> Bindings { get; } = new List<BindingBase>();
 
 		public FilterSlideIn()
 		{
@@ -52,9 +54,9 @@ namespace TaltaVex.Device.Controls
 		{
 			if (BindingContext != null)
 			{
-				// The context is expected to be a FilterOverlayPageViewModel, because its members
-				// are read directly below.
-				_viewModel = BindingContext as FilterOverlayPageViewModel;
+				// The context is expected to be the SearchViewModel, because its members are read
+				// directly below.
+				_viewModel = BindingContext as SearchViewModel;
 				// Every run adds another slider and subscribes the handlers below again.
 				CreateRangeSlider(_viewModel.MinPrice, _viewModel.MaxPrice);
 				// The chosen and available collections share these handlers, so a change in any of
@@ -68,19 +70,20 @@ namespace TaltaVex.Device.Controls
 				// State is applied after the handlers are attached, so any collection changes it
 				// causes reach them.
 				this._viewModel.ApplyState(GlobalStateHandler.GetState());
-				FilterCategoryLayout.OnCategoryTapped += OnCategoryXTapped;
-
-				FilterBrandLayout.OnBrandTapped += OnBrandXTapped;
 			}
 		}
 
 		private void Slider_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
+			// The chosen range narrows the search.
+			if (e.PropertyName == RangeSlider.RightValueProperty.PropertyName || e.PropertyName == RangeSlider.LeftValueProperty.PropertyName)
+				_viewModel.UpdatePriceFilter(RangeSlider.LeftValue, RangeSlider.RightValue);
+
 			if (RangeSliderChosenValue != null)
 			{
-				// Only selection changes on the slider are forwarded. Every other slider property
-				// change is dropped.
-				if (e.PropertyName == "SelectedMaximum" || e.PropertyName == "SelectedMinimum")
+				// Only the chosen range is forwarded. Every other slider property change is
+				// dropped.
+				if (e.PropertyName == RangeSlider.RightValueProperty.PropertyName || e.PropertyName == RangeSlider.LeftValueProperty.PropertyName)
 					RangeSliderChosenValue(this, e);
 			}
 		}
@@ -94,14 +97,13 @@ namespace TaltaVex.Device.Controls
 
 				// The pills are built from a copy, so the view model's FilterCategories list is
 				// left unchanged.
-				var filterCLoneList = new ObservableCollection<CategoryForFilter>(_viewModel.FilterCategories);
-				// Only the first removed item is looked at. Its parent is matched by Name against
-				// ParntCatTitle. With no match, Remove(null) returns false and the copy stays as
-				// it was.
+				var filterCLoneList = new ObservableCollection<FilterSearchCategory>(_viewModel.FilterCategories);
+				// Only the first removed item is looked at, matched by Name. With no match,
+				// Remove(null) returns false and the copy stays as it was.
 				if (e.OldItems != null && e.OldItems.Count > 0)
 				{
-					var first = e.OldItems[0] as Entities.CategoryForFilter;
-					var itemToRemove = filterCLoneList.FirstOrDefault(x => x.Name == first.ParntCatTitle);
+					var first = e.OldItems[0] as FilterSearchCategory;
+					var itemToRemove = filterCLoneList.FirstOrDefault(x => x.Name == first.Name);
 					filterCLoneList.Remove(itemToRemove);
 				}
 				_viewModel.CategoriesView = new ObservableCollection<View>(CounterPillFactory.GetLayoutCategoryFilter(filterCLoneList, _viewModel.SelectedCategoriesView, pills_StateChanged, lExitFilter_Tapped));
@@ -125,12 +127,11 @@ namespace TaltaVex.Device.Controls
 				if (FilterBrandLayout.Children != null)
 					FilterBrandLayout.Children.Clear();
 
-				var filterBClonelist = new ObservableCollection<Brand>(_viewModel.FilterBrands);
+				var filterBClonelist = new ObservableCollection<FilterSearchBrand>(_viewModel.FilterBrands);
 				if (e.OldItems != null && e.OldItems.Count > 0)
 				{
-					var first = e.OldItems[0] as Entities.Brand;
-					// Brands are matched by Id, whereas categories are matched by name.
-					var itemToRemove = filterBClonelist.FirstOrDefault(x => x.Id == first.Id);
+					var first = e.OldItems[0] as FilterSearchBrand;
+					var itemToRemove = filterBClonelist.FirstOrDefault(x => x.Name == first.Name);
 					filterBClonelist.Remove(itemToRemove);
 				}
 				_viewModel.BrandsView = new ObservableCollection<View>(CounterPillFactory.GetLayoutBrandFlter(filterBClonelist, _viewModel.SelectedBrandsView, pills_StateChanged, lExitFilter_Tapped));
@@ -168,14 +169,13 @@ namespace TaltaVex.Device.Controls
 			if (lastLabelUsed != null)
 			{
 				lastLabelUsed.BackgroundColor = Color.White;
-				lastLabelUsed.TextColor = Colors.DarkGray;
+				lastLabelUsed.TextColor = Color.DarkGray;
 				lastLabelUsed.FontAttributes = FontAttributes.None;
-				lastLabelUsed.FontFamily = Fonts.RobotoNormal;
 				chosenLayout.IsVisible = false;
 			}
-			labelTouched.BackgroundColor = Colors.DarkGray;
+			labelTouched.BackgroundColor = Color.DarkGray;
 			labelTouched.TextColor = Color.Black;
-			labelTouched.FontFamily = Fonts.RobotoMedium;
+			labelTouched.FontAttributes = FontAttributes.Bold;
 			chosenLayout.IsVisible = true;
 			lastLabelUsed = labelTouched;
 		}
@@ -219,6 +219,30 @@ namespace TaltaVex.Device.Controls
 		{
 		}
 
+		/// <summary>
+		/// A pill chosen or unchosen: the search is narrowed by the chosen ones.
+		/// </summary>
+		private void pills_StateChanged(object sender, EventArgs e)
+		{
+			switch (((View)sender).BindingContext)
+			{
+				case FilterSearchCategory category:
+					if (!_viewModel.Filter.Categories.Remove(category))
+						_viewModel.Filter.Categories.Add(category);
+					break;
+				case FilterSearchBrand brand:
+					if (!_viewModel.Filter.Brands.Remove(brand))
+						_viewModel.Filter.Brands.Add(brand);
+					break;
+			}
+			_viewModel.UpdateFilter();
+		}
+
+		private void lExitFilter_Tapped(object sender, EventArgs e)
+		{
+			OnCategoryXTapped(sender, e);
+		}
+
 		public void OnCategoryLabelTapped(object sender, EventArgs e)
 		{
 			if (_viewModel != null)
@@ -246,12 +270,13 @@ namespace TaltaVex.Device.Controls
 		private void CreateRangeSlider(float min, float max)
 		{
 			//Get the widths of our labels to decide the initial positions of our sliders
-			Size leftLabelSize = LowestValue.GetSizeRequest(LowestValue.Width, LowestValue.Height);
-			Size rightLabelSize = HighestValue.GetSizeRequest(HighestValue.Width, HighestValue.Height);
+			Size leftLabelSize = LowestValue.GetSizeRequest(LowestValue.Width, LowestValue.Height).Request;
+			Size rightLabelSize = HighestValue.GetSizeRequest(HighestValue.Width, HighestValue.Height).Request;
 
 			//Create a slider with the minimum and maximum values and listen for changes to them
 			RangeSlider = new RangeSlider((int)min, (int)max, rangeSliderTrack, rangeSliderTrackHighlight, 60, 60, (218 - leftLabelSize.Width), (218 - rightLabelSize.Width));
 			RangeSlider.PropertyChanged += Slider_PropertyChanged;
+			RangeSlider.SetBinding(RangeSlider.MaxValueProperty, nameof(SearchViewModel.MaxPrice));
 
 			RangeSlider.Margin = new Thickness(10, 15, 10, 15);
 			// A height of -1 is AbsoluteLayout.AutoSize, so the slider takes its own height at a

@@ -5,8 +5,15 @@ using Xamarin.Forms;
 
 namespace TaltaVex.Device.Controls
 {
-	public partial class ProductListView : View
+	public partial class ProductListView : ContentView
 	{
+        /// <summary>The list's rows, in a header and a footer.</summary>
+        private new StackLayout Content
+        {
+            get { return (StackLayout)base.Content; }
+            set { base.Content = value; }
+        }
+
         public ObservableCollection<Product> ItemsSource
 		{
 		    // Each assignment replaces the whole content: a header, each product followed by a

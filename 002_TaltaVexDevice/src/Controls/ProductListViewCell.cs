@@ -1,9 +1,8 @@
 using System;
-using TaltaVex.Device.Localization;
+using Autofac;
 using TaltaVex.Device.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Toasts.Forms.Plugin.Abstractions;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Core.Device;
 
@@ -26,19 +25,20 @@ namespace TaltaVex.Device.Controls
         public ProductListViewCell()
         {
 
-            _device = ViewModelLocator.Instance.Resolve<IDevice>();
+            _device = AppContainer.Container.Resolve<IDevice>();
             InitializeComponent();
         }
 
         /// <summary>
-        /// On each non-null binding context, the context is stored as the SearchViewModel and its
-        /// ProductSelected is reset to false. A null context is ignored.
+        /// On each non-null binding context, the list's context is stored as the SearchViewModel
+        /// and its ProductSelected is reset to false. A null context is ignored.
         /// </summary>
         protected override void OnBindingContextChanged()
         {
-            if (BindingContext != null)
+            base.OnBindingContextChanged();
+            if (BindingContext != null && Parent?.BindingContext is SearchViewModel viewModel)
             {
-                ViewModel = BindingContext as SearchViewModel;
+                ViewModel = viewModel;
                 _viewModel.ProductSelected = false;
             }
         }

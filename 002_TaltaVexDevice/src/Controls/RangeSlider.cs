@@ -1,11 +1,11 @@
-using TaltaVex.Device.Controls.Events;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.Controls
 {
 	/// <summary>
 	/// Holds the slider's bounds, step and two pairs of left and right values as bindable
-	/// properties. It defines no drawing or input of its own.
+	/// properties; the chosen range is LeftValue to RightValue. It defines no drawing or input of
+	/// its own: the platform's renderer does.
 	/// </summary>
 	public class RangeSlider : View
 	{
@@ -16,12 +16,9 @@ namespace TaltaVex.Device.Controls
                     var rangeSlider = (RangeSlider)bindable;
                     rangeSlider.LeftValueSearch = (float)newValue;
                 });
-	    /// <summary>
-	    /// Every property here has only a setter. Values are read back through GetValue with the
-	    /// matching BindableProperty.
-	    /// </summary>
 	    public float LeftValueSearch
 	    {
+	        get { return (float)GetValue(LeftValueSearchProperty); }
 	        set { SetValue(LeftValueSearchProperty, value); }
 	    }
 
@@ -34,6 +31,7 @@ namespace TaltaVex.Device.Controls
                 });
         public float RightValueSearch
         {
+            get { return (float)GetValue(RightValueSearchProperty); }
             set { SetValue(RightValueSearchProperty, value);}
             
         }
@@ -46,6 +44,7 @@ namespace TaltaVex.Device.Controls
 
         public float LeftValue
         {
+            get { return (float)GetValue(LeftValueProperty); }
             set { SetValue(LeftValueProperty, value); }
         }
 
@@ -56,6 +55,7 @@ namespace TaltaVex.Device.Controls
                 });
 	    public float RightValue
 	    {
+            get { return (float)GetValue(RightValueProperty); }
             set { SetValue(RightValueProperty, value); }
 	    }
 
@@ -68,6 +68,7 @@ namespace TaltaVex.Device.Controls
             BindableProperty.Create("MaxValue", typeof(float), typeof(RangeSlider), default(float));
 	    public float MaxValue
 	    {
+            get { return (float)GetValue(MaxValueProperty); }
             set { SetValue(MaxValueProperty, value); }
 	    }
 
@@ -75,6 +76,7 @@ namespace TaltaVex.Device.Controls
             BindableProperty.Create("MinValue", typeof(float), typeof(RangeSlider), default(float));
         public float MinValue
         {
+            get { return (float)GetValue(MinValueProperty); }
             set { SetValue(MinValueProperty, value); }
         }
 
@@ -82,6 +84,7 @@ namespace TaltaVex.Device.Controls
             BindableProperty.Create("Step", typeof(float), typeof(RangeSlider), default(float));
         public float Step
         {
+            get { return (float)GetValue(StepProperty); }
             set { SetValue(StepProperty, value); }
         }
 
@@ -89,6 +92,16 @@ namespace TaltaVex.Device.Controls
 		public RangeSlider ()
 		{
 		  
+		}
+
+		/// <summary>
+		/// A slider from min to max with all of it chosen; the track views and sizes are the
+		/// renderer's.
+		/// </summary>
+		public RangeSlider (int min, int max, View track, View trackHighlight, int thumbWidth, int thumbHeight, double leftLabelWidth, double rightLabelWidth)
+		{
+			MinValue = LeftValue = min;
+			MaxValue = RightValue = max;
 		}
 
 	}

@@ -1,7 +1,9 @@
+using System.Threading.Tasks;
 using Autofac;
 using TaltaVex.Device.Core.Data.Utils;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Services;
+using TaltaVex.Device.Core.Storage;
 using TaltaVex.Device.Entities;
 
 namespace TaltaVex.Device.Helpers
@@ -45,6 +47,34 @@ namespace TaltaVex.Device.Helpers
         {
             // Lists are known by their names.
             SettingsManager.SetValue<string>(SettingsManager.Keys.WishlistActiveWishlist, name);
+        }
+
+        /// <summary>
+        /// The wish list that products were last added to; null when there is none.
+        /// </summary>
+        public string LastUsedWishlist => SettingsManager.GetValueOrDefault<string>(SettingsManager.Keys.WishlistActiveWishlist, null);
+
+        /// <summary>
+        /// Adds the product to the named list, or to the one last used; false when there is
+        /// neither.
+        /// </summary>
+        public async Task<bool> AddToWishlist(Product product, string name)
+        {
+            name = name ?? LastUsedWishlist;
+            if (name == null)
+                return false;
+            await _wishListRepository.AddOrUpdateWishList(new WishListItem { ArtId = product.ArticleId, Name = product.Name, Price = product.Price, Quantity = 1 }, name);
+            SetActiveWishlist(name);
+            product.IsInWishlist = true;
+            return true;
+        }
+
+        /// <summary>
+        /// A search for the value and type with no filter, priced for the favourite store.
+        /// </summary>
+        public SearchParameters CreateRequest(string value, SearchType type)
+        {
+            return new SearchParameters { Value = value, Type = type, SalesChannelId = (int)SettingsManager.GetValueOrDefault<long>(StorageKey.FavoriteStoreId, 0) };
         }
 
         public void SetDefaultActiveWishlist()

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using TaltaVex.Device.Core.Data;
+using TaltaVex.Device.Entities;
 
 
 
@@ -47,5 +49,15 @@ namespace TaltaVex.Device.Model
             get { return _id; }
             set { _id = value; }
         }
+
+        /// <summary>
+        /// The category itself.
+        /// </summary>
+        public CategoryItem Category { get; set; }
+
+        /// <summary>
+        /// The categories right below it.
+        /// </summary>
+        public List<CategoryItem> Categories { get; set; }
     }
 }

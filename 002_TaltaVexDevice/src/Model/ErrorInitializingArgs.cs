@@ -16,6 +16,13 @@ namespace TaltaVex.Device.Model
         public Dictionary<string, string> Metadata { get; set; }
 
         public ErrorInitializingType ErrorType { get; set; }
+
+        public string Title { get; set; }
+
+        public string CancelText { get; set; }
+
+        /// <summary>The category node a category page was loading.</summary>
+        public CategoryDetail CurrentCategoryPath { get; set; }
     }
 
     public enum ErrorInitializingType

@@ -19,5 +19,10 @@ namespace TaltaVex.Device.Model
             get { return _count; }
             set { _count = value; }
         }
+
+        /// <summary>
+        /// Whether the item is a category or a brand.
+        /// </summary>
+        public FilterType Type { get; set; }
     }
 }

@@ -21,6 +21,11 @@ namespace TaltaVex.Device.Model
         /// <value>Number of articles in this Brand.</value>
         public long Count { get; set; }
 
+        /// <summary>
+        /// Whether the user has chosen this brand.
+        /// </summary>
+        public bool Selected { get; set; }
+
         #endregion
     }
 }

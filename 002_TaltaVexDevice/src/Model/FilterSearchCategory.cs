@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Entities;
 
 
@@ -33,12 +34,11 @@ namespace TaltaVex.Device.Model
                 {
                     // Only the "{1}" placeholder is replaced, so a Count of 42 puts "42" where
                     // "{1}" appears in the resource string.
-                    TotalArticlesCount =
-                        AppResources.AppResources.CategoryPageTotalItems.Replace("{1}", value.Count.ToString());
+                    TotalArticlesCount = value.Count + " " + LocalizationResources.Items;
                 }
                 else
                 {
-                    TotalArticlesCount = AppResources.AppResources.CategoryPageTotalNoItems;
+                    TotalArticlesCount = LocalizationResources.NoSearchResults;
                 }
                 // The text is updated before the field, so TotalArticlesCount always matches the
                 // last assigned category.
@@ -60,6 +60,21 @@ namespace TaltaVex.Device.Model
         ///  Gets total number of articles for the current subcategory.
         /// </summary>
         public string TotalArticlesCount { get; private set; }
+
+        /// <summary>
+        /// The entry's name in the filter.
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Whether the user has chosen this entry.
+        /// </summary>
+        public bool Selected { get; set; }
+
+        /// <summary>
+        /// What choosing the entry filters on.
+        /// </summary>
+        public List<FilterCategoryItem> Items { get; set; }
         #endregion
     }
 }

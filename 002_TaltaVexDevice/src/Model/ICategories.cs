@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using TaltaVex.Device.Entities;
 
 namespace TaltaVex.Device.Model
@@ -12,5 +13,14 @@ namespace TaltaVex.Device.Model
 		IEnumerable<CategoryItem> GetAllWithParentId(int id);
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void Invalidate();
+
+		/// <summary>All categories in the app's language, once loaded; else null.</summary>
+		List<CategoryItem> Categories { get; }
+
+		/// <summary>Loads the categories in the app's language.</summary>
+		Task ReloadAsync();
+
+		/// <summary>The place of the category being shown among its level's groups.</summary>
+		int CurrentCategoryIndex { get; set; }
 	}
 }

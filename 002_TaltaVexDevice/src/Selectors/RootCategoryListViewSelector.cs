@@ -21,5 +21,11 @@ namespace TaltaVex.Device.Selectors
         {
 
         }
+
+        /// <summary>Every root category has the base row.</summary>
+        protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
+        {
+            return _baseCategoryTemplate;
+        }
     }
 }

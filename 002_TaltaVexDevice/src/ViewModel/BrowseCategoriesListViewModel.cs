@@ -3,6 +3,10 @@ namespace TaltaVex.Device.ViewModel
     using System;
     using System.Collections.ObjectModel;
     using System.Linq;
+    using System.Threading.Tasks;
+    using Autofac;
+    using Core.Repositories;
+    using Core.Storage;
     using Core.VersionTracking;
     using Entities;
     using Extensions;
@@ -86,6 +90,49 @@ namespace TaltaVex.Device.ViewModel
         public BrowseCategoriesListViewModel(ICategories categories)
         {
             this._categories = categories;
+            this._categoryLevel = new ObservableCollection<CategoryItem>();
+        }
+
+        public BrowseCategoriesListViewModel() : this(_container.Resolve<ICategories>())
+        {
+        }
+
+        /// <summary>The category shown, with the categories below it.</summary>
+        public CategoryDetail CurrentRoot { get; private set; }
+
+        /// <summary>Whether the category has none below it, so that its products are shown.</summary>
+        public bool CurrentProductState { get; private set; }
+
+        /// <summary>The products of a category that has none below it.</summary>
+        public ObservableCollection<Product> Products { get; } = new ObservableCollection<Product>();
+
+        /// <summary>
+        /// Loads the categories right below the one with the id; when there are none, its
+        /// products, priced for the favourite store.
+        /// </summary>
+        public async Task GetCategories(int categoryId)
+        {
+            await this._categories.ReloadAsync();
+            this.CategoryId = categoryId;
+            var category = this._categories.GetById(categoryId);
+            this.CurrentRoot = new CategoryDetail
+            {
+                Id = categoryId.ToString(),
+                Name = category?.Name,
+                Category = category,
+                Categories = this._categories.GetAllWithParentId(categoryId).ToList()
+            };
+            this.Categories = new ObservableCollection<CategoryItem>(this.CurrentRoot.Categories);
+            this.CurrentProductState = this.CurrentRoot.Categories.Count == 0;
+            this.OnPropertyChanged(nameof(this.Categories));
+            this.OnPropertyChanged(nameof(this.CategoryId));
+            this.OnPropertyChanged(nameof(this.CurrentRoot));
+            if (this.CurrentProductState)
+            {
+                var store = (int)_container.Resolve<IStorage>().GetValue<long>(StorageKey.FavoriteStoreId);
+                var result = await _container.Resolve<IProductRepository>().SearchProductsAsync(new SearchParameters { Value = categoryId.ToString(), Type = SearchType.Category, SalesChannelId = store });
+                result.Result.ForEach(this.Products.Add);
+            }
         }
 
         #endregion

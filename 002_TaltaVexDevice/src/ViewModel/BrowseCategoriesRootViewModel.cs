@@ -3,7 +3,9 @@ namespace TaltaVex.Device.ViewModel
     using System;
     using System.Collections.ObjectModel;
     using System.Linq;
+    using System.Threading.Tasks;
     using System.Windows.Input;
+    using Autofac;
     using Core.Device;
     using Core.VersionTracking;
     using Entities;
@@ -71,6 +73,28 @@ namespace TaltaVex.Device.ViewModel
         {
             this._categories = categories;
             this._device = device;
+            this._categoryLevel = new ObservableCollection<CategoryItem>();
+        }
+
+        public BrowseCategoriesRootViewModel() : this(_container.Resolve<ICategories>(), _container.Resolve<IDevice>())
+        {
+        }
+
+        /// <summary>The node shown, with the categories below it.</summary>
+        public CategoryDetail CurrentRoot { get; private set; }
+
+        /// <summary>Whether the node shows products rather than categories; never at the root.</summary>
+        public bool CurrentProductState { get; private set; }
+
+        /// <summary>
+        /// Loads the top categories, in the app's language.
+        /// </summary>
+        public async Task GetCategories(int categoryId)
+        {
+            await this._categories.ReloadAsync();
+            this.CategoryId = categoryId;
+            this.LoadCategories(categoryId);
+            this.CurrentRoot = new CategoryDetail { Id = categoryId.ToString(), Categories = this.Categories.ToList() };
         }
 
         #endregion

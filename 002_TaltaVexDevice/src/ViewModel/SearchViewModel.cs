@@ -3,25 +3,23 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
+using Autofac;
 using AutoMapper;
+using TaltaVex.Device.AppResources;
+using TaltaVex.Device.Common.Resources;
+using TaltaVex.Device.Controls;
 using TaltaVex.Device.Core;
-using TaltaVex.Device.Core.Controls;
-using TaltaVex.Device.Core.Diagnostics;
 using TaltaVex.Device.Core.Repositories;
+using TaltaVex.Device.Core.Services;
+using TaltaVex.Device.Core.Services.GoogleAnalytics;
 using TaltaVex.Device.Core.Storage;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Exceptions;
 using TaltaVex.Device.Extensions;
 using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Model;
-using TaltaVex.Device.PageModel;
-using TaltaVex.Device.Service;
-using TaltaVex.Device.ViewModel.Service;
 using Xamarin.Forms;
 using Plugin.Connectivity.Abstractions;
-using Plugin.Permissions;
-using Plugin.Permissions.Abstractions;
-using TaltaVex.Device.Core.DataAccess;
 
 namespace TaltaVex.Device.ViewModel
 {
@@ -37,8 +35,8 @@ namespace TaltaVex.Device.ViewModel
         private bool _filterContainsBrand;
 
         public SearchParameters FilterSearchParams { private get; set; }
-        public float MaxPrice { private get; set; }
-        public float MinPrice { private get; set; }
+        public float MaxPrice { get; set; }
+        public float MinPrice { get; set; }
         public bool IsRangeSliderSearch { private get; set; }
     
         public SearchParameters SearchParameters
@@ -50,13 +48,13 @@ namespace TaltaVex.Device.ViewModel
         public string SearchValueString
         {
             get { return _searchValueString; }
-            private set { _searchValueString = value; }
+            private set { _searchValueString = value; OnPropertyChanged(); }
         }
 
         public string TotalHits
         {
-            private get { return _totalHits; }
-            set { _totalHits = value; }
+            get { return _totalHits; }
+            set { _totalHits = value; OnPropertyChanged(); }
         }
 
         public double HighestPrice
@@ -65,7 +63,7 @@ namespace TaltaVex.Device.ViewModel
             set { _highestPrice = value; }
         }
 
-        public event EventHandler SearchResultLoaded;
+        public event EventHandler OnSearchResultLoaded;
 
         private readonly IQRCodeScanner _scanner;
         private Command _addToWishListCommand;
@@ -75,7 +73,7 @@ namespace TaltaVex.Device.ViewModel
         private readonly IStorage _settings;
         private readonly ICategories _categories;
         private List<FilterSearchCategory> _allFilterCategories;
-        public ObservableCollection<Product> Products;
+        public ObservableCollection<Product> Products { get; private set; }
         private int _listIdCounter;
         private Command _loadSearchResultCommand;
         private Command _filterSearchResultCommand;
@@ -95,17 +93,21 @@ namespace TaltaVex.Device.ViewModel
 
         public SearchViewModel()
         {
-            _scanner = DependencyService.Get<IQRCodeScanner>();
-            _prodRepo = DependencyService.Get<IProductRepository>();
-            _wishListRepo = DependencyService.Get<IWishListRepository>();
-            _settings = DependencyService.Get<IStorage>();
+            _scanner = _container.Resolve<IQRCodeScanner>();
+            _prodRepo = _container.Resolve<IProductRepository>();
+            _wishListRepo = _container.Resolve<IWishListRepository>();
+            _settings = _container.Resolve<IStorage>();
             Products = new ObservableCollection<Product>();
             _allFilterCategories = new List<FilterSearchCategory>();
             _filterCategories = new ObservableCollection<FilterSearchCategory>();
             _filterBrands = new ObservableCollection<FilterSearchBrand>();
-            _categories = DependencyService.Get<ICategories>();
-            _memberRepository = DependencyService.Get<ILoyaltyMemberRepository>();
-            _wishlistHelper = new WishlistHelper(this, DependencyService.Get<IDivider>(), _settings);            
+            _categories = _container.Resolve<ICategories>();
+            _memberRepository = _container.Resolve<ILoyaltyMemberRepository>();
+            _wishlistHelper = new WishlistHelper();
+            Filter = new FilterSelection(new ObservableCollection<FilterSearchCategory>(), new ObservableCollection<FilterSearchBrand>());
+            ChosenFilter = new FilterSelection(_filterCategories, _filterBrands);
+            Search = new Command(() => LoadSearchResults.Execute(new SearchParameters { Value = SearchPhrase, Type = SearchType.Text }));
+            Sort = new Command<SearchSortOrder>(async order => await SortProducts(order));
         }
 
         public string LastUsedWishlist
@@ -122,7 +124,7 @@ namespace TaltaVex.Device.ViewModel
             {
                 return _addToWishListCommand ?? (_addToWishListCommand = new Command(() =>
                 {
-                    Log.Screen("SearchResult",string.Format("AddToWishlist('{0}')",Product.Name));
+                    _googleAnalytics?.TrackEvent(GAEventCategory.Wishlist, GAEventAction.Add, Product.Name);
 
                     _wishlistHelper.AddToWishlist(Product,SelectedWishListName);
                 },()=>true));
@@ -138,8 +140,7 @@ namespace TaltaVex.Device.ViewModel
             {
                 return _closeView ?? (_closeView = new Command(() =>
                 {
-                    Log.Screen();
-                    PopView();
+                    Navigation.PopAsync();
                 }));
             }
         }
@@ -181,17 +182,265 @@ namespace TaltaVex.Device.ViewModel
 
         public ObservableCollection<FilterSearchCategory> FilterCategories
         {
+            get { return _filterCategories; }
             set { _filterCategories = value; }
         }
 
         public ObservableCollection<FilterSearchBrand> FilterBrands
         {
+            get { return _filterBrands; }
             set { _filterBrands = value; }
         }
 
         public bool IsBrandTapped
         {
             set { _isFilterButtonTapped = value; }
+        }
+
+        private string _searchPhrase;
+        private bool _isCategoryPanelVisible = true;
+        private bool _isListViewEnabled;
+        private bool _isSortPanelVisible;
+        private bool _isFilterPanelVisible;
+        private bool _isSearchResultVisible;
+        private bool _isEmptyPageVisible;
+        private int _totalHitCount;
+
+        /// <summary>The favourite store, whose prices and stock the hits show; 0 when none is set.</summary>
+        private int FavoriteStoreId => (int)_settings.GetValue<long>(StorageKey.FavoriteStoreId);
+
+        /// <summary>The text in the search box.</summary>
+        public string SearchPhrase
+        {
+            get { return _searchPhrase; }
+            set { _searchPhrase = value; OnPropertyChanged(); }
+        }
+
+        public bool IsCategoryPanelVisible
+        {
+            get { return _isCategoryPanelVisible; }
+            set { _isCategoryPanelVisible = value; OnPropertyChanged(); }
+        }
+
+        public bool IsListViewEnabled
+        {
+            get { return _isListViewEnabled; }
+            set { _isListViewEnabled = value; OnPropertyChanged(); }
+        }
+
+        public bool IsSortPanelVisible
+        {
+            get { return _isSortPanelVisible; }
+            set { _isSortPanelVisible = value; OnPropertyChanged(); }
+        }
+
+        public bool IsFilterPanelVisible
+        {
+            get { return _isFilterPanelVisible; }
+            set { _isFilterPanelVisible = value; OnPropertyChanged(); }
+        }
+
+        public bool IsSearchResultVisible
+        {
+            get { return _isSearchResultVisible; }
+            set { _isSearchResultVisible = value; OnPropertyChanged(); }
+        }
+
+        public bool IsEmptyPageVisible
+        {
+            get { return _isEmptyPageVisible; }
+            set { _isEmptyPageVisible = value; OnPropertyChanged(); }
+        }
+
+        /// <summary>True while the filter's categories and brands are being fetched.</summary>
+        public bool IsFacetLoading { get; private set; }
+
+        /// <summary>Searches for the text in the search box.</summary>
+        public Command Search { get; }
+
+        /// <summary>Sorts the hits by the given order, from the first page.</summary>
+        public Command<SearchSortOrder> Sort { get; }
+
+        /// <summary>The wish list that a product is added to; the last one used when not set.</summary>
+        public string SelectedWishListName { get; set; }
+
+        /// <summary>Set when a row's product has been added to a wish list.</summary>
+        public bool ProductSelected { get; set; }
+
+        /// <summary>The categories and brands that the hits are narrowed by.</summary>
+        public FilterSelection Filter { get; }
+
+        /// <summary>The categories and brands among the hits, that the filter can narrow by.</summary>
+        public FilterSelection ChosenFilter { get; }
+
+        /// <summary>The highest price the price range reaches.</summary>
+        public float Max { get; set; }
+
+        public ObservableCollection<View> CategoriesView { get; set; }
+
+        public ObservableCollection<View> BrandsView { get; set; }
+
+        public ObservableCollection<View> SelectedCategoriesView { get; } = new ObservableCollection<View>();
+
+        public ObservableCollection<View> SelectedBrandsView { get; } = new ObservableCollection<View>();
+
+        /// <summary>
+        /// The search the page was opened for: a code the camera read, or a text from the home
+        /// page.
+        /// </summary>
+        protected override async Task OnInitializeAsync()
+        {
+            var barcode = await _settings.GetAsync<string>(MessageResources.SearchBarcode);
+            var text = await _settings.GetAsync<string>(StorageKey.SearchString);
+            await _settings.RemoveAsync(MessageResources.SearchBarcode);
+            await _settings.RemoveAsync(StorageKey.SearchString);
+            if (!string.IsNullOrEmpty(barcode))
+                await LoadSearchResult(new SearchParameters { Value = barcode, Type = SearchType.Barcode });
+            else if (!string.IsNullOrEmpty(text))
+            {
+                SearchPhrase = text;
+                await LoadSearchResult(new SearchParameters { Value = text, Type = SearchType.Text });
+            }
+        }
+
+        /// <summary>
+        /// Shows a page of hits in place of the list's, or the empty state when there are none.
+        /// </summary>
+        private void CompleteAndInitialize(ProductSearchResult result)
+        {
+            Products.Clear();
+            foreach (var product in result.Result)
+                Products.Add(product);
+            _totalHitCount = result.TotalHits;
+            TotalHits = result.TotalHits.ToString("D") + " " + LocalizationResources.Items;
+            IsSearchResultVisible = true;
+            IsListViewEnabled = IsSortPanelVisible = Products.Count > 0;
+            IsEmptyPageVisible = Products.Count == 0;
+            OnSearchResultLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Adds the next page of hits to the list, until all hits are shown.
+        /// </summary>
+        public async void LoadMoreProducts()
+        {
+            if (IsBusy || Products.Count >= _totalHitCount)
+                return;
+            try
+            {
+                using (new Busy(this))
+                {
+                    _searchParameters.StartIndex = Products.Count;
+                    var page = await _prodRepo.SearchProductsAsync(_searchParameters);
+                    foreach (var product in page.Result)
+                        Products.Add(product);
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.Resolve(ex);
+            }
+        }
+
+        private async Task SortProducts(SearchSortOrder order)
+        {
+            _googleAnalytics?.TrackEvent(GAEventCategory.Product, GAEventAction.Sort, order.ToString());
+            _searchParameters.SortOrder = order;
+            _searchParameters.StartIndex = 0;
+            await LoadProducts();
+        }
+
+        /// <summary>
+        /// Marks the entries that the filter narrows by as chosen, in the panel's lists.
+        /// </summary>
+        public void ApplyState(FilterSelection state)
+        {
+            if (state == null)
+                return;
+            foreach (var category in _filterCategories)
+                category.Selected = state.Categories.Any(c => c.Name == category.Name);
+            foreach (var brand in _filterBrands)
+                brand.Selected = state.Brands.Any(b => b.Name == brand.Name);
+        }
+
+        /// <summary>
+        /// Refills a list of the filter with entries from a search, marking those the filter holds.
+        /// </summary>
+        private static void ApplyState<T>(FilterSelection filter, IEnumerable<T> entries, ObservableCollection<T> list)
+        {
+            list.Clear();
+            foreach (var entry in entries)
+            {
+                if (entry is FilterSearchCategory category)
+                    category.Selected = filter.Categories.Any(c => c.Name == category.Name);
+                if (entry is FilterSearchBrand brand)
+                    brand.Selected = filter.Brands.Any(b => b.Name == brand.Name);
+                list.Add(entry);
+            }
+        }
+
+        /// <summary>
+        /// Narrows the hits by the filter's categories and brands; an empty filter brings back
+        /// all hits.
+        /// </summary>
+        public async void UpdateFilter()
+        {
+            GlobalStateHandler.State = Filter;
+            _googleAnalytics?.TrackEvent(GAEventCategory.Product, Filter.Categories.Count + Filter.Brands.Count > 0 ? GAEventAction.Filter : GAEventAction.Clear);
+            _searchParameters.FilterBrands.Clear();
+            await LoadSelectedFilercategory(new Dictionary<string, List<KeyItem>>
+            {
+                { FilterConstants.Category, Filter.Categories.SelectMany(c => c.Items).Select(i => (KeyItem)new CategoryKey { Key = i.CategoryId, Name = i.Name }).ToList() },
+                { FilterConstants.Brand, Filter.Brands.Select(b => new KeyItem { Name = b.Name }).ToList() }
+            });
+        }
+
+        /// <summary>
+        /// Narrows the hits by price; 0 leaves an end open.
+        /// </summary>
+        public async void UpdatePriceFilter(float min, float max)
+        {
+            try
+            {
+                await InitiateRefilteredList(max.ToString(), min.ToString(), null);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.Resolve(ex);
+            }
+        }
+
+        /// <summary>
+        /// A row's add button: the row's product goes to the wish list.
+        /// </summary>
+        public void AddToShoppingList(ProductEventArgs e)
+        {
+            Product = e.Product;
+            AddToWishList.Execute(null);
+        }
+
+        /// <summary>
+        /// Whether the product is sold only in the web shop; the chain's products are all its
+        /// stores'.
+        /// </summary>
+        public Task<bool> AskStoreSource()
+        {
+            return Task.FromResult(false);
+        }
+
+        /// <summary>
+        /// Adds the product of the row that the sender stands in.
+        /// </summary>
+        public Task AddToWishlist(object sender)
+        {
+            Product = (Product)((BindableObject)sender).BindingContext;
+            AddToWishList.Execute(null);
+            return Task.CompletedTask;
+        }
+
+        public void AnimateToAdd()
+        {
+            ProductSelected = true;
         }
 
         /// <summary>
@@ -203,16 +452,19 @@ namespace TaltaVex.Device.ViewModel
             var barcode = _scanner.BarcodeText;
             try
             {
-                var productResult = await _prodRepo.LoadBarcodeResult(barcode);
-                // When no product matches the barcode, the method returns before the busy
-                // indicator is cleared, so IsBusy stays set on this path.
+                var productResult = (await _prodRepo.SearchProductsAsync(new SearchParameters { Value = barcode, Type = SearchType.Barcode, SalesChannelId = FavoriteStoreId })).Result.FirstOrDefault();
+                // When no product matches the barcode, the user is told so.
                 if (productResult == null)
                 {
-                    return;
+                    CompleteAndInitialize(new ProductSearchResult());
+                    await Application.Current.MainPage.DisplayAlert(null, LocalizationResources.UnsupportedBarcode, LocalizationResources.OK);
                 }
-                SearchValueNuffed = barcode;
-                Product = productResult;
-                PushToForefront(PageModelType.SearchResultPage);
+                else
+                {
+                    SearchValueNuffed = barcode;
+                    Product = productResult;
+                    CompleteAndInitialize(new ProductSearchResult { HasItems = true, TotalHits = 1, Result = { productResult } });
+                }
             }
             catch (Exception ex)
             {
@@ -220,9 +472,7 @@ namespace TaltaVex.Device.ViewModel
                 HaltSearch = true;
             }
 
-            // Reached after a successful lookup or after a handled failure, but never after the
-            // null-result return above.
-            Loading.This().IsBusy = false;
+            IsBusy = false;
         }
 
         /// <summary>
@@ -262,7 +512,11 @@ namespace TaltaVex.Device.ViewModel
                 }
 
                 SearchValueNuffed = _searchParameters.Value;
-                SearchValueString = String.Format("\"{0}\"", _searchParameters.Value);
+                // The search box shows what is searched: the text, the code, or the category's name.
+                if (_searchParameters.Type == SearchType.Category)
+                    await _categories.ReloadAsync();
+                SearchPhrase = _searchParameters.Type == SearchType.Category ? _categories.GetById(int.Parse(_searchParameters.Value))?.Name : _searchParameters.Value;
+                SearchValueString = String.Format("\"{0}\"", SearchPhrase);
 
                 SelectCategory(String.Format(FilterCategoryConstants.SearchResultsFor, _searchParameters.Value));
 
@@ -275,14 +529,6 @@ namespace TaltaVex.Device.ViewModel
                     Scanner_OnQRCodeReceived();
                     return;
                 }
-                // A category search opens the category page rather than a result list, so no
-                // filter data is loaded and no storage subscription is made.
-                if (_searchParameters.Type == SearchType.Category)
-                {
-                    await Loading.This().WhileAsync(LoadCategoryItems(), LoadinStatus.Create(), true);
-                    return;
-                }
-
                 // The filtered list is loaded first and the unlimited list second, so the
                 // unlimited result is what CompleteAndInitialize sees last.
                 await LoadProducts();
@@ -299,23 +545,10 @@ namespace TaltaVex.Device.ViewModel
             }
         }
 
-        private async Task LoadCategoryItems()
-        {
-            try
-            {
-                var categoryItems = await _categories.LoadCategoryItems(_searchParameters.Value);
-                var categories = Mapper.Map<IEnumerable<CategoryItem>, IEnumerable<CategoryItem>>(categoryItems);
-                PushToForefront(new CategoryPageModel(categories, _searchParameters.Texts, _searchParameters.Values));
-            }
-            catch (Exception e)
-            {
-                ExceptionHandler.Resolve(e);
-            }
-        }
-
         private async Task LoadFilteredSearchResult(object o)
         {
-            await Loading.This().WhileAsync(Filter());
+            using (new Busy(this))
+                await ApplyFilter();
         }
 
         /// <summary>
@@ -323,7 +556,7 @@ namespace TaltaVex.Device.ViewModel
         /// when no filter button was tapped, when a non-filter category is selected, or when
         /// nothing is selected.
         /// </summary>
-        private async Task Filter()
+        private async Task ApplyFilter()
         {
             if (IsInCategory())
             {
@@ -349,7 +582,7 @@ namespace TaltaVex.Device.ViewModel
             }
 
             // The cancel entry clears all filter state instead of filtering on a category.
-            if (filterItem.Name == PageResources.FilterSearchCancelSelection)
+            if (filterItem.Name == LocalizationResources.StartOver)
             {
                 CancelCategoryFilter();
                 return;
@@ -373,7 +606,7 @@ namespace TaltaVex.Device.ViewModel
                 {
                     if (filterSearchCategoryItem.Type == FilterType.Category)
                     {
-                        _searchParameters.Categories.Add(filterSearchCategoryItem.Id);
+                        _searchParameters.Categories.Add(filterSearchCategoryItem.CategoryId);
                         _filterContainsBrand = false;
                     }
                     else
@@ -400,22 +633,21 @@ namespace TaltaVex.Device.ViewModel
 
         private async Task LoadProducts()
         {
-            await Loading.This().WhileAsync(LoadProductsAsync(), LoadinStatus.Create(), true);
+            using (new Busy(this))
+                await LoadProductsAsync();
         }
 
         private async Task LoadProductsAsync()
         {
             try
             {
-                var productList = await _prodRepo.LoadProducts(_searchParameters);
+                _searchParameters.SalesChannelId = FavoriteStoreId;
+                var productList = await _prodRepo.SearchProductsAsync(_searchParameters);
                 CompleteAndInitialize(productList);
             }
             catch (Exception ex)
             {
                 ExceptionHandler.Resolve(ex);
-                // When the online load fails, the list is swapped for the repository's cached
-                // products, which replaces the collection instance instead of refilling it.
-                Products = _prodRepo.CachedProduct(SearchParameters);
             }
             
         }
@@ -427,9 +659,8 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private async void _StorageSettingItemChanged(object sender, StorageSettingItemChangedEventArgs e)
         {
-            if (e.StorageSettingItem.Key == StorageKeys.FavoriteStore.ToString())
+            if (e.StorageSettingItem.Key == StorageKey.FavoriteStoreId)
             {
-                await _settings.SaveValue(StorageKeys.FavoriteStore.ToString(), (int) e.StorageSettingItem.Value);
                 Products.Clear();
                 await LoadProducts();
             }
@@ -437,11 +668,14 @@ namespace TaltaVex.Device.ViewModel
 
         private async Task LoadProductSearchListForFilter(string searchValue, SearchType searchType)
         {
+            IsFacetLoading = true;
             try
             {
                 // This request goes through the wishlist helper so the full hit list comes back;
                 // it provides the filter categories, brands, total hits and highest price.
-                var productList = await _prodRepo.LoadProducts(_wishlistHelper.CreateRequest(searchValue, searchType));
+                var request = _wishlistHelper.CreateRequest(searchValue, searchType);
+                request.PageSize = _searchParameters.PageSize;
+                var productList = await _prodRepo.SearchProductsAsync(request);
 
                 ClearCategoryFilter();
                 
@@ -451,13 +685,14 @@ namespace TaltaVex.Device.ViewModel
                     
                     // Add wishlist for products not loaded from URL with wishlist...
                     // Add with no limits...
-                    var all = new ProductSearchResult();
+                    var all = new ProductSearchResult { HasItems = true, TotalHits = productList.TotalHits };
+                    var wishLists = await _wishListRepo.GetAllWishListsAsync();
                     foreach (var p in productList.Result)
                     {
                         // Products not yet marked as in the wishlist are checked against the
                         // repository's wishlists before they are shown.
                         if (!p.IsInWishlist)
-                            _wishListRepo.CheckIfProductAlreadyExistInList(_wishListRepo.Wishlists, p);
+                            p.IsInWishlist = wishLists.Values.Any(list => list.Any(item => item.ArtId == p.ArticleId));
                         all.Result.Add(p);
                     }
                     CompleteAndInitialize(all);                    
@@ -465,16 +700,11 @@ namespace TaltaVex.Device.ViewModel
             }
             catch (Exception e)
             {
-                // A not-found result is shown to the user as an information alert, while every
-                // other error goes to the common handler.
-                if (e is OnlineRequestIsNotFoundException)
-                {
-                    await Application.Current.MainPage.DisplayAlert("Information", e.Message, "OK");
-                }
-                else
-                {
-                    ExceptionHandler.Resolve(e);
-                }
+                ExceptionHandler.Resolve(e);
+            }
+            finally
+            {
+                IsFacetLoading = false;
             }
         }
 
@@ -488,11 +718,14 @@ namespace TaltaVex.Device.ViewModel
         {
             // float.Parse follows the current culture and throws on text that is not a number;
             // this method has no catch of its own.
-            var filteredList = await _prodRepo.LoadProducts(CreateSearchParams(float.Parse(searchMaxPrice), 
+            var listId = ++_listIdCounter;
+            var filteredList = await _prodRepo.SearchProductsAsync(CreateSearchParams(float.Parse(searchMaxPrice), 
                                     float.Parse(searchMinPrice), 
                                     searchBrand));
 
-            CompleteAndInitialize(filteredList);
+            // The answer to an earlier range is dropped when a later one was asked for.
+            if (listId == _listIdCounter)
+                CompleteAndInitialize(filteredList);
         }
 
         
@@ -503,7 +736,7 @@ namespace TaltaVex.Device.ViewModel
                 // The parameter has to be a Tuple of three strings: max price, min price and
                 // brand, in that order; any other type throws and the error goes to the handler.
                 var tuple = (Tuple<string, string, string>)parameters;
-                var filteredList = await _prodRepo.LoadProducts(CreateSearchParams(float.Parse(tuple.Item1), 
+                var filteredList = await _prodRepo.SearchProductsAsync(CreateSearchParams(float.Parse(tuple.Item1), 
                                         float.Parse(tuple.Item2), 
                                         tuple.Item3));
                 
@@ -519,7 +752,7 @@ namespace TaltaVex.Device.ViewModel
         {
             try
             {
-                var filteredList = await _prodRepo.LoadProducts(_searchParameters);
+                var filteredList = await _prodRepo.SearchProductsAsync(_searchParameters);
 
                 CompleteAndInitialize(filteredList);
             }
@@ -610,14 +843,16 @@ namespace TaltaVex.Device.ViewModel
 
         private async Task LoadSelectedFilercategory(IDictionary<string, List<KeyItem>> searchFilterValues)
         {
-            await Loading.This().WhileAsync(LoadSelectedFilterCategoryAsync(searchFilterValues));
+            using (new Busy(this))
+                await LoadSelectedFilterCategoryAsync(searchFilterValues);
 
         } 
 
         private async Task LoadSelectedFilterCategoryAsync(IDictionary<string, List<KeyItem>> searchFilterValues)
         {
-            await LoadProducts();
+            // The filter is set on the parameters first, so that the products follow it.
             await UpdateFilteringItems(searchFilterValues);
+            await LoadProducts();
         }
 
         private async Task UpdateFilteringItems(IDictionary<string, List<KeyItem>> searchFilterValues)
@@ -641,7 +876,7 @@ namespace TaltaVex.Device.ViewModel
         {
             ClearCategoryFilter();
 
-            var filterItemsbyProduct = await _prodRepo.LoadHitProducts(CreateSearchParameters(searchFilterValues));
+            var filterItemsbyProduct = await _prodRepo.SearchProductsAsync(CreateSearchParameters(searchFilterValues));
 
             StoreFilterItems(filterItemsbyProduct); 
         }
@@ -702,18 +937,23 @@ namespace TaltaVex.Device.ViewModel
         private void StoreFilterItems(ProductSearchResult filterItemsbyProduct)
         {
             _allFilterCategories = Mapper.Map<IEnumerable<FilterItemCategory>, IEnumerable<FilterSearchCategory>>(filterItemsbyProduct.FilterItems.FilterCategories).ToList();
-            _filterBrands = Mapper.Map<IEnumerable<FilterItemBrand>, ObservableCollection<FilterSearchBrand>>(filterItemsbyProduct.FilterItems.FilterBrands);
+            // The lists are refilled in place, so the filter panel that shows them follows, with
+            // the entries that the search is narrowed by chosen.
+            ApplyState(Filter, Mapper.Map<IEnumerable<FilterItemBrand>, IEnumerable<FilterSearchBrand>>(filterItemsbyProduct.FilterItems.FilterBrands), _filterBrands);
 
             var filterSearchCategories = Mapper.Map<IEnumerable<FilterItemCategory>, IEnumerable<FilterSearchCategory>>(filterItemsbyProduct.FilterItems.FilterCategories);
-            _filterCategories = new ObservableCollection<FilterSearchCategory>(filterSearchCategories);
+            ApplyState(Filter, filterSearchCategories, _filterCategories);
             // The choose category entry is moved to the top of the list after it is rebuilt from
             // the result.
             _filterCategories.SetFirstItemOf(FilterCategoryConstants.ChooseCategory);
             SelectCategory(String.Format(FilterCategoryConstants.SearchResultsFor, _searchParameters.Value));
 
-            TotalHits = string.Format(PageResources.ResultCount, filterItemsbyProduct.TotalHits.ToString("D"));
+            TotalHits = filterItemsbyProduct.TotalHits.ToString("D") + " " + LocalizationResources.Items;
             // Max throws on an empty Result, so callers must only pass results that contain hits.
             HighestPrice = filterItemsbyProduct.Result.Max(element => element.Price);
+            // The price range reaches from nothing to the highest price among the hits.
+            MaxPrice = (float)HighestPrice;
+            OnPropertyChanged(nameof(MaxPrice));
         }
 
         /// <summary>
@@ -742,7 +982,7 @@ namespace TaltaVex.Device.ViewModel
             _filterContainsBrand = false;
             
             return _allFilterCategories.SingleOrDefault(element => element.Name.Equals(filterSearchCategory.Name)) != null 
-                && filterSearchCategory.Name != PageResources.FilterSearchCancelSelection;
+                && filterSearchCategory.Name != LocalizationResources.StartOver;
         }
 
         private SearchParameters CreateSearchParams(double maxPrice, double minPrice, string brand)

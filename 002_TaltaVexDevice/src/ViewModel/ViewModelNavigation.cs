@@ -21,6 +21,14 @@ namespace TaltaVex.Device.ViewModel
         }
 
         /// <summary>
+        /// Goes back to the page before.
+        /// </summary>
+        public Task PopAsync()
+        {
+            return _navigation.PopAsync();
+        }
+
+        /// <summary>
         /// The page type comes from the view model's runtime type, and the view model becomes its
         /// binding context before the push so bindings resolve on first display.
         /// </summary>

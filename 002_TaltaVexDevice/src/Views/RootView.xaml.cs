@@ -8,6 +8,8 @@ using TaltaVex.Device.Extensions;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Resources;
 using TaltaVex.Device.AppResources;
+using TaltaVex.Device.Common.Resources;
+using TaltaVex.Device.Views.Category;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -65,6 +67,20 @@ namespace TaltaVex.Device.Views
             switch(menuType){
                 case MenuType.Main:
                     return new NavigationPage(new MainView());
+                case MenuType.SearchProduct:
+                case MenuType.ProductDetail:
+                    return new NavigationPage(new SearchView());
+                case MenuType.Barcode:
+                    // Without a code read, the camera opens: the code it reads comes back through
+                    // the home page's scan, which opens this entry again.
+                    if (string.IsNullOrEmpty(await _storage.GetAsync<string>(MessageResources.SearchBarcode)))
+                    {
+                        await _deviceInfo.ShowScanner();
+                        return (NavigationPage)Detail;
+                    }
+                    return new NavigationPage(new SearchView());
+                case MenuType.BrowseCategories:
+                    return new NavigationPage(new BrowseCategoriesRootView());
                 case MenuType.UserSettings:
                     return new NavigationPage(new SettingsView());
                 case MenuType.About:

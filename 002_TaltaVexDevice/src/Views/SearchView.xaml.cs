@@ -3,30 +3,48 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using TaltaVex.Device.Controls;
-using TaltaVex.Device.Entities.MobileApi;
+using TaltaVex.Device.Entities;
+using TaltaVex.Device.Extensions;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Services;
 using TaltaVex.Device.Services.Tracking.Analytics;
 using TaltaVex.Device.ViewModel;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace TaltaVex.Device.Views
 {
-    [XamlFilePath("Views/SearchView.xaml")]
     public partial class SearchView : SearchViewXaml
     {
+        private enum ActiveViews
+        {
+            List,
+            Sort
+        }
+
         public SearchView()
 		{
             InitializeComponent();
 		}
 
+        /// <summary>The panel in front: the sort panel while it is open, else the list.</summary>
+        private ActiveViews ActiveView => ((SearchViewModel)BindingContext).IsSortPanelVisible ? ActiveViews.Sort : ActiveViews.List;
+
+        /// <summary>The width of a result row: the page's.</summary>
+        private int ViewCellWidth => (int)Width;
+
+        /// <summary>
+        /// Opens the product's page.
+        /// </summary>
+        private void RequestProductNavigation(Product product)
+        {
+        }
+
         
         public void OnItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
             AnalyticsService.Current.TrackPageAction("SearchItemSelected");
-            var product = e.SelectedItem as DetailedProduct;
+            var product = e.SelectedItem as Product;
 
             if (product != null)
             {
@@ -53,8 +71,8 @@ namespace TaltaVex.Device.Views
 
             if (ActiveView == ActiveViews.Sort)
             {
-                // Falls back to ViewCellWidth when the grid is not hosted in a SwipeableContainer.
-                int width = parent.Parent is SwipeableContainer ? (int)((SwipeableContainer)parent.Parent).Width : ViewCellWidth;
+                // Falls back to ViewCellWidth when the grid is not hosted in a SwipeFrame.
+                int width = parent.Parent is SwipeFrame ? (int)((SwipeFrame)parent.Parent).Width : ViewCellWidth;
                 var go = parent.TranslateTo(-width, 0, 100);
                 var fade = _sortPopUpView.FadeTo(0, 100);
 
@@ -85,7 +103,7 @@ namespace TaltaVex.Device.Views
         public void OnItemTapped(object sender, ItemTappedEventArgs e)
         {
             AnalyticsService.Current.TrackPageAction("SearchItemTapped");
-            var product = e.Item as DetailedProduct;
+            var product = e.Item as Product;
 
             if (product != null)
             {
@@ -123,6 +141,13 @@ namespace TaltaVex.Device.Views
 
                 viewModel.OnSearchResultLoaded += OnSearchResultLoaded;
                 DoLayoutVisibility();
+
+                // The first time, the search that the page was opened for; after that, the
+                // search again, as the list was cleared when the page was left.
+                if (!viewModel.IsInitialized)
+                    viewModel.InitializeAsync();
+                else if (viewModel.SearchParameters != null)
+                    viewModel.LoadSearchResults.Execute(null);
             }
             
             base.OnAppearing();

@@ -1,4 +1,8 @@
+using Autofac;
 using TaltaVex.Device.Entities;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.Services.Tracking.Analytics;
+using TaltaVex.Device.Views.Category;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -22,6 +26,9 @@ namespace TaltaVex.Device.Controls.WinPhone
 
         public int CategoryId { set { SetValue(CategoryIdProperty, value); } }
 
+        /// <summary>The ids of the categories that the three crumbs show.</summary>
+        private readonly int[] _crumbIds = new int[3];
+
         /// <summary>
         /// Same three-level layout as Breadcrumbs, but lookups go through CategoryDto.GetByIdAsync
         /// without the current user. Id 0 hides everything and clears all texts.
@@ -39,21 +46,26 @@ namespace TaltaVex.Device.Controls.WinPhone
 
             if (categoryId != 0)
             {
-                CategoryDto category = await CategoryDto.GetByIdAsync(categoryId);
-                // A SuperCategoryId of 0 marks a top-level category. Each further level costs one
+                var categories = AppContainer.Container.Resolve<ICategories>();
+                await categories.ReloadAsync();
+                Entities.CategoryItem category = categories.GetById(categoryId);
+                // A ParentId of 0 marks a top-level category. Each further level costs one
                 // more lookup.
-                if (category.SuperCategoryId != 0)
+                if (category.ParentId != 0)
                 {
-                    CategoryDto superCategory = await CategoryDto.GetByIdAsync((int)category.SuperCategoryId);
-                    if (superCategory.SuperCategoryId != 0)
+                    Entities.CategoryItem superCategory = categories.GetById(category.ParentId);
+                    if (superCategory.ParentId != 0)
                     {
-                        label0Text = (await CategoryDto.GetByIdAsync((int)superCategory.SuperCategoryId)).Name;
+                        label0Text = categories.GetById(superCategory.ParentId).Name;
+                        _crumbIds[0] = superCategory.ParentId;
                         Label0.IsVisible = true;
                         Arrow1.IsVisible = true;
                     }
                     label1Text = superCategory.Name;
+                    _crumbIds[1] = superCategory.CategoryId;
                     Label1.IsVisible = true;
                     label2Text = category.Name;
+                    _crumbIds[2] = categoryId;
                     Label2.IsVisible = true;
                     Arrow2.IsVisible = true;
                 }
@@ -61,6 +73,7 @@ namespace TaltaVex.Device.Controls.WinPhone
                 {
                     // A top-level category appears in Label1 only, with Arrow1 shown.
                     label1Text = category.Name;
+                    _crumbIds[1] = categoryId;
                     Label1.IsVisible = true;
                     Arrow1.IsVisible = true;
                 }
@@ -78,53 +91,30 @@ namespace TaltaVex.Device.Controls.WinPhone
         }
 
         /// <summary>
-        /// CommandParameter must hold an integer string, or Int32.Parse throws.
+        /// Each crumb lists its category.
         /// </summary>
-        public void Label0Tapped(object sender, TappedEventArgs e)
+        public void Label0Tapped(object sender, EventArgs e)
         {
-            PerformSearch(Int32.Parse((String)Label0.CommandParameter), Label0.Text);
+            PerformSearch(_crumbIds[0], Label0.Text);
         }
 
-        public void Label1Tapped(object sender, TappedEventArgs e)
+        public void Label1Tapped(object sender, EventArgs e)
         {
-            PerformSearch(Int32.Parse((String)Label1.CommandParameter), Label1.Text);
+            PerformSearch(_crumbIds[1], Label1.Text);
         }
 
-        public void Label2Tapped(object sender, TappedEventArgs e)
+        public void Label2Tapped(object sender, EventArgs e)
         {
-            PerformSearch(Int32.Parse((String)Label2.CommandParameter), Label2.Text);
+            PerformSearch(_crumbIds[2], Label2.Text);
         }
 
         /// <summary>
-        /// A successful parse navigates to the response's category id. A failed parse shows the
-        /// localized network alert. An exception falls back to the tapped id.
+        /// Opens the category's page.
         /// </summary>
         public void PerformSearch(int id, String categoryName)
         {
-            var core = new BusinessCore();
-            core.PerformAsyncProductSearch((response) =>
-            {
-                ProductCategoryDto productCategoryPageDto;
-                String result = new EntityDeserializer().DeserializeSingleJsonStream<ProductCategoryDto>(response.Content, out productCategoryPageDto);
-                if (result == String.Empty)
-                {
-                    // The analytics name comes from the tapped id, not from the response.
-                    AnalyticsService.TrackEvent("BreadcrumbTapped", CategoryDto.GetById(id).Name);
-                    Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
-                    new BusinessCore().NavigatePage(new ProductsPage(categoryName, productCategoryPageDto.Id.Value, true))
-                    );
-                }
-                else
-                    Xamarin.Forms.Device.BeginInvokeOnMainThread(
-                           async () => await Application.Current.MainPage.DisplayAlert(LocalizationResources.Instance.GetText("Common_Network_Connection_FailedTitle", LocalizationResources.Instance.GetCultureInfo()), LocalizationResources.Instance.GetText("Common_Network_Connection_FailedText", LocalizationResources.Instance.GetCultureInfo()), LocalizationResources.Instance.GetText("Common_Ok", LocalizationResources.Instance.GetCultureInfo())));
-            },
-            (e) =>
-            {
-                System.Diagnostics.Debug.WriteLine("Caught exception: " + e.Message);
-                Xamarin.Forms.Device.BeginInvokeOnMainThread(() => new BusinessCore().NavigatePage(new ProductsPage(categoryName, id, true)));
-            },
-            hash: true,
-            categoryId: id);
+            AnalyticsService.Current.TrackPageAction("BreadcrumbTapped");
+            Navigation.PushAsync(new BrowseCategoriesListView(id));
         }
     }
 }

@@ -1,8 +1,9 @@
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Common;
+using TaltaVex.Device.Core.Logging;
+using TaltaVex.Device.Entities;
+using TaltaVex.Device.Extensions;
 using TaltaVex.Device.Model;
-using TaltaVex.Device.Services.Interface;
-using TaltaVex.Device.Utilities;
-using TaltaVex.Device.Utilities.Enums;
 using TaltaVex.Device.ViewModel;
 using Autofac;
 using System;
@@ -24,9 +25,7 @@ namespace TaltaVex.Device.Views.Category
 		{
 			InitializeComponent();
 			_viewModel = new BrowseCategoriesListViewModel();
-			// The view model must exist before this call, because the incoming id is mapped
-			// against its Category before anything is loaded.
-			_categoryId = CategoryIdUtil.ConvertCategoryId(categoryId, _viewModel.Category);
+			_categoryId = categoryId;
 			Initialize();
 			LoadCategories();
 		}
@@ -63,7 +62,7 @@ namespace TaltaVex.Device.Views.Category
 			}
 			catch (Exception e)
 			{
-				App.Container.Resolve<IBugsnagClient>().Notify(e);
+				AppContainer.Container.Resolve<ILogger>().LogException(e);
 			}
 			finally
 			{
@@ -75,11 +74,7 @@ namespace TaltaVex.Device.Views.Category
 
 		protected override void TrackPage(Dictionary<string, string> metadata)
 		{
-			using (var tracker = _tracker.TrackTime(EventCategory.PageVisited, new DictionaryBuilder()
-			.AddProductCategory(_viewModel.CurrentRoot).Build()))
-			{
-
-			}
+			base.TrackPage(new Dictionary<string, string> { { "Category", _viewModel.CurrentRoot?.Name } });
 		}
 
 		public void OnItemTapped(object sender, ItemTappedEventArgs e)
@@ -89,7 +84,7 @@ namespace TaltaVex.Device.Views.Category
 				return;
 			}
 
-			var item = e.Item as Entities.Category;
+			var item = e.Item as CategoryItem;
 
 			if (item != null)
 			{
@@ -100,8 +95,7 @@ namespace TaltaVex.Device.Views.Category
 
 		protected override void OnErrorInitializing(object sender, ErrorInitializingArgs args)
 		{
-			var displayAlert = new DisplayAlert(Navigation, UserOutputs.ErrorNoConnection);
-			displayAlert.Show();
+			DisplayAlert(LocalizationResources.NoNetworkTitle, LocalizationResources.NoNetworkMessage, LocalizationResources.OK);
 		}
 	}
 }

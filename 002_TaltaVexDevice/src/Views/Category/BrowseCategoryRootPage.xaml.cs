@@ -1,8 +1,8 @@
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Common;
 using TaltaVex.Device.Entities;
+using TaltaVex.Device.Extensions;
 using TaltaVex.Device.Model;
-using TaltaVex.Device.Utilities;
-using TaltaVex.Device.Utilities.Enums;
 using TaltaVex.Device.ViewModel;
 using System;
 using System.Runtime.CompilerServices;
@@ -61,15 +61,14 @@ namespace TaltaVex.Device.Views.Category
 		{
 			if (e.SelectedItem != null)
 			{
-				var node = e.SelectedItem as Entities.Category;
+				var node = e.SelectedItem as CategoryItem;
 				NavigateToNextCategoryNode(node);
 			}
 		}
 
 		protected override void OnErrorInitializing(object sender, ErrorInitializingArgs args)
 		{
-			var displayAlert = new DisplayAlert(Navigation, UserOutputs.ErrorNoConnection);
-			displayAlert.Show();
+			DisplayAlert(LocalizationResources.NoNetworkTitle, LocalizationResources.NoNetworkMessage, LocalizationResources.OK);
 		}
 	}
 }

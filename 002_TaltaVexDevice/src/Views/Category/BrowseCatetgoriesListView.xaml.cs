@@ -3,11 +3,8 @@ using Xamarin.Forms;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Services;
 using TaltaVex.Device.Common;
-using TaltaVex.Device.Services.Interface;
 using TaltaVex.Device.ViewModel;
 
-using TaltaVex.Device.Utilities;
-using TaltaVex.Device.Utilities.Enums;
 using Xamarin.Forms.Xaml;
 using Plugin.Connectivity;
 using System.Runtime.CompilerServices;
@@ -15,10 +12,10 @@ using System.Runtime.CompilerServices;
 namespace TaltaVex.Device.Views.Category
 {
 	/// <summary>
-	/// This closes BaseContentPage over BrowseCategoriesListViewModel, so the XAML partial class
+	/// This closes the category pages' base over BrowseCategoriesListViewModel, so the XAML partial class
 	/// derives from a non-generic type.
 	/// </summary>
-	public class BrowseCategoriesListViewXaml : BaseContentPage<BrowseCategoriesListViewModel>
+	public class BrowseCategoriesListViewXaml : BrowseCategoriesBasePage<BrowseCategoriesListViewModel>
 	{
 		public BrowseCategoriesListViewXaml()
 		{

@@ -1,0 +1,11 @@
+namespace TaltaVex.Device.Model
+{
+    /// <summary>
+    /// What a filter entry narrows a search by.
+    /// </summary>
+    public enum FilterType
+    {
+        Category,
+        Brand
+    }
+}
