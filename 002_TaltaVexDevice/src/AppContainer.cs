@@ -41,12 +41,16 @@ namespace TaltaVex.Device
             builder.RegisterType<Stores>().As<IStores>().SingleInstance();
             builder.RegisterType<AppSettings>().AsSelf().SingleInstance();
             builder.RegisterType<Categories>().As<ICategories>();
+            builder.RegisterType<LocationService>().As<Core.Device.ILocationService>().SingleInstance();
             builder.RegisterType<RootView>().AsSelf();
             builder.RegisterAssemblyTypes(typeof(AppContainer).Assembly)
                 .Where(t => typeof(BaseViewModel).IsAssignableFrom(t) && !t.IsAbstract)
                 .AsSelf();
             // One home page view model: the scanner's and the position's events reach it once.
             builder.RegisterType<MainViewModel>().AsSelf().SingleInstance();
+            // One store list and one map: a store tapped in the list shows on the map.
+            builder.RegisterType<StoreListViewModel>().AsSelf().SingleInstance();
+            builder.RegisterType<StoreMapViewModel>().AsSelf().SingleInstance();
 
             Container = builder.Build();
             return Container;

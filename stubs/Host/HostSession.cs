@@ -66,7 +66,8 @@ namespace TaltaVex.Host
                 MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, args) => _actionSheet = args);
 
                 var network = new HostHttpHandler();
-                Loop.Working = () => network.Pending;
+                // Work is out while a request is, or a handler that does not wait for the user.
+                Loop.Working = () => network.Pending || (Loop.HasOperations && _alert == null && _actionSheet == null);
                 AppContainer.Build(builder =>
                 {
                     builder.RegisterInstance(Settings);
@@ -78,6 +79,12 @@ namespace TaltaVex.Host
                     builder.RegisterType<HostVersionTracking>().As<IVersionTracking>().SingleInstance();
                 });
                 App = new App();
+                // A new main page is drawn at once, so that an alert it shows is seen.
+                App.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == nameof(Application.MainPage))
+                        Enable(App.MainPage);
+                };
                 App.Init();
             });
             // The app's start checks ask the server first; the start ends when a page is shown.
@@ -411,6 +418,11 @@ namespace TaltaVex.Host
                     return;
                 case Picker picker:
                     Add(picker, "picker: " + picker.Title + " = " + (picker.SelectedItem ?? "-") + " (" + string.Join(" | ", picker.Items) + ")");
+                    return;
+                case Xamarin.Forms.Maps.Map map:
+                    var region = map.VisibleRegion;
+                    Add(map, "map: " + (region == null ? "-" : FormattableString.Invariant($"{region.Center.Latitude:0.####},{region.Center.Longitude:0.####} {region.Radius.Kilometers:0.#} km"))
+                        + " pins: " + string.Join(", ", map.Pins.Select(p => FormattableString.Invariant($"{p.Label} ({p.Position.Latitude},{p.Position.Longitude})"))));
                     return;
                 case RangeSlider range:
                     Add(range, "range: " + range.MinValue + "-" + range.MaxValue + " = " + range.LeftValue + "-" + range.RightValue);

@@ -29,6 +29,15 @@ namespace TaltaVex.Host
 
         public void BeginInvoke(Action action) => _queue.Add(action);
 
+        private int _operations;
+
+        /// <summary>Whether an async void method begun here, such as an event handler, is still running.</summary>
+        public bool HasOperations => Volatile.Read(ref _operations) > 0;
+
+        public override void OperationStarted() => Interlocked.Increment(ref _operations);
+
+        public override void OperationCompleted() => Interlocked.Decrement(ref _operations);
+
         private void Guard(Action action)
         {
             try

@@ -160,11 +160,10 @@ namespace TaltaVex.Host
 
         public event EventHandler<EventArgs> DevicePositionChanged;
 
+        /// <summary>A fix, from the host's setting; the device does not move by itself.</summary>
         public Task<Position?> GetPositionAsync(int desiredAccuracy, TimeSpan timeout)
         {
             _position = _settings.Position;
-            if (_position.HasValue)
-                DevicePositionChanged?.Invoke(this, EventArgs.Empty);
             return Task.FromResult(_position);
         }
 
@@ -176,6 +175,23 @@ namespace TaltaVex.Host
         public string GetAppDisplayVersion() => _settings.AppVersion;
 
         public string GetAppBuild() => _settings.AppBuild;
+
+        /// <summary>The digits after the leading 0: "08-123 45 00" gives "81234500".</summary>
+        public string ParseNoneSwedishPhoneNumber(string phoneNumber)
+        {
+            return new string((phoneNumber ?? string.Empty).Where(char.IsDigit).ToArray()).TrimStart('0');
+        }
+
+        /// <summary>The user allowed the position when the host has one.</summary>
+        public Task<Plugin.Permissions.Abstractions.PermissionStatus> HasPermissionToAccessLocation()
+        {
+            return Task.FromResult(_settings.Position.HasValue ? Plugin.Permissions.Abstractions.PermissionStatus.Granted : Plugin.Permissions.Abstractions.PermissionStatus.Denied);
+        }
+
+        public Task<Plugin.Permissions.Abstractions.PermissionStatus> RequestPermissionToAccessLocation()
+        {
+            return HasPermissionToAccessLocation();
+        }
 
         /// <summary>Prints the address that the platform was asked to open.</summary>
         public Task OpenUrlInApp(string url)
@@ -257,7 +273,20 @@ namespace TaltaVex.Host
         public void Cancel() => Console.WriteLine("(scanner closed)");
     }
 
+    /// <summary>The map application: it prints the route it was asked for.</summary>
     public class HostMaps : IMapsNavigation
     {
+        public Task<bool> AskToUseLocationServices(bool askAgain) => Task.FromResult(true);
+
+        public List<Xamarin.ExternalMaps.Abstraction.NavigationApplication> GetAvailableMapApplications(Xamarin.ExternalMaps.Abstraction.NavigationApplication preferred)
+        {
+            return new List<Xamarin.ExternalMaps.Abstraction.NavigationApplication> { preferred };
+        }
+
+        public Task NavigateTo(Position destination, Position? origin, Xamarin.ExternalMaps.Abstraction.NavigationMode mode, Xamarin.ExternalMaps.Abstraction.NavigationApplication application)
+        {
+            Console.WriteLine(FormattableString.Invariant($"(route in {application.Name} to {destination.Latitude},{destination.Longitude}") + (origin.HasValue ? FormattableString.Invariant($" from {origin.Value.Latitude},{origin.Value.Longitude}") : string.Empty) + ", " + mode + ")");
+            return Task.CompletedTask;
+        }
     }
 }

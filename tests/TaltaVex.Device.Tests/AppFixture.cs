@@ -59,6 +59,24 @@ namespace TaltaVex.Device.Tests
 
         public string StartOutput { get; }
 
+        /// <summary>Runs the commands and returns what the platform was asked to open.</summary>
+        public string Opened(params string[] commands)
+        {
+            var console = Console.Out;
+            var printed = new StringWriter();
+            Console.SetOut(printed);
+            try
+            {
+                foreach (var command in commands)
+                    Session.Command(command);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return printed.ToString();
+        }
+
         /// <summary>Taps the element whose line on the page shown holds the text.</summary>
         public string Tap(string text) => Session.Command("tap " + Number(text));
 

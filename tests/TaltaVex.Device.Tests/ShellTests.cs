@@ -32,23 +32,6 @@ namespace TaltaVex.Device.Tests
 
         private DataStore Server => _app.Api.Services.GetRequiredService<DataStore>();
 
-        /// <summary>Runs the commands and returns what the platform was asked to open.</summary>
-        private string Opened(params string[] commands)
-        {
-            var console = Console.Out;
-            var printed = new StringWriter();
-            Console.SetOut(printed);
-            try
-            {
-                Do(commands);
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            return printed.ToString();
-        }
-
         [Fact]
         public void AVersionTheServerNoLongerAcceptsShowsOnlyTheUpdatePageAndANewerOneIsOffered()
         {
@@ -128,10 +111,10 @@ namespace TaltaVex.Device.Tests
             await members.SetShowVat(true);
 
             var settings = Do("menu", "tap 10");
-            Assert.Contains("2. row: Visa pris med moms: on", settings);
-            Assert.Contains("row: Visa pris med moms: off", Do("tap 2"));
+            Assert.Contains("row: Visa pris med moms: on", settings);
+            Assert.Contains("row: Visa pris med moms: off", _app.Tap("row: Visa pris med moms"));
             Assert.False(Server.VatSettings["6001000000002"]);
-            Assert.Contains("ALERT: Visa pris med moms", Do("tap 3"));
+            Assert.Contains("ALERT: Visa pris med moms", _app.Tap("[i]"));
             Do("ok");
 
             await members.SetShowVat(true);
@@ -166,8 +149,8 @@ namespace TaltaVex.Device.Tests
             Assert.Contains("Current Version: 1.1.0\nCurrent Build: 1100", about);
             Assert.Contains("7. row: Telefon 020-123 45 67", about);
 
-            Assert.Contains("(open tel:020-123 45 67)", Opened("tap 7"));
-            Assert.Contains("(open mailto:kundservice@taltavex.example)", Opened("tap 6"));
+            Assert.Contains("(open tel:020-123 45 67)", _app.Opened("tap 7"));
+            Assert.Contains("(open mailto:kundservice@taltavex.example)", _app.Opened("tap 6"));
             Assert.StartsWith("== Integritetspolicy ==", Do("tap 8"));
         }
     }

@@ -18,6 +18,7 @@ namespace TaltaVex.Device.Tests
         public void StartShowsTheRootPageWithItsMenuAndTheHomePage()
         {
             Assert.DoesNotContain("error", _app.StartOutput);
+            Assert.DoesNotContain("error", _app.Restart());
             var root = Assert.IsType<RootView>(Application.Current.MainPage);
             Assert.IsType<MainView>(((NavigationPage)root.Detail).CurrentPage);
 
@@ -32,7 +33,7 @@ namespace TaltaVex.Device.Tests
 
             // Choosing an entry closes the menu and shows its page.
             var chosen = _app.Session.Command("tap 1");
-            Assert.StartsWith("== Hem ==", chosen);
+            Assert.True(chosen.StartsWith("== Hem =="), chosen);
             Assert.False(root.IsPresented);
         }
     }

@@ -29,5 +29,12 @@ namespace TaltaVex.Device.Core.Device
 
         /// <summary>Hands an address (tel:, mailto:, http:) to the platform to open.</summary>
         Task OpenUrlInApp(string url);
+
+        /// <summary>A Swedish phone number ("08-123 45 00") in the form that follows "+46".</summary>
+        string ParseNoneSwedishPhoneNumber(string phoneNumber);
+
+        Task<Plugin.Permissions.Abstractions.PermissionStatus> HasPermissionToAccessLocation();
+
+        Task<Plugin.Permissions.Abstractions.PermissionStatus> RequestPermissionToAccessLocation();
     }
 }

@@ -13,5 +13,7 @@ namespace TaltaVex.Device.Core.Enums
         /// </summary>
         Name =  0,
         Distance =  1,
+        ByStoreName = Name,
+        ByDistance = Distance,
     }
 }

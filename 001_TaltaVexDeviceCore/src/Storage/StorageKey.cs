@@ -12,5 +12,6 @@ namespace TaltaVex.Device.Core.Storage
         public const string DeviceLocationLongitude = "DeviceLocationLongitude";
         public const string StorePickedFromPosition = "StorePickedFromPosition";
         public const string SearchString = "SearchString";
+        public const string PreferredMapApplication = "PreferredMapApplication";
     }
 }

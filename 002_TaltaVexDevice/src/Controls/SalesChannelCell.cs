@@ -1,16 +1,15 @@
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Entities;
-using TaltaVex.Device.Localization;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Services;
 using TaltaVex.Device.ViewModel;
 using Xamarin.Forms;
-using Toasts.Forms.Plugin.Abstractions;
 
 namespace TaltaVex.Device.Controls
 {
     /// <summary>
-    /// Builds one tappable grid for each entry in the bound SalesChannelSelectorViewModel's Source.
-    /// A tap selects that entry's channel Id.
+    /// Builds one tappable grid for each entry in the bound StoreChooserViewModel's Source. A tap
+    /// selects that entry's channel Id.
     /// </summary>
     public class SalesChannelCell : ViewCell
     {
@@ -30,15 +29,14 @@ namespace TaltaVex.Device.Controls
         }
 
         /// <summary>
-        /// Runs for each non-null binding context. The context must be a
-        /// SalesChannelSelectorViewModel, otherwise channelSelectorVM is null and reading Source
-        /// throws.
+        /// Runs for each non-null binding context. The context must be a StoreChooserViewModel,
+        /// otherwise channelSelectorVM is null and reading Source throws.
         /// </summary>
         protected override void OnBindingContextChanged()
         {
             if (BindingContext != null)
             {
-                var channelSelectorVM = BindingContext as SalesChannelSelectorViewModel;
+                var channelSelectorVM = BindingContext as StoreChooserViewModel;
 
 
                 for (int i = 0; i < channelSelectorVM.Source.Count; ++i)
@@ -83,7 +81,7 @@ namespace TaltaVex.Device.Controls
                         FontSize = 10,
                         FontAttributes = FontAttributes.Bold,
                         Margin = new Thickness(8),
-                        Text = channelSelectorVM.Source[i].ChannelName,
+                        Text = channelSelectorVM.Source[i].Name,
                         HorizontalOptions = LayoutOptions.EndAndExpand
                     };
 
@@ -94,10 +92,10 @@ namespace TaltaVex.Device.Controls
 
                     var address = channelSelectorVM.Source[i].Address;
 
-                    // Without an address, fixed street and city texts are shown. The "" + prefix
-                    // turns a null Street1 or City into an empty string.
-                    var streetName = address != null ? "" + address.Street1 : "Exempelvägen 1";
-                    var city = address != null ? "" + address.City : "Exempelstad";
+                    // Without an address, no street or city is shown. The "" + prefix turns a null
+                    // Street or City into an empty string.
+                    var streetName = address != null ? "" + address.Street : string.Empty;
+                    var city = address != null ? "" + address.City : string.Empty;
 
                     var description = new Label()
                     {
@@ -129,7 +127,6 @@ namespace TaltaVex.Device.Controls
                     informationGrid.Children.Add(dist, 0, 3);
                     Grid.SetColumnSpan(dist, 1);
 
-                    // The distance text is fixed and is not computed from the channel.
                     var distance = new Label()
                     {
                         Margin = new Thickness(7),
@@ -139,7 +136,7 @@ namespace TaltaVex.Device.Controls
                         TextColor = Color.FromHex("#585858"),
                         FontSize = 9,
                         FontFamily = "OpenSans-extrabold",
-                        Text = "aaa km away"
+                        Text = (channelSelectorVM.Source[i].Distance / 1000.0).ToString("0.0") + " " + LocalizationResources.DistanceUnit
                     };
 
                     informationGrid.Children.Add(distance, 1, 3);

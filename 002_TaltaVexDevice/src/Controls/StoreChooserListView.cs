@@ -1,7 +1,6 @@
-using TaltaVex.Device.Business.Services.Storage;
-using TaltaVex.Device.Core.Data.Sqlite;
-using TaltaVex.Device.Enums;
-using TaltaVex.Device.Images;
+using System.Linq;
+using Autofac;
+using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Model;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -12,8 +11,8 @@ namespace TaltaVex.Device.Controls
     {
         /// <summary>
         /// Each assignment rebuilds the three-column header. It marks each listed store Tillagd
-        /// when the repository has an item for this article and store, otherwise Inlagd. Set
-        /// ItemsSource first, because stores added later are not marked.
+        /// when a wish list holds the article, otherwise Inlagd. Set ItemsSource first, because
+        /// stores added later are not marked.
         /// </summary>
         public long ListArticleId
         {
@@ -28,9 +27,10 @@ namespace TaltaVex.Device.Controls
                 var items = ((ListView)this).ItemsSource;
                 if (items != null)
                 {
+                    var lists = AppContainer.Container.Resolve<IWishListRepository>().GetAllWishListsAsync().GetAwaiter().GetResult();
                     foreach (StoreDetail item in items)
                     {
-                        var hej = SqliteConnection.ListArticleRepository.GetListItemForListStore(value, item.Store.StoreID);
+                        var hej = lists.Values.SelectMany(l => l).FirstOrDefault(i => i.ArtId == value);
                         item.StockStatus = hej == null ? ProductStatus.Inlagd : ProductStatus.Tillagd;
                     }
                 }

@@ -25,6 +25,12 @@ namespace TaltaVex.Device.Extensions
                 list.Remove(item);
         }
 
+        public static void RemoveRange<T>(this ObservableCollection<T> list, int index, int count)
+        {
+            for (var i = 0; i < count; i++)
+                list.RemoveAt(index);
+        }
+
         /// <summary>Moves the entry of that name, when there is one, to the top of the list.</summary>
         public static void SetFirstItemOf(this ObservableCollection<FilterSearchCategory> list, string name)
         {

@@ -1,7 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Core.Data;
+using TaltaVex.Device.Core.Storage;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Entities.Store;
+using Xamarin.Forms.Maps;
 
 namespace TaltaVex.Device.Model
 {
@@ -31,6 +35,71 @@ namespace TaltaVex.Device.Model
 
         private bool _stockUpdated;
         private bool _isLoadingStockStatus;
+
+        /// <summary>
+        /// A view of the store; null gives an empty one, to be filled by <see cref="ApplyValues"/>.
+        /// </summary>
+        public StoreDetail(SalesChannel store)
+        {
+            if (store == null)
+                return;
+            Store = store;
+            _id = store.Id;
+            _name = store.Name;
+            _city = store.Address?.City ?? store.City;
+            _phoneNumber = store.Phone;
+            _openingHours = store.OpeningHours;
+            _holidayHours = store.HolidayHours;
+            _position = new Position(store.Latitude, store.Longitude);
+            _address = store.Address == null ? null : store.Address.Street + ", " + store.Address.ZipCode + " " + store.Address.City;
+            _distance = store.Distance;
+        }
+
+        /// <summary>The store itself.</summary>
+        public SalesChannel Store { get; private set; }
+
+        public string Phone => _phoneNumber;
+
+        public int SalesUnitId => _id;
+
+        public string SalesUnitName => _name;
+
+        /// <summary>The distance from the device, as "1,2 km".</summary>
+        public string DistanceString => (_distance / 1000).ToString("0.0") + " " + LocalizationResources.DistanceUnit;
+
+        /// <summary>Whether the product is on a wish list, in a list of stock per store.</summary>
+        public ProductStatus StockStatus { get; set; }
+
+        /// <summary>The stock of the product in this store, by how much is left.</summary>
+        private StoreStatus _storeStatus => _stock == null ? StoreStatus.NoStockInfo
+            : _stock.Quantity <= 0 ? StoreStatus.NoStock
+            : _stock.Quantity == 1 ? StoreStatus.AvailableForSale1MT
+            : _stock.Quantity == 2 ? StoreStatus.AvailableForSale2MT
+            : StoreStatus.AvailableForSale3MTPlus;
+
+        /// <summary>
+        /// Takes the other view's values, so that what is bound to this one shows them.
+        /// </summary>
+        public void ApplyValues(StoreDetail other)
+        {
+            Store = other.Store;
+            Id = other.Id;
+            Name = other.Name;
+            City = other.City;
+            PhoneNumber = other.PhoneNumber;
+            OpeningHours = other.OpeningHours;
+            HolidayHours = other.HolidayHours;
+            Position = other.Position;
+            Address = other.Address;
+            Distance = other.Distance;
+            OnPropertyChanged(string.Empty);
+        }
+
+        /// <summary>Whether this is the favourite store that the settings hold.</summary>
+        public bool IsFavorite()
+        {
+            return Core.Data.Utils.SettingsManager.GetValueOrDefault<long>(StorageKey.FavoriteStoreId, 0) == _id;
+        }
 
         public int Id
         {
@@ -132,7 +201,7 @@ namespace TaltaVex.Device.Model
         {
             get
             {
-                // _storeStatus is defined outside this file. NoStockInfo gives no icon at all.
+                // NoStockInfo gives no icon at all.
                 if (_storeStatus == StoreStatus.NoStockInfo) return null;
 
                 // Depends on the numeric enum values: any status below 100 shows red and anything
@@ -151,12 +220,12 @@ namespace TaltaVex.Device.Model
                 // give an empty string.
                 switch (_storeStatus)
                 {
-                    case StoreStatus.NotConnectedToStock: return AppResources.AppResources.StockStatusNotAvailable;
-                    case StoreStatus.NoStock: return AppResources.AppResources.StockStatus0;
-                    case StoreStatus.AvailableForSale1MTPlus: return AppResources.AppResources.StockStatusMTplus1;
-                    case StoreStatus.AvailableForSale1MT: return AppResources.AppResources.StockStatus1;
-                    case StoreStatus.AvailableForSale2MT: return AppResources.AppResources.StockStatus2;
-                    case StoreStatus.AvailableForSale3MTPlus: return AppResources.AppResources.StockStatus3plus;
+                    case StoreStatus.NotConnectedToStock: return LocalizationResources.UnknownStockError;
+                    case StoreStatus.NoStock: return LocalizationResources.OutOfStock;
+                    case StoreStatus.AvailableForSale1MTPlus: return LocalizationResources.LowStock;
+                    case StoreStatus.AvailableForSale1MT: return LocalizationResources.LowStock;
+                    case StoreStatus.AvailableForSale2MT: return LocalizationResources.LowStock;
+                    case StoreStatus.AvailableForSale3MTPlus: return LocalizationResources.InStock;
                     case StoreStatus.NoStockInfo: return string.Empty;
                 }
 
@@ -169,5 +238,28 @@ namespace TaltaVex.Device.Model
             get { return _isLoadingStockStatus; }
             set { _isLoadingStockStatus = value; }
         }
+    }
+
+    /// <summary>
+    /// How much of a product a store has; below 100, none that can be sold.
+    /// </summary>
+    public enum StoreStatus
+    {
+        NoStockInfo = -1,
+        NotConnectedToStock = 0,
+        NoStock = 1,
+        AvailableForSale1MT = 100,
+        AvailableForSale1MTPlus = 101,
+        AvailableForSale2MT = 102,
+        AvailableForSale3MTPlus = 103
+    }
+
+    /// <summary>
+    /// Whether a product is on a wish list already.
+    /// </summary>
+    public enum ProductStatus
+    {
+        Inlagd,
+        Tillagd
     }
 }

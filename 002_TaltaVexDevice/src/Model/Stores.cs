@@ -28,12 +28,14 @@ namespace TaltaVex.Device.Model
 
         public List<SalesChannel> GetAllStores()
         {
-            return _cachedSalesChannelRepository.GetAll().GetAwaiter().GetResult();
+            // Run off the calling thread, so that a wait on the main thread does not block the
+            // answer that it waits for.
+            return Task.Run(() => _cachedSalesChannelRepository.GetAll()).GetAwaiter().GetResult();
         }
 
         public SalesChannel GetStoreById(int id)
         {
-            return _cachedSalesChannelRepository.GetById(id).GetAwaiter().GetResult();
+            return Task.Run(() => _cachedSalesChannelRepository.GetById(id)).GetAwaiter().GetResult();
         }
 
         public async Task<SalesChannel> GetNearestStore(double latitude, double longitude, int radius)

@@ -264,6 +264,53 @@ namespace TaltaVex.Device.ViewModel
             Application.Current.MainPage.Navigation.PushModalAsync(page);
         }
 
+        /// <summary>The offline or error state's try-again.</summary>
+        public System.Windows.Input.ICommand TryAgainCommand { get; private set; }
+
+        /// <summary>The offline or error state's way back.</summary>
+        public System.Windows.Input.ICommand CompletedCommand { get; private set; }
+
+        public bool IsOffline { get; private set; }
+
+        public bool IsError { get; private set; }
+
+        /// <summary>
+        /// Sets the page up as the offline state: its try-again runs <paramref name="retry"/> and
+        /// its way back <paramref name="back"/>.
+        /// </summary>
+        public void SetAsOfflineView(Func<Task> retry, Func<Task> back)
+        {
+            this.TryAgainCommand = new Command(async () => await retry());
+            this.CompletedCommand = new Command(async () => await back());
+            this.IsOffline = true;
+            this.OnPropertyChanged(string.Empty);
+        }
+
+        /// <summary>
+        /// Sets the page up as the error state: its way back runs <paramref name="back"/>.
+        /// </summary>
+        public void SetAsErrorView(Func<Task> back)
+        {
+            this.CompletedCommand = new Command(async () => await back());
+            this.IsError = true;
+            this.OnPropertyChanged(string.Empty);
+        }
+
+        public Task PushModalAsync(Page page)
+        {
+            return Application.Current.MainPage.Navigation.PushModalAsync(page);
+        }
+
+        public Task PopModalAsync()
+        {
+            return Application.Current.MainPage.Navigation.PopModalAsync();
+        }
+
+        public Task NavigateBack()
+        {
+            return this.Navigation.PopAsync();
+        }
+
         #region Overridden
 
         protected virtual void OnErrorInitializing(object sender, ErrorInitializingArgs args)

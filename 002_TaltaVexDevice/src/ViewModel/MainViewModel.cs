@@ -58,6 +58,9 @@ namespace TaltaVex.Device.ViewModel
                 ShowProducts = new Command(ToggleProducts);
                 ShowStores = new Command(ToggleStores);
                 CheckSupportedLocale = new Command(AppContainer.Container.Resolve<ISupportedLocaleChecker>().Check);
+                StartNavigator = new Command(() => AppContainer.Container.Resolve<StoreListViewModel>().RequestLocationAndNavigate(new Position(_store.Latitude, _store.Longitude)));
+                Call = new Command(async () => await _currentDevice.OpenUrlInApp("tel:+46" + _currentDevice.ParseNoneSwedishPhoneNumber(_store.Phone)));
+                MoreInfo = new Command(() => OnMenuTypeClicked(MenuType.Store));
 
                 var deviceInfo = _currentDevice;
                 // The handler is attached to the shared IDeviceInfo instance, so every new
@@ -323,12 +326,15 @@ namespace TaltaVex.Device.ViewModel
 
         /// <summary>
         /// The home page needs the web API; when it is out of reach, the page goes offline.
+        /// Otherwise it shows the nearest store.
         /// </summary>
         protected override async Task OnInitializeAsync()
         {
             var api = new Uri(Keys.BaseApiUrl);
             if (!CrossConnectivity.Current.IsConnected || !await CrossConnectivity.Current.IsRemoteReachable(api.Host, api.Port))
                 throw new System.Net.Http.HttpRequestException(LocalizationResources.NoNetworkMessage);
+            // The nearest store, from where the device is.
+            await UpdateNearestStore();
         }
 
         /// <summary>

@@ -7,6 +7,8 @@ using TaltaVex.Device.Model;
 using TaltaVex.Device.Services;
 using TaltaVex.Device.Core;
 using TaltaVex.Device.Views;
+using Autofac;
+using TaltaVex.Device.Core.Storage;
 using Xamarin.Forms;
 using System.Collections.ObjectModel;
 namespace TaltaVex.Device.ViewModel
@@ -26,10 +28,11 @@ namespace TaltaVex.Device.ViewModel
        
         AppSettingDetail _settingLanguage;
         AppSettingDetail _settingVat;
+        AppSettingDetail _settingFavoriteStore;
 
         /// <summary>
-        /// The rows: the language, and for an office member's card the prices with VAT, whose
-        /// switch shows what the server holds.
+        /// The rows: the language, the favourite store, and for an office member's card the
+        /// prices with VAT, whose switch shows what the server holds.
         /// </summary>
         public SettingsViewModel(ILoyaltyMemberRepository loyaltyMemberRepository, IDevice device)
         {
@@ -38,7 +41,8 @@ namespace TaltaVex.Device.ViewModel
             IsOfficeMember = loyaltyMemberRepository.IsOfficeMember();
 
             _settingLanguage = new AppSettingDetail { Name = LocalizationResources.SettingsChooseLanguage, SettingType = AppSettingType.Text };
-            AppSettings = new ObservableCollection<AppSettingDetail> { _settingLanguage };
+            _settingFavoriteStore = new AppSettingDetail { Name = LocalizationResources.FavoriteStore, SettingType = AppSettingType.Text };
+            AppSettings = new ObservableCollection<AppSettingDetail> { _settingLanguage, _settingFavoriteStore };
             if (IsOfficeMember)
             {
                 _settingVat = new AppSettingDetail { Name = LocalizationResources.ShowPricesWithVat, SettingType = AppSettingType.Switch };
@@ -68,6 +72,8 @@ namespace TaltaVex.Device.ViewModel
         {
             if (name == _settingLanguage.Name)
                 await Navigation.PushAsync(new ChangeLanguageView());
+            else if (name == _settingFavoriteStore.Name)
+                await Navigation.PushAsync(new StoreChooserView());
         }
 
         /// <summary>
@@ -81,6 +87,14 @@ namespace TaltaVex.Device.ViewModel
                 if (e.PropertyName == nameof(AppSettingDetail.IsToggled))
                     SetVatNotification(_settingVat.IsToggled);
             };
+        }
+
+        /// <summary>
+        /// The favourite store, as the store chooser hands it back: it is kept in the settings.
+        /// </summary>
+        public StoreDetail Store
+        {
+            set { _container.Resolve<IStorage>().SetValue(StorageKey.FavoriteStoreId, (long)value.Id); }
         }
 
         private async void SetVatNotification(bool value)

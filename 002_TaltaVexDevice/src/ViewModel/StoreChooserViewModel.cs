@@ -1,19 +1,20 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using Autofac;
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Core.Device;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Storage;
 using TaltaVex.Device.Entities;
+using TaltaVex.Device.Entities.Store;
 using TaltaVex.Device.Extensions;
+using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Model;
-using TaltaVex.Device.Navigation;
-using TaltaVex.Device.Service;
-using TaltaVex.Device.View;
-using Plugin.Geolocator;
-using Toasts.Forms.Plugin.Abstractions;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 
@@ -43,7 +44,7 @@ namespace TaltaVex.Device.ViewModel
 			set
 			{
 				_storesList = value;
-				NotifyPropertyChanged(() => Stores, _storesList);
+				OnPropertyChanged();
 			}
 		}
 
@@ -53,7 +54,7 @@ namespace TaltaVex.Device.ViewModel
 			set
 			{
 				_selectedStore = value;
-				NotifyPropertyChanged(()=>SelectedStore,_selectedStore);
+				OnPropertyChanged();
 			}
 		}
 
@@ -63,7 +64,7 @@ namespace TaltaVex.Device.ViewModel
             _stores = IoC.Resolve<IStores>();
 			_storage = IoC.Resolve<IStorage>();
 			_productRepository = IoC.Resolve<IProductRepository>();
-			Title = LabelLiterals.StoresText;
+			Title = LocalizationResources.Stores;
 			SetFavoriteStore = new Command(SetFavoriteStoreCommand);
 			SetStoreDetailStock = new Command(SetStoreDetailStockCommand);
 		}
@@ -102,6 +103,41 @@ namespace TaltaVex.Device.ViewModel
 				}
 			}
 		}
+		public string Title { get; }
+
+		/// <summary>The stores come in one answer, so there is no page after.</summary>
+		public bool HasMore => false;
+
+		public ICommand PaginationCommand { get; }
+
+		/// <summary>The stores, as the selector of a sales channel lists them.</summary>
+		public List<SalesChannel> Source => _storesList?.Select(s => s.Store).ToList() ?? new List<SalesChannel>();
+
+		public int SelectedChannelId { get; set; }
+
+		/// <summary>The store with the selected channel id becomes the favourite.</summary>
+		public void Logger_SelectChannel()
+		{
+			SetFavoriteStore.Execute(_storesList.First(s => s.Id == SelectedChannelId));
+		}
+
+		/// <summary>
+		/// Loads the stores by name, with their distances; for a product, with its stock in each.
+		/// </summary>
+		protected override async Task OnInitializeAsync()
+		{
+			var stores = await Task.Run(() => _stores.GetAllStores());
+			var details = stores.Select(s => new StoreDetail(s) { ShowDistance = s.Distance > 0 }).ToList();
+			details.Sort((a, b) => System.StringComparer.Create(new System.Globalization.CultureInfo("sv-SE"), true).Compare(a.Name, b.Name));
+			if (IsStockList)
+			{
+				var stock = await _productRepository.GetShelvesAndStock(_articleId, details.Select(s => s.Id).ToList());
+				foreach (var store in details)
+					store.Stock = stock.FirstOrDefault(s => s.SalesChannelId == store.Id)?.StockOnHandInfo;
+			}
+			Stores = new ObservableCollection<StoreDetail>(details);
+		}
+
 		public ICommand SetFavoriteStore { get; private set; }
 		public ICommand SetStoreDetailStock { get; private set; }
 
@@ -121,7 +157,7 @@ namespace TaltaVex.Device.ViewModel
                 var settingsViewModel = IoC.Resolve<SettingsViewModel>();
                 // Hands the choice to the resolved SettingsViewModel before popping back to it.
                 settingsViewModel.Store = SelectedStore;
-                await App.Instance.Navigation.PopAsync();
+                await Navigation.PopAsync();
             }
             catch (Exception e)
             {
@@ -136,12 +172,12 @@ namespace TaltaVex.Device.ViewModel
 			{
 				var store = (StoreDetail)o;
 				// int.Parse throws OverflowException for article ids outside the int range.
-				var response = await _productRepository.RequestProductShelvesAndStock(store.SalesUnitId, int.Parse(_articleId.ToString()));
+				var response = await _productRepository.GetShelvesAndStock(int.Parse(_articleId.ToString()), store.SalesUnitId);
 				var detail = IoC.Resolve<StoreDetailStockViewModel>();
 				detail.StockHouse = new StockHouse() { Shelves = response.ShelfInfo, Stock = response.StockOnHandInfo };
 			    detail.Distance = store.DistanceString;
 				detail.StoreName = store.SalesUnitName;
-				await App.Instance.Navigation.PushAsync(detail);
+				await Navigation.PushAsync(detail);
 			}
 		}
 	}

@@ -1,21 +1,17 @@
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
+using Autofac;
 using TaltaVex.Device.Controls;
 using TaltaVex.Device.Core;
 using TaltaVex.Device.Core.Device;
-using TaltaVex.Device.Core.DI;
-using TaltaVex.Device.Core.Settings;
-using TaltaVex.Device.Core.Share;
 using TaltaVex.Device.Core.Storage;
-using TaltaVex.Device.Localized;
+using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Resources;
-using TaltaVex.Device.Settings;
-using TaltaVex.Device.Utility.Extensions;
 using TaltaVex.Device.Entities.Settings;
 using TaltaVex.Device.Entities.Store;
-using TaltaVex.Device.Interfaces;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.ViewModel
@@ -52,6 +48,7 @@ namespace TaltaVex.Device.ViewModel
 
         public bool IsFavorite
         {
+            get { return this._isFavorite; }
             set
             {
                 bool flag = this._isFavorite == value;
@@ -68,6 +65,7 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         public bool IsOpen
         {
+            get { return this._isOpen; }
             set
             {
                 bool flag = this._isOpen == value;
@@ -133,6 +131,7 @@ namespace TaltaVex.Device.ViewModel
 
         public ObservableCollection<NameValue> OpeningHoursLabelValues
         {
+            get { return this._openingHoursLabelValues; }
             set
             {
                 bool flag = this._openingHoursLabelValues == value;
@@ -236,9 +235,8 @@ namespace TaltaVex.Device.ViewModel
             if (flag3)
             {
                 // The time string comes from the first day not marked closed, in collection order.
-                INameable firstOpenDay = this.OpeningHours.FirstOrDefault((OpeningHours openingHour) => !openingHour.IsClosed);
-                IApiValueConverter converter = new ApiValueConverter();
-                openingHoursString = firstOpenDay.ToTimespanString(converter, true);
+                OpeningHours firstOpenDay = this.OpeningHours.FirstOrDefault((OpeningHours openingHour) => !openingHour.IsClosed);
+                openingHoursString = firstOpenDay?.Open + " - " + firstOpenDay?.Close;
             }
             this.OpeningHoursString = openingHoursString;
             bool flag4 = this.OpeningHours != null;
@@ -259,23 +257,46 @@ namespace TaltaVex.Device.ViewModel
             bool flag = this._store == null && this.StoreId > 0;
             if (flag)
             {
-                TaltaVex.Device.Model.StoreDetail store = await this._stores.GetByStoreId(this.StoreId);
+                TaltaVex.Device.Model.StoreDetail store = new TaltaVex.Device.Model.StoreDetail(await Task.Run(() => this._stores.GetStoreById(this.StoreId)));
                 this._store = store;
             }
             // Store is copied from _store after the fetch, so the bound object stays the same
             // instance and only its values change.
             this.Store.ApplyValues(this._store);
-            this.OpeningHours = this._store.OpeningHours;
-            this.HolidayHours = this._store.HolidayHours;
+            this.OpeningHours = new ObservableCollection<OpeningHours>(this._store.OpeningHours);
+            this.HolidayHours = new ObservableCollection<HolidayHours>(this._store.HolidayHours);
             bool flag2 = this._store.IsFavorite();
             if (flag2)
             {
                 // A favourite shop's id is written to storage each time its details load.
                 this._storage.Add<long>(StorageKey.FavoriteStoreId, this._store.Id, false);
             }
+            this.IsFavorite = flag2;
+            this.IsOpen = !this._stores.GetTodaysOpeningHours(this._store.Id).IsClosed;
+            this.UpdateOpeningHours();
+            this.OnPropertyChanged(string.Empty);
         }
 
-        private async void CallStore()
+        /// <summary>
+        /// Makes the store the favourite, that prices and stock are shown for.
+        /// </summary>
+        private void MakeFavoriteStore()
+        {
+            this._storage.Add<long>(StorageKey.FavoriteStoreId, this._store.Id, true);
+            this.IsFavorite = true;
+            this.OnPropertyChanged(nameof(this.IsFavorite));
+            this.FavoriteStoreChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Asks the map application for a route to the store.
+        /// </summary>
+        public void RequestOpenMap()
+        {
+            _container.Resolve<StoreListViewModel>().RequestLocationAndNavigate(this._store.Position);
+        }
+
+        public async void CallStore(PhoneType phoneType)
         {
             // The parsed number is always prefixed with the +46 country code. A shop number "08
             // 123" becomes "tel:+46" followed by whatever ParseNoneSwedishPhoneNumber returns for
@@ -286,6 +307,15 @@ namespace TaltaVex.Device.ViewModel
 
         public StoreDetailsViewModel()
         {
+            this._device = this._currentDevice;
+            this._stores = _container.Resolve<IStores>();
+            this._storage = _container.Resolve<IStorage>();
+            this._mapsNavigation = _container.Resolve<IMapsNavigation>();
+            this.LoadSalesChannel = this._loadSalesChannelCommand = new Command(this.LoadStore);
+            this.NavigateToStore = this._navigateToStoreCommand = new Command(this.RequestOpenMap);
+            this.StartNavigator = this.NavigateToStore;
+            this.Call = new Command(() => this.CallStore(PhoneType.Store));
+            this.SetFavoriteStore = new Command(this.MakeFavoriteStore);
         }
     }
 }

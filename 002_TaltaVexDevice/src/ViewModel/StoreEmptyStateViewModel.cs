@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Input;
-using TaltaVex.Device.Navigation;
+using TaltaVex.Device.Views;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.ViewModel
@@ -12,15 +12,17 @@ namespace TaltaVex.Device.ViewModel
 	{
 		private async void LoadStoresCommandExecuted()
 		{
-			var viewModel = IoC.Resolve<StoreChooserViewModel>();
-			await App.Instance.Navigation.PushAsync(viewModel);
+			await Navigation.PushAsync(new StoreChooserView());
 		}
 
 		public ICommand OpenStores { get; private set; }
 
+		/// <summary>Whether the page shows that no store is chosen, rather than a failure.</summary>
+		public bool IsNotOfflineOrError => !IsOffline && !IsError;
+
 		public StoreEmptyStateViewModel()
 		{
-		      // Each tap resolves a fresh chooser and pushes it; the parameter is ignored.
+		      // Each tap opens a fresh chooser; the parameter is ignored.
 		      OpenStores = new Command(_ => LoadStoresCommandExecuted());
 		}
 	}

@@ -3,19 +3,20 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using TaltaVex.Device.AppResources;
+using TaltaVex.Device.Core;
 using TaltaVex.Device.Core.Device;
 using TaltaVex.Device.Core.Enums;
-using TaltaVex.Device.Core.Settings;
-using TaltaVex.Device.Core.Share;
+using TaltaVex.Device.Core.Services.GoogleAnalytics;
 using TaltaVex.Device.Core.Storage;
+using TaltaVex.Device.Entities.Store;
+using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Resources;
-using TaltaVex.Device.Settings;
-using TaltaVex.Device.Utility;
-using TaltaVex.Device.Navigation;
 using Plugin.Permissions.Abstractions;
 using Xamarin.ExternalMaps.Abstraction;
-using Xamarin.ExternalMaps.Concrete;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 using Store = TaltaVex.Device.Entities.Store.Store;
@@ -36,6 +37,16 @@ namespace TaltaVex.Device.ViewModel
         private Dictionary<Pin, StoreDetail> _pinForStore;
 
         private readonly TaltaVex.Device.Model.IStores _stores;
+
+        private readonly ILocationService _locationService;
+
+        private readonly IMapsNavigation _mapsNavigation;
+
+        private readonly IStorage _storage;
+
+        private readonly IDevice _device;
+
+        private SalesChannelSortOrder _currentSortOrder;
 
         public System.EventHandler StoresLoaded;
 
@@ -71,12 +82,83 @@ namespace TaltaVex.Device.ViewModel
 
         public Command SortDistanceCommand { get; }
 
+        /// <summary>The stores, in the order they were loaded or last sorted by name.</summary>
+        public List<SalesChannel> AllSalesChannels { get; set; } = new List<SalesChannel>();
+
+        /// <summary>The order the list shows the stores in.</summary>
+        public SalesChannelSortOrder CurrentSortOrder
+        {
+            get { return _currentSortOrder; }
+            set
+            {
+                _currentSortOrder = value;
+                OnPropertyChanged(nameof(DistanceContent));
+            }
+        }
+
+        /// <summary>
+        /// The stores with their distances, by name or by distance as the sort order says.
+        /// </summary>
+        public IEnumerable<SalesChannelDistance> DistanceContent => CurrentSortOrder == SalesChannelSortOrder.ByStoreName
+            ? AllSalesChannels.Select(s => Store.Distances.FirstOrDefault(d => d.SalesChannel == s)).Where(d => d != null).ToList()
+            : Store.Distances.ToList();
+
+        public new void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+        {
+            base.OnPropertyChanged(propertyName);
+        }
+
+        /// <summary>
+        /// Loads the stores, with their distances from the device when its position is had.
+        /// </summary>
+        protected override async Task OnInitializeAsync()
+        {
+            try
+            {
+                await this._locationService.TrySetGetLocation(null);
+            }
+            catch (Exception exception)
+            {
+                this._logger?.LogExceptionWarning(exception);
+            }
+            var stores = await Task.Run(() => this._stores.GetAllStores());
+            var position = this._locationService.CurrentLatitudeLongitude;
+            Store.Distances.Clear();
+            Store.Distances.AddRange(stores.Select(s => new SalesChannelDistance { SalesChannel = s, Distance = position.HasValue ? position.Value.GetDistanceTo(new Position(s.Latitude, s.Longitude)) : 0 }));
+            this.AllSalesChannels = stores.ToList();
+            StoreHelpers.SortStoreByName(this.AllSalesChannels);
+            this.Stores = new ObservableCollection<StoreDetail>(this.AllSalesChannels.Select(s => new StoreDetail(s) { Distance = Store.Distances.First(d => d.SalesChannel == s).Distance }));
+            this.StoresLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void SortByName()
+        {
+            StoreHelpers.SortStoreByName(this.AllSalesChannels);
+            this.CurrentSortOrder = SalesChannelSortOrder.ByStoreName;
+        }
+
+        /// <summary>
+        /// The distances follow the new position, and the list is shown by distance.
+        /// </summary>
+        private void OnStoresSorted()
+        {
+            var position = this._locationService.CurrentLatitudeLongitude;
+            if (position.HasValue)
+            {
+                foreach (var distance in Store.Distances)
+                    distance.Distance = position.Value.GetDistanceTo(new Position(distance.SalesChannel.Latitude, distance.SalesChannel.Longitude));
+            }
+            StoreHelpers.SortStoreByDistance(Store.Distances);
+            this.OnPropertyChanged(nameof(this.Stores));
+            this.CurrentSortOrder = SalesChannelSortOrder.ByDistance;
+        }
+
         /// <summary>
         /// Does nothing when the location service is disabled. Navigation is attempted only after
         /// the user agrees to use location. The permission check below runs whether or not they
         /// agreed.
         /// </summary>
-        private async void RequestLocationAndNavigate()
+        public async void RequestLocationAndNavigate(Position destination)
         {
             bool flag = !this._locationService.IsEnabled;
             if (!flag)
@@ -100,11 +182,12 @@ namespace TaltaVex.Device.ViewModel
                         bool flag3 = applications != null;
                         if (flag3)
                         {
-                            // The stored preference is read again for every app. If several apps
-                            // share the preferred name, the last one in the list wins.
+                            // The stored preference is read again for every app; without one, the
+                            // first app is preferred. If several apps share the preferred name, the
+                            // last one in the list wins.
                             foreach (NavigationApplication app in applications)
                             {
-                                bool flag4 = app.Name == this._storage.Get<string>(StorageKey.PreferredMapApplication);
+                                bool flag4 = app.Name == (this._storage.Get<string>(StorageKey.PreferredMapApplication) ?? applications[0].Name);
                                 if (flag4)
                                 {
                                     selectedApplication = app;
@@ -116,18 +199,17 @@ namespace TaltaVex.Device.ViewModel
                         bool flag5 = selectedApplication != null;
                         if (flag5)
                         {
-                            await this._mapsNavigation.NavigateTo(ExternalMapsHelper.StockholmPosition(), this._locationService.CurrentLatitudeLongitude, NavigationMode.Driving, selectedApplication);
+                            await this._mapsNavigation.NavigateTo(destination, this._locationService.CurrentLatitudeLongitude, NavigationMode.Driving, selectedApplication);
                         }
                         else
                         {
-                            string message = this._localizeRepository.Find("popup_message_navigate_application_not_found");
-                            NotificationHelper.Alert(null, message);
+                            await Application.Current.MainPage.DisplayAlert(null, LocalizationResources.OfflineHeader, LocalizationResources.OK);
                         }
                     }
                     catch (Exception exception)
                     {
-                        new Insighter().TrackError(exception);
-                        Toast.ShowErrorToast(this._localizeRepository.Find("error_message_something_went_wrong"));
+                        this._logger?.LogException(exception);
+                        await Application.Current.MainPage.DisplayAlert(LocalizationResources.OfflineHeader, exception.Message, LocalizationResources.OK);
                     }
                 }
                 PermissionStatus permissionstatus = await this._device.HasPermissionToAccessLocation();
@@ -135,12 +217,7 @@ namespace TaltaVex.Device.ViewModel
                 // itself.
                 if (permissionstatus == PermissionStatus.Denied)
                 {
-                    string title = this._localizeRepository.Find("action_title_no_anwsered_settings");
-                    string message = this._localizeRepository.Find("permission_location_store_navigation_msg");
-                    MessageModel messageModel = new MessageModel(title, message, null, null, null, null, null, false, false, null);
-                    LightDialogEventArgs dialogArgs = new LightDialogEventArgs(messageModel);
-                    dialogArgs.SettingsButtonConfirm = true;
-                    await TaltaVex.Device.Utility.Dialog.Instance().ShowMessageWaitForResponse(dialogArgs);
+                    await Application.Current.MainPage.DisplayAlert(LocalizationResources.MainNoLocation, LocalizationResources.MainNoLocationGPS, LocalizationResources.OK);
                 }
                 else if (permissionstatus == PermissionStatus.Disabled)
                 {
@@ -182,8 +259,7 @@ namespace TaltaVex.Device.ViewModel
             {
                 try
                 {
-                    Insighter.Current.SetAttribute("Action", "Sort Distance");
-                    Insighter.Current.Report(0);
+                    this._googleAnalytics?.TrackEvent(GAEventCategory.Store, GAEventAction.Sort, "Distance");
                     await this._locationService.TrySetGetLocation(null);
                     bool flag2 = this.Stores != null;
                     if (flag2)
@@ -198,7 +274,6 @@ namespace TaltaVex.Device.ViewModel
                     // Runs even when Stores is null, so listeners are notified after every
                     // successful location refresh.
                     this.OnStoresSorted();
-                    Insighter.Current.SetAttribute("Action", "");
                 }
                 catch (Exception exception)
                 {
@@ -208,24 +283,26 @@ namespace TaltaVex.Device.ViewModel
                     bool flag3 = exception.Message == "Geolocation Connection Timeout" || exception.Message == "Geolocation Network Connection Error";
                     if (flag3)
                     {
-                        string message = this._localizeRepository.Find("error_message_unable_to_get_position_check_connection");
-                        NotificationHelper.AlertWithTitle(null, null, message, null);
+                        await Application.Current.MainPage.DisplayAlert(null, LocalizationResources.MainNoLocationGPS, LocalizationResources.OK);
                     }
                     else
                     {
-                        new Insighter().TrackError(exception);
-                        string message2 = this._localizeRepository.Find("error_message_something_went_wrong");
-                        Toast.ShowErrorToast(message2);
+                        this._logger?.LogException(exception);
+                        await Application.Current.MainPage.DisplayAlert(LocalizationResources.OfflineHeader, exception.Message, LocalizationResources.OK);
                     }
-                    // Cleared on the failure path too, so the "Sort Distance" action attribute
-                    // never outlives this call.
-                    Insighter.Current.SetAttribute("Action", "");
                 }
             }
         }
 
         public StoreListViewModel()
         {
+            this._stores = _container.Resolve<TaltaVex.Device.Model.IStores>();
+            this._locationService = _container.Resolve<ILocationService>();
+            this._mapsNavigation = _container.Resolve<IMapsNavigation>();
+            this._storage = _container.Resolve<IStorage>();
+            this._device = this._currentDevice;
+            this.SortAlphaCommand = new Command(this.SortByName);
+            this.SortDistanceCommand = new Command(this.SortByDistance);
         }
     }
 }

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
+using Autofac;
+using TaltaVex.Device.AppResources;
+using TaltaVex.Device.Core;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Services;
 using TaltaVex.Device.Entities.Store;
@@ -43,7 +46,47 @@ namespace TaltaVex.Device.ViewModel
         }
         public StoreMapViewModel()
         {
-            
+            _stores = _container.Resolve<IStores>();
+        }
+
+        public string MapHeader => LocalizationResources.TabMap;
+
+        /// <summary>The stores that have pins, by name.</summary>
+        public List<SalesChannel> AllSalesChannels => Stores?.ToList() ?? new List<SalesChannel>();
+
+        /// <summary>Where the map is centred; null until the stores are loaded.</summary>
+        public Position? CurrentPosition { get; private set; }
+
+        /// <summary>How far the region shown reaches from its centre, in kilometres.</summary>
+        public double Radius { get; private set; } = 10;
+
+        /// <summary>Told when the centre moves.</summary>
+        public event EventHandler PositionChanged;
+
+        /// <summary>Shows all stores: the centre between them, far enough to reach each.</summary>
+        public void CenterMapOnCountry()
+        {
+            var center = new Position(Stores.Average(s => s.Latitude), Stores.Average(s => s.Longitude));
+            var radius = Stores.Max(s => center.GetDistanceTo(new Position(s.Latitude, s.Longitude))) / 1000;
+            Center(center, Math.Max(radius, 1));
+        }
+
+        public void CenterCurrentMapArea(Position position)
+        {
+            Center(position, 5);
+        }
+
+        /// <summary>Shows the store close up on the map.</summary>
+        public void ShowOnStoreMap(SalesChannel store)
+        {
+            Center(new Position(store.Latitude, store.Longitude), 1);
+        }
+
+        private void Center(Position position, double radius)
+        {
+            CurrentPosition = position;
+            Radius = radius;
+            PositionChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public Command LoadItemsCommand
@@ -64,7 +107,7 @@ namespace TaltaVex.Device.ViewModel
 
             try
             {
-                var stores = await _stores.GetAll();
+                var stores = await Task.Run(() => _stores.GetAllStores());
                 // Clearing Stores first drops the old collection before the sorted replacement is
                 // assigned.
                 Stores = null;
@@ -74,6 +117,7 @@ namespace TaltaVex.Device.ViewModel
                 // Pins are built only after Stores is set, and StoresLoaded fires only once both
                 // are ready, so handlers can read them together.
                 PinForStore = await CreatePinsForStores(Stores);
+                CenterMapOnCountry();
 
                 if (StoresLoaded != null)
                 {

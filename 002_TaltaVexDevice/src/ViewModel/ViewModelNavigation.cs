@@ -21,6 +21,14 @@ namespace TaltaVex.Device.ViewModel
         }
 
         /// <summary>
+        /// Shows the page of the view model over the current one.
+        /// </summary>
+        public Task PushAsync(BaseViewModel viewModel)
+        {
+            return NavigateToAsync(viewModel, true);
+        }
+
+        /// <summary>
         /// Goes back to the page before.
         /// </summary>
         public Task PopAsync()

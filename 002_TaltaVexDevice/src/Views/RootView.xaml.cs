@@ -61,8 +61,8 @@ namespace TaltaVex.Device.Views
         /// </summary>
         public async Task<NavigationPage> createNavigationPageForMenuType(MenuType menuType)
         {
-            // The favorite store is read for every menu type, but only StoreDetails uses it;
-            // there, a null store throws when StoreCode is read.
+            // The favorite store's id is read for every menu type, but only FavoriteStore uses it;
+            // it is 0 when none is chosen.
             var store = await _storage.GetFavoriteStoreAsync();
             switch(menuType){
                 case MenuType.Main:
@@ -79,6 +79,13 @@ namespace TaltaVex.Device.Views
                         return (NavigationPage)Detail;
                     }
                     return new NavigationPage(new SearchView());
+                case MenuType.Store:
+                    return new NavigationPage(new StoreTabbedView());
+                case MenuType.FavoriteStore:
+                    // The favourite store's details; without one, the page that asks for it.
+                    if (store > 0)
+                        return new NavigationPage(new StoreDetailsView((int)store));
+                    return new NavigationPage(new StoreEmptyStateView());
                 case MenuType.BrowseCategories:
                     return new NavigationPage(new BrowseCategoriesRootView());
                 case MenuType.UserSettings:

@@ -1,11 +1,9 @@
 using System;
 using System.Threading.Tasks;
 using Autofac;
-using TaltaVex.Device.Constants;
 using TaltaVex.Device.Controls;
-using TaltaVex.Device.Dependencies;
-using TaltaVex.Device.Dependencies.Interfaces;
 using TaltaVex.Device.Entities;
+using TaltaVex.Device.Extensions;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.ViewModel;
 using Xamarin.Forms;
@@ -27,25 +25,28 @@ namespace TaltaVex.Device.Views
 
 		private void Initialize()
 		{
-            // The view model must get ArticleId and become the BindingContext before
-            // InitializeComponent, so XAML bindings see a configured view model and
-            // InitializeAsync runs with the id set.
-            var vm = DependencyManager.Resolve<StoreChooserViewModel>();
-            vm.ArticleId = this.ArticleId;
-            this.BindingContext = vm;
+            // The view model must get ArticleId before InitializeComponent, so XAML bindings see a
+            // configured view model and InitializeAsync runs with the id set.
+            var vm = this.ViewModel;
+            if (this.ArticleId > 0)
+                vm.ArticleId = this.ArticleId;
 
             InitializeComponent();
+            // The list's own events hide the platform's, which are the ones its rows raise.
+            ((ListView)this.StoreList).ItemSelected += OnItemSelected;
+            ((ListView)this.StoreList).ItemAppearing += OnItemAppearing;
             // Fire-and-forget: load failures surface through OnErrorInitializing, not here.
             ViewModel.InitializeAsync();
 		}
 
 		public void OnItemSelected(object sender, SelectedItemChangedEventArgs e)
 		{
-			if(e.SelectedItem == null || !(e.SelectedItem is StoreEntity))
+			if(e.SelectedItem == null || !(e.SelectedItem is StoreDetail))
 				return;
 
-			var entity = e.SelectedItem as StoreEntity;
-			this.ViewModel.SelectStoreCommand.Execute(entity);
+			var entity = e.SelectedItem as StoreDetail;
+			// For a product, a store shows its stock; otherwise it becomes the favourite.
+			(this.ViewModel.IsStockList ? this.ViewModel.SetStoreDetailStock : this.ViewModel.SetFavoriteStore).Execute(entity);
 			// Clearing the selection lets the same store be tapped again; the resulting null
 			// selection is ignored by the guard above.
 			this.StoreList.SelectedItem = null;
@@ -56,9 +57,9 @@ namespace TaltaVex.Device.Views
 			if(args.Item == null)
 				return;
 
-			if(args.Item is StoreEntity)
+			if(args.Item is StoreDetail)
 			{
-				StoreEntity item = args.Item as StoreEntity;
+				StoreDetail item = args.Item as StoreDetail;
 				// Paging starts when the item 10 from the end appears. For example, with 50
 				// stores, showing the item at index 40 trims indices 0..29 (30 items) and requests
 				// the next page.
@@ -128,6 +129,7 @@ namespace TaltaVex.Device.Views
 
 	public class StoreChooserViewXaml : BaseContentPage<StoreChooserViewModel>
 	{
-
+		/// <summary>The product whose stock per store the list shows; 0 for choosing a store.</summary>
+		protected long ArticleId { get; set; }
 	}
 }

@@ -1,26 +1,25 @@
 using System;
 using TaltaVex.Device.Controls;
-using TaltaVex.Device.Entities.MobileApi;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Services;
 using TaltaVex.Device.Services.Tracking.Analytics;
 using TaltaVex.Device.ViewModel;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace TaltaVex.Device.Views
 {
-    [XamlFilePath("Views/Store/StoreDetailsView.xaml")]
     public partial class StoreDetailsView : StoreDetailsViewXaml
     {
 
         /// <summary>
-        /// The store id is not used here; the view model supplies the store.
+        /// The view model loads the store with the id.
         /// </summary>
         public StoreDetailsView(int storeId)
         {
             InitializeComponent();
+            ViewModel.StoreId = storeId;
+            ViewModel.LoadSalesChannel.Execute(null);
         }
 
         public void OnLocationButtonClicked(object sender, EventArgs args)

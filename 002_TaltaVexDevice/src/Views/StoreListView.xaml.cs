@@ -6,7 +6,10 @@ using TaltaVex.Device.Model;
 using TaltaVex.Device.ViewModel;
 using Autofac;
 using Xamarin.Forms.Maps;
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Core.Enums;
+using TaltaVex.Device.Entities.Store;
+using TaltaVex.Device.Helpers;
 
 namespace TaltaVex.Device.Views
 {
@@ -39,6 +42,10 @@ namespace TaltaVex.Device.Views
         protected override void OnAppearing()
         {
             base.OnAppearing();
+
+            // The first time, the stores are loaded; the list shows them when they are.
+            if (!viewModel.IsInitialized)
+                viewModel.InitializeAsync();
 
             // Fills the list from Store.Distances only while it is empty, so a list sorted by name
             // survives returning to this page.
@@ -83,6 +90,24 @@ namespace TaltaVex.Device.Views
 
         #region methods
 
+        /// <summary>Told when the view model has loaded the stores.</summary>
+        private event EventHandler StoresLoaded
+        {
+            add { viewModel.StoresLoaded += value; }
+            remove { viewModel.StoresLoaded -= value; }
+        }
+
+        /// <summary>Shows the stores again, in the current order.</summary>
+        private void RefreshStoreLists()
+        {
+            viewModel.OnPropertyChanged(nameof(StoreListViewModel.DistanceContent));
+        }
+
+        private void UpdateErrorMessage(ErrorInitializingArgs args)
+        {
+            DisplayAlert(args.Title ?? LocalizationResources.NoNetworkTitle, args.Message, LocalizationResources.OK);
+        }
+
         public void OnItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
             // Clearing SelectedItem below raises this event again with null; this return stops
@@ -120,7 +145,8 @@ namespace TaltaVex.Device.Views
 
         public void ShowMap()
         {
-            viewModel.SwitchNavigationPath(PageNavigationPaths.HomePath);
+            var tabs = (TabbedPage)Parent;
+            tabs.CurrentPage = tabs.Children.OfType<StoreMapView>().First();
         }
 
         #endregion

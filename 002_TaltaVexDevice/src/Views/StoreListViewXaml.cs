@@ -7,5 +7,11 @@ namespace TaltaVex.Device.Views
     /// </summary>
     public class StoreListViewXaml : BaseContentPage<StoreListViewModel>
     {
+        /// <summary>The page's view model; setting it binds the page to it.</summary>
+        protected StoreListViewModel viewModel
+        {
+            get { return ViewModel; }
+            set { BindingContext = value; }
+        }
     }
 }

@@ -1,8 +1,10 @@
 using System;
+using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 using Xamarin.Forms.Xaml;
 using TaltaVex.Device.ViewModel;
+using TaltaVex.Device.Entities.Store;
 
 using TaltaVex.Device.Model;
 
@@ -28,14 +30,22 @@ namespace TaltaVex.Device.Views
         public StoreMapView() : base()
         {
             InitializeComponent();
+            viewModel.StoresLoaded += OnStoresLoaded;
         }
         #endregion
 
         #region methods
 
+        /// <summary>
+        /// The first time, the stores are loaded; then the map follows the view model's centre.
+        /// </summary>
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            if (viewModel.Stores == null)
+                viewModel.LoadItemsCommand.Execute(null);
+            EnableGps();
+            OnPositionChanged(this, EventArgs.Empty);
         }
 
         protected override void OnDisappearing()
@@ -68,6 +78,18 @@ namespace TaltaVex.Device.Views
             viewModel.AllSalesChannels.ForEach(s => AddPinToMap(s));
         }
 
+        private void AddPinToMap(SalesChannel store)
+        {
+            map.Pins.Add(viewModel.PinForStore.First(p => p.Value == store).Key);
+        }
+
+        /// <summary>Shows the region around the view model's centre.</summary>
+        private void OnPositionChanged(object sender, EventArgs args)
+        {
+            if (viewModel.CurrentPosition.HasValue)
+                map.MoveToRegion(MapSpan.FromCenterAndRadius(viewModel.CurrentPosition.Value, Distance.FromKilometers(viewModel.Radius)));
+        }
+
         public void ShowByName()
         {
             viewModel.CenterMapOnCountry();
@@ -75,7 +97,7 @@ namespace TaltaVex.Device.Views
 
         public void ShowByDistance()
         {
-            viewModel.CenterCurrentMapArea(viewModel.CurrentPosition);
+            viewModel.CenterCurrentMapArea(viewModel.CurrentPosition.Value);
         }
 
         #endregion

@@ -7,5 +7,7 @@ namespace TaltaVex.Device.Views
     /// </summary>
     public class StoreMapViewXaml : BaseContentPage<StoreMapViewModel>
     {
+        /// <summary>The page's view model.</summary>
+        protected StoreMapViewModel viewModel => ViewModel;
     }
 }

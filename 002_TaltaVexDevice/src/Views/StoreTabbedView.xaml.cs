@@ -10,9 +10,7 @@ using TaltaVex.Device.Entities;
 namespace TaltaVex.Device.Views
 {
     using TaltaVex.Device.Core;
-    using TaltaVex.Device.Core.Threading;
-    using TaltaVex.Device.UI.FeedbackSurveys;
-    using TaltaVex.Devie;
+    using TaltaVex.Device.Model;
     using TaltaVex.Device.Resources;
     using TaltaVex.Device.Core.Repositories;
 
@@ -40,6 +38,9 @@ namespace TaltaVex.Device.Views
 
         private void CreateLayout()
         {
+            // -- StoreListPage --
+            Children.Add(new StoreListView());
+
             // -- OpeningHoursPage --
             var openingHoursPage = new ContentPage();
             // The tab title and the header label both bind to OpeningHoursHeader.
@@ -121,7 +122,7 @@ namespace TaltaVex.Device.Views
             }
 
             // -- MapPage --
-            var mapPage = new ContentPage();
+            var mapPage = new StoreMapView();
             mapPage.SetBinding(ContentPage.TitleProperty, new Binding("MapHeader"));
             mapPage.BackgroundColor = Color.White;
             Children.Add(mapPage);
@@ -130,7 +131,7 @@ namespace TaltaVex.Device.Views
             _viewModel.GetMap(mapPage);
 
             // Store details load last, after every binding target exists.
-            _viewModel.GetStoreDetails(AppContainer.Container.Resolve<IStoreRepository>());
+            _viewModel.GetStoreDetails(AppContainer.Container.Resolve<IStores>());
         }
     }
 }

@@ -56,6 +56,10 @@ namespace TaltaVex.Device.Entities.Store
         public string Open { get; set; }
 
         public string Close { get; set; }
+
+        /// <summary>A day with no times is closed.</summary>
+        [JsonIgnore]
+        public bool IsClosed => string.IsNullOrEmpty(Open) || string.IsNullOrEmpty(Close);
     }
 
     /// <summary>Hours on a given date that replace the weekday's; no times means closed.</summary>
