@@ -42,6 +42,7 @@ namespace TaltaVex.Device
             builder.RegisterType<AppSettings>().AsSelf().SingleInstance();
             builder.RegisterType<Categories>().As<ICategories>();
             builder.RegisterType<LocationService>().As<Core.Device.ILocationService>().SingleInstance();
+            builder.RegisterType<FileService>().As<Core.Device.IFileService>().SingleInstance();
             builder.RegisterType<RootView>().AsSelf();
             builder.RegisterAssemblyTypes(typeof(AppContainer).Assembly)
                 .Where(t => typeof(BaseViewModel).IsAssignableFrom(t) && !t.IsAbstract)

@@ -22,7 +22,12 @@ namespace TaltaVex.Api
         public List<long> Consumables { get; set; } = new();
         public List<long> Variants { get; set; } = new();
         public Dictionary<int, StoreStock> Stores { get; set; } = new();
+        public List<string> Images { get; set; } = new();
+        public List<string> Videos { get; set; } = new();
+        public List<PriceTier> StaffledPrices { get; set; } = new();
     }
+
+    public record PriceTier(int MinimumQuantity, double ChannelPrice, double CustomerPrice);
 
     public record NameValue(string Name, string Value);
 

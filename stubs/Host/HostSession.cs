@@ -26,7 +26,7 @@ namespace TaltaVex.Host
         private readonly StringBuilder _out = new StringBuilder();
         private AlertArguments _alert;
         private ActionSheetArguments _actionSheet;
-        private Page _shown;
+        private List<Page> _shown = new List<Page>();
 
         public HostSession(HostSettings settings)
         {
@@ -60,6 +60,7 @@ namespace TaltaVex.Host
                 {
                     DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
                     DependencyService.RegisterSingleton<IKeyServices>(new KeyServices(Settings));
+                    DependencyService.Register<TaltaVex.Device.Services.IVideoPlayer, HostVideoPlayer>();
                     _formsReady = true;
                 }
                 MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, args) => _alert = args);
@@ -75,6 +76,7 @@ namespace TaltaVex.Host
                     builder.RegisterType<HostDevice>().As<IDevice>().SingleInstance();
                     builder.RegisterType<HostScanner>().As<IQRCodeScanner>().SingleInstance();
                     builder.RegisterType<HostMaps>().As<IMapsNavigation>().SingleInstance();
+                    builder.RegisterType<HostPdfOpener>().As<IPdfOpener>().SingleInstance();
                     builder.RegisterType<HostServiceSettings>().As<ITaltaVexServiceSettings>().As<IComposeEmailService>().SingleInstance();
                     builder.RegisterType<HostVersionTracking>().As<IVersionTracking>().SingleInstance();
                 });
@@ -244,7 +246,7 @@ namespace TaltaVex.Host
                     row.Tap();
                     break;
                 case Tab tab:
-                    tab.Pages.CurrentPage = tab.Page;
+                    tab.Select();
                     break;
                 case View view:
                     // A tap reaches the nearest view, this one or one that holds it, that listens
@@ -282,7 +284,7 @@ namespace TaltaVex.Host
         }
 
         /// <summary>The page the user sees, with the containers it sits in.</summary>
-        private Page Visible(Page page, List<TabbedPage> tabs)
+        private Page Visible(Page page, List<Page> tabs)
         {
             switch (page)
             {
@@ -293,6 +295,9 @@ namespace TaltaVex.Host
                 case TabbedPage tabbed:
                     tabs.Add(tabbed);
                     return Visible(tabbed.CurrentPage ?? tabbed.Children.FirstOrDefault(), tabs);
+                case CarouselPage carousel:
+                    tabs.Add(carousel);
+                    return Visible(carousel.CurrentPage ?? carousel.Children.FirstOrDefault(), tabs);
                 default:
                     return page;
             }
@@ -311,22 +316,36 @@ namespace TaltaVex.Host
             foreach (var modal in main.Navigation.ModalStack)
                 Enable(modal);
             var top = main.Navigation.ModalStack.Count > 0 ? main.Navigation.ModalStack.Last() : main;
-            var tabs = new List<TabbedPage>();
+            var tabs = new List<Page>();
             var page = Visible(top, tabs);
-            if (page != _shown)
+            // The page shown and the tabbed pages and carousels it sits in appear and disappear
+            // as they come and go, outer ones first.
+            var shown = tabs.Append(page).ToList();
+            if (!shown.SequenceEqual(_shown))
             {
-                _shown?.SendDisappearing();
-                _shown = page;
-                page?.SendAppearing();
+                foreach (var gone in _shown.Except(shown).Reverse())
+                    gone?.SendDisappearing();
+                foreach (var come in shown.Except(_shown))
+                    come?.SendAppearing();
+                _shown = shown;
                 Loop.Run(null, 200);
-                page = Visible(top, tabs = new List<TabbedPage>());
+                page = Visible(top, tabs = new List<Page>());
             }
 
-            _out.AppendLine("== " + (page?.Title ?? string.Empty) + " ==");
-            foreach (var tabbed in tabs)
+            // The title bar tells the page pushed: a tabbed page or carousel before the page in it.
+            _out.AppendLine("== " + (tabs.Select(t => t.Title).FirstOrDefault(t => !string.IsNullOrEmpty(t)) ?? page?.Title) + " ==");
+            foreach (var container in tabs)
             {
-                foreach (var child in tabbed.Children)
-                    Add(new Tab { Pages = tabbed, Page = child }, "tab: " + child.Title + (child == tabbed.CurrentPage ? " *" : string.Empty));
+                if (container is TabbedPage tabbed)
+                    foreach (var child in tabbed.Children)
+                        Add(new Tab { Select = () => tabbed.CurrentPage = child }, "tab: " + child.Title + (child == tabbed.CurrentPage ? " *" : string.Empty));
+                // A swipe through a carousel is a tap on the page to move to.
+                if (container is CarouselPage carousel)
+                    for (var i = 0; i < carousel.Children.Count; i++)
+                    {
+                        var child = carousel.Children[i];
+                        Add(new Tab { Select = () => carousel.CurrentPage = child }, "page: " + (i + 1) + (child == carousel.CurrentPage ? " *" : string.Empty));
+                    }
             }
             foreach (var item in ToolbarItems(top))
                 Add(item, "toolbar: " + item.Text);
@@ -359,6 +378,10 @@ namespace TaltaVex.Host
                     break;
                 case TabbedPage tabbed:
                     foreach (var child in tabbed.Children)
+                        Enable(child);
+                    break;
+                case CarouselPage carousel:
+                    foreach (var child in carousel.Children)
                         Enable(child);
                     break;
             }
@@ -415,6 +438,10 @@ namespace TaltaVex.Host
                     return;
                 case WebView web:
                     Add(web, "web: " + (web.Source as UrlWebViewSource)?.Url);
+                    return;
+                case Image image:
+                    if (!string.IsNullOrEmpty(Source(image.Source)))
+                        Add(image, "image: " + Source(image.Source));
                     return;
                 case Picker picker:
                     Add(picker, "picker: " + picker.Title + " = " + (picker.SelectedItem ?? "-") + " (" + string.Join(" | ", picker.Items) + ")");
@@ -501,6 +528,13 @@ namespace TaltaVex.Host
             }
         }
 
+        private static string Source(ImageSource source) => source switch
+        {
+            UriImageSource uri => uri.Uri?.ToString(),
+            FileImageSource file => file.File,
+            _ => source?.ToString()
+        };
+
         private static string Join(params string[] parts) => string.Join(" | ", parts.Where(p => !string.IsNullOrWhiteSpace(p)));
 
         private static void Texts(Element element, List<string> texts)
@@ -524,6 +558,10 @@ namespace TaltaVex.Host
                 case ScrollView scroll:
                     Texts(scroll.Content, texts);
                     break;
+                // A row of images, such as rating stars, is told as one.
+                case Layout<View> layout when layout.Children.Count > 0 && layout.Children.All(child => child is Image):
+                    texts.Add("images: " + string.Join(" ", layout.Children.Select(child => Path.GetFileNameWithoutExtension(Source(((Image)child).Source)))));
+                    break;
                 case Layout<View> layout:
                     foreach (var child in layout.Children)
                         Texts(child, texts);
@@ -533,8 +571,7 @@ namespace TaltaVex.Host
 
         private class Tab
         {
-            public TabbedPage Pages;
-            public Page Page;
+            public Action Select;
         }
 
         private class Row

@@ -1,5 +1,5 @@
 // Stand-in for the Android or iOS project: the Xamarin.Forms platform services, the device, the
-// scanner, the map application and the keys, each answering from the host's settings or printing
+// scanner, the map application, the PDF viewer, the video player and the keys, each answering from the host's settings or printing
 // what it was asked to do.
 using System;
 using System.Collections.Generic;
@@ -59,7 +59,7 @@ namespace TaltaVex.Host
 
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => new HttpClient().GetStreamAsync(uri, cancellationToken);
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("No isolated storage on the host.");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new IsolatedStorage();
 
         public void OpenUriAction(Uri uri) => Console.WriteLine("(open " + uri + ")");
 
@@ -93,6 +93,25 @@ namespace TaltaVex.Host
     }
 
     /// <summary>The phone's network: requests go out as they are, and the ones still out are counted.</summary>
+    /// <summary>The app's own files, such as the image cache, in the data folder.</summary>
+    public class IsolatedStorage : IIsolatedStorageFile
+    {
+        private static string Full(string path) => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTime(Full(path))));
+
+        public Task<Stream> OpenFileAsync(string path, System.IO.FileMode mode, System.IO.FileAccess access) => OpenFileAsync(path, mode, access, System.IO.FileShare.Read);
+
+        public Task<Stream> OpenFileAsync(string path, System.IO.FileMode mode, System.IO.FileAccess access, System.IO.FileShare share) =>
+            Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
+    }
+
     public class HostHttpHandler : DelegatingHandler
     {
         private int _pending;
@@ -288,5 +307,17 @@ namespace TaltaVex.Host
             Console.WriteLine(FormattableString.Invariant($"(route in {application.Name} to {destination.Latitude},{destination.Longitude}") + (origin.HasValue ? FormattableString.Invariant($" from {origin.Value.Latitude},{origin.Value.Longitude}") : string.Empty) + ", " + mode + ")");
             return Task.CompletedTask;
         }
+    }
+
+    /// <summary>The PDF viewer: it prints the file it was asked to show, with its size.</summary>
+    public class HostPdfOpener : IPdfOpener
+    {
+        public void OpenPdf(string path) => Console.WriteLine("(pdf " + Path.GetFileName(path) + ", " + new FileInfo(path).Length + " bytes)");
+    }
+
+    /// <summary>The video player: it prints the video it was asked to play.</summary>
+    public class HostVideoPlayer : TaltaVex.Device.Services.IVideoPlayer
+    {
+        public void ShowVideo(string url) => Console.WriteLine("(video " + url + ")");
     }
 }

@@ -98,12 +98,14 @@ namespace TaltaVex.Device.Tests
             Assert.Equal("Gång 7", store2.ShelfInfo.Single().ShelfName);
             Assert.Equal(new[] { 8, 0 }, (await products.GetShelvesAndStock(2002, new List<int> { 2, 1 })).Select(s => s.StockOnHandInfo.Quantity));
 
-            var manual = await Resolve<IPdfRepository>().GetPdf(chain.Documents.Single().Url);
+            var manual = await Resolve<IPdfRepository>().GetPdf(chain.Documents[0].Url);
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(manual, 0, 4));
+            // A manual the server no longer has gives nothing, not the error page.
+            Assert.Null(await Resolve<IPdfRepository>().GetPdf(chain.Documents[1].Url));
 
             // A downloaded file is kept on the device; one the server lacks is not drawn.
             var restClient = Resolve<IRestClient>();
-            Assert.Equal(manual, System.IO.File.ReadAllBytes(await restClient.DownloadImage(chain.Documents.Single().Url)));
+            Assert.Equal(manual, System.IO.File.ReadAllBytes(await restClient.DownloadImage(chain.Documents[0].Url)));
             Assert.Null(await restClient.DownloadImage("images/none.png"));
         }
 

@@ -7,5 +7,9 @@ namespace TaltaVex.Device.Core.Data
     /// </summary>
     public class ObservableObject : NotifyPropertyChanged
     {
+        protected void NotifyPropertyChange(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
     }
 }

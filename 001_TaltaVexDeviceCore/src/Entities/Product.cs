@@ -48,6 +48,56 @@ namespace TaltaVex.Device.Entities
 
         /// <summary>Whether the article is on a wish list; set on the device, not by the server.</summary>
         public bool IsInWishlist { get; set; }
+
+        /// <summary>How many to put on a wish list; set on the device, not by the server.</summary>
+        public int WishlistAmount { get; set; }
+
+        /// <summary>Addresses of films about the article.</summary>
+        public List<string> Videos { get; set; }
+
+        /// <summary>Lower prices from a quantity on, as the chain sets them.</summary>
+        public List<PriceItem> StaffledPrices { get; set; }
+
+        /// <summary>Lower prices from a quantity on, as the store sets them.</summary>
+        public List<PriceItem> Prices { get; set; }
+    }
+
+    /// <summary>
+    /// A price from a quantity on: the channel's price and the customer's.
+    /// </summary>
+    public class PriceItem
+    {
+        public int MinimumQuantity { get; set; }
+
+        public double ChannelPrice { get; set; }
+
+        public double CustomerPrice { get; set; }
+
+        public double Amount { get; set; }
+
+        public string CurrencySymbol { get; set; }
+    }
+
+    /// <summary>A product's grade from its reviews.</summary>
+    public class Rating
+    {
+        public double Score { get; set; }
+
+        public int Count { get; set; }
+    }
+
+    /// <summary>What sets a variant apart, such as its colour.</summary>
+    public class VariantAttribute
+    {
+        public string Name { get; set; }
+
+        public string Value { get; set; }
+    }
+
+    public enum SalesStatus
+    {
+        Normal,
+        Discontinued
     }
 
     public class ProductAttribute

@@ -24,9 +24,10 @@ namespace TaltaVex.Device.Core.Repositories
         {
             var request = new HttpRequestMessage(HttpMethod.Get, url);
 
-            // The HTTP status is not checked, so an error response's body comes back as the
-            // result.
+            // A failed request, such as for a file the server no longer has, gives null.
             var response = await client.SendAsync(request);
+            if (!response.IsSuccessStatusCode)
+                return null;
             var result = await response.Content.ReadAsByteArrayAsync();
 
             return result;

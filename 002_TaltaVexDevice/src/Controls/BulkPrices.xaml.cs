@@ -1,4 +1,3 @@
-using TaltaVex.Device.Behaviours;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -30,7 +30,7 @@ namespace TaltaVex.Device.Controls
 
             foreach (String image in images)
             {
-                Image imageView = new CachedImage();
+                Image imageView = new Image();
                 imageView.Source = image;
                 imageView.WidthRequest = width;
                 imageView.HeightRequest = height;

@@ -51,7 +51,7 @@ namespace TaltaVex.Device.Controls
             currentRow = currentColumn = 0;
             foreach (String image in images)
             {
-                Image imageView = new CachedImage();
+                Image imageView = new Image();
                 imageView.Source = image;
                 imageView.WidthRequest = width;
                 // Height uses the width, so each image requests 200 x 200, cropped by AspectFill.

@@ -9,14 +9,15 @@ namespace TaltaVex.Device.Controls
     public partial class ImageViewer : Grid
     {
         /// <summary>
-        /// Attaching a collection only subscribes to its changes. The view refreshes on the
-        /// collection's next change or when SelectedIndex is set.
+        /// Attaching a collection shows it and subscribes to its changes. The view refreshes on
+        /// each change of the collection or when SelectedIndex is set.
         /// </summary>
         public static BindableProperty ImageSourcesProperty = BindableProperty.Create("ImageSources", typeof(ObservableCollection<string>), typeof(ImageViewer), null, BindingMode.Default, null, (bindable, oldValue, newValue) =>
         {
             ImageViewer elementCollection = ((ImageViewer)bindable);
             ObservableCollection<string> collection = (ObservableCollection<string>)newValue;
             collection.CollectionChanged += elementCollection.ImageSources_CollectionChanged;
+            elementCollection.Update();
         });
         public event EventHandler ImageTapped;
 
@@ -108,7 +109,7 @@ namespace TaltaVex.Device.Controls
         private int _selectedIndex;
         public int SelectedIndex
         {
-            private get { return _selectedIndex; }
+            get { return _selectedIndex; }
             set
             {
                 // Every assignment refreshes, even when the value is unchanged.

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using TaltaVex.Device.Entities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -9,6 +11,15 @@ namespace TaltaVex.Device.Controls
 	public partial class ManualsLayout : ContentView
 	{
 		public event EventHandler<ItemTappedEventArgs> ItemTapped;
+
+		public static readonly BindableProperty ManualsProperty = BindableProperty.Create(nameof(Manuals), typeof(ObservableCollection<Document>), typeof(ManualsLayout), defaultValueCreator: _ => new ObservableCollection<Document>());
+
+		/// <summary>The manuals that the list shows.</summary>
+		public ObservableCollection<Document> Manuals
+		{
+			get { return (ObservableCollection<Document>)GetValue(ManualsProperty); }
+			set { SetValue(ManualsProperty, value); }
+		}
 
 		public ManualsLayout ()
 		{

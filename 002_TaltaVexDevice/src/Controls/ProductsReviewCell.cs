@@ -9,6 +9,23 @@ namespace TaltaVex.Device.Controls
     /// </summary>
     public class ProductsReviewCell : ViewCell
     {
+        /// <summary>
+        /// The review as shown: its stars, then the author, the title and the text.
+        /// </summary>
+        public ProductsReviewCell()
+        {
+            var stars = new FiveStarRatingView();
+            stars.SetBinding(FiveStarRatingView.RatingValueProperty, new Binding(nameof(Score), source: this));
+            var layout = new StackLayout { Children = { stars } };
+            foreach (var property in new[] { AuthorProperty, TitleProperty, TextProperty })
+            {
+                var label = new Label();
+                label.SetBinding(Label.TextProperty, new Binding(property.PropertyName, source: this));
+                layout.Children.Add(label);
+            }
+            View = layout;
+        }
+
         public static readonly BindableProperty AuthorProperty = 
             BindableProperty.Create(nameof(Author), typeof(string), typeof(ProductsReviewCell), default(string));
 
@@ -33,6 +50,7 @@ namespace TaltaVex.Device.Controls
         /// </summary>
         public string Author
         {
+            get { return (string)GetValue(AuthorProperty); }
             set
             {
                 SetValue(AuthorProperty, value);
@@ -41,6 +59,7 @@ namespace TaltaVex.Device.Controls
 
         public string Title
         {
+            get { return (string)GetValue(TitleProperty); }
             set
             {
                 SetValue(TitleProperty, value);
@@ -49,6 +68,7 @@ namespace TaltaVex.Device.Controls
 
         public string Text
         {
+            get { return (string)GetValue(TextProperty); }
             set
             {
                 SetValue(TextProperty, value);
@@ -65,6 +85,7 @@ namespace TaltaVex.Device.Controls
 
         public int Score
         {
+            get { return (int)GetValue(ScoreProperty); }
             set
             {
                 SetValue(ScoreProperty, value);

@@ -9,6 +9,6 @@ namespace TaltaVex.Device.Controls
 	{
 		Full,
 		Half,
-		Empty
+		None
 	}
 }

@@ -13,7 +13,7 @@ namespace TaltaVex.Device.Controls
     /// </summary>
     public class RepeaterView<T> : StackLayout where T : class
     {
-        public delegate void RepeaterViewItemAddedEventHandler(object sender, RepeaterViewItemEventArgs args);
+        public delegate void RepeaterViewItemAddedEventHandler(object sender, RepeaterViewItemAddedEventArgs args);
 
         public static BindableProperty ItemTemplateSelectorProperty =
         BindableProperty.Create("ItemTemplateSelector", typeof(DataTemplateSelector), typeof(RepeaterView<T>), null,
@@ -130,11 +130,52 @@ namespace TaltaVex.Device.Controls
         protected virtual void NotifyItemAdded(View view, T model)
         {
             if (ItemCreated != null)
-                ItemCreated(this, new RepeaterViewItemEventArgs(view, model));
+                ItemCreated(this, new RepeaterViewItemAddedEventArgs(view, model));
         }
 
         private static void ItemsChanged(BindableObject bindable, IEnumerable<T> oldValue, IEnumerable<T> newValue)
         {
+        }
+    }
+
+    [ContentProperty("WrappedTemplate")]
+    public class DataTemplateWrapper<T> : BindableObject, IDataTemplateWrapper
+    {
+        /// <summary>
+        /// Making sure the View is using the default style.
+        /// </summary>
+        private DataTemplate _wrappedTemplate;
+
+        public bool IsDefault { get { return true; } set { if (value == false) throw new NotSupportedException("Property IsDefault must be true."); } }
+
+        public DataTemplate WrappedTemplate { get { return _wrappedTemplate; } set { _wrappedTemplate = value ?? throw new ArgumentNullException("The '" + typeof(T).FullName + "' property was assigned a null value."); } }
+
+        /// <summary>The type of item the template is for.</summary>
+        public Type Type => typeof(T);
+    }
+
+    /// <summary>
+    /// Closed generic forms of RepeaterView, so markup can name them without type arguments.
+    /// </summary>
+    public class ValueRepeater : RepeaterView<string> { }
+
+    public class NameValueRepeater : RepeaterView<NameValue> { }
+}
+
+namespace TaltaVex.Device.Controls
+{
+    /// <summary>
+    /// Chooses a repeater's template by the item's type, among the templates it wraps; the
+    /// default one serves the rest.
+    /// </summary>
+    [ContentProperty("Templates")]
+    public class TemplateSelector
+    {
+        public DataTemplateCollection Templates { get; } = new DataTemplateCollection();
+
+        public DataTemplate SelectTemplate(object item)
+        {
+            return (Templates.FirstOrDefault(t => t.Type.IsInstanceOfType(item)) ?? Templates.FirstOrDefault(t => t.IsDefault))?.WrappedTemplate;
         }
     }
 }

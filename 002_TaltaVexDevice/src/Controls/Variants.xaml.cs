@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using TaltaVex.Device.Entities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -8,14 +9,15 @@ namespace TaltaVex.Device.Controls
     public partial class Variants : ContentView
     {
         /// <summary>
-        /// The list's ItemsSource is set only when the attached collection raises a change, not
-        /// when the collection is assigned.
+        /// The list's ItemsSource is set when the collection is assigned, and again when it
+        /// raises a change.
         /// </summary>
-        public static BindableProperty VariantProductsProperty = BindableProperty.Create("VariantProducts", typeof(ObservableCollection<string>), typeof(Variants), null, BindingMode.Default, null, (bindable, oldValue, newValue) =>
+        public static BindableProperty VariantProductsProperty = BindableProperty.Create("VariantProducts", typeof(ObservableCollection<Product>), typeof(Variants), null, BindingMode.Default, null, (bindable, oldValue, newValue) =>
         {
             Variants variants = ((Variants)bindable);
-            ObservableCollection<string> collection = (ObservableCollection<string>)newValue;
+            ObservableCollection<Product> collection = (ObservableCollection<Product>)newValue;
             collection.CollectionChanged += variants.VariantProducts_CollectionChanged;
+            variants.VariantListView.ItemsSource = collection;
         });
         public event EventHandler<ItemTappedEventArgs> ItemTapped;
         public Variants()
@@ -39,7 +41,7 @@ namespace TaltaVex.Device.Controls
 
         private void VariantProducts_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            var products = (ObservableCollection<string>)sender;
+            var products = (ObservableCollection<Product>)sender;
             VariantListView.ItemsSource = products;
         }
 

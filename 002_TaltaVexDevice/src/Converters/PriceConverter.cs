@@ -2,8 +2,10 @@ using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Core;
 using TaltaVex.Device.Core.Device;
 using TaltaVex.Device.Core.Storage;
-
-
+using TaltaVex.Device.Entities;
+using System;
+using System.Globalization;
+using Autofac;
 using Xamarin.Forms;
 
 
@@ -31,11 +33,27 @@ namespace TaltaVex.Device.Converters
 
         public PriceConverter()
         {
-            // Requires App.Core to be initialized before any XAML that uses this converter is
+            // Requires the app container to be built before any XAML that uses this converter is
             // loaded.
-            _storage = App.Core.Get<IStorage>();
+            _storage = AppContainer.Container.Resolve<IStorage>();
         }
 
-        
+        /// <summary>A price as "129.00 kr"; a price item in its own currency, nothing for none.</summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value is PriceItem price)
+                return string.Format("{0:0.00} {1}", price.Amount, price.CurrencySymbol);
+            return value == null ? string.Empty : PriceFormat(System.Convert.ToDouble(value));
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+
+        public string PriceFormat(double amount)
+        {
+            return string.Format("{0:0.00} kr", amount);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using TaltaVex.Device.AppResources;
-
+using System;
+using System.Globalization;
 
 
 using Xamarin.Forms;
@@ -12,5 +13,16 @@ namespace TaltaVex.Device.Converters
     /// </summary>
     public class ShelfConverter : IValueConverter
     {
+        /// <summary>The shelf as "Hyllplats: A 12"; without one, the text that asks for the store.</summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var shelf = value as string;
+            return string.IsNullOrEmpty(shelf) ? LocalizationResources.SelectStoreForShelf : LocalizationResources.Shelf + ": " + shelf;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -47,9 +47,45 @@ namespace TaltaVex.Device.Model
         private bool _isBaseProduct;
         private List<long> _variants;
         private List<VariantAttribute> _variantAttributes;
-        private List<Device.Entities.FileInfo> _manuals;
-        private List<Device.Entities.FileInfo> _safetysheets;
+        private List<Device.Entities.Document> _manuals;
+        private List<Device.Entities.Document> _safetysheets;
         private List<int> _categoryIds;
+
+        public ProductDetail()
+        {
+        }
+
+        /// <summary>
+        /// The page's view of a product: its texts, prices, stock and documents.
+        /// </summary>
+        public ProductDetail(Product product)
+        {
+            Product = product;
+            _articleId = product.ArticleId;
+            _article = product.ProductNumber;
+            _headerText = product.Name;
+            _bodyText = product.Description;
+            _categoryIds = new List<int> { product.CategoryId };
+            _salesPrice = new PriceItem { Amount = product.Price, CurrencySymbol = "kr" };
+            _ordinaryPrice = product.OrdPrice.HasValue ? new PriceItem { Amount = product.OrdPrice.Value, CurrencySymbol = "kr" } : null;
+            _rating = new Rating { Score = product.Rating, Count = product.ReviewCount };
+            _images = product.Images;
+            _barcodes = new List<string> { product.Ean };
+            _prices = product.Prices;
+            _attributes = product.Attributes;
+            _stockBalance = product.Stock.HasValue ? new StockBalance { ArticleId = product.ArticleId, Quantity = product.Stock.Value } : null;
+            _manuals = product.Documents?.Where(d => d.Type != "Safetysheet").ToList();
+            _safetysheets = product.Documents?.Where(d => d.Type == "Safetysheet").ToList();
+        }
+
+        /// <summary>The product that the view is of.</summary>
+        public Product Product { get; }
+
+        /// <summary>The reviews shown with the product, when they are loaded.</summary>
+        public List<Review> Reviews { get; set; }
+
+        /// <summary>The questions shown with the product, when they are loaded.</summary>
+        public List<Question> QnA { get; set; }
 
         #region Public Properties
 
@@ -318,13 +354,13 @@ namespace TaltaVex.Device.Model
             set { _variantAttributes = value; }
         }
 
-        public List<Device.Entities.FileInfo> Manuals
+        public List<Device.Entities.Document> Manuals
         {
             get {  return _manuals; }
             set {  _manuals = value; }
         }
 
-        public List<Device.Entities.FileInfo> Safetysheets
+        public List<Device.Entities.Document> Safetysheets
         {
             get { return _safetysheets; }
             set { _safetysheets = value; }

@@ -1,4 +1,6 @@
 using TaltaVex.Device.AppResources;
+using TaltaVex.Device.Entities;
+using TaltaVex.Device.Views;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.Services
@@ -22,6 +24,12 @@ namespace TaltaVex.Device.Services
         public void ShowErrorPage(string title, string message, ErrorPageType type)
         {
             Application.Current.MainPage.DisplayAlert(title ?? LocalizationResources.NoNetworkTitle, message ?? LocalizationResources.NoNetworkMessage, LocalizationResources.OK);
+        }
+
+        /// <summary>Opens the product's page over the page shown.</summary>
+        public void ShowProduct(Product product)
+        {
+            RootView.Current.Detail.Navigation.PushAsync(new ProductMainView(product.ArticleId));
         }
     }
 }

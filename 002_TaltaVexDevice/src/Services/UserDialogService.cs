@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using TaltaVex.Device.AppResources;
 using Xamarin.Forms;
@@ -11,6 +12,11 @@ namespace TaltaVex.Device.Services
         public string Message { get; set; }
 
         public string OkText { get; set; }
+
+        public string CancelText { get; set; }
+
+        /// <summary>Told whether a confirmation was accepted.</summary>
+        public Action<bool> Callback { get; set; }
     }
 
     /// <summary>
@@ -19,6 +25,8 @@ namespace TaltaVex.Device.Services
     public interface IUserDialogService
     {
         Task Alert(AlertOptions options);
+
+        Task Confirm(AlertOptions options);
     }
 
     public class UserDialogService : IUserDialogService
@@ -26,6 +34,11 @@ namespace TaltaVex.Device.Services
         public Task Alert(AlertOptions options)
         {
             return Application.Current.MainPage.DisplayAlert(options.Title ?? string.Empty, options.Message, options.OkText ?? LocalizationResources.OK);
+        }
+
+        public async Task Confirm(AlertOptions options)
+        {
+            options.Callback(await Application.Current.MainPage.DisplayAlert(options.Title ?? string.Empty, options.Message, options.OkText, options.CancelText));
         }
     }
 }

@@ -111,6 +111,9 @@ namespace TaltaVex.Device.ViewModel
 
         public bool IsNotBusy => !this.IsBusy;
 
+        /// <summary>Whether the view model has what it needs to load, such as the product of a tab.</summary>
+        public bool IsActive { get; set; }
+
         public bool IsInitialized
         {
             get
@@ -248,6 +251,18 @@ namespace TaltaVex.Device.ViewModel
         protected virtual Task OnInitializeAsync()
         {
             return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// True when the web API cannot be reached; the user is told so.
+        /// </summary>
+        protected async Task<bool> InternetIsUnavailable()
+        {
+            var api = new Uri(Core.Keys.BaseApiUrl);
+            if (Plugin.Connectivity.CrossConnectivity.Current.IsConnected && await Plugin.Connectivity.CrossConnectivity.Current.IsRemoteReachable(api.Host, api.Port))
+                return false;
+            await Application.Current.MainPage.DisplayAlert(AppResources.LocalizationResources.NoNetworkTitle, AppResources.LocalizationResources.NoNetworkMessage, AppResources.LocalizationResources.NoNetworkCancel);
+            return true;
         }
 
         /// <summary>

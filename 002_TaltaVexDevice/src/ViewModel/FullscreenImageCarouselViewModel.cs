@@ -2,6 +2,7 @@ namespace TaltaVex.Device.ViewModel
 {
     using System;
     using System.Collections.Generic;
+    using System.Threading.Tasks;
     using Core.Extensions;
     using Core.Services;
     using Entities;
@@ -24,6 +25,15 @@ namespace TaltaVex.Device.ViewModel
         private string _title;
 
         #endregion
+
+        /// <summary>
+        /// The images, shown from the one at <paramref name="index"/>.
+        /// </summary>
+        public FullscreenImageCarouselViewModel(List<string> images, int index)
+        {
+            this._imageUrls = images;
+            this._index = index;
+        }
 
         #region Properties
 
@@ -67,6 +77,33 @@ namespace TaltaVex.Device.ViewModel
             }
         }
 
+        /// <summary>
+        /// The image shown; a swipe moves it, and the title tells where it stands.
+        /// </summary>
+        public string SelectedImage
+        {
+            get
+            {
+                return this._imageUrls[this._index];
+            }
+            set
+            {
+                this._index = this._imageUrls.IndexOf(value);
+                this.Title = (this._index + 1) + " / " + this._imageUrls.Count;
+                this.OnPropertyChanged(nameof(this.Title));
+            }
+        }
+
         #endregion
+
+        /// <summary>
+        /// Shows the image that the carousel was opened at.
+        /// </summary>
+        public Task InitializeData()
+        {
+            this.SelectedImage = this._imageUrls[this._index];
+            this.OnPropertyChanged(nameof(this.SelectedImage));
+            return Task.CompletedTask;
+        }
     }
 }

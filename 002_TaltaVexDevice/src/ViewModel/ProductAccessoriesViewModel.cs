@@ -7,11 +7,11 @@ using TaltaVex.Device.Entities;
 using System.Windows.Input;
 using Xamarin.Forms;
 using TaltaVex.Device.Helpers;
-using TaltaVex.Device.Localization;
+using Autofac;
 
 namespace TaltaVex.Device.ViewModel
 {
-    public class ProductAccessoriesViewModel : BaseViewModel
+    public class ProductAccessoriesViewModel : BaseViewModel, IProductTabViewModel
     {
         readonly IProductRepository _productRepository;
         readonly IWishListRepository _wishListRepo;
@@ -19,11 +19,20 @@ namespace TaltaVex.Device.ViewModel
 
         public ProductAccessoriesViewModel()
         {
-            _wishlistHelper = CreateWishListHelper();
-            _wishListRepo = CreateWishListRepository();
+            _wishlistHelper = new WishlistHelper();
+            _wishListRepo = _container.Resolve<IWishListRepository>();
+            _productRepository = _container.Resolve<IProductRepository>();
         }
 
-        public string LastUsedWishlist { get { return WishlistHelper.LastWishListUserUsed; } }
+        protected override async Task OnInitializeAsync()
+        {
+            await LoadMore();
+        }
+
+        /// <summary>Whether the add-to-wish-list popup has been opened.</summary>
+        public bool IsPopupShown { get; set; }
+
+        public string LastUsedWishlist { get { return _wishlistHelper.LastUsedWishlist; } }
 
         private Action _showPopupAddToWishlist;
         public ICommand PopupAddToWishlistCommand
@@ -55,6 +64,7 @@ namespace TaltaVex.Device.ViewModel
         private ObservableCollection<Product> _products;
         public ObservableCollection<Product> Products
         {
+            get { return _products; }
             set { _products = value; }
         }
 
@@ -66,7 +76,7 @@ namespace TaltaVex.Device.ViewModel
 
         /// <summary>
         /// The source is chosen by state: the product detail first, then the first listed product
-        /// with the stored next page URL, and otherwise a fixed campaign list.
+        /// with the stored next page URL, and otherwise none.
         /// </summary>
         async Task<bool> LoadMore()
         {
@@ -76,15 +86,17 @@ namespace TaltaVex.Device.ViewModel
             System.Collections.Generic.List<Product> t;
 
             if (_productDetail != null)
-                t = await _productRepository.GetProductAccessories(_productDetail.PrimaryArticleNumber);
+                t = await _productRepository.GetAccessories(_productDetail.ArticleId);
 
             else if (_products != null && _products.Count > 0)
-                t = await _productRepository.GetProductAccessories(_products[0].PrimaryArticleNumber, _nextPageUrl);
+                t = await _productRepository.GetAccessories(_products[0].ArticleId);
 
             else
-                t = await _productRepository.GetCampaignProducts("Expert.Action.Products-Accessories");
+                t = new System.Collections.Generic.List<Product>();
 
-            busy.Hide();
+            Products = new ObservableCollection<Product>(t);
+            OnPropertyChanged(nameof(Products));
+            busy.Dispose();
 
             return true;
         }
@@ -118,7 +130,7 @@ namespace TaltaVex.Device.ViewModel
                     {
                         // When the popup opens, the amount starts at 1, but only for a product
                         // that has an article number.
-                        if (_product != null && _product.ProductPrimaryArticleNumber != null)
+                        if (_product != null && _product.ProductNumber != null)
                             _product.WishlistAmount = 1;
 
                         AddToWishlistPopup();
@@ -146,19 +158,16 @@ namespace TaltaVex.Device.ViewModel
                 {
                     MessageOptions = new Toasts.Forms.Plugin.Abstractions.MessageOptions()
                     {
-                        Message = AppResources.ProductAccessoriesVM_WishListError
+                        Message = AppResources.LocalizationResources.OfflineHeader
                     }
                 });
 
                 return;
             }
 
-            // FirstStore is preferred, and PopupStore is used only when FirstStore is null.
-            var store = FirstStore ?? PopupStore;
-
             // The item is picked in order: product, then detail, then the first listed product.
             // The list is indexed only when the other two are null.
-            await WishlistFactory.AddToWishlistWithHandle(_wishListRepo, store, _product ?? _productDetail ?? _products[0], LastUsedWishlist);
+            await _wishlistHelper.AddToWishlist(_product ?? _productDetail?.Product ?? _products[0], LastUsedWishlist);
 
             // All three are cleared after the add, so the next tap needs a fresh selection.
             _product = null;

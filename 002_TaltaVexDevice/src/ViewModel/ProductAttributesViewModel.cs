@@ -3,11 +3,11 @@ using TaltaVex.Device.Core;
 using System.Collections.ObjectModel;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Extensions;
-using TaltaVex.Device.Core.i18n;
 using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Controls;
-using Autofac;
-using TaltaVex.Device.Core.Storage;
+using System.Threading.Tasks;
+using TaltaVex.Device.AppResources;
+using TaltaVex.Device.Common.Resources;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.ViewModel
@@ -15,10 +15,10 @@ namespace TaltaVex.Device.ViewModel
     /// <summary>
     /// Lists a product's attributes as translated name/value pairs.
     /// </summary>
-    public class ProductAttributesViewModel : BaseViewModel
+    public class ProductAttributesViewModel : BaseViewModel, IProductTabViewModel
     {
         private ProductDetail _productDetail;
-        private ObservableCollection<NameValue> _items;
+        private ObservableCollection<NameValue> _items = new ObservableCollection<NameValue>();
 
         public ProductAttributesViewModel()
         {
@@ -31,7 +31,14 @@ namespace TaltaVex.Device.ViewModel
 
         public ObservableCollection<NameValue> Items
         {
+            get { return _items; }
             set { _items = value; }
+        }
+
+        protected override Task OnInitializeAsync()
+        {
+            LoadData();
+            return Task.CompletedTask;
         }
 
         /// <summary>
@@ -40,12 +47,9 @@ namespace TaltaVex.Device.ViewModel
         public void LoadData()
         {
             //Show small spinner
-            MessagingCenter.Send<object>(this, MessageConstants.SetActivityIndicatorOn);
+            MessagingCenter.Send<object>(this, MessageResources.SetActivityIndicatorOn);
 
-            var translator = Container.Factory.Resolve<ITranslator>();
-            var language = Container.Factory.Resolve<IStorage>().GetValue<AppLanguageVersion>(Constants.AppLanguageSettings);
-
-            var attributes = _productDetail.Product.productAttributes;
+            var attributes = _productDetail.Attributes;
 
             // Attribute names are translated but their values are shown as they are. An empty
             // attribute list adds nothing.
@@ -53,11 +57,9 @@ namespace TaltaVex.Device.ViewModel
             {
                 var attribute = attributes[i];
 
-                var nameValue = new NameValue
-                {
-                    Name = translator.Translate(attribute.name, language),
-                    Value = attribute.value
-                };
+                var nameValue = new NameValue(
+                    LocalizationResources.ResourceManager.GetString(attribute.Name, LocalizationResources.Culture) ?? attribute.Name,
+                    attribute.Value);
 
                 // Each item is inserted at its attribute index, so existing items in Items are
                 // pushed after the new ones.

@@ -1,4 +1,8 @@
+using System;
 using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using Autofac;
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Storage;
 using TaltaVex.Device.Entities;
@@ -10,8 +14,8 @@ using Xamarin.Forms;
 namespace TaltaVex.Device.ViewModel
 {
     /// <summary>
-    /// Holds the product, detail and video list for the product page; Product is only read back,
-    /// never loaded here.
+    /// Holds the product, detail and video list for the product page, loaded for the favourite
+    /// store when one is chosen.
     /// </summary>
     public class ProductMainViewModel : BaseViewModel
     {
@@ -74,6 +78,34 @@ namespace TaltaVex.Device.ViewModel
             _productRepository = productRepository;
             _settings = settings;
             _memberRepository = memberRepository;
+            _loadProductCommand = new Command(async () => await InitializeAsync());
+        }
+
+        public ProductMainViewModel(long articleId)
+            : this(_container.Resolve<IProductRepository>(), _container.Resolve<Storage<SettingsItem>>(), _container.Resolve<ILoyaltyMemberRepository>())
+        {
+            ProductId = articleId;
+        }
+
+        /// <summary>Loads the product again, as each showing of the page does.</summary>
+        public Command RefreshCommand => _loadProductCommand;
+
+        protected override async Task OnInitializeAsync()
+        {
+            var store = _settings.GetValue<long>(StorageKey.FavoriteStoreId);
+            _product = store > 0 ? await _productRepository.Get(_productId, (int)store) : await _productRepository.Get(_productId);
+            Videos = new ObservableCollection<string>(_product.Videos ?? new System.Collections.Generic.List<string>());
+            ProductDetail = new ProductDetail(_product);
+            Title = _product.Name;
+            OnPropertyChanged(string.Empty);
+        }
+
+        /// <summary>A failure to load is told with the page's title and a way back.</summary>
+        protected override void OnErrorInitializing(object sender, ErrorInitializingArgs args)
+        {
+            args.Title = LocalizationResources.NoNetworkTitle;
+            args.CancelText = LocalizationResources.Cancel;
+            base.OnErrorInitializing(sender, args);
         }
         public string Title
         {

@@ -1,12 +1,14 @@
-using TaltaVex.Device.Core.Helper;
+using Autofac;
+using TaltaVex.Device.AppResources;
+using TaltaVex.Device.Common.Resources;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Services;
 using TaltaVex.Device.Core.Storage;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Entities.Store;
 using TaltaVex.Device.Helpers;
-using TaltaVex.Device.Service;
-using TaltaVex.Device.View;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.Views;
 using Plugin.Connectivity.Abstractions;
 using System;
 using System.Collections.Generic;
@@ -14,19 +16,16 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
-using TaltaVex.Device.Core.Drawing;
-using Toasts.Forms.Plugin.Abstractions;
+using System.Threading.Tasks;
+using TaltaVex.Device.Core.Services.GoogleAnalytics;
 using Xamarin.Forms;
 using Toast = TaltaVex.Device.Helpers.Toast;
 using TaltaVex.Device.Core.Device;
-using Plugin.Share;
-using Plugin.Share.Abstractions;
 using TaltaVex.Device.Core;
-using TaltaVex.Device.CrossPlatformService.Services;
 
 namespace TaltaVex.Device.ViewModel
 {
-    public class ProductOverviewViewModel : BaseViewModel
+    public class ProductOverviewViewModel : BaseViewModel, IProductTabViewModel
     {
         private readonly IWishListRepository _wishListRepo;
         private readonly IStorage _settings;
@@ -165,8 +164,8 @@ namespace TaltaVex.Device.ViewModel
         /// List of Documents in ProductOverview
         /// </summary>
         /// <param name="value"></param>
-        private ObservableCollection<FileInfo> _documents;
-        public ObservableCollection<FileInfo> Documents
+        private ObservableCollection<Document> _documents = new ObservableCollection<Document>();
+        public ObservableCollection<Document> Documents
         {
             set
             {
@@ -267,20 +266,64 @@ namespace TaltaVex.Device.ViewModel
 
         public ProductOverviewViewModel()
         {
-            _wishListRepo = Services.Container.Resolve<IWishListRepository>();
-            _settings = Services.Container.Resolve<IStorage>();
+            _wishListRepo = _container.Resolve<IWishListRepository>();
+            _settings = _container.Resolve<IStorage>();
 
-            _pdfOpener = Services.Container.Resolve<IPdfOpener>();
+            _pdfOpener = _container.Resolve<IPdfOpener>();
 
-            _productRepository = Services.Resolve<IProductRepository>();
+            _productRepository = _container.Resolve<IProductRepository>();
 
             _wishlistHelper = new WishlistHelper();
 
-            _stores = Services.Container.Resolve<Model.IStores>();
+            _stores = _container.Resolve<Model.IStores>();
 
-            _pdfRepo = Services.Resolve<IPdfRepository>();
+            _pdfRepo = _container.Resolve<IPdfRepository>();
+            _device = _currentDevice;
 
             CheckAndSetFavoriteStore();
+            StockInOtherStores = new Command(() => Navigation.PushAsync(new StoreChooserView(Product.ArticleId)));
+        }
+
+        /// <summary>Opens the stores with their stock of the product.</summary>
+        public ICommand StockInOtherStores { get; }
+
+        /// <summary>
+        /// The product that the page was given: its prices, its stock and shelf in the favourite
+        /// store, its variants and documents.
+        /// </summary>
+        protected override Task OnInitializeAsync()
+        {
+            Product = ProductDetail.Product;
+            Title = Product.Name;
+            CheckAndSetFavoriteStore();
+            StockBalanceExist = StoreIsSet && Product.Stock.HasValue;
+            if (StockBalanceExist)
+            {
+                var stock = Product.Stock.Value;
+                StockBalanceText = stock == 0 ? LocalizationResources.OutOfStock : stock <= 3 ? LocalizationResources.LowStock : LocalizationResources.InStock;
+                StockBalanceImage = stock == 0 ? IconResources.OutOfStock : stock <= 3 ? IconResources.LowStock : IconResources.InStock;
+                UpdateShelves();
+            }
+            Videos = new ObservableCollection<string>(Product.Videos ?? new List<string>());
+            HasVideos = Videos.Count > 0;
+            LoadDocuments();
+            LoadVariants();
+            OnPropertyChanged(string.Empty);
+            return Task.CompletedTask;
+        }
+
+        /// <summary>Loads the product by its id, as a page of its own shows it.</summary>
+        public async Task LoadProductAsync(long articleId)
+        {
+            ProductDetail = new ProductDetail(await _productRepository.Get(articleId));
+            await InitializeAsync();
+        }
+
+        /// <summary>Shows the product page's tab of that kind.</summary>
+        private void SelectTab<TTab>() where TTab : Page
+        {
+            if (Navigation.CurrentPage is TabbedPage tabs)
+                tabs.CurrentPage = tabs.Children.OfType<TTab>().First();
         }
 
 
@@ -290,28 +333,22 @@ namespace TaltaVex.Device.ViewModel
             {
                 if (_wishListRepo != null)
                 {
-                    return _wishListRepo.GetLastUsedWishlistName();
+                    return _wishlistHelper.LastUsedWishlist;
                 }
                 return null;
             }
         }
 
         /// <summary>
-        /// Runs from the constructor, before any caller can set FavoriteStore, so the field is
-        /// still 0 here. The stored store flag and id are therefore reset on every construction,
-        /// and a shelf lookup starts with store 0. Being async void, failures are not seen by the
-        /// caller.
+        /// Runs from the constructor: the favourite store is read from the settings, where the
+        /// store chooser keeps it; 0 means none is chosen.
         /// </summary>
-        private async void CheckAndSetFavoriteStore()
+        private void CheckAndSetFavoriteStore()
         {
+            FavoriteStore = (int)_settings.GetValue<long>(StorageKey.FavoriteStoreId);
             // A value of 0 is treated as "no store chosen", matching StoreIsSet.
-            if (FavoriteStore == 0)
-            {
-                _settings.SetValue(Key.IsStoreSet, false);
-                _settings.SetValue(Key.FavoriteStore, 0);
-
-                UpdateShelves();
-            }
+            if (FavoriteStore != 0)
+                CurrentStore = _stores.GetStoreById(FavoriteStore);
         }
 
         private Action _showPopupAddToWishlist;
@@ -340,15 +377,15 @@ namespace TaltaVex.Device.ViewModel
                     {
                         // An item already in a list only triggers an info toast and is never added
                         // twice.
-                        if (!_wishlistHelper.IsProductAlreadyInList(Product))
+                        if (!Product.IsInWishlist)
                         {
                             // With no last-used wish list there is no target to add to, so the
                             // popup is shown for the user to choose one. If no popup action was
                             // assigned, the tap does nothing.
                             if (LastUsedWishlist != null)
                             {
-                                _wishlistHelper.AddToList(Product, _wishListRepo, this.Device);
-                                Device.Track.SaveWishlistData(typeof(WishList).ToString(), Key.SaveAddWishList, Product, GetString("Event_Wishlist_ProductAdded"));
+                                _wishlistHelper.AddToWishlist(Product, LastUsedWishlist);
+                                _googleAnalytics?.TrackEvent(GAEventCategory.Wishlist, GAEventAction.Add, Product.Name);
                             }
                             else
                             {
@@ -361,7 +398,7 @@ namespace TaltaVex.Device.ViewModel
                         else
                         {
 
-                            Toast.ShowInfoToast(GetString("ProductAlreadyInWishlist"));
+                            Toast.ShowInfoToast(LocalizationResources.AddedToShoppingList);
                         }
                     }
                 }));
@@ -411,7 +448,7 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         public string LabelChangeStoreText
         {
-            get { return GetString("ProductDetail_SelectedLocation"); }
+            get { return LocalizationResources.ChangeStore; }
         }
 
         private string _productShelf;
@@ -440,22 +477,13 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         public async void UpdateShelves()
         {
-            var shelf =
-            await Product.GetProductShelves(Device.Name,
-                               Config.GetString("Unknown"),
-                               FavoriteStore,
-                               Device.Connection.ScanForNetworks(),
-                               Device.Http,
-                               Device.Network,
-                               Service.Device.Instance.Location,
-                               Config.GetString("AppId"),
-                               Config.GetString("RestUrl"));
+            var shelf = (await _productRepository.GetShelves(Product.ArticleId, FavoriteStore)).FirstOrDefault();
 
             // The shelf text is shown only when both parts are present, so the previous value
-            // stays when either part is missing. Example: Section "B" and Shelf "12" give "B 12".
-            if (!string.IsNullOrEmpty(shelf.Shelf) && !string.IsNullOrEmpty(shelf.Section))
+            // stays when either part is missing. Example: "Gång 4" and "12" give "Gång 4 12".
+            if (!string.IsNullOrEmpty(shelf?.ShelfNumber) && !string.IsNullOrEmpty(shelf?.ShelfName))
             {
-                ProductShelf = shelf.Section + " " + shelf.Shelf;
+                ProductShelf = shelf.ShelfName + " " + shelf.ShelfNumber;
             }
         }
 
@@ -468,9 +496,9 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return _changeStore ?? (_changeStore = new DelegateCommand(() =>
+                return _changeStore ?? (_changeStore = new Command(() =>
                 {
-                    ViewModel.Navigation.PushAsync(new ChangeFavoriteStoreTabbedPage(FavoriteStore, this._mapIt));
+                    Navigation.PushAsync(new StoreChooserView());
                 }));
             }
         }
@@ -480,42 +508,15 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return _imageTapped ?? (_imageTapped = new DelegateCommand(async () =>
+                return _imageTapped ?? (_imageTapped = new Command(async () =>
                 {
-                    await Device.Track.SaveProduct(typeof(IProduct).ToString(), Key.SaveTakeProductScreen, Product.ProductNumber, Product);
+                    _googleAnalytics?.TrackEvent(GAEventCategory.Product, GAEventAction.View, Product.ProductNumber);
                     if (Product.Images.Count != 0)
                     {
-                        await ViewModel.Navigation.PushAsync(new GalleryPage { BindingContext = new GalleryViewModel(Product.Images.ToList()) });
+                        await Navigation.PushAsync(new FullscreenImageCarouselView(Product.Images.ToList(), Index));
                     }
 
                 }));
-            }
-        }
-
-        private async void viewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            // Called on a refresh; CurrentStore must be non-null here. A null stock image keeps
-            // the image already shown.
-            if (e.PropertyName == Key.IsRefreshed.ToString())
-            {
-                StockBalanceText = CurrentStore.StockBalanceText;
-                if (CurrentStore.StockBalanceImage != null)
-                {
-                    StockBalanceImage = CurrentStore.StockBalanceImage;
-                }
-
-                UpdateShelves();
-            }
-
-            // Both the store page reset and an index change close the current modal page.
-            if (e.PropertyName == Key.ResetStorePage.ToString())
-            {
-                await Navigation.PopModalAsync();
-            }
-
-            if (e.PropertyName == Key.Index.ToString())
-            {
-                await Navigation.PopModalAsync();
             }
         }
 
@@ -526,20 +527,8 @@ namespace TaltaVex.Device.ViewModel
                 // A new command is built on every read, unlike the cached commands above.
                 return new Command(() =>
                         {
-                            Navigation.SwapPageInCurrentTabbedPage(new WishListTabbedPage());
+                            RootView.Current.HandleMenuOptionSelectedAsync(MenuType.WishList);
                         });
-            }
-        }
-
-        private async void wishListViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName == Key.IsContinueShopping.ToString())
-            {
-                //If continueshopping is set to true, go back and down to startpage
-                if (_wishListRepo.IsContinueShopping)
-                {
-                    await Navigation.PopModalAsync();
-                }
             }
         }
 
@@ -547,9 +536,9 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                if (Product != null && Product.SalesPrice != null)
+                if (Product != null)
                 {
-                    return Product.SalesPrice;
+                    return Product.Price.ToString("0.00");
                 }
                 else
                 {
@@ -564,7 +553,7 @@ namespace TaltaVex.Device.ViewModel
             {
                 if (Product != null && Product.OrdPrice != null)
                 {
-                    return Product.OrdPrice;
+                    return Product.OrdPrice.Value.ToString("0.00");
                 }
                 else
                 {
@@ -578,9 +567,9 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return new DelegateCommand(() =>
+                return new Command(() =>
                 {
-                    ViewModel.Navigation.PushAsync(new ReviewsPage(Product.ProductNumber, Product.Name, Product.Uom, Product.Reviews));
+                    SelectTab<ProductReviewsView>();
                 });
             }
         }
@@ -589,9 +578,9 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return new DelegateCommand(() =>
+                return new Command(() =>
                 {
-                    ViewModel.Navigation.PushAsync(new QuestionsPage(Product.ProductNumber, Product.Name, Product.Uom, Product.QnA));
+                    SelectTab<ProductQuestionsView>();
                 });
             }
         }
@@ -600,9 +589,9 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return new DelegateCommand(() =>
+                return new Command(() =>
                 {
-                    ViewModel.Navigation.PushAsync(new SparePartsPage(Product.ProductNumber, Product.Name, Product.Uom, this));
+                    SelectTab<ProductSparepartsView>();
                 });
             }
         }
@@ -611,9 +600,9 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return new DelegateCommand(() =>
+                return new Command(() =>
                 {
-                    ViewModel.Navigation.PushAsync(new AccessoriesPage(Product.ProductNumber, Product.Name, Product.Uom, this));
+                    SelectTab<ProductAccessoriesView>();
                 });
             }
         }
@@ -622,9 +611,9 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return new DelegateCommand(() =>
+                return new Command(() =>
                 {
-                    ViewModel.Navigation.PushAsync(new ProductDetailAttributesPage(Product.ProductNumber, Product.Name, Product.Uom, this));
+                    SelectTab<ProductAttributesView>();
                 });
             }
         }
@@ -633,9 +622,9 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return new DelegateCommand(() =>
+                return new Command(() =>
                 {
-                    ViewModel.Navigation.PushAsync(new ConsumablesPage(Product.ProductNumber, Product.Name, Product.Uom, this));
+                    SelectTab<ProductConsumablesView>();
                 });
             }
         }
@@ -644,9 +633,9 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return new DelegateCommand(() =>
+                return new Command(() =>
                 {
-                    ViewModel.Navigation.PushAsync(new VideosPage(ProductDetail, Videos));
+                    SelectTab<ProductVideosView>();
                 });
             }
         }
@@ -742,7 +731,7 @@ namespace TaltaVex.Device.ViewModel
                     // Uses the same condition as the filter in StaffledPrices, so a true result
                     // here guarantees that getter has at least one tier and its First() call
                     // succeeds.
-                    return Product.StaffledPrices.Count(x => x.CustomerPrice != Product.SalesPrice || x.ChannelPrice != Product.SalesPrice) != 0;
+                    return Product.StaffledPrices.Count(x => x.CustomerPrice != Product.Price || x.ChannelPrice != Product.Price) != 0;
                 }
                 else
                 {
@@ -757,7 +746,7 @@ namespace TaltaVex.Device.ViewModel
             {
                 // Keep only tiers whose channel or customer price differs from the sales price, so
                 // a tier repeating the base price gets no row of its own.
-                var result = Product.StaffledPrices.Where(x => x.ChannelPrice != Product.SalesPrice || x.CustomerPrice != Product.SalesPrice);
+                var result = Product.StaffledPrices.Where(x => x.ChannelPrice != Product.Price || x.CustomerPrice != Product.Price);
                 result = result.OrderBy(x => x.MinimumQuantity);
                 // Ordering before grouping means each distinct MinimumQuantity keeps its first
                 // entry, and the rows stay in ascending quantity. Duplicate quantities collapse to
@@ -774,8 +763,8 @@ namespace TaltaVex.Device.ViewModel
                     Message =
                         (result.First().MinimumQuantity - 1)
                         + " " + Product.Uom + " "
-                        + Product.SalesPrice + " "
-                        + GetString("PriceExclTax_CustomerPriceLabel")
+                        + Product.Price + " "
+                        + ProductDetail.SalesPrice.CurrencySymbol
                 });
 
                 // Each tier row shows its minimum quantity followed by "+" and the channel price,
@@ -788,7 +777,7 @@ namespace TaltaVex.Device.ViewModel
                         Message = item.MinimumQuantity + " "
                         + Product.Uom + "+ "
                         + item.ChannelPrice + " "
-                        + GetString("PriceExclTax_CustomerPriceLabel")
+                        + ProductDetail.SalesPrice.CurrencySymbol
                     });
                 }
 
@@ -804,7 +793,7 @@ namespace TaltaVex.Device.ViewModel
                 if (Product.Prices != null)
                 {
                     // Mirrors the filter in BulkPrices, which guards that getter's First() call.
-                    return Product.Prices.Count(x => x.ChannelPrice != Product.SalesPrice || x.CustomerPrice != Product.SalesPrice) != 0;
+                    return Product.Prices.Count(x => x.ChannelPrice != Product.Price || x.CustomerPrice != Product.Price) != 0;
                 }
                 else
                 {
@@ -820,7 +809,7 @@ namespace TaltaVex.Device.ViewModel
                 // Built the same way as StaffledPrices but from Product.Prices: tiers equal to the
                 // sales price are dropped, then rows are sorted by quantity and one row is kept
                 // per MinimumQuantity.
-                var result = Product.Prices.Where(x => x.ChannelPrice != Product.SalesPrice || x.CustomerPrice != Product.SalesPrice);
+                var result = Product.Prices.Where(x => x.ChannelPrice != Product.Price || x.CustomerPrice != Product.Price);
                 result = result.OrderBy(x => x.MinimumQuantity);
                 result = result.GroupBy(p => p.MinimumQuantity).Select(g => g.FirstOrDefault());
                 var bulkPriceItemModels = new List<StaffledPriceItemModel>();
@@ -833,8 +822,8 @@ namespace TaltaVex.Device.ViewModel
                     Message =
                         (result.First().MinimumQuantity - 1)
                         + " " + Product.Uom + " "
-                        + Product.SalesPrice + " "
-                        + GetString("PriceExclTax_CustomerPriceLabel")
+                        + Product.Price + " "
+                        + ProductDetail.SalesPrice.CurrencySymbol
                 });
 
                 foreach (var item in result)
@@ -844,7 +833,7 @@ namespace TaltaVex.Device.ViewModel
                         Message = item.MinimumQuantity
                         + " " + Product.Uom + "+ "
                         + item.ChannelPrice + " "
-                        + GetString("PriceExclTax_CustomerPriceLabel")
+                        + ProductDetail.SalesPrice.CurrencySymbol
                     });
                 }
 
@@ -855,29 +844,29 @@ namespace TaltaVex.Device.ViewModel
 
         public async void LoadVariants()
         {
-            // Busy is created but not ended in this method.
-            var busy = new Busy(this);
-            var productNumber = new ProductNumbers()
+            using (new Busy(this))
             {
-                Numbers = new List<string>() { this.Product.ProductNumber },
-                InternetNumbers = new List<string>() { this.Product.ProductNumber },
-            };
-            var answer = await _productRepository.GetByProductNumber(productNumber);
+            var answer = await _productRepository.GetVariants(this.Product.ArticleId);
 
-            // A single result is the product itself, so variants are shown only when more than one
-            // product comes back. HasVariants is never reset to false here.
-            if (answer.Count > 1)
+            // The answer holds the other variants, so variants are shown when any comes back.
+            // HasVariants is never reset to false here.
+            if (answer.Count > 0)
             {
                 VariantProducts = new ObservableCollection<Product>(answer);
                 this.HasVariants = true;
+                OnPropertyChanged(nameof(VariantProducts));
+                OnPropertyChanged(nameof(HasVariants));
+            }
             }
         }
         public void LoadDocuments()
         {
-            var busy = new Busy(this);
-            // Throws if the product has no document list, since the collection constructor needs a
-            // non-null source.
-            Documents = new ObservableCollection<FileInfo>(this.Product.Documents);
+            using (new Busy(this))
+            {
+                // Throws if the product has no document list, since the collection constructor
+                // needs a non-null source.
+                Documents = new ObservableCollection<Document>(this.Product.Documents);
+            }
         }
         /// <summary>
         /// Write-only. It forwards straight to IsBusy and does not store a value of its own.
@@ -890,11 +879,11 @@ namespace TaltaVex.Device.ViewModel
             }
         }
 
-        public async void ShowManualPdf(FileInfo selectedManual)
+        public async void ShowManualPdf(Document selectedManual)
         {
             var busy = new Busy(this);
 
-            if (await Device.Connection.HasInternetConnection())
+            if (!await InternetIsUnavailable())
             {
                 // The file name is the last path segment of the URL. Split always returns at least
                 // one element, so Last() never fails. Manuals with the same final segment share
@@ -903,7 +892,7 @@ namespace TaltaVex.Device.ViewModel
                 
                 var pdfByte = await _pdfRepo.GetPdf(selectedManual.Url);
                 
-                var fileSerivce = Container.Resolve<IFileService>();
+                var fileSerivce = _container.Resolve<IFileService>();
 
                 if (pdfByte != null)
                 {
@@ -911,39 +900,23 @@ namespace TaltaVex.Device.ViewModel
                     
                     // Busy ends before the viewer opens, so the busy state does not stay up while
                     // the external viewer is showing.
-                    busy.End();
+                    busy.Dispose();
                     _pdfOpener.OpenPdf(fileSerivce.GetFilePath(fileName));
                 }
                 else
                 {
-                    // A null download is reported to the user as a manual that no longer exists,
-                    // shown for 5 seconds.
-                    ToastNotificationType type = ToastNotificationType.Error;
-                    string title = "";
-                    string body = GetString("ManualNoLongerExist");
-                    TimeSpan duration = TimeSpan.FromSeconds(5);
-
-                    var config = new NotificationConfig(type, title, body, duration);
-
-                    var toast = DependencyService.Get<IToastNotificator>();
-                    await toast.Notify(config);
+                    // A null download is reported to the user as a manual that no longer exists.
+                    busy.Dispose();
+                    Toast.ShowErrorToast(LocalizationResources.OfflineHeader + ": " + selectedManual.Name);
                 }
 
 
             }
             else
             {
-                // With no connection nothing is downloaded, and only the error toast for 5 seconds
-                // is shown.
-                ToastNotificationType type = ToastNotificationType.Error;
-                string title = "";
-                string body = GetString("ErrorRefreshStock");
-                TimeSpan duration = TimeSpan.FromSeconds(5);
-                
-                var config = new NotificationConfig(type, title, body, duration);
-                
-                var toast = DependencyService.Get<IToastNotificator>();
-                await toast.Notify(config);
+                // With no connection nothing is downloaded, and only the error toast is shown.
+                busy.Dispose();
+                Toast.ShowErrorToast(LocalizationResources.NoNetworkMessage);
             }
         }
     }

@@ -11,16 +11,33 @@ using Autofac;
 namespace TaltaVex.Device.ViewModel
 {
     /// <summary>
-    /// Loads the first page of customer questions for the product.
+    /// Loads the customer questions for the product, a page at a time.
     /// </summary>
-    public class ProductQuestionsViewModel : BaseViewModel
+    public class ProductQuestionsViewModel : BaseViewModel, IProductTabViewModel
     {
         private readonly IProductRepository _productRepository;
         private ProductDetail _productDetail;
-        private ObservableCollection<Question> _questions;
+        private ObservableCollection<Question> _questions = new ObservableCollection<Question>();
         private string _nextPageUrl;
 
-        public ProductQuestionsViewModel() { }
+        public ProductQuestionsViewModel()
+        {
+            _productRepository = _container.Resolve<IProductRepository>();
+        }
+
+        protected override Task OnInitializeAsync()
+        {
+            return ExecuteLoadPageViewModel();
+        }
+
+        /// <summary>The question that was tapped.</summary>
+        public Question SelectedQuestion { get; set; }
+
+        /// <summary>The next page of questions, after the list's end is shown.</summary>
+        public async void LoadMore()
+        {
+            await ExecuteLoadPageViewModel();
+        }
 
         public ProductDetail ProductDetail
         {
@@ -29,6 +46,7 @@ namespace TaltaVex.Device.ViewModel
 
         public ObservableCollection<Question> Questions
         {
+            get { return _questions; }
             set { _questions = value; }
         }
 
@@ -48,17 +66,14 @@ namespace TaltaVex.Device.ViewModel
             // Disposing Busy ends the busy state on every path, including the early return below.
             using (var busy = new Busy(this))
             {
-                _nextPageUrl = _productDetail.Product.qnaNextPageUrl;
-                    
-                // With no QnA URL, nothing is fetched and the existing questions are kept.
-                if(string.IsNullOrEmpty (_nextPageUrl))
+                // The first page needs no URL; after the last one there is none, so nothing is
+                // fetched and the existing questions are kept.
+                if(IsInitialized && string.IsNullOrEmpty (_nextPageUrl))
                     return false;
 
-                var result = await _productRepository.GetTestFreek(_nextPageUrl);
+                var result = await _productRepository.GetQuestions(_productDetail.ArticleId, _nextPageUrl);
 
-                // Existing questions are cleared before the count check, so an empty page leaves
-                // the list empty.
-                _questions.Clear();
+                // Each page is added after the questions already shown.
 
                 if (result.list.Count > 0)
                 {

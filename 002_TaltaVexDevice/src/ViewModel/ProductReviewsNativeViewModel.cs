@@ -3,9 +3,9 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Entities.RatingAndReviews;
-using TaltaVex.Device.Localization;
 using TaltaVex.Device.Model;
-using TaltaVex.Device.Reporting;
+using TaltaVex.Device.Core.Services.GoogleAnalytics;
+using Autofac;
 
 namespace TaltaVex.Device.ViewModel
 {
@@ -33,20 +33,20 @@ namespace TaltaVex.Device.ViewModel
 
         public ProductReviewsNativeViewModel()
         {
+            _productRepository = _container.Resolve<IProductRepository>();
         }
 
         private async Task LoadTestFeaksReviews()
         {
-            // Reviews are fetched by the picture id, so _productDetail and its Picture must be set
-            // before this runs.
-            TestFreaksReviews testFreaksReviews = await _productRepository.GetProductReview(_productDetail.Picture.PictureId);
+            // Reviews are fetched by the article id, so _productDetail must be set before this runs.
+            TestFreaksReviews testFreaksReviews = await _productRepository.GetReviews(_productDetail.ArticleId, null);
             // These setters only store the field, so assigning here raises no change notification
             // of its own.
             Reviews = testFreaksReviews.AllReviews;
             NextPageUrl = testFreaksReviews.NextPageUrl;
             // The analytics event name is the description with the article number appended, and it
             // is sent only after the reviews have loaded.
-            _productRepository.RegisterAnalytics(EventDescription.Product_Reviews_View + _productDetail.PrimaryArticleNumber);
+            _googleAnalytics?.TrackEvent(GAEventCategory.Product, GAEventAction.View, "Product_Reviews_View" + _productDetail.Article);
         }
     }
 }

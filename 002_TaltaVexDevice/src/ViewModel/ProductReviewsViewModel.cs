@@ -4,14 +4,14 @@ using System.Dynamic;
 using System.Threading.Tasks;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Helpers;
-using TaltaVex.Device.Localization;
 using TaltaVex.Device.Model;
-using TaltaVex.Device.Reporting;
 using TaltaVex.Device.Entities.RatingAndReviews;
+using TaltaVex.Device.Core.Services.GoogleAnalytics;
+using Autofac;
 
 namespace TaltaVex.Device.ViewModel
 {
-    public class ProductReviewsViewModel : BaseViewModel
+    public class ProductReviewsViewModel : BaseViewModel, IProductTabViewModel
     {
         private readonly IProductRepository _productRepository;
 
@@ -25,6 +25,7 @@ namespace TaltaVex.Device.ViewModel
         ObservableCollection<Review> _reviews;
         public ObservableCollection<Review> Reviews
         {
+            get { return _reviews; }
             set { _reviews = value; }
         }
 
@@ -35,24 +36,44 @@ namespace TaltaVex.Device.ViewModel
         }
         public ProductReviewsViewModel()
         {
+            _productRepository = _container.Resolve<IProductRepository>();
+        }
+
+        protected override async Task OnInitializeAsync()
+        {
+            await LoadMore();
         }
 
         /// <summary>
-        /// _productDetail and its Picture must be set first, because the review request and the
-        /// analytics name both read from them.
+        /// The next page of reviews, after the list's end is shown; nothing when none is left.
+        /// </summary>
+        public async void LoadMoreReviews()
+        {
+            if (IsInitialized && !string.IsNullOrEmpty(_nextPageUrl))
+                await LoadMore();
+        }
+
+        /// <summary>
+        /// _productDetail must be set first, because the review request and the analytics name
+        /// both read from it. Each page is added after those already shown.
         /// </summary>
         async Task<bool> LoadMore()
         {
             Busy busy = Busy.SetBusy();
-            TestFreaksReviews testFreaksReviews = await _productRepository.GetProductReview(_productDetail.Picture.PictureId);
+            TestFreaksReviews testFreaksReviews = await _productRepository.GetReviews(_productDetail.ArticleId, _nextPageUrl);
             // The fields are written directly, bypassing the property setters.
-            _reviews = testFreaksReviews.AllReviews;
+            if (_reviews == null)
+                _reviews = testFreaksReviews.AllReviews;
+            else
+                foreach (var review in testFreaksReviews.AllReviews)
+                    _reviews.Add(review);
             _nextPageUrl = testFreaksReviews.NextPageUrl;
-            busy.Hide();
+            OnPropertyChanged(nameof(Reviews));
+            busy.Dispose();
 
             // Analytics are sent after the busy indicator is hidden, so a failure here does not
             // leave it showing.
-            _productRepository.RegisterAnalytics(EventDescription.Product_Reviews_View + _productDetail.PrimaryArticleNumber);
+            _googleAnalytics?.TrackEvent(GAEventCategory.Product, GAEventAction.View, "Product_Reviews_View" + _productDetail.Article);
 
             return true;
         }

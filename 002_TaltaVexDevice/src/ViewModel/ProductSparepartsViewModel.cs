@@ -6,11 +6,12 @@ using TaltaVex.Device.Entities;
 using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Model;
 using Xamarin.Forms;
-using TaltaVex.Device.Localization;
+using Autofac;
+using TaltaVex.Device.Controls;
 
 namespace TaltaVex.Device.ViewModel
 {
-	public class ProductSparepartsViewModel:BaseViewModel
+	public class ProductSparepartsViewModel:BaseViewModel, IProductTabViewModel
 	{
         readonly IProductRepository _productRepository;
         readonly IWishListRepository _wishListRepo;
@@ -30,15 +31,29 @@ namespace TaltaVex.Device.ViewModel
 
         public ProductSparepartsViewModel()
 		{
-            _wishlistHelper = CreateWishListHelper();
-            _wishListRepo = CreateWishListRepository();       
+            _wishlistHelper = new WishlistHelper();
+            _wishListRepo = _container.Resolve<IWishListRepository>();
+            _productRepository = _container.Resolve<IProductRepository>();       
 		}
 
-        public string LastUsedWishlist { get { return WishlistHelper.LastWishListUserUsed; } }
+        protected override async Task OnInitializeAsync()
+        {
+            await LoadMore();
+        }
+
+        /// <summary>Adds the product of a row to the wish list last used.</summary>
+        public void AddToShoppingList(ProductEventArgs e)
+        {
+            Product = e.Product;
+            AddToWishList.Execute(null);
+        }
+
+        public string LastUsedWishlist { get { return _wishlistHelper.LastUsedWishlist; } }
 
         private ObservableCollection<Product> _products;
 		public ObservableCollection<Product> Products
 		{
+			get { return _products; }
 			set { _products = value; }
 		}
 
@@ -54,14 +69,16 @@ namespace TaltaVex.Device.ViewModel
 
             System.Collections.Generic.List<Product> t;
 
-            // When a detail is set, its article number drives an accessories lookup.
+            // When a detail is set, its article id drives the spare parts lookup.
             if (_productDetail != null)
-                t= await _productRepository.GetProductAccessories(_productDetail.PrimaryArticleNumber);
+                t= await _productRepository.GetSpareparts(_productDetail.ArticleId);
 
             else 
-                t= await _productRepository.GetProductSpareparts(_products[0].PrimaryArticleNumber, _nextPageUrl);
+                t= await _productRepository.GetSpareparts(_products[0].ArticleId);
 
-            busy.Hide();
+            Products = new ObservableCollection<Product>(t);
+            OnPropertyChanged(nameof(Products));
+            busy.Dispose();
 
             return true;
         }
@@ -77,7 +94,7 @@ namespace TaltaVex.Device.ViewModel
                     if (string.IsNullOrWhiteSpace(LastUsedWishlist))
                     {
                         // The amount is set to 1 only for a product that has an article number.
-                        if (_product != null && _product.ProductPrimaryArticleNumber != null)
+                        if (_product != null && _product.ProductNumber != null)
                             _product.WishlistAmount = 1;
                     }
 
@@ -100,18 +117,15 @@ namespace TaltaVex.Device.ViewModel
                 {
                     MessageOptions = new Toasts.Forms.Plugin.Abstractions.MessageOptions()
                     {
-                        Message = AppResources.ProductAccessoriesVM_WishListError
+                        Message = AppResources.LocalizationResources.OfflineHeader
                     }
                 });
 
                 return;
             }
 
-            // Store is preferred, and PopupStore is used only when Store is null.
-            var store = Store ?? PopupStore;
-
             // The item is picked in order: product, then detail, then the first listed product.
-            await WishlistFactory.AddToWishlistWithHandle(_wishListRepo, store, _product ?? _productDetail ?? _products[0], LastUsedWishlist);
+            await _wishlistHelper.AddToWishlist(_product ?? _productDetail?.Product ?? _products[0], LastUsedWishlist);
 
             // Selection state is reset after each add, so the next add needs new input.
             _product = null;

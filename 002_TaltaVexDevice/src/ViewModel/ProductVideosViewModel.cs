@@ -2,9 +2,7 @@ using System.Collections.ObjectModel;
 using System.Dynamic;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Helpers;
-using TaltaVex.Device.Localization;
 using TaltaVex.Device.Model;
-using TaltaVex.Device.Reporting;
 
 namespace TaltaVex.Device.ViewModel
 {
@@ -12,12 +10,23 @@ namespace TaltaVex.Device.ViewModel
     /// This holds the product's video entries as strings, and they are supplied through the Videos
     /// setter.
     /// </summary>
-    public class  ProductVideosViewModel:BaseViewModel
+    public class  ProductVideosViewModel:BaseViewModel, IProductTabViewModel
     {
         private ObservableCollection<string>  _videos;
         public ObservableCollection<string> Videos
         {
+            get { return _videos; }
             set { _videos = value; }
+        }
+
+        /// <summary>The product's videos are the list.</summary>
+        public ProductDetail ProductDetail
+        {
+            set
+            {
+                Videos = new ObservableCollection<string>(value.Product.Videos ?? new System.Collections.Generic.List<string>());
+                OnPropertyChanged(nameof(Videos));
+            }
         }
 
         public ProductVideosViewModel()

@@ -18,6 +18,9 @@ namespace TaltaVex.Device.ViewModel
             }
         }
 
+        /// <summary>The row as shown: the quantity, the unit and the price.</summary>
+        public string Message { get; set; }
+
         public string PriceString {
             get
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -19,6 +20,9 @@ namespace TaltaVex.Device.ViewModel
         {
             return _navigation.PushAsync(page);
         }
+
+        /// <summary>The page on top.</summary>
+        public Page CurrentPage => _navigation.NavigationStack.LastOrDefault();
 
         /// <summary>
         /// Shows the page of the view model over the current one.

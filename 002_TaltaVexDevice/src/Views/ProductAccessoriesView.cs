@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using TaltaVex.Device.Constants;
 using TaltaVex.Device.Controls;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Model;
@@ -21,7 +20,13 @@ namespace TaltaVex.Device.Views
 		{
 			// The accessory list raises its own add-to-list event, separate from row taps, which
 			// navigate to the product.
-			this.AccessoryListView.AddToListHandler += this.OnAddToShoppingList;
+			this.AccessoryListView.AddToShoppingList += this.OnAddToShoppingList;
+			// The list is drawn anew each time the view model has its products.
+			this.ViewModel.PropertyChanged += (sender, e) =>
+			{
+				if (e.PropertyName == nameof(ProductAccessoriesViewModel.Products))
+					this.AccessoryListView.ItemsSource = this.ViewModel.Products;
+			};
 		}
 
 		public void OnSelected()
@@ -32,26 +37,29 @@ namespace TaltaVex.Device.Views
 
 		void OnAddToShoppingList (object sender, ProductEventArgs e)
 		{
-			// Add requests are ignored while the sending page is busy, so repeat taps do not queue
-			// up.
-			if((sender as IPage).State == PageState.Busy)
+			// Add requests are ignored while the page is busy, so repeat taps do not queue up.
+			if(this.IsBusy)
 				return;
 
 			if(e.Product != null)
-				this.ViewModel.SelectArticleCommand.Execute(new SelectArticleArguments { SelectedProduct = e.Product as ProductEntity });
+			{
+				this.ViewModel.Product = e.Product;
+				this.ViewModel.AddToWishList.Execute(null);
+			}
 		}
 
 		public void OnItemSelected(object sender, SelectedItemChangedEventArgs e)
 		{
+			this.OnItemTapped(sender, new ItemTappedEventArgs(null, e.SelectedItem));
 		}
 
 		public void OnItemTapped(object sender, ItemTappedEventArgs e)
 		{
-			if(e.Item == null || !(e.Item is ProductEntity))
+			if(e.Item == null || !(e.Item is Entities.Product))
 				return;
 			
-			var entity = e.Item as ProductEntity;
-			this.ViewModel.Navigation.NavigateTo(PageType.Product + "/" + entity.ArticleId + "?type=ProductDetails");
+			var entity = e.Item as Entities.Product;
+			this.ViewModel.Navigation.PushAsync(new ProductMainView(entity.ArticleId));
 		}
 
 		protected override async void OnErrorInitializing (object sender, ErrorInitializingArgs args)

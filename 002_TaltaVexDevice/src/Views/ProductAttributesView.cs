@@ -1,4 +1,3 @@
-using TaltaVex.Device.Constants;
 using TaltaVex.Device.Controls;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Resources;

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using TaltaVex.Device.Controls;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.ViewModel;
+using TaltaVex.Device.Services;
 using Xamarin.Forms.Xaml;
 
 namespace TaltaVex.Device.Views
@@ -22,8 +23,8 @@ namespace TaltaVex.Device.Views
 
         public void OnSelected()
         {
-            // Selecting this tab clears the last scan that the tab pages share.
-            SharedLastScan = null;
+            if (!this.ViewModel.IsInitialized && this.ViewModel.IsActive)
+                this.ViewModel.InitializeAsync();
         }
 
         private async void OnAddToShoppingList(object sender, ProductEventArgs e)
@@ -35,10 +36,11 @@ namespace TaltaVex.Device.Views
 
         public void OnItemSelected(object sender, Xamarin.Forms.SelectedItemChangedEventArgs e)
         {
-            ((ProductViewPage)Parent).SelectedSideView = null;
+            ((Xamarin.Forms.ListView)sender).SelectedItem = null;
         }
         public void OnItemTapped(object sender, Xamarin.Forms.ItemTappedEventArgs e)
         {
+            PageFactory.Current.ShowProduct((Entities.Product)e.Item);
         }
 
         protected override void OnErrorInitializing(object sender, Model.ErrorInitializingArgs args)

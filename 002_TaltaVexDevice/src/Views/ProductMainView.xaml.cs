@@ -5,7 +5,7 @@ using TaltaVex.Device.ViewModel;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using System;
-using TaltaVex.Device.Core.Threading;
+using System.ComponentModel;
 
 namespace TaltaVex.Device.Views
 {
@@ -31,6 +31,29 @@ namespace TaltaVex.Device.Views
             _viewModel.ErrorInitializing += OnErrorInitializing;
             var viewModelBinding = new Binding() { Source = _viewModel };
             this.SetBinding(BindingContextProperty,viewModelBinding);
+            _viewModel.PropertyChanged += OnProductLoaded;
+        }
+
+        /// <summary>
+        /// Each tab is given the product, and the tab shown loads what it shows of it.
+        /// </summary>
+        void OnProductLoaded(object sender, PropertyChangedEventArgs e)
+        {
+            if (_viewModel.ProductDetail == null)
+                return;
+            foreach (var tab in Children)
+            {
+                if (tab.BindingContext is IProductTabViewModel productTab)
+                {
+                    productTab.ProductDetail = _viewModel.ProductDetail;
+                    ((BaseViewModel)tab.BindingContext).IsActive = true;
+                    // The overview shows the favourite store's price and stock, so a product
+                    // loaded anew, as after a change of store, is shown anew.
+                    if (tab is ProductOverviewView)
+                        ((BaseViewModel)tab.BindingContext).IsInitialized = false;
+                }
+            }
+            (CurrentPage as ITabPage)?.OnSelected();
         }
 
         void OnErrorInitializing(object sender, ErrorInitializingArgs args)

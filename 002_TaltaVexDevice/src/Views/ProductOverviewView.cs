@@ -1,5 +1,4 @@
 using System;
-using TaltaVex.Device.Constants;
 using TaltaVex.Device.Controls;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Model;
@@ -11,20 +10,24 @@ namespace TaltaVex.Device.Views
 {
 	public partial class ProductOverviewView : ProductOverviewViewXaml, ITabPage
 	{
-		public Page ParentPage {
-			set { 
-				// Does nothing unless this page's parent view model is a ProductDetailViewModel.
-				if(!(ViewModel.ParentViewModel is ProductDetailViewModel))
-					return;
-
-				(ViewModel.ParentViewModel as ProductDetailViewModel).CurrentPage = value;
-			}
-		}
-
 		public ProductOverviewView()
 			: base()
 		{
 			InitializeComponent();
+			this.ViewModel.PropertyChanged += OnProductLoaded;
+		}
+
+		/// <summary>
+		/// The price tiers are shown once the product is there, and only where it has them.
+		/// </summary>
+		void OnProductLoaded(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+		{
+			if (this.ViewModel.Product == null)
+				return;
+			StaffledPricesView.IsVisible = this.ViewModel.HasStaffledPrices;
+			StaffledPricesView.BindingContext = StaffledPricesView.IsVisible ? this.ViewModel.StaffledPrices : null;
+			BulkPricesView.IsVisible = this.ViewModel.HasBulkPrices;
+			BulkPricesView.BindingContext = BulkPricesView.IsVisible ? this.ViewModel.BulkPrices : null;
 		}
 
 		protected override void OnAppearing()
@@ -34,29 +37,12 @@ namespace TaltaVex.Device.Views
 
 		public async void AddToWishlistTapped(object sender, EventArgs e)
 		{
-			// Stops early when the currency or active check fails.
-			if(!this.ViewModel.HasCurrencyAndIsActive(true))
+			// Stops early until the product is loaded.
+			if(!this.ViewModel.IsActive)
 				return;
 
-			await DateTime.Now.AsLongRunningTaskAsync(this.ViewModel.Title.LocalizedText, () => this.ViewModel.SaveArticleInWishlistCommand.Execute(null));
-
-			// When Freetext is flagged, a popup is shown instead of the toast; the popup offers a
-			// way to the wishlist or to cancel.
-			if (this.ViewModel.Freetext.IsLongUp)
-			{
-				this.ViewModel.ExecutePopupCommand.Execute(
-					new PopupEntity()
-					{
-						Blocks = new[] { new BlockEntity() { Text = this.ViewModel.Freetext.LocalizedText } },
-						Command = null,
-						AcceptText = this.ViewModel.LblGoToWishlist.LocalizedText,
-						DeclineText = this.ViewModel.LblCancel.LocalizedText
-					});
-				return;
-			}
-
-			if (!this.ViewModel.Toast.IsEmpty())
-				PopupManager.ShowToast(this.ViewModel.Toast.LocalizedText);
+			// The view model tells with a toast when the article is on a list already.
+			this.ViewModel.AddToWishList.Execute(null);
 		}
 
 		public void OnSelected()
@@ -70,14 +56,22 @@ namespace TaltaVex.Device.Views
 			if(e.Item == null)
 				return;
 			
-			// Assumes every tapped item is a VariantEntity; any other type yields null and throws
+			// Assumes every tapped item is a Product; any other type yields null and throws
 			// on the next line.
-			var variant = e.Item as VariantEntity;
-			this.ViewModel.Navigation.NavigateTo(Constants.PageType.Product + "/" + variant.ArticleVariantId + "?type=ProductVariant");
+			var variant = e.Item as Entities.Product;
+			this.ViewModel.Navigation.PushAsync(new ProductMainView(variant.ArticleId));
 		}
 
-		public async void OnManualTapped(object sender, ItemTappedEventArgs e)
+		public void OnManualTapped(object sender, ItemTappedEventArgs e)
 		{
+			this.ViewModel.ShowManualPdf(e.Item as Document);
+		}
+
+		/// <summary>A tap on an image opens the full-screen carousel at that image.</summary>
+		public void OnImageTapped(object sender, EventArgs e)
+		{
+			this.ViewModel.Index = Images.SelectedIndex;
+			this.ViewModel.ImageTapped.Execute(null);
 		}
 	}
 

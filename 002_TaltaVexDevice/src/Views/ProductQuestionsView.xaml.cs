@@ -23,13 +23,15 @@ namespace TaltaVex.Device.Views
 
         public void OnSelected()
         {
+            if (!this.ViewModel.IsInitialized && this.ViewModel.IsActive)
+                this.ViewModel.InitializeAsync();
         }
 
         public void OnItemAppearing(object sender, Xamarin.Forms.ItemVisibilityEventArgs args)
         {
             // More questions are only requested when the last loaded question scrolls into view; a
             // missing view model or list stops it.
-            if (ViewModel == null || ViewModel.Question == null || args.Item != ViewModel.Question.Last())
+            if (ViewModel == null || ViewModel.Questions == null || args.Item != ViewModel.Questions.LastOrDefault())
             {
                 return;
             }

@@ -3,13 +3,14 @@ using TaltaVex.Device;
 using TaltaVex.Device.Controls;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.ViewModel;
+using TaltaVex.Device.Services;
+using TaltaVex.Device.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace TaltaVex.Device.Views
 {
-    [XamlFilePath("Views/Product/ProductReviewsView.xaml")]
 	public partial class ProductReviewsView : ProductReviewsViewXaml, ITabPage
     {
         public ProductReviewsView()
@@ -23,11 +24,13 @@ namespace TaltaVex.Device.Views
         }
 
         /// <summary>
-        /// Records a page view each time this tab is selected.
+        /// Records a page view each time this tab is selected; the first time, the reviews load.
         /// </summary>
         public void OnSelected()
         {
             TrackPage();
+            if (!this.ViewModel.IsInitialized && this.ViewModel.IsActive)
+                this.ViewModel.InitializeAsync();
         }
 
         

@@ -3,13 +3,14 @@ using TaltaVex.Device.Controls;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Services.Tracking.Analytics;
 using TaltaVex.Device.ViewModel;
+using TaltaVex.Device.Services;
+using TaltaVex.Device.Entities;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace TaltaVex.Device.Views
 {
-    [XamlFilePath("Views/Product/ProductSparepartsView.xaml")]
 	public partial class ProductSparepartsView : ProductSparepartsViewXaml, ITabPage
     {
         public ProductSparepartsView ()
@@ -29,6 +30,8 @@ namespace TaltaVex.Device.Views
         public void OnSelected()
         {
             TrackPage();
+            if (!this.ViewModel.IsInitialized && this.ViewModel.IsActive)
+                this.ViewModel.InitializeAsync();
         }
 
         private void OnAddToShoppingList(object sender, ProductEventArgs e)
@@ -43,23 +46,23 @@ namespace TaltaVex.Device.Views
         /// </summary>
         public void OnItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            if (e.SelectedItem == null || !(e.SelectedItem is IListableProduct))
+            if (e.SelectedItem == null || !(e.SelectedItem is Entities.Product))
             {
 				return;
             }
 
             AnalyticsService.Current.TrackPageAction("SparePartsSelectedItem");
-            PageFactory.Current.ShowProduct((IListableProduct)e.SelectedItem);
+            PageFactory.Current.ShowProduct((Entities.Product)e.SelectedItem);
         }
 
         public void OnItemTapped(object sender, ItemTappedEventArgs e)
         {
             AnalyticsService.Current.TrackPageAction("SparePartsItemTapped");
-            var product = e.Item as IListableProduct;
+            var product = e.Item as Entities.Product;
 
             if (product != null)
             {
-                RequestProductNavigation(product);
+                PageFactory.Current.ShowProduct(product);
             }
         }
 

@@ -19,6 +19,12 @@ namespace TaltaVex.Device.Views
         public void OnSelected()
         {
         }
+
+        /// <summary>A tap plays the video.</summary>
+        public void OnVideoTapped(object sender, Xamarin.Forms.ItemTappedEventArgs e)
+        {
+            Player.Source = (string)e.Item;
+        }
     }
     
     /// <summary>

@@ -99,7 +99,7 @@ namespace TaltaVex.Device.Views
             }
         }
 
-        async Task HandleMenuOptionSelectedAsync(MenuType menuType)
+        public async Task HandleMenuOptionSelectedAsync(MenuType menuType)
         {
             // Detail and IsPresented are set only after the page is built; setting IsPresented to
             // false closes the side menu.

@@ -36,15 +36,16 @@ namespace TaltaVex.Device.Views
         /// <summary>
         /// Opens the product's page.
         /// </summary>
-        private void RequestProductNavigation(Product product)
+        private void RequestProductNavigation(Entities.Product product)
         {
+            PageFactory.Current.ShowProduct(product);
         }
 
         
         public void OnItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
             AnalyticsService.Current.TrackPageAction("SearchItemSelected");
-            var product = e.SelectedItem as Product;
+            var product = e.SelectedItem as Entities.Product;
 
             if (product != null)
             {
@@ -103,7 +104,7 @@ namespace TaltaVex.Device.Views
         public void OnItemTapped(object sender, ItemTappedEventArgs e)
         {
             AnalyticsService.Current.TrackPageAction("SearchItemTapped");
-            var product = e.Item as Product;
+            var product = e.Item as Entities.Product;
 
             if (product != null)
             {

@@ -6,16 +6,21 @@ using Xamarin.Forms;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.ViewModel;
 using TaltaVex.Device.Entities;
-using TaltaVex.Device.Shared.Model;
-using TaltaVex.Device.Model.Product;
-using TaltaVex.Device.Shared.Services;
-using TaltaVex.Device.Shared;
 using TaltaVex.Device.Resources;
+using TaltaVex.Device.Core.Services;
+using TaltaVex.Device.Core.Services.GoogleAnalytics;
+using Autofac;
 
 namespace TaltaVex.Device.Views.Product.iOS
 {
 	public partial class iOS_ProductOverviewView : iOS_ProductOverviewViewXaml
 	{
+		bool _moreInformation;
+
+		ProductOverviewViewModel _model => ViewModel;
+
+		static IGoogleAnalyticsService Analytics => AppContainer.Container.Resolve<IGoogleAnalyticsService>();
+
 		public iOS_ProductOverviewView (long articleId)
 		{
 			InitializeComponent ();
@@ -28,13 +33,10 @@ namespace TaltaVex.Device.Views.Product.iOS
 
 		public void AddToWishlistTapped(object sender, EventArgs e)
 		{
-			// Taps made before the product loads do nothing. In that case the progress flag stays
-			// unset.
+			// Taps made before the product loads do nothing.
 			if (_model.Product != null)
 			{
-				MainViewModel.Current.InProgress = true;
-
-				WishlistCommonExtension.AddWishlist(_model.Product);
+				_model.AddToWishList.Execute(null);
 			}
 		}
 
@@ -45,7 +47,7 @@ namespace TaltaVex.Device.Views.Product.iOS
 
 		protected override void TrackPage(Dictionary<string, string> metadata)
 		{
-			MainViewModel.Current.Analytics.TrackEvent("Product_Overview_Product", metadata);
+			Analytics.TrackEvent(GAEventCategory.Product, "Product_Overview_Product");
 		}
 
 		protected override void OnAppearing()
@@ -78,7 +80,7 @@ namespace TaltaVex.Device.Views.Product.iOS
 		{
 			// The button text describes the next action, so it is set from the state before the
 			// toggle below.
-			if (MainViewModel.Current.ProductPage.MoreInformation)
+			if (_moreInformation)
 			{
 				ButtonCustomerService.Text = "Mer information";
 			}
@@ -87,29 +89,25 @@ namespace TaltaVex.Device.Views.Product.iOS
 				ButtonCustomerService.Text = "Dölj information";
 			}
 
-			MainViewModel.Current.ProductPage.MoreInformation = !MainViewModel.Current.ProductPage.MoreInformation;
+			_moreInformation = !_moreInformation;
 
 			SetVisability();
+		}
+
+		void SetVisability()
+		{
+			LabelDescription.IsVisible = _moreInformation;
 		}
 
 
 		public void OnVariantTapped(object sender, ItemTappedEventArgs e) 
 		{
-			var variant = e.Item as ItemLight;
-			// Tapping the closest-store entry returns before anything changes: no selection toggle
-			// and no progress indicator.
-			if (variant.ClosestStore)
-			{
-				return;
-			}
-			variant.Selected = !variant.Selected;
-			MainViewModel.Current.InProgress = true;
+			var variant = e.Item as TaltaVex.Device.Entities.Product;
 			if (variant != null)
 			{
-				MainViewModel.Current.Analytics.TrackEvent("Product_Overview_Variant");
-				// Stores are always fetched for the first variant in the assortment, whatever the
-				// tapped item. The fetch runs off the UI thread.
-				Task.Run(() => _model.GetStoresAsync(_model.Product.VariantAssortment[0].ArticleId));
+				Analytics.TrackEvent(GAEventCategory.Product, "Product_Overview_Variant");
+				// The tapped variant's stock in the stores.
+				Navigation.PushAsync(new StoreChooserView(variant.ArticleId));
 			}
 		}
 
@@ -119,12 +117,12 @@ namespace TaltaVex.Device.Views.Product.iOS
 
 			// Warranty and warning documents are tracked as PDFs; every other type is tracked as a
 			// movie. Both kinds open in PdfView.
-			if (doc.DocumentType == TaltaVex.Device.Entities.DocumentType.Warranty || doc.DocumentType == TaltaVex.Device.Entities.DocumentType.Warning) {
-				MainViewModel.Current.Analytics.TrackEvent ("Product_Overview_Manual_PDF");
+			if (doc.Type == "Warranty" || doc.Type == "Warning") {
+				Analytics.TrackEvent (GAEventCategory.Product, "Product_Overview_Manual_PDF");
 			} else {
-				MainViewModel.Current.Analytics.TrackEvent ("Product_Overview_Manual_Movie");
+				Analytics.TrackEvent (GAEventCategory.Product, "Product_Overview_Manual_Movie");
 			}
-			var page = MainViewModel.Current.ViewStore(() => new PdfView((e.Item as TaltaVex.Device.Entities.Document).Url));
+			var page = new PdfView((e.Item as TaltaVex.Device.Entities.Document).Url);
 			Xamarin.Forms.Device.BeginInvokeOnMainThread(async () => await Navigation.PushAsync (page, animated: true));
 
 
@@ -132,7 +130,7 @@ namespace TaltaVex.Device.Views.Product.iOS
 
 		protected override void OnErrorInitializing(object sender, ErrorInitializingArgs args)
 		{
-			MainViewModel.Current.InProgress = false;
+			_model.IsBusy = false;
 		}
 	}
 

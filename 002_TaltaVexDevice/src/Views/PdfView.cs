@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+
+namespace TaltaVex.Device.Views
+{
+	/// <summary>
+	/// A PDF document, shown from its address.
+	/// </summary>
+	public class PdfView : ContentPage
+	{
+		public PdfView(string url)
+		{
+			Content = new WebView { Source = url };
+		}
+	}
+}
