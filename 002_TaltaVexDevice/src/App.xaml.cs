@@ -153,6 +153,15 @@ namespace TaltaVex.Device
             }
         }
 
+        /// <summary>
+        /// A shared wish list's link, opened on the device: the list is shown to be kept under a
+        /// name.
+        /// </summary>
+        protected override async void OnAppLinkRequestReceived(Uri uri)
+        {
+            await MainPage.Navigation.PushModalAsync(new PopupView(uri.AbsolutePath.Trim('/')));
+        }
+
         protected override async void OnSleep()
         {
             await Task.Delay(0);

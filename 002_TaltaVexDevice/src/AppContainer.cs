@@ -52,6 +52,9 @@ namespace TaltaVex.Device
             // One store list and one map: a store tapped in the list shows on the map.
             builder.RegisterType<StoreListViewModel>().AsSelf().SingleInstance();
             builder.RegisterType<StoreMapViewModel>().AsSelf().SingleInstance();
+            // One wish list chooser and one popup: a list the popup creates reaches the chooser.
+            builder.RegisterType<SelectWishlistViewModel>().AsSelf().SingleInstance();
+            builder.RegisterType<PopupViewModel>().AsSelf().SingleInstance();
 
             Container = builder.Build();
             return Container;

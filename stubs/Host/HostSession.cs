@@ -77,6 +77,7 @@ namespace TaltaVex.Host
                     builder.RegisterType<HostScanner>().As<IQRCodeScanner>().SingleInstance();
                     builder.RegisterType<HostMaps>().As<IMapsNavigation>().SingleInstance();
                     builder.RegisterType<HostPdfOpener>().As<IPdfOpener>().SingleInstance();
+                    builder.RegisterType<HostPermissions>().As<TaltaVex.Device.Services.IPermissionService>().SingleInstance();
                     builder.RegisterType<HostServiceSettings>().As<ITaltaVexServiceSettings>().As<IComposeEmailService>().SingleInstance();
                     builder.RegisterType<HostVersionTracking>().As<IVersionTracking>().SingleInstance();
                 });
@@ -93,6 +94,9 @@ namespace TaltaVex.Host
             var waited = System.Diagnostics.Stopwatch.StartNew();
             while (Application.Current.MainPage == null && waited.ElapsedMilliseconds < 20000)
                 Loop.Run(null, 100);
+            // A link that the device opened in the app reaches it once it has started.
+            if (!string.IsNullOrEmpty(Settings.OpenLink))
+                Loop.Run(() => App.SendOnAppLinkRequestReceived(new Uri(Settings.OpenLink)));
             var started = Flush();
             // The first page is laid out, unprinted, so that its elements can be told by number; an
             // alert that it shows is printed.
@@ -348,7 +352,7 @@ namespace TaltaVex.Host
                     }
             }
             foreach (var item in ToolbarItems(top))
-                Add(item, "toolbar: " + item.Text);
+                Add(item, "toolbar: " + item.Text + (item.IsEnabled ? string.Empty : " (disabled)"));
             if (page is ContentPage content)
                 Walk(content.Content);
             if (_alert != null)
@@ -490,6 +494,10 @@ namespace TaltaVex.Host
                 {
                     var cell = CreateCell(list, item);
                     Add(new Row { List = list, Item = item, Cell = cell, Group = g, Index = i++ }, "row: " + CellText(cell, item));
+                    // The buttons, entries and switches in a row can be used one by one.
+                    if (cell is ViewCell viewCell)
+                        foreach (var control in Controls(viewCell.View))
+                            Add(control, "  " + (control is Entry entry ? "entry: " + entry.Text : control is Switch toggle ? "switch: " + (toggle.IsToggled ? "on" : "off") : "[" + ((Button)control).Text + "]"));
                     // The row is shown, as a renderer tells when it scrolls into view.
                     list.SendCellAppearing(cell);
                 }
@@ -528,6 +536,19 @@ namespace TaltaVex.Host
             }
         }
 
+        private static IEnumerable<View> Controls(Element element)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                return Enumerable.Empty<View>();
+            return element switch
+            {
+                Button or Entry or Switch => new[] { (View)element },
+                ContentView view => Controls(view.Content),
+                Layout<View> layout => layout.Children.SelectMany(Controls),
+                _ => Enumerable.Empty<View>()
+            };
+        }
+
         private static string Source(ImageSource source) => source switch
         {
             UriImageSource uri => uri.Uri?.ToString(),
@@ -546,12 +567,6 @@ namespace TaltaVex.Host
                 case Label label when !string.IsNullOrWhiteSpace(label.FormattedText?.ToString() ?? label.Text):
                     texts.Add(label.FormattedText?.ToString() ?? label.Text);
                     break;
-                case Button button:
-                    texts.Add("[" + button.Text + "]");
-                    break;
-                case Switch toggle:
-                    texts.Add("switch: " + (toggle.IsToggled ? "on" : "off"));
-                    break;
                 case ContentView view:
                     Texts(view.Content, texts);
                     break;
@@ -561,6 +576,9 @@ namespace TaltaVex.Host
                 // A row of images, such as rating stars, is told as one.
                 case Layout<View> layout when layout.Children.Count > 0 && layout.Children.All(child => child is Image):
                     texts.Add("images: " + string.Join(" ", layout.Children.Select(child => Path.GetFileNameWithoutExtension(Source(((Image)child).Source)))));
+                    break;
+                case Image image when !string.IsNullOrEmpty(Source(image.Source)):
+                    texts.Add(Path.GetFileNameWithoutExtension(Source(image.Source)));
                     break;
                 case Layout<View> layout:
                     foreach (var child in layout.Children)

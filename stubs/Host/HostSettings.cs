@@ -11,7 +11,8 @@ namespace TaltaVex.Host
     /// (the code the camera reads), TALTAVEX_LANGUAGE (the device's language, as "fr-FR"; Swedish by default),
     /// TALTAVEX_APP_VERSION and TALTAVEX_APP_BUILD (the installed app's version and build), and
     /// TALTAVEX_SERVICE_PHONE and TALTAVEX_SERVICE_MAIL (the customer service contacts the app is
-    /// set up with).
+    /// set up with), and TALTAVEX_OPEN_LINK (a link that the device opens in the app at its start,
+    /// such as a shared wish list's).
     /// </summary>
     public class HostSettings
     {
@@ -33,6 +34,8 @@ namespace TaltaVex.Host
         public string ServicePhone { get; set; } = Environment.GetEnvironmentVariable("TALTAVEX_SERVICE_PHONE") ?? "020-123 45 67";
 
         public string ServiceMail { get; set; } = Environment.GetEnvironmentVariable("TALTAVEX_SERVICE_MAIL") ?? "kundservice@taltavex.example";
+
+        public string OpenLink { get; set; } = Environment.GetEnvironmentVariable("TALTAVEX_OPEN_LINK");
 
         public static Position? ParsePosition(string text)
         {

@@ -281,8 +281,16 @@ namespace TaltaVex.Host
         public bool ShouldShowWhatsNew() => _firstStartOfThisVersion;
     }
 
+    /// <summary>The camera: it reads the code of the host's setting.</summary>
     public class HostScanner : IQRCodeScanner
     {
+        private readonly HostSettings _settings;
+
+        public HostScanner(HostSettings settings)
+        {
+            _settings = settings;
+        }
+
         public bool UseFrontCamera { get; set; }
 
         public string BarcodeText { get; set; }
@@ -290,6 +298,22 @@ namespace TaltaVex.Host
         public event Action OnQRCodeReceived;
 
         public void Cancel() => Console.WriteLine("(scanner closed)");
+
+        public Task<string> ScanAsync()
+        {
+            Console.WriteLine("(scanner opened)");
+            return Task.FromResult(_settings.ScanCode);
+        }
+    }
+
+    /// <summary>The user allows the app the camera and the position.</summary>
+    public class HostPermissions : TaltaVex.Device.Services.IPermissionService
+    {
+        public Task<Plugin.Permissions.Abstractions.PermissionStatus> CheckPermissionStatus(Plugin.Permissions.Abstractions.Permission permission) =>
+            Task.FromResult(Plugin.Permissions.Abstractions.PermissionStatus.Granted);
+
+        public Task<Dictionary<Plugin.Permissions.Abstractions.Permission, Plugin.Permissions.Abstractions.PermissionStatus>> RequestPermissionsAsync(params Plugin.Permissions.Abstractions.Permission[] permissions) =>
+            Task.FromResult(permissions.ToDictionary(p => p, p => Plugin.Permissions.Abstractions.PermissionStatus.Granted));
     }
 
     /// <summary>The map application: it prints the route it was asked for.</summary>

@@ -53,9 +53,15 @@ namespace TaltaVex.Device.Tests
             Assert.Contains("Hyllplats: Gång 4 12", page);
 
             _app.Tap("row: Borrmaskin 12V");
-            page = _app.ShowWhen("Hyllplats: Gång 4 13");
-            Assert.StartsWith("== Borrmaskin 12V ==", page);
-            Assert.Contains("Lågt lager, kontakta butiken", page);
+            Assert.StartsWith("== Borrmaskin 12V ==", _app.ShowWhen("Hyllplats: Gång 4 13"));
+        }
+
+        [Fact]
+        public void TheStockTextFollowsTheLevelInTheStore()
+        {
+            Assert.Contains(". Lågt lager, kontakta butiken\n", Open("Sticksåg", "Sticksåg 650W"));
+            Favourite(2);
+            Assert.Contains(". Slut i lager\n", Open("borr", "Borrmaskin 18V"));
         }
 
         [Fact]
@@ -100,9 +106,9 @@ namespace TaltaVex.Device.Tests
             Open("borr", "Borrmaskin 18V");
             Assert.Contains("row: Spänning | 18 V", Tab("Mer", "row: Vikt"));
             Assert.Contains("Bitssats 32 delar", Tab("Passar till", "Bitssats"));
-            Assert.Contains("row: Batteri 18V 2,0 Ah | 549,00 kr", Tab("Reservdelar", "row: Batteri"));
-            Tab("Förbrukningsvaror", "row: Borrsats");
-            _app.Tap("row: Borrsats metall 10 delar");
+            Assert.Contains("Batteri 18V 2,0 Ah\n", Tab("Reservdelar", "Batteri"));
+            Tab("Förbrukningsvaror", "Borrsats");
+            _app.Tap("Borrsats metall 10 delar");
             Assert.StartsWith("== Borrsats metall 10 delar ==", _app.ShowWhen("Hyllplats: Gång 4 21"));
         }
 

@@ -54,6 +54,12 @@ namespace TaltaVex.Device.Core.Repositories
         Task<IList<WishListItem>> GetWishListAsync(string name);
 
         /// <summary>
+        /// Keeps the named list with these items in their order; null leaves it empty.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task Save(IList<WishListItem> items, string name);
+
+        /// <summary>
         ///  Get all wishlists from the database, items sorted by name
         /// </summary>
         /// <returns>A Task with a Dictionary</returns>

@@ -76,6 +76,13 @@ namespace TaltaVex.Device.Core.Repositories
         /// <summary>
         /// The lists in the order of their names.
         /// </summary>
+        public async Task Save(IList<WishListItem> items, string name)
+        {
+            var lists = await LoadAll();
+            lists[name] = items?.ToList() ?? new List<WishListItem>();
+            await _storage.SetAsync(WishlistStorageKeys.WishLists, lists);
+        }
+
         public async Task<Dictionary<string, IList<WishListItem>>> GetAllWishListsAsync()
         {
             return (await LoadAll()).OrderBy(l => l.Key, StringComparer.CurrentCulture).ToDictionary(l => l.Key, l => (IList<WishListItem>)l.Value);

@@ -14,5 +14,8 @@ namespace TaltaVex.Device.Core.Services
         event System.Action OnQRCodeReceived;
 
         void Cancel();
+
+        /// <summary>Reads a code with the camera; null when the user cancels.</summary>
+        System.Threading.Tasks.Task<string> ScanAsync();
     }
 }

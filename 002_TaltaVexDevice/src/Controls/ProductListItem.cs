@@ -4,7 +4,8 @@ using Xamarin.Forms;
 namespace TaltaVex.Device.Controls
 {
     /// <summary>
-    /// A product's row in a <see cref="ProductListView"/>: its name and price; a tap selects it.
+    /// A product's row in a <see cref="ProductListView"/>: its name and price; a tap selects it,
+    /// and its button adds it to a wish list.
     /// </summary>
     public class ProductListItem : StackLayout
     {
@@ -14,6 +15,7 @@ namespace TaltaVex.Device.Controls
             Children.Add(new Label { Text = product.Name });
             Children.Add(new Label { Text = product.Price.ToString("0.00") });
             GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => (Parent?.Parent as ProductListView)?.NotifyItemSelected(product)) });
+            Children.Add(new Button { Text = AppResources.LocalizationResources.AddToWishList, Command = new Command(() => (Parent?.Parent as ProductListView)?.NotifyAddToShoppingList(product)) });
         }
 
         /// <summary>Lays the row out side by side.</summary>

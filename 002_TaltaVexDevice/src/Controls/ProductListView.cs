@@ -14,6 +14,18 @@ namespace TaltaVex.Device.Controls
             set { base.Content = value; }
         }
 
+        /// <summary>
+        /// A binding hands the products on to ItemsSource, and again each time they change.
+        /// </summary>
+        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(ObservableCollection<Product>), typeof(ProductListView), null,
+            propertyChanged: (bindable, oldValue, newValue) =>
+            {
+                var list = (ProductListView)bindable;
+                var products = (ObservableCollection<Product>)newValue;
+                list.ItemsSource = products;
+                products.CollectionChanged += (sender, e) => list.ItemsSource = products;
+            });
+
         public ObservableCollection<Product> ItemsSource
 		{
 		    // Each assignment replaces the whole content: a header, each product followed by a

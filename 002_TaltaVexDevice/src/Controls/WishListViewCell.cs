@@ -16,6 +16,7 @@ namespace TaltaVex.Device.Controls
 
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             // Only IsInStock == true gives full opacity. Out-of-stock items, and items with no
             // model or Product, draw at 0.7.
             grid.Opacity = ViewModel?.Product?.IsInStock == true ? 1.0 : 0.7;

@@ -13,5 +13,11 @@ namespace TaltaVex.Device.Services
         {
             await Application.Current.MainPage.DisplayAlert(LocalizationResources.ShowPricesWithVat, null, LocalizationResources.OK);
         }
+
+        /// <summary>Asks for the name of a new wish list, over the current page.</summary>
+        public static async void ShowNewPopup()
+        {
+            await Application.Current.MainPage.Navigation.PushModalAsync(new Views.PopupView());
+        }
     }
 }

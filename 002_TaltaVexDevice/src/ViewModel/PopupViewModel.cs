@@ -5,6 +5,10 @@ namespace TaltaVex.Device.ViewModel
     using System.Linq;
     using System.Threading;
     using System.Windows.Input;
+    using AppResources;
+    using Autofac;
+    using Core.Data.Utils;
+    using Core.Storage;
     using Core.Repositories;
     using Core.Services;
     using Entities;
@@ -65,6 +69,10 @@ namespace TaltaVex.Device.ViewModel
 
         public string SharedShoppingListName
         {
+            get
+            {
+                return this._sharedShoppingListName;
+            }
             set
             {
                 this._sharedShoppingListName = value;
@@ -73,8 +81,15 @@ namespace TaltaVex.Device.ViewModel
 
         public bool IsNotLoadingData => !this.IsLoadingData;
 
+        /// <summary>The products of the shared list.</summary>
+        public List<Product> Products => this._products;
+
         public string NewWishlistAddedName
         {
+            get
+            {
+                return this._newWishlistAddedName;
+            }
             set
             {
                 this._newWishlistAddedName = value;
@@ -129,12 +144,19 @@ namespace TaltaVex.Device.ViewModel
         public PopupViewModel()
         {
             this._wishlistHelper = new WishlistHelper();
-            // Direct casts throw InvalidCastException if the resolved repository lacks either
-            // interface, unlike the "as" casts elsewhere.
-            this._wishListRepository = (IWishListRepository)_container.Resolve<IRepository>();
-            this._productRepository = (IProductRepository)_container.Resolve<IRepository>();
+            this._wishListRepository = _container.Resolve<IWishListRepository>();
+            this._productRepository = _container.Resolve<IProductRepository>();
 
             this.Initialize();
+            // A shared list is saved under the name given; else a new list of that name is made.
+            this.SaveNewWishlist = new Command(() =>
+            {
+                if (this._isLoadFromServer)
+                    this.AddShoppinglistFromShared();
+                else
+                    this.AddNewWishlist(this._sharedShoppingListName);
+            });
+            this.CancelAdd = new Command(this.CloseDialog);
         }
 
         private void Initialize()
@@ -158,7 +180,8 @@ namespace TaltaVex.Device.ViewModel
             // the products left empty.
             try
             {
-                this._sharedShoppingList = await this._wishListRepository.GetShareShoppingList(shoppinglistId) as ShareShoppingList;
+                this._isLoadFromServer = true;
+                this._sharedShoppingList = await this._wishListRepository.GetFromServer(shoppinglistId);
 
                 // A null result or a non-ShareShoppingList object leaves the product list as it
                 // was before.
@@ -166,19 +189,19 @@ namespace TaltaVex.Device.ViewModel
                 {
                     var shoppingList = this._sharedShoppingList.ProductIds;
 
-                    this._products = (await this._productRepository.GetManyAsync(shoppingList)).ToList();
+                    this._products = (await this._productRepository.Refresh(shoppingList, (int)SettingsManager.GetValueOrDefault<long>(StorageKey.FavoriteStoreId, 0))).ToList();
                 }
             }
             catch (Exception ex)
             {
                 this.Error();
-                this._logger.Report(ex);
+                this._logger?.LogExceptionWarning(ex);
             }
 
 
             // Marshals to the UI thread because the awaits may resume elsewhere and handlers
             // update the view.
-            Device.BeginInvokeOnMainThread(this.LoadSharedShoppinglistHasChanged);
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(this.LoadSharedShoppinglistHasChanged);
         }
 
         #endregion
@@ -250,16 +273,20 @@ namespace TaltaVex.Device.ViewModel
             try
             {
                 this._newWishlistAddedName = name;
-                await this._wishlistHelper.AddNewWishlist();
+                // A name that a list has already is refused.
+                if (await this._wishlistHelper.AddNewWishlist(name))
+                    this.OnPropertyChanged(nameof(this.NewWishlistAddedName));
+                else
+                    Toast.ShowInfoToast(LocalizationResources.WishlistAlreadyExist);
             }
             catch (Exception ex)
             {
                 this.Error();
-                this._logger.Report(ex);
+                this._logger?.LogExceptionWarning(ex);
             }
             finally
             {
-                Device.BeginInvokeOnMainThread(this.CloseDialog);
+                Xamarin.Forms.Device.BeginInvokeOnMainThread(this.CloseDialog);
             }
         }
         #endregion
@@ -276,11 +303,13 @@ namespace TaltaVex.Device.ViewModel
 
                 await this._wishlistHelper.AddShoppingListFromSharedShoppinglist(this._sharedShoppingList, this._products);
 
-                this.MessageBox.Manually(Localize.ShoppingList_SharedList_AddToCurrentList_Success);
+                Toast.ShowInfoToast(LocalizationResources.WishlistDownloadedList);
+                this._isLoadFromServer = false;
+                this.CloseDialog();
             }
             catch (Exception ex)
             {
-                this._logger.Report(ex);
+                this._logger?.LogExceptionWarning(ex);
             }
         }
         #endregion
@@ -293,9 +322,21 @@ namespace TaltaVex.Device.ViewModel
         private void LoadSharedShoppinglistHasChanged()
         {
             this.IsLoadingData = false;
+            this.OnPropertyChanged(string.Empty);
             this.OnSharedShoppinglistExist(this, new SharedShoppinglistExistEventArgs());
         }
         #endregion
+
+        /// <summary>Tells the user that the list could not be had.</summary>
+        private void Error()
+        {
+            Toast.ShowErrorToast(LocalizationResources.OfflineHeader);
+        }
+
+        private async void CloseDialog()
+        {
+            await this.PopModalAsync();
+        }
 
         #endregion
     }

@@ -300,8 +300,8 @@ namespace TaltaVex.Device.ViewModel
             if (StockBalanceExist)
             {
                 var stock = Product.Stock.Value;
-                StockBalanceText = stock == 0 ? LocalizationResources.OutOfStock : stock <= 3 ? LocalizationResources.LowStock : LocalizationResources.InStock;
-                StockBalanceImage = stock == 0 ? IconResources.OutOfStock : stock <= 3 ? IconResources.LowStock : IconResources.InStock;
+                StockBalanceText = stock == 0 ? LocalizationResources.OutOfStock : stock <= 2 ? LocalizationResources.LowStock : LocalizationResources.InStock;
+                StockBalanceImage = stock == 0 ? IconResources.OutOfStock : stock <= 2 ? IconResources.LowStock : IconResources.InStock;
                 UpdateShelves();
             }
             Videos = new ObservableCollection<string>(Product.Videos ?? new List<string>());

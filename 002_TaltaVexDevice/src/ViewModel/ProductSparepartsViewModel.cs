@@ -90,12 +90,13 @@ namespace TaltaVex.Device.ViewModel
                 return new Command(obj =>                
                 {
                     // A null or whitespace last-used list counts as no list chosen. In that case
-                    // this command only sets the amount and adds nothing.
+                    // the user chooses the list to add to.
                     if (string.IsNullOrWhiteSpace(LastUsedWishlist))
                     {
                         // The amount is set to 1 only for a product that has an article number.
                         if (_product != null && _product.ProductNumber != null)
                             _product.WishlistAmount = 1;
+                        _wishlistHelper.AddToWishlist(_product, null);
                     }
 
                     else

@@ -3,15 +3,15 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Autofac;
-using TaltaVex.Device.Common;
-using TaltaVex.Device.Core.Device;
-using TaltaVex.Device.Core.Model;
+using System.Linq;
+using System.Threading.Tasks;
 using TaltaVex.Device.Core.Repositories;
+using TaltaVex.Device.Entities;
 using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Services;
+using TaltaVex.Device.Views;
 using Xamarin.Forms;
-using TaltaVex.Device.Properties;
 
 namespace TaltaVex.Device.ViewModel
 {
@@ -21,8 +21,8 @@ namespace TaltaVex.Device.ViewModel
     /// </summary>
     public class SelectWishlistViewModel : BaseViewModel
     {
-        readonly IWishListRepository _repository;
-        readonly WishlistHelper _wishlistHelper;
+        private readonly IWishListRepository _repository;
+        private readonly WishlistHelper _wishlistHelper;
         string _selectedItem;
         int _currentStoreId;
         /// <summary>
@@ -45,8 +45,22 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         public ObservableCollection<string> Items { get { return _items; } set { _items = value; OnPropertyChanged(); } }
 
+        /// <summary>
+        /// A list chosen in the view, or one created through the popup, gets the product.
+        /// </summary>
         public SelectWishlistViewModel()
         {
+            _repository = _container.Resolve<IWishListRepository>();
+            _wishlistHelper = new WishlistHelper();
+            MessagingCenter.Subscribe<string>(this, PopupView.WishlistSelectedMessage, NavigateToWishlistAndAdd);
+            _container.Resolve<PopupViewModel>().PropertyChanged += PopupViewModelOnPropertyChanged;
+        }
+
+        /// <summary>The lists to choose among.</summary>
+        protected override Task OnInitializeAsync()
+        {
+            RefreshWishlists();
+            return Task.CompletedTask;
         }
 
         /// <summary>
@@ -75,24 +89,40 @@ namespace TaltaVex.Device.ViewModel
             get { return new Command(PopupService.ShowNewPopup); }
         }
 
-        async void PopupViewModelOnPropertyChanged(object sender, PropertyChangedEventArgs e)
+        private async void PopupViewModelOnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            // A list that the popup created gets the product.
+            if (e.PropertyName == nameof(PopupViewModel.NewWishlistAddedName))
+                NavigateToWishlistAndAdd(((PopupViewModel)sender).NewWishlistAddedName);
         }
 
-        void DeleteWishlist(object sender)
+        private async void DeleteWishlist(object sender)
         {
+            await _repository.DeleteWishList((string)sender);
+            RefreshWishlists();
         }
 
-        async void NavigateToWishlistAndAdd(string wishlist)
+        /// <summary>
+        /// The product waiting is put on the list, which is then shown; an article on it already
+        /// is told so.
+        /// </summary>
+        private async void NavigateToWishlistAndAdd(string wishlist)
         {
+            if (WishListProductToAdd != null)
+                await _wishlistHelper.AddToWishlist(WishListProductToAdd, wishlist);
+            WishListProductToAdd = null;
+            OpenWishlist(wishlist);
         }
 
-        async void OpenWishlist(string name)
+        private async void OpenWishlist(string name)
         {
+            _wishlistHelper.SetActiveWishlist(name);
+            await RootView.Current.HandleMenuOptionSelectedAsync(MenuType.WishList);
         }
 
-        async void RefreshWishlists()
+        private async void RefreshWishlists()
         {
+            Items = new ObservableCollection<string>((await _repository.GetAllWishListsAsync()).Keys);
         }
 
     }

@@ -8,8 +8,10 @@ using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Converters;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Helpers;
-using TaltaVex.Device.Resx;
-using TaltaVex.Device.Services;
+using TaltaVex.Device.Model;
+using TaltaVex.Device.Core.Data.Utils;
+using TaltaVex.Device.Core.Storage;
+using Autofac;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.ViewModel
@@ -27,7 +29,6 @@ namespace TaltaVex.Device.ViewModel
         private ImageSource _checkedImage;
         private ImageSource _unCheckedImage;
         private WishListViewModel _parent;
-        private ProductService _productService;
         private PriceConverter _converter;
         private ProductDetail _productDetail;
         private StockBalance _stockBalance;
@@ -51,7 +52,37 @@ namespace TaltaVex.Device.ViewModel
 
         public WishListItemModel()
         {
+            _wishListRepository = _container.Resolve<IWishListRepository>();
+            _productRepository = _container.Resolve<IProductRepository>();
+            _converter = new PriceConverter();
         }
+
+        /// <summary>
+        /// The row of a wish list's item. Its product is loaded with the favourite store's price,
+        /// stock and shelf, when a store is chosen.
+        /// </summary>
+        public WishListItemModel(WishListItem item, bool picked, bool sortingOrder) : this()
+        {
+            WishListItem = item;
+            _articleId = item.ArtId;
+            _name = item.Name;
+            _quantity = item.Quantity.ToString();
+            _isPicked = picked;
+            _ordinaryPrice = item.Price;
+            _stockBalance = new StockBalance { ArticleId = item.ArtId };
+            _salesChannelId = (int)SettingsManager.GetValueOrDefault<long>(StorageKey.FavoriteStoreId, 0);
+            Pick = new Command(() =>
+            {
+                IsPicked = !IsPicked;
+                _parent.Picked.Execute(this);
+                OnPropertyChanged(string.Empty);
+            });
+            Delete = new Command(DeleteItem);
+            LoadProductAsync();
+        }
+
+        /// <summary>The item on the list that the row shows.</summary>
+        public WishListItem WishListItem { get; }
 
         public Product Product
         {
@@ -67,8 +98,7 @@ namespace TaltaVex.Device.ViewModel
             {
                 if (_productDetail == null)
                 {
-                    _productDetail = new ProductDetail(_productService);
-                    _productDetail.LoadProduct();
+                    _productDetail = new ProductDetail(_product);
                 }
                 
                 return _productDetail;
@@ -133,7 +163,13 @@ namespace TaltaVex.Device.ViewModel
             set
             {
                 _quantity = value;
-                
+                // A new amount is kept on the list and the sums follow it.
+                if (int.TryParse(value, out var amount))
+                {
+                    WishListItem.Quantity = amount;
+                    _wishListRepository.AddOrUpdateWishList(WishListItem, _parent.WishlistName);
+                    _parent.RecalculateSum();
+                }
             }
         }
 
@@ -237,14 +273,13 @@ namespace TaltaVex.Device.ViewModel
         public ICommand ShowProduct { get; }
 
         /// <summary>
-        /// The row is removed from the repository first, then queued in the parent's DeleteItems
-        /// before the parent refreshes, so the refresh already sees it as deleted.
+        /// The item is removed from the list kept on the device first, then the row from the
+        /// parent, which then shows the sums without it.
         /// </summary>
         private async void DeleteItem()
         {
-            var result = await _wishListRepository.DeleteFromWishList(_stockBalance);
-            _parent.DeleteItems.Add(this);
-            await _parent.RefreshItems();
+            await _wishListRepository.DeleteFromWishList(WishListItem, _parent.WishlistName);
+            _parent.RemoveWishListItemFromListView(_articleId);
         }
         /// <summary>
         /// Stock is fetched into the shared StockBalance first, and only then are its image and
@@ -252,32 +287,42 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private async void Update()
         {
-            await _productService.GetStockBalanceAsync(_stockBalance);
-            StockBalanceImage = _stockBalance.StockBalanceImage;
-            StockBalanceText = _stockBalance.StockBalanceText;
+            _stockBalance = (await _productRepository.GetShelvesAndStock(_articleId, _salesChannelId)).StockOnHandInfo;
+            var stock = new StoreDetail(null) { Stock = _stockBalance };
+            StockBalanceImage = stock.StockIcon;
+            StockBalanceText = stock.StockText;
+            OnPropertyChanged(nameof(StockBalanceText));
         }
         /// <summary>
-        /// Shelves depend on the loaded product, so they are fetched only after the product
-        /// arrives.
+        /// Shelves and stock depend on the loaded product, so they are fetched only after the
+        /// product arrives, and only for a chosen store. A product on sale shows both prices.
         /// </summary>
         private async void LoadProductAsync()
         {
-            var product = await _productRepository.LoadByArticleAsync(_stockBalance.ArticleId);
+            var product = _salesChannelId > 0 ? await _productRepository.Get(_articleId, _salesChannelId) : await _productRepository.Get(_articleId);
             _product = null;
             _product = product;
+            _ordinaryPrice = product.OrdPrice ?? product.Price;
+            _salePrice = product.OrdPrice.HasValue ? product.Price : (double?)null;
+            Article = product.ProductNumber;
+            OnPropertyChanged(string.Empty);
+            if (_salesChannelId == 0)
+                return;
             await LoadShelvesAndSalesChannel();
+            Update();
         }
         private async Task LoadShelvesAndSalesChannel()
         {
-            var productStock = await _productService.GetShelvesAndStockAsync(_product);
-            // Missing shelf ids become empty strings, so a shelf without an id still takes a slot
-            // between separators; for example shelves A1, null and B2 give "A1//B2".
-            var shelves = productStock.Shelfs.Select(x => x.ShelfId ?? string.Empty).ToList();
+            var productStock = await _productRepository.GetShelvesAndStock(_articleId, _salesChannelId);
+            // Each shelf is its name and number; for example shelves "Gång 2" 8 and "Lager" B1
+            // give "Gång 2 8/Lager B1".
+            var shelves = productStock.ShelfInfo.Select(x => x.ShelfName + " " + x.ShelfNumber).ToList();
 
             // With no shelves the previous shelf text is kept rather than cleared.
             if (shelves.Count > 0)
             {
                 _shelfId = string.Join("/", shelves);
+                OnPropertyChanged(nameof(Shelfs));
             }
         }
     }

@@ -6,30 +6,29 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using TaltaVex.Device.Common.Messages;
+using Autofac;
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Common.Resources;
 using TaltaVex.Device.Converters;
 using TaltaVex.Device.Core;
-using TaltaVex.Device.Core.Model;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Storage;
+using TaltaVex.Device.Core.Services;
 using TaltaVex.Device.Entities;
-using TaltaVex.Device.Entities.Settings;
+using TaltaVex.Device.Entities.Store;
 using TaltaVex.Device.Extensions;
 using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Model;
+using TaltaVex.Device.Services;
 using TaltaVex.Device.Views;
-using TaltaVex.Device.Views.Popups;
 using Plugin.Permissions.Abstractions;
 using Plugin.Share;
-using Plugin.Toasts;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.ViewModel
 {
     public partial class WishListViewModel : BaseViewModel
     {
-        private readonly IToastNotificator _notificator;
         private string _currentWishlist;
         private readonly IWishListRepository _wishListRepository;
         private IList<WishListItem> _wishListItems;
@@ -90,13 +89,6 @@ namespace TaltaVex.Device.ViewModel
         }
 
         public event EventHandler ErrorCreateWishlist;
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        private void OnPropertyChanged(string propertyName)
-        {
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
-        }
         public bool _showListLayout;
 
         public bool ShowListLayout
@@ -111,7 +103,7 @@ namespace TaltaVex.Device.ViewModel
         private PriceConverter _converter;
         private readonly ILoyaltyMemberRepository _memberRepository;
         private bool _isOfficeMember;
-        private Store.SalesChannel _currentStore;
+        private SalesChannel _currentStore;
         private bool WishListSelected;
         private int _storeId;
         private ObservableCollection<WishListItemModel> _hackedList;
@@ -120,6 +112,7 @@ namespace TaltaVex.Device.ViewModel
 
         public string WishlistName
         {
+            get { return _currentWishlist; }
             set
             {
                 _currentWishlist = value;
@@ -128,16 +121,55 @@ namespace TaltaVex.Device.ViewModel
 
         public WishListViewModel()
         {
+            _wishListRepository = _container.Resolve<IWishListRepository>();
+            _productRepository = _container.Resolve<IProductRepository>();
+            _settings = _container.Resolve<IStorage>();
+            _stores = _container.Resolve<IStores>();
+            _memberRepository = _container.Resolve<ILoyaltyMemberRepository>();
+            _wishlistHelper = new WishlistHelper();
+            _converter = new PriceConverter();
+            _currentWishlist = _wishlistHelper.LastUsedWishlist;
+            _closeView = new Command(async () => await NavigateBack());
+            ErrorCreateWishlist += OnErrorCreateWishlist;
         }
 
+        /// <summary>
+        /// Ticks picked the scanned article of the list; one that is not on it is looked up and
+        /// added.
+        /// </summary>
         public void PickAndNotify(string arg)
         {
-            Messenger.Default.Send(new WishListPicked { WishListItemId = arg });
+            var row = WishListItemModelList?.FirstOrDefault(item => item.Product?.Ean == arg);
+            if (row == null)
+                FetchMissingArticle(arg);
+            else if (!row.IsPicked)
+                row.Pick.Execute(null);
         }
+
+        /// <summary>Loads the list again, with its items refreshed from the server.</summary>
+        public ICommand RefreshCommand => new Command(async () => await InitializeAsync());
+
+        protected override Task OnInitializeAsync()
+        {
+            return Init();
+        }
+
+        /// <summary>The lists by name and their items.</summary>
+        public Dictionary<string, IList<WishListItem>> CurrentWishlists
+        {
+            get { return _currentWishlists; }
+            private set
+            {
+                _currentWishlists = value;
+                OnPropertyChanged("Wishlists");
+            }
+        }
+
+        private Dictionary<string, IList<WishListItem>> _currentWishlists;
 
         public ObservableCollection<WishListItemModel> WishListItemModelList
         {
-            private get
+            get
             {
                 return _hackedList;
             }
@@ -166,13 +198,13 @@ namespace TaltaVex.Device.ViewModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         private async void FetchMissingArticle(string barcode)
         {
-            var searchResult = await new RestGetProductBarcodeQuery(barcode).Execute();
+            var searchResult = await _productRepository.SearchProductsAsync(new SearchParameters { Value = barcode, Type = SearchType.Barcode, SalesChannelId = SalesChannelId });
 
             // When the barcode lookup fails, nothing is saved or reloaded and the list stays as it
             // was.
-            if (searchResult.Valid)
+            if (searchResult.HasItems)
             {
-                _productRepository.Add(searchResult.Product);
+                AddToWishList.Execute(searchResult.Result.First());
             }
             else
             {
@@ -181,7 +213,7 @@ namespace TaltaVex.Device.ViewModel
 
             // The list is saved before it is reloaded, because LoadItems reads from the repository
             // and would otherwise drop unsaved in-memory items.
-            _wishListRepository.Save(_wishListItems, _currentWishlist);
+            await _wishListRepository.Save(_wishListItems, _currentWishlist);
             await LoadItems(true);
         }
 
@@ -198,16 +230,13 @@ namespace TaltaVex.Device.ViewModel
                     var product = (Product)arg;
 
                     //Add it if the product is not already in the list
-                    var exist = _wishListItems.Any(p => p.ArtId == product.ArtId);
+                    var exist = _wishListItems.Any(p => p.ArtId == product.ArticleId);
                     // A duplicate is matched on ArtId only. The toast is still shown, and the list
                     // and the product repository are left unchanged.
                     if (exist)
                     {
-                        //Show a popup dialog that remains visible while navigating
-                        _notificator.Notify(ToastNotificationType.Success,
-                            Translations.NotificationSuccess_header,
-                            Translations.NotificationSuccess_message,
-                            TimeSpan.FromMilliseconds(3500));
+                        //Show a toast that remains visible while navigating
+                        Toast.ShowInfoToast(LocalizationResources.AddedToShoppingList);
                         return;
                     }
 
@@ -221,7 +250,6 @@ namespace TaltaVex.Device.ViewModel
                     }
 
                     _wishListItems.Add(newItem);
-                    _productRepository.Add(product);
 
                     // ShowEmptyLayout and ShowListLayout are always set as opposites. Their
                     // setters raise no change notification, so the view only sees the new values
@@ -234,7 +262,7 @@ namespace TaltaVex.Device.ViewModel
             }
         }
 
-        public Store.SalesChannel CurrentStore
+        public SalesChannel CurrentStore
         {
             get
             {
@@ -265,41 +293,29 @@ namespace TaltaVex.Device.ViewModel
         {
             BeginBusy();
             //Takes all local items and updates outdated products with info from the server while removing un available products
-            await _wishlistHelper.Refresh(_wishListRepository.Load(_currentWishlist));
+            await _wishlistHelper.Refresh(_currentWishlist);
             EndBusy(updateModel: false);
         }
 
-        private async Task SetCurrentStore()
+        private void BeginBusy()
         {
-            if (_currentStore == null)
-            {
-                var favStoreSetting = await _settings.GetSetting("FavStore", new FavoriteStoreSettingItem());
-                if (favStoreSetting == null)
-                    return;
+            IsBusy = true;
+        }
 
-                // When no store is chosen, the saved favourite setting decides the product mode.
-                // With the All relation, the setting is rewritten with the TotArtPro price type.
-                switch (favStoreSetting.StoreRelation)
-                {
-                    case StoreRelation.All:
-                        _productRepository.WorkingOnAllProduct();
-                        _settings.Save("WorkingOnAllProduct", true);
+        private void EndBusy(bool updateModel = true)
+        {
+            IsBusy = false;
+            if (updateModel)
+                UpdateWishListItemModelList();
+        }
 
-                        _settings.Save("FavStore", new FavoriteStoreSettingItem { IsFavorite = false, PriceType = "TotArtPro", StoreRelation = StoreRelation.All });
-
-                        break;
-                    case StoreRelation.SpecificFavStore:
-                        _productRepository.WorkingOnStoreProduct();
-                        _settings.Save("WorkingOnAllProduct", false);
-                        break;
-                }
-            }
-            else
-            {
-                // Any explicitly chosen store forces store-specific products.
-                _productRepository.WorkingOnStoreProduct();
-                _settings.Save("WorkingOnAllProduct", false);
-            }
+        /// <summary>
+        /// The list's prices and stock are the chosen store's; without one, the chain's.
+        /// </summary>
+        private Task SetCurrentStore()
+        {
+            SalesChannelId = _storeId;
+            return RefreshWishList();
         }
 
         public ICommand ChangeStore
@@ -308,10 +324,8 @@ namespace TaltaVex.Device.ViewModel
             {
                 return new Command((o) =>
                 {
-                    // The relation is set to SpecificFavStore before the change message is sent,
-                    // so the store picker starts from a store-specific setting.
-                    _settings.Save("FavStore", new FavoriteStoreSettingItem { IsFavorite = false, StoreRelation = StoreRelation.SpecificFavStore, });
-                    Messenger.Default.Send<WishListMessage>(new ChangeStoreMessage());
+                    // The store chosen becomes the favourite, whose prices and stock the list shows.
+                    Navigation.PushAsync(new StoreChooserView());
                 });
             }
         }
@@ -319,20 +333,34 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return new GenericMessageCommand(() =>
+                return new Command(async () =>
                 {
-                    OnShare();
-                    CrossShare.Current.Share(string.Format(Translations.Wishlist_share_title, BuildUri().ToString()));
+                    await OnShare();
+                    await CrossShare.Current.Share(string.Format("{0} {1}", LocalizationResources.ShareShoppingList, BuildUri().ToString()));
 
                 });
             }
+        }
+
+        private string _sharedListId;
+
+        /// <summary>The list is kept on the server, which gives it an id to share.</summary>
+        private async Task OnShare()
+        {
+            _sharedListId = await _wishListRepository.CreateShoppingListAtServer(_wishListItems.Select(item => new ShoppingListItem { ArticleId = item.ArtId, Quantity = item.Quantity }).ToList());
+        }
+
+        /// <summary>The link that opens the shared list in the app.</summary>
+        private Uri BuildUri()
+        {
+            return new Uri("https://" + UrlResources.WishlistUrl + "/" + _sharedListId);
         }
 
         public ICommand Scan
         {
             get
             {
-                var permissionService = DependencyService.Get<IPermissionService>();
+                var permissionService = _container.Resolve<IPermissionService>();
                 return new Command(async () =>
                 {
                     //Check status for camera access
@@ -365,7 +393,7 @@ namespace TaltaVex.Device.ViewModel
                                 return;
                             }
 
-                            var scanningResult = await DependencyService.Get<IQRCodeScanner>().ScanAsync();
+                            var scanningResult = await _container.Resolve<IQRCodeScanner>().ScanAsync();
 
                             // A cancelled scan returns null and is ignored. A scanned code is sent
                             // on to the listeners as a picked item id.
@@ -381,9 +409,8 @@ namespace TaltaVex.Device.ViewModel
 
         public async void OnErrorCreateWishlist(object sender, EventArgs args)
         {
-            var result = await Messenger.Default.Send(new ConfirmPopupMessage(Translations.Wishlist_error_new, Translations.Discard_back, Translations.Wishlist_modal_discard));
-            if (result)
-                Messenger.Default.Send(new WishListMessage { Close = true });
+            // The name is refused; the list shown stays.
+            await Application.Current.MainPage.DisplayAlert(string.Empty, LocalizationResources.WishlistAlreadyExist, LocalizationResources.OK);
         }
 
         public ICommand Switch
@@ -410,17 +437,23 @@ namespace TaltaVex.Device.ViewModel
         {
             _currentWishlist = name;
             // The chosen list name is saved so the same list opens next time.
-            _settings.Save(WishlistStorageKeys.CurrentWishlist, _currentWishlist);
+            _wishlistHelper.SetActiveWishlist(_currentWishlist);
         }
 
+        /// <summary>
+        /// A new list is saved straight away with no items, so it appears in GetAll before
+        /// anything is added to it; a name that a list has already is refused.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void CreateWishlist(string name)
+        public async Task<bool> CreateWishlist(string name)
         {
+            if (!await _wishlistHelper.AddNewWishlist(name))
+            {
+                ErrorCreateWishlist?.Invoke(this, EventArgs.Empty);
+                return false;
+            }
             _currentWishlist = name;
-            _settings.Save(WishlistStorageKeys.CurrentWishlist, _currentWishlist);
-            // A new list is saved straight away with no items, so it appears in GetAll before
-            // anything is added to it.
-            _wishListRepository.Save(new List<WishListItem>(), name);
+            return true;
         }
 
         public Func<Task<bool>> ConfirmDeleteList { private get; set; }
@@ -451,7 +484,7 @@ namespace TaltaVex.Device.ViewModel
             // The order matters. The list is removed from storage and from the in-memory map
             // before another list is selected. Otherwise First() could pick the list that was just
             // deleted.
-            _wishListRepository.Delete(_currentWishlist);
+            await _wishListRepository.DeleteWishList(_currentWishlist);
             CurrentWishlists.Remove(_currentWishlist);
             SetWishlist(CurrentWishlists.Keys.First());
             await LoadItems();
@@ -467,17 +500,14 @@ namespace TaltaVex.Device.ViewModel
 
             // The override flag is read before the items are loaded. If the setting is missing it
             // defaults to false.
-            _favStoreOverride = await _settings.GetSetting("FavoriteStoreOverride", false);
+            _favStoreOverride = await _settings.GetAsync("FavoriteStoreOverride", false);
 
             await LoadItems();
 
-            var productRepository = DependencyService.Get<IProductRepository>();
-            await CurrentStoreWorkingProduct(productRepository, (sender, args) =>
-            {
-            });
-
-            //First we have to update the wishlist if there are any items that is coupled to the "wrong" version (if any toggles have occurred)
-            await _wishlistHelper.RefreshWorkingOnAllProducts(WishListItemModelList);
+            // The items are brought up to date for the favourite store, and those no longer sold
+            // are removed, before the list is shown again.
+            await RefreshWishList();
+            await LoadItems();
 
             Initialized = true;
             Initializing = false;
@@ -495,7 +525,7 @@ namespace TaltaVex.Device.ViewModel
                     {
                         // Every list name is kept, but its contents are saved as null. LoadItems
                         // then turns a null load into an empty list.
-                        _wishListRepository.Save(null, name);
+                        await _wishListRepository.Save(null, name);
                     }
 
                     await LoadItems();
@@ -510,9 +540,16 @@ namespace TaltaVex.Device.ViewModel
                 return _deleteAllCommand ?? (_deleteAllCommand = new Command(
                     () =>
                     {
-                        Messenger.Default.Send(new DeleteAllMessage());
+                        ConfirmDeleteAllItems();
                     }));
             }
+        }
+
+        /// <summary>The user confirms before every item of every list is removed.</summary>
+        private async void ConfirmDeleteAllItems()
+        {
+            if (await Application.Current.MainPage.DisplayAlert(string.Empty, LocalizationResources.WishListDeleteAllQuestion, LocalizationResources.OK, LocalizationResources.Cancel))
+                ConfirmDeleteAll.Execute(null);
         }
 
         public bool Initialized
@@ -544,6 +581,18 @@ namespace TaltaVex.Device.ViewModel
             }
         }
 
+        /// <summary>What the items cost together, each as many times as it is wanted.</summary>
+        private double GetSum()
+        {
+            return _wishListItems?.Sum(item => item.Price * item.Quantity) ?? 0;
+        }
+
+        /// <summary>What the items ticked picked cost together.</summary>
+        private double GetPickedSum()
+        {
+            return _wishListItems?.Where(item => item.Picked).Sum(item => item.Price * item.Quantity) ?? 0;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RecalculateSum()
         {
@@ -572,7 +621,7 @@ namespace TaltaVex.Device.ViewModel
             _wishListItems.Remove(wishItem);
             // The matching model is removed by ArtId as well, so the list view and the backing
             // items stay in step before the layout and the sums are refreshed.
-            WishListItemModelList.Remove(WishListItemModelList.FirstOrDefault(item => item.ArtId == artId));
+            WishListItemModelList.Remove(WishListItemModelList.FirstOrDefault(item => item.ArticleId == artId));
             CheckForLayoutSwitch();
             RecalculateSum();
         }
@@ -587,10 +636,11 @@ namespace TaltaVex.Device.ViewModel
             if (isEmpty)
                 BeginBusy();
 
-            CurrentWishlists = _wishListRepository.GetAll();
+            CurrentWishlists = await _wishListRepository.GetAllWishListsAsync();
             // A list that has never been saved, or was cleared, loads as null. It is replaced with
             // an empty list so the later Any, First and Add calls do not throw.
-            _wishListItems = _wishListRepository.Load(_currentWishlist) ?? new List<WishListItem>();
+            _wishListItems = await _wishListRepository.GetWishListAsync(_currentWishlist) ?? new List<WishListItem>();
+            CheckForLayoutSwitch();
             UpdateWishListItemModelList();
 
             if (isEmpty)
@@ -608,30 +658,32 @@ namespace TaltaVex.Device.ViewModel
             bool sortingOrder = false;
             if (_memberRepository != null)
             {
-                Member member = null;
-                var cachedMemberCard = await _memberRepository.CachedOrOnline();
+                LoyaltyMember member = null;
+                var cachedMemberCard = await _memberRepository.FetchAllLoyaltyMembers();
                 if (cachedMemberCard != null)
                 {
-                    member = cachedMemberCard.Member;
+                    member = cachedMemberCard.FirstOrDefault();
                 }
                 if (member != null)
                 {
-                    // Only the member type codes "OH" and "PR" switch on this flag. With a member
-                    // repository present, the SortOrder property is ignored for this flag.
-                    sortingOrder = member.MemberTypeCode == "OH" || member.MemberTypeCode == "PR";
+                    // Only an office member's card switches on this flag. With a member repository
+                    // present, the SortOrder property is ignored for this flag.
+                    sortingOrder = member.Type == MemberCardType.Office;
                 }
                 // The model collection is rebuilt from scratch and not updated in place. Earlier
                 // references to WishListItemModelList stop tracking it after this line.
-                WishListItemModelList = new ObservableCollection<WishListItemModel>(_wishListItems.Select(wItem => new WishListItemModel(wItem, wItem.Picked, sortingOrder)));
+                WishListItemModelList = new ObservableCollection<WishListItemModel>(_wishListItems.Select(wItem => new WishListItemModel(wItem, wItem.Picked, sortingOrder) { Parent = this }));
             }
             else
             {
-                WishListItemModelList = new ObservableCollection<WishListItemModel>(_wishListItems.Select(wItem => new WishListItemModel(wItem, wItem.Picked, SortOrder == WishListSortOrder.SortOrder)));
+                WishListItemModelList = new ObservableCollection<WishListItemModel>(_wishListItems.Select(wItem => new WishListItemModel(wItem, wItem.Picked, SortOrder == WishListSortOrder.SortOrder) { Parent = this }));
             }
             OnPropertyChanged("Sum");
             OnPropertyChanged("PickedSum");
             OnPropertyChanged("ShouldDisplayMissingProductOnServer");
             OnPropertyChanged("WishListItemModelList");
+            OnPropertyChanged("ShowListLayout");
+            OnPropertyChanged("ShowEmptyLayout");
         }
 
         public ICommand Picked
@@ -640,18 +692,50 @@ namespace TaltaVex.Device.ViewModel
             {
                 return new Command((object arg) =>
                 {
-                    var productArguments = CommandExtensions.ConvertToWishListItemModel(arg);
+                    var productArguments = (WishListItemModel)arg;
                     // First throws if the ArtId is not in the current list. The picked flag and
                     // the position are both copied from the incoming model before the list is
                     // saved.
-                    _wishListItems.First(item => item.ArtId == productArguments.ArtId).Picked = productArguments.Picked;
-                    _wishListItems.First(item => item.ArtId == productArguments.ArtId).Position = productArguments.WishListItem.Position;
+                    _wishListItems.First(item => item.ArtId == productArguments.ArticleId).Picked = productArguments.IsPicked;
+                    _wishListItems.First(item => item.ArtId == productArguments.ArticleId).Position = productArguments.WishListItem.Position;
                     OnPropertyChanged("PickedSum");
                     // The list is saved on every pick so ticked items survive a restart.
                     // AddToWishList, by contrast, does not save.
                     _wishListRepository.Save(_wishListItems, _currentWishlist);
                 });
             }
+        }
+
+        /// <summary>
+        /// Shows the rows in the order asked for: by price, name, article, shelf, picked first,
+        /// or the order given by hand.
+        /// </summary>
+        private void SortList(WishListSortOrder order)
+        {
+            IEnumerable<WishListItemModel> rows = WishListItemModelList;
+            switch (order)
+            {
+                case WishListSortOrder.Price:
+                    rows = rows.OrderBy(row => row.WishListItem.Price);
+                    break;
+                case WishListSortOrder.Name:
+                    rows = rows.OrderBy(row => row.Name, StringComparer.CurrentCulture);
+                    break;
+                case WishListSortOrder.Id:
+                    rows = rows.OrderBy(row => row.ArticleId);
+                    break;
+                case WishListSortOrder.Shelv:
+                    rows = rows.OrderBy(row => row.Shelfs, StringComparer.CurrentCulture);
+                    break;
+                case WishListSortOrder.Picked:
+                    rows = rows.OrderByDescending(row => row.IsPicked);
+                    break;
+                default:
+                    rows = rows.OrderBy(row => row.WishListItem.Position);
+                    break;
+            }
+            WishListItemModelList = new ObservableCollection<WishListItemModel>(rows.ToList());
+            OnPropertyChanged("WishListItemModelList");
         }
 
     }

@@ -2,7 +2,6 @@ using TaltaVex.Device.Core;
 using TaltaVex.Device.Core.Services;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.ViewModel;
-using TaltaVex.Device.Views.Modules;
 using System;
 using System.Runtime.CompilerServices;
 using Autofac;
@@ -13,6 +12,9 @@ namespace TaltaVex.Device.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PopupView : PopupViewXaml
     {
+        /// <summary>The message that tells the name of a wish list chosen.</summary>
+        public const string WishlistSelectedMessage = "WishlistSelected";
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PopupView() : this(null)
         {}
@@ -21,7 +23,18 @@ namespace TaltaVex.Device.Views
         public PopupView(string shoppingListId)
         {
             InitializeComponent();
-            Initialize();
+            Initialize(shoppingListId);
+        }
+
+        /// <summary>
+        /// With a shared list's id, that list is loaded to be saved under a name; without one, a
+        /// new list is named.
+        /// </summary>
+        private void Initialize(string shoppingListId)
+        {
+            ViewModel.IsLoadingData = shoppingListId != null;
+            if (shoppingListId != null)
+                ViewModel.LoadFromServer(shoppingListId);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -32,8 +45,8 @@ namespace TaltaVex.Device.Views
             {
                 // Removing the handler before adding it keeps a single subscription, since the
                 // page can appear many times while keeping the same view model.
-                ViewModel.Error -= OnSharedShoppinglistExist;
-                ViewModel.Error += OnSharedShoppinglistExist;
+                ViewModel.SharedShoppinglistExist -= OnSharedShoppinglistExist;
+                ViewModel.SharedShoppinglistExist += OnSharedShoppinglistExist;
             }
             
             base.OnAppearing();

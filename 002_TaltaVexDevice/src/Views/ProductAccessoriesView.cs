@@ -21,12 +21,6 @@ namespace TaltaVex.Device.Views
 			// The accessory list raises its own add-to-list event, separate from row taps, which
 			// navigate to the product.
 			this.AccessoryListView.AddToShoppingList += this.OnAddToShoppingList;
-			// The list is drawn anew each time the view model has its products.
-			this.ViewModel.PropertyChanged += (sender, e) =>
-			{
-				if (e.PropertyName == nameof(ProductAccessoriesViewModel.Products))
-					this.AccessoryListView.ItemsSource = this.ViewModel.Products;
-			};
 		}
 
 		public void OnSelected()
@@ -44,6 +38,13 @@ namespace TaltaVex.Device.Views
 			if(e.Product != null)
 			{
 				this.ViewModel.Product = e.Product;
+				// Without a list used last, the user chooses one; one chooser at a time.
+				this.ViewModel.ShowPopupAddToWishlist = async () =>
+				{
+					var chooser = new SelectWishlistView(e.Product);
+					chooser.Disappearing += (page, args) => this.ViewModel.IsPopupShown = false;
+					await this.Navigation.PushAsync(chooser);
+				};
 				this.ViewModel.AddToWishList.Execute(null);
 			}
 		}

@@ -29,14 +29,16 @@ namespace TaltaVex.Device.Views
 
         private async void OnAddToShoppingList(object sender, ProductEventArgs e)
         {
-           // InitializeViewModel runs on a worker thread, and the handler returns once it
-           // completes; async void means any exception it throws is not seen by the caller.
-           await Task.Factory.StartNew(InitializeViewModel);
+           // The view model asks before it adds the product to a wish list; async void means any
+           // exception it throws is not seen by the caller.
+           this.ViewModel.Product = e.Product;
+           this.ViewModel.AddToWishList.Execute(null);
+           await Task.CompletedTask;
         }
 
         public void OnItemSelected(object sender, Xamarin.Forms.SelectedItemChangedEventArgs e)
         {
-            ((Xamarin.Forms.ListView)sender).SelectedItem = null;
+            OnItemTapped(sender, new Xamarin.Forms.ItemTappedEventArgs(null, e.SelectedItem));
         }
         public void OnItemTapped(object sender, Xamarin.Forms.ItemTappedEventArgs e)
         {

@@ -15,6 +15,8 @@ namespace TaltaVex.Device.Views
 		{
 			InitializeComponent();
 			this.ViewModel.PropertyChanged += OnProductLoaded;
+			// Without a list used last, the user chooses one.
+			this.ViewModel.ShowPopupAddToWishlist = () => this.Navigation.PushAsync(new SelectWishlistView(this.ViewModel.Product));
 		}
 
 		/// <summary>

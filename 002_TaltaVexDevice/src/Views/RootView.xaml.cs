@@ -79,6 +79,9 @@ namespace TaltaVex.Device.Views
                         return (NavigationPage)Detail;
                     }
                     return new NavigationPage(new SearchView());
+                case MenuType.WishList:
+                    // The list last used; without one, the default list.
+                    return new NavigationPage(new WishListView(new Helpers.WishlistHelper().LastUsedWishlist ?? LocalizationResources.WishListDefault));
                 case MenuType.Store:
                     return new NavigationPage(new StoreTabbedView());
                 case MenuType.FavoriteStore:

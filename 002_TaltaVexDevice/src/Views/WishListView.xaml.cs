@@ -3,10 +3,16 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.ViewModel;
-using TaltaVex.Device.Shared.Services;
+using TaltaVex.Device.Services;
 using TaltaVex.Device.Helpers;
-using TaltaVex.Device.Shared;
 using System.ComponentModel;
+using System.Linq;
+using Autofac;
+using TaltaVex.Device.AppResources;
+using TaltaVex.Device.Common.Resources;
+using TaltaVex.Device.Core.Services;
+using TaltaVex.Device.Core.Services.GoogleAnalytics;
+using TaltaVex.Device.Services.Tracking.Analytics;
 
 namespace TaltaVex.Device.Views
 {
@@ -19,17 +25,18 @@ namespace TaltaVex.Device.Views
 		public WishListView (string name)
 		{
 			InitializeComponent ();
-			this.Title = name == DependencyInjection.WishlistUtilities.RetrieveWishlist() ? "Min lista" : name;
+			this.Title = name == new WishlistHelper().LastUsedWishlist ? "Min lista" : name;
+			ViewModel.WishlistName = name;
 
 			Initialize ();
 		}
 
 		void Initialize() {
 			ListViewProduct.ItemSelected += async (sender, e) => {
-				var product = e.SelectedItem as Entities.WishlistItem;
+				var product = e.SelectedItem as WishListItemModel;
 
-				// store the view that is pushed
-				var productOverviewView = MainViewModel.Current.ViewStore (() => new ProductOverviewView (product.ArticleId));
+				// the product page that is pushed
+				var productOverviewView = new ProductMainView (product.ArticleId);
 
 				// navigate to new page;
 				await Navigation.PushAsync (productOverviewView, animated: true);
@@ -37,14 +44,36 @@ namespace TaltaVex.Device.Views
 
 			// The selector only reacts to changes of the Wishlists property. Other property
 			// changes are ignored.
-			_model.PropertyChanged += new PropertyChangedEventHandler(_model_PropertyChanged);
+			ViewModel.PropertyChanged += new PropertyChangedEventHandler(_model_PropertyChanged);
+			// A list deleted is followed by the first list left, which becomes the one in use.
+			ViewModel.ConfirmDeleteList = async () =>
+			{
+				var delete = await DisplayAlert(LocalizationResources.Delete, ViewModel.WishlistName, LocalizationResources.OK, LocalizationResources.Cancel);
+				if (delete)
+					this.Title = "Min lista";
+				return delete;
+			};
+			ViewModel.CameraIsNotValid = () => DisplayAlert(string.Empty, LocalizationResources.CameraPermission, LocalizationResources.OK);
+			// The sort buttons, one for each order, with its text.
+			foreach (var order in WishListSortingResources.SortWishListDictionary)
+				SortButtons.Children.Add(new Button { Text = LocalizationResources.ResourceManager.GetString(order.Value, LocalizationResources.Culture), Command = ViewModel.SortBy, CommandParameter = new List<string> { order.Key.ToString() } });
+		}
+
+		void OnCreateList(object sender, EventArgs e)
+		{
+			Dialog_InputDialogValueEntered(sender, new InputDialogEventArgs("Skapa ny lista"));
+		}
+
+		void ListTapHandler(object sender, ItemTappedEventArgs e)
+		{
+			AnalyticsService.Current.TrackPageAction("WishlistItemTapped");
 		}
 
 		private void  _model_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			if (e.PropertyName == "Wishlists")
 			{
-				var lists = _model.Wishlists;
+				var lists = ViewModel.CurrentWishlists?.Keys;
 				// A picker is offered only when there are at least two lists. With one list, none
 				// or a null collection, the toolbar item is disabled.
 				if (lists?.Count > 1)
@@ -53,13 +82,13 @@ namespace TaltaVex.Device.Views
 					var list = new List<string>();
 					foreach (var listItem in lists)
 					{
-						list.Add(listItem.Name);
+						list.Add(listItem);
 					}
 					// The create entry is appended after the real names.
 					// Dialog_InputDialogValueEntered matches this exact string, so both must
 					// change together.
 					list.Add("Skapa ny lista");
-					ShowSelectWishlist(list);
+					ToolbarItem1.Command = new Command(() => ShowSelectWishlist(list));
 				}
 				else
 				{
@@ -76,14 +105,14 @@ namespace TaltaVex.Device.Views
 		{
 			base.OnAppearing ();
 			ListViewProduct.ItemTapped += ListTapHandler;
-			MainViewModel.Current.Analytics.SetAppScreenView ("Wishlist_Overview");
+			AppContainer.Container.Resolve<IGoogleAnalyticsService>().TrackPage ("Wishlist_Overview");
 
 			// ToolbarItem2 is re-inserted at the front only when it is absent. The refresh runs
 			// only in that case, not on every appearance.
 			if (ToolbarItem2 != null && !ToolbarItems.Contains (ToolbarItem2))
 			{
 				ToolbarItems.Insert (0, ToolbarItem2);
-				RefreshCommand.Execute (null);
+				ViewModel.RefreshCommand.Execute (null);
 			}
 		}
 		protected override void OnDisappearing() 
@@ -97,26 +126,24 @@ namespace TaltaVex.Device.Views
 		}
 
 		protected override void OnErrorInitializing(object sender, ErrorInitializingArgs args) {
-			MainViewModel.Current.InProgress = false;
+			ViewModel.IsBusy = false;
 			StackWrapper.IsVisible = false;
 
-			// Each entry pairs an item key with a reason. "Outofreach" keys are stored under one
-			// metadata key, so a later one overwrites an earlier one. Other reasons are keyed per
-			// reason.
-			var helpKeys = MainViewModel.Current.PageMatch [MainViewModel.PageEnum.WishlistOverview];
-			var metadata = new Dictionary<string, string> ();
-			foreach(var key in helpKeys.Keys) {
-				if (helpKeys [key] == "Outofreach") {
-					metadata ["Outofreach"] = key.ToString ();
-				} else {
-					metadata ["OutofStock:" + helpKeys [key]] = key + ":" + (key as Entities.WishlistItem).ArticleNo;
-				}
-			}
-			
-			MainViewModel.Current.Analytics.TrackEvent ("Wishlist_Unavailable", metadata);
+			// The list could not be brought up to date: the reason is told to the analytics.
+			AppContainer.Container.Resolve<IGoogleAnalyticsService>().TrackEvent (GAEventCategory.Wishlist, "Wishlist_Unavailable", args.Message);
+			PageFactory.Current.ShowErrorPage(args.Title, args.Message, ErrorPageType.NoConnectionError);
 		}
 		protected void OnErrorCreateWishlist(object sender, EventArgs args) 
 		{ 
+		}
+
+		private async void Dialog_CreateNewList(object sender, InputDialogEventArgs e)
+		{
+			if (await ViewModel.CreateWishlist(e.Text))
+			{
+				ViewModel.RefreshCommand.Execute(null);
+				this.Title = e.Text;
+			}
 		}
 		/// <summary>
 		/// The picker preselects the wishlist from RetrieveWishlist. The dialog is pushed on the
@@ -124,7 +151,7 @@ namespace TaltaVex.Device.Views
 		/// </summary>
 		private void ShowSelectWishlist(List<string> lists)
 		{
-			var wishlistName = DependencyInjection.WishlistUtilities.RetrieveWishlist();
+			var wishlistName = new WishlistHelper().LastUsedWishlist;
 			var alert = Utilities.InputDialog("Välj lista", lists, wishlistName);
 			alert.InputDialogValueEntered += Dialog_InputDialogValueEntered;
 			Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
@@ -134,7 +161,7 @@ namespace TaltaVex.Device.Views
 		}
 		private void Dialog_InputDialogValueEntered(object sender, InputDialogEventArgs e)
 		{
-			if(e.Value == "Skapa ny lista")
+			if(e.Text == "Skapa ny lista")
 			{
 				var alert = Utilities.InputDialog("Namn på lista");
 				alert.InputDialogValueEntered += Dialog_CreateNewList;
@@ -147,11 +174,11 @@ namespace TaltaVex.Device.Views
 			{
 				// A name that matches no existing list is ignored: there is no switch, refresh or
 				// title change.
-				if (_model.Wishlists.Exists(x => x.Name.Equals(e.Value)))
+				if (ViewModel.CurrentWishlists.ContainsKey(e.Text))
 				{
-					DependencyInjection.WishlistUtilities.InitializeWishlist(e.Value);
-					RefreshCommand.Execute(null);
-					this.Title = e.Value;
+					ViewModel.SetWishlist(e.Text);
+					ViewModel.RefreshCommand.Execute(null);
+					this.Title = e.Text;
 				}				
 			}
 		}

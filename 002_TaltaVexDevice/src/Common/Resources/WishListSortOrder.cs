@@ -9,6 +9,8 @@ namespace TaltaVex.Device.Common.Resources
 		Name,
 		Id,
 		Shelv,
-		Picked
+		Picked,
+		/// <summary>The order the user gave the list by hand.</summary>
+		SortOrder
 	}
 }

@@ -1,4 +1,3 @@
-using TaltaVex.Device.Core.Models;
 using System.Collections.Generic;
 
 namespace TaltaVex.Device.Common.Resources
@@ -15,10 +14,11 @@ namespace TaltaVex.Device.Common.Resources
         /// </summary>
         public static Dictionary<WishListSortOrder, string> SortWishListDictionary = new Dictionary<WishListSortOrder, string>
             {
-                { WishListSortOrder.NameAscending, "SortOptionFirstLabel" },
-                { WishListSortOrder.NameDescending, "SortOptionSecondLabel" },
-                { WishListSortOrder.DateAscending, "SortOptionThirdLabel" },
-                { WishListSortOrder.DateDescending, "SortOptionFourthLabel" }
+                { WishListSortOrder.Price, "SortWishListPrice" },
+                { WishListSortOrder.Name, "SortWishListName" },
+                { WishListSortOrder.Id, "SortWishListId" },
+                { WishListSortOrder.Shelv, "SortWishListShelv" },
+                { WishListSortOrder.Picked, "SortWishListPicked" }
             };
     }
 }
