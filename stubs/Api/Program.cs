@@ -45,9 +45,11 @@ namespace TaltaVex.Api
             // A card is found only with its own postcode; a blocked card says so.
             app.MapPost("/api/SendLoyaltyMemberRequest", (CardRequest r) =>
             {
-                var member = data.Members.FirstOrDefault(m => m.CardNumber == r.CardNumber && m.ZipCode.Replace(" ", "") == (r.ZipCode ?? "").Replace(" ", ""));
+                var member = data.Members.FirstOrDefault(m => m.CardNumber == r.CardNumber);
                 if (member == null)
                     return Results.Json(new { SelectedStatusCode = 1 });
+                if (member.ZipCode.Replace(" ", "") != (r.ZipCode ?? "").Replace(" ", ""))
+                    return Results.Json(new { SelectedStatusCode = 3 });
                 if (member.Blacklisted)
                     return Results.Json(new { SelectedStatusCode = 2 });
                 return Results.Json(new { SelectedStatusCode = 0, SelectedLoyaltyMember = new { Cardnumber = member.CardNumber, member.Name, member.Points, member.Type } });

@@ -154,7 +154,7 @@ namespace TaltaVex.Device.Tests
         {
             var members = Resolve<ILoyaltyMemberRepository>();
 
-            Assert.Equal(LoyaltyMemberStatusCode.NotFound, await members.VerifyLoyaltyMemberAsync("6001000000001", "41101"));
+            Assert.Equal(LoyaltyMemberStatusCode.WrongZipCode, await members.VerifyLoyaltyMemberAsync("6001000000001", "41101"));
             Assert.Equal(LoyaltyMemberStatusCode.Blacklisted, await members.VerifyLoyaltyMemberAsync("6001000000003", "21120"));
             Assert.Equal(LoyaltyMemberStatusCode.Success, await members.VerifyLoyaltyMemberAsync("6001000000002", "411 01"));
             var member = (await members.FetchAllLoyaltyMembers()).Single();

@@ -29,7 +29,9 @@ namespace TaltaVex.Device.Entities
     {
         Success,
         NotFound,
-        Blacklisted
+        Blacklisted,
+        /// <summary>The card exists, but the postcode given is not its own.</summary>
+        WrongZipCode
     }
 
     public class SendLoyaltyMemberRequest

@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using TaltaVex.Device.Entities;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.Selectors
@@ -27,6 +28,12 @@ namespace TaltaVex.Device.Selectors
         public LoyaltyCardListViewSelector()
         {
 
+        }
+
+        /// <summary>An office member's card has the office template; any other, the Soltarel one.</summary>
+        protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
+        {
+            return ((LoyaltyMember)item).Type == MemberCardType.Office ? _officeTemplate : _soltarelTemplate;
         }
     }
 }

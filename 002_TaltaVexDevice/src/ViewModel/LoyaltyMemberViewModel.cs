@@ -2,17 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
+using Autofac;
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Core;
 using TaltaVex.Device.Core.Device;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Services;
-using TaltaVex.Device.Data;
-using TaltaVex.Device.Database;
+using TaltaVex.Device.Core.Services.GoogleAnalytics;
 using TaltaVex.Device.Entities;
-using TaltaVex.Device.Entities.Enums;
-using Plugin.Geolocator;
-using Plugin.Geolocator.Abstractions;
-using Plugin.Permissions;
+using TaltaVex.Device.Services;
+using TaltaVex.Device.Views;
+using TaltaVex.Device.Views.Loyalty;
 using Plugin.Permissions.Abstractions;
 using Xamarin.Forms;
 using Permission = Plugin.Permissions.Abstractions.Permission;
@@ -75,6 +75,7 @@ namespace TaltaVex.Device.ViewModel
 			// Replacing the whole collection raises a single notification for Cards. Adding to or
 			// removing from the current collection relies on the collection's own change events
 			// instead.
+			get { return _cards; }
 			set
 			{
 				_cards = value;
@@ -89,6 +90,7 @@ namespace TaltaVex.Device.ViewModel
 		/// </summary>
 		public string VerifyErrorText
 		{
+			get { return _verifyErrorText; }
 			set
 			{
 				// Setting this text notifies the view. Assigning the same message twice still
@@ -103,6 +105,7 @@ namespace TaltaVex.Device.ViewModel
 		/// </summary>
 		public string ClubCardNumber
 		{
+			get { return _clubCardNumber; }
 			set
 			{
 				// The value is stored exactly as entered, with no trimming or format check in this
@@ -117,6 +120,7 @@ namespace TaltaVex.Device.ViewModel
 		/// </summary>
 		public string ZipCode
 		{
+			get { return _zipCode; }
 			set
 			{
 				_zipCode = value;
@@ -125,14 +129,15 @@ namespace TaltaVex.Device.ViewModel
 		}
 
 		/// <summary>
-		///     Toggles IsClubDraveniaCountry bool
+		///     Toggles IsClubDraveniaCountry bool; the card is offered in every country the app
+		///     serves.
 		/// </summary>
-		public bool IsClubDraveniaCountry { get; } = CountryHelper.GetCountry().IsClubDraveniaCountry();
+		public bool IsClubDraveniaCountry { get; } = true;
 
 		/// <summary>
-		///     Toggles IsDraveniaOfficeCountry bool
+		///     Toggles IsDraveniaOfficeCountry bool, in every country the app serves too.
 		/// </summary>
-		public bool IsDraveniaOfficeCountry { get; } = CountryHelper.GetCountry().IsDraveniaOfficeCountry();
+		public bool IsDraveniaOfficeCountry { get; } = true;
 
 		/// <summary>
 		///     Property implementing ICommand for Scanning LoyaltyMember
@@ -185,5 +190,65 @@ namespace TaltaVex.Device.ViewModel
 		///     Property implementing ICommand for adding new card
 		/// </summary>
 		public ICommand AddNewCard => new Command(ExecuteAddNewCard);
+
+		/// <summary>
+		///     The camera reads the card's number, when the user allows the camera.
+		/// </summary>
+		private async void ExecuteScan()
+		{
+			if (await _container.Resolve<IPermissionService>().CheckPermissionStatus(Permission.Camera) != PermissionStatus.Granted)
+			{
+				_cameraIsNotValid?.Invoke();
+				return;
+			}
+			var code = await _scanner.ScanAsync();
+			if (code != null)
+				ClubCardNumber = code;
+		}
+
+		/// <summary>
+		///     The server verifies the card with its postcode; a card it knows is kept and shown,
+		///     else the user is told why it is not.
+		/// </summary>
+		private async void ExecuteSaveCard()
+		{
+			VerifyErrorText = null;
+			LoyaltyMemberStatusCode status;
+			using (new Busy(this))
+			{
+				status = await _loyaltyMemberRepository.VerifyLoyaltyMemberAsync(_clubCardNumber, _zipCode);
+			}
+			switch (status)
+			{
+				case LoyaltyMemberStatusCode.Success:
+					_googleAnalyticsService?.TrackEvent(GAEventCategory.LoyaltyMember, GAEventAction.Add);
+					_popThis();
+					break;
+				case LoyaltyMemberStatusCode.NotFound:
+					VerifyErrorText = LocalizationResources.LoyaltyNotFound;
+					break;
+				case LoyaltyMemberStatusCode.Blacklisted:
+					VerifyErrorText = LocalizationResources.LoyaltyBlacklisted;
+					break;
+				default:
+					_showPopupIncorrectCardDetails();
+					break;
+			}
+		}
+
+		private async void ExecutePopulateLoyaltyMembers()
+		{
+			Cards = new ObservableCollection<LoyaltyMember>(await _loyaltyMemberRepository.FetchAllLoyaltyMembers());
+		}
+
+		private async void ExecuteNavigateToCardInfo(LoyaltyMember member)
+		{
+			await Navigation.PushAsync(new LoyaltyOverviewView(member));
+		}
+
+		private async void ExecuteAddNewCard()
+		{
+			await Navigation.PushAsync(new AddLoyaltyMemberView());
+		}
 	}
 }

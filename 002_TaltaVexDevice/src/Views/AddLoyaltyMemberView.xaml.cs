@@ -1,6 +1,6 @@
 using System;
 using Autofac;
-using TaltaVex.Device.Analytics;
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Controls;
 using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Model;
@@ -14,6 +14,10 @@ namespace TaltaVex.Device.Views
 		public AddLoyaltyMemberView () : base ()
 		{
 			InitializeComponent ();
+			ViewModel.CameraIsNotValid = () => DisplayAlert(string.Empty, LocalizationResources.CameraPermission, LocalizationResources.OK);
+			ViewModel.ShowPopupIncorrectCardDetails = () => DisplayAlert(LocalizationResources.LoyaltyAddCard, LocalizationResources.LoyaltyEnterZipcode, LocalizationResources.OK);
+			// A card added is shown in the list of cards.
+			ViewModel.PopThis = () => RootView.Current.HandleMenuOptionSelectedAsync(MenuType.Login);
 		}
 
 		protected override void OnAppearing()

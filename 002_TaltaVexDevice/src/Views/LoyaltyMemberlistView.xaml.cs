@@ -1,10 +1,8 @@
 using Autofac;
 using TaltaVex.Device.Common.Resources;
-using TaltaVex.Device.Helpers.Methods;
 using TaltaVex.Device.Model;
 using Xamarin.Forms;
 using TaltaVex.Device.ViewModel;
-using TaltaVex.Device.Analytics;
 
 namespace TaltaVex.Device.Views
 {
@@ -27,12 +25,14 @@ namespace TaltaVex.Device.Views
 
 			// Assigned after base.OnAppearing, so the base appearing logic runs before these
 			// values are set.
-			this.ViewName = AnalyticsNames.Loyalty.LoyaltyMemberListViewName;
+			this.ViewName = "LoyaltyMemberListView";
 			this.TrackingEnabled = true;
+			this.ViewModel.PopulateLoyaltyMembersListview.Execute(null);
 		}
 
 		/// <summary>
-		/// Selection is only cleared here, so a row never stays highlighted after a tap.
+		/// The card tapped shows its overview; the selection is cleared, so a row never stays
+		/// highlighted after a tap.
 		/// </summary>
 		public async void OnItemSelected(object sender, SelectedItemChangedEventArgs e)
 		{
@@ -41,6 +41,7 @@ namespace TaltaVex.Device.Views
 			if (((ListView)sender).SelectedItem == null)
 				return;
 
+			this.ViewModel.NavigateToCardInfo.Execute(e.SelectedItem);
 			((ListView)sender).SelectedItem = null;
 		}
 	}

@@ -82,6 +82,12 @@ namespace TaltaVex.Device.Views
                 case MenuType.WishList:
                     // The list last used; without one, the default list.
                     return new NavigationPage(new WishListView(new Helpers.WishlistHelper().LastUsedWishlist ?? LocalizationResources.WishListDefault));
+                case MenuType.Login:
+                case MenuType.SoltaRel:
+                    // The cards kept on the device; without one, the page to add a card.
+                    if (await AppContainer.Container.Resolve<ILoyaltyMemberRepository>().LoyaltyMemberExists() == LoyaltyMemberAddState.NonExisting)
+                        return new NavigationPage(new AddLoyaltyMemberView());
+                    return new NavigationPage(new LoyaltyMemberlistView());
                 case MenuType.Store:
                     return new NavigationPage(new StoreTabbedView());
                 case MenuType.FavoriteStore:

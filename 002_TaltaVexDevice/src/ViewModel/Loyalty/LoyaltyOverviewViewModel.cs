@@ -4,11 +4,12 @@ using System.Windows.Input;
 using TaltaVex.Device.Core.Device;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Services;
-using TaltaVex.Device.Core.ViewModel;
-using TaltaVex.Device.Core.ViewModel.Menu;
-using TaltaVex.Device.Resources;
-using Toasts.Forms.Plugin.Abstractions;
+using TaltaVex.Device.AppResources;
+using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Entities;
+using TaltaVex.Device.Views;
+using TaltaVex.Device.Views.Loyalty;
+using Xamarin.Forms;
 using TaltaVex.Device.Extensions;
 using System.Runtime.CompilerServices;
 
@@ -28,6 +29,7 @@ namespace TaltaVex.Device.ViewModel.Loyalty
 
         public LoyaltyMember CurrentLoyaltyMember
         {
+            get { return _currentLoyaltyMember; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -165,15 +167,14 @@ namespace TaltaVex.Device.ViewModel.Loyalty
         [MethodImpl(MethodImplOptions.NoInlining)]
         public async void RemoveCard()
         {
-            using (Busy.Indicate(LocalizedStrings.LoadingText))
+            using (Busy.Indicate(LocalizationResources.Loading))
             {
                 // The busy scope ends before the toast, so the indicator is gone when the message
                 // appears.
-                await Task.Run(() => _loyaltyMemberRepository.Delete(_currentLoyaltyMember));
+                await Task.Run(() => _loyaltyMemberRepository.RemoveLoyaltyMember(_currentLoyaltyMember.cardnumber));
             }
 
-            ToastNotification.Text1 = LocalizedStrings.SoltarelsCardRemoved;
-            ToastNotification.Show();
+            Toast.ShowInfoToast(LocalizationResources.LoyaltyDeleted);
 
             // Depends on PopThis having been assigned by the view; an unassigned action throws
             // here after the card is already deleted.
@@ -187,6 +188,11 @@ namespace TaltaVex.Device.ViewModel.Loyalty
             {
                 return new Command(NavigateToCredentials);
             }
+        }
+
+        private async void NavigateToCredentials()
+        {
+            await Navigation.PushAsync(new AddLoyaltyMemberView());
         }
 
         private Action _popThisAsync;
@@ -215,15 +221,12 @@ namespace TaltaVex.Device.ViewModel.Loyalty
                 return;
 
 
-            using (Busy.Indicate(LocalizedStrings.LoadingText))
+            using (Busy.Indicate(LocalizationResources.Loading))
             {
-                var viewModel = new LoyaltyFullScreenViewModel(_loyaltyMemberRepository);
-                viewModel.SetCurrentCard(currentMember);
-
                 // Analytics is sent only after the push completes and still inside the busy scope.
-                await CurrentNavigation.PushAsync<LoyaltyFullScreenViewModel>(viewModel);
+                await Navigation.PushAsync(new LoyaltyFullScreenView(currentMember));
 
-                _googleAnalyticsService.SendScreen(Page.LoyaltyCardFullScreenView);
+                _googleAnalyticsService.TrackPage("LoyaltyCardFullScreenView");
             }
         }
 
@@ -234,17 +237,12 @@ namespace TaltaVex.Device.ViewModel.Loyalty
             if (currentMember == null)
                 return;
 
-            using (Busy.Indicate(LocalizedStrings.LoadingText))
+            using (Busy.Indicate(LocalizationResources.Loading))
             {
-                // The receipts screen is keyed by card number and social security number of the
-                // member captured above.
-                var viewModel = new LoyaltyReceiptViewModel(_loyaltyMemberRepository, _device);
-                viewModel.SoltarelCardNumber = currentMember.CardNumber;
-                viewModel.SoltarelPersonalNumber = currentMember.SocialSecurityNumber;
+                // The receipts screen is keyed by the card number of the member captured above.
+                await Navigation.PushAsync(new LoyaltyReceiptsView(currentMember));
 
-                await CurrentNavigation.PushAsync<LoyaltyReceiptViewModel>(viewModel);
-
-                _googleAnalyticsService.SendScreen(Page.LoyaltyReceiptsView);
+                _googleAnalyticsService.TrackPage("LoyaltyReceiptsView");
             }
         }
 
@@ -256,14 +254,12 @@ namespace TaltaVex.Device.ViewModel.Loyalty
                 return;
 
 
-            using (Busy.Indicate(LocalizedStrings.LoadingText))
+            using (Busy.Indicate(LocalizationResources.Loading))
             {
-                // Unlike receipts, the bonus check screen gets no member details here.
-                var viewModel = new LoyaltyBonusCheckViewModel(_loyaltyMemberRepository, _device);
+                // The bonus checks follow from the member's points.
+                await Navigation.PushAsync(new LoyaltyBonusChecksView(currentMember));
 
-                await CurrentNavigation.PushAsync<LoyaltyBonusCheckViewModel>(viewModel);
-
-                _googleAnalyticsService.SendScreen(Page.LoyaltyBonusChecksView);
+                _googleAnalyticsService.TrackPage("LoyaltyBonusChecksView");
             }
         }
     }
