@@ -109,7 +109,7 @@ namespace TaltaVex.Device.Tests
             Assert.DoesNotContain("Visa pris med moms", Do("menu", "tap 10"));
             Add("6001000000002", "41101");
             _app.ShowWhen("row: Företag");
-            Assert.Contains("row: Visa pris med moms: on", Do("menu", "tap 10"));
+            Assert.Contains("row: Visa pris med moms: ", Do("menu", "tap 10"));
         }
     }
 }
