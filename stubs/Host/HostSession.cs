@@ -72,6 +72,7 @@ namespace TaltaVex.Host
                 AppContainer.Build(builder =>
                 {
                     builder.RegisterInstance(Settings);
+                    builder.RegisterInstance(this);
                     builder.RegisterInstance(network).As<System.Net.Http.HttpMessageHandler>();
                     builder.RegisterType<HostDevice>().As<IDevice>().SingleInstance();
                     builder.RegisterType<HostScanner>().As<IQRCodeScanner>().SingleInstance();
@@ -148,6 +149,10 @@ namespace TaltaVex.Host
                     case "back":
                         Back();
                         break;
+                    case "shake":
+                        // The platform's motion event.
+                        MessagingCenter.Send<object>(this, TaltaVex.Device.Common.Resources.MessageResources.ShakeDetected);
+                        break;
                     case "tap":
                         Tap(Element(parts, 1));
                         break;
@@ -165,6 +170,19 @@ namespace TaltaVex.Host
             });
             Loop.Run(Render);
             return Flush();
+        }
+
+        /// <summary>The page shown, drawn as text without changing what is numbered.</summary>
+        public string Screen()
+        {
+            var numbered = _numbered.ToList();
+            var printed = Flush();
+            Render();
+            var screen = Flush();
+            _out.Append(printed);
+            _numbered.Clear();
+            _numbered.AddRange(numbered);
+            return screen;
         }
 
         private string Flush()
@@ -429,13 +447,13 @@ namespace TaltaVex.Host
                     Add(button, "[" + button.Text + "]" + (button.IsEnabled ? string.Empty : " (disabled)"));
                     return;
                 case Entry entry:
-                    Add(entry, "entry: " + (string.IsNullOrEmpty(entry.Text) ? "(" + entry.Placeholder + ")" : entry.Text));
+                    Add(entry, "entry: " + (string.IsNullOrEmpty(entry.Text) ? "(" + entry.Placeholder + ")" : entry.Text) + Focused(entry));
                     return;
                 case SearchBar search:
                     Add(search, "search: " + (string.IsNullOrEmpty(search.Text) ? "(" + search.Placeholder + ")" : search.Text));
                     return;
                 case Editor editor:
-                    Add(editor, "editor: " + (string.IsNullOrEmpty(editor.Text) ? "(" + editor.Placeholder + ")" : editor.Text));
+                    Add(editor, "editor: " + (string.IsNullOrEmpty(editor.Text) ? "(" + editor.Placeholder + ")" : editor.Text) + Focused(editor));
                     return;
                 case Switch toggle:
                     Add(toggle, "switch: " + (toggle.IsToggled ? "on" : "off"));
@@ -476,6 +494,21 @@ namespace TaltaVex.Host
                         Walk(child);
                     return;
             }
+        }
+
+        private readonly HashSet<VisualElement> _watched = new HashSet<VisualElement>();
+        private VisualElement _focused;
+
+        /// <summary>A field that the app put the focus on, as the platform's keyboard would show.</summary>
+        private string Focused(VisualElement field)
+        {
+            if (_watched.Add(field))
+                field.FocusChangeRequested += (sender, args) =>
+                {
+                    _focused = args.Focus ? field : null;
+                    args.Result = true;
+                };
+            return _focused == field ? " (focused)" : string.Empty;
         }
 
         private void WalkList(ListView list)

@@ -170,12 +170,17 @@ namespace TaltaVex.Host
     public class HostDevice : IDevice
     {
         private readonly HostSettings _settings;
+        private readonly HostSession _session;
         private Position? _position;
 
-        public HostDevice(HostSettings settings)
+        public HostDevice(HostSettings settings, HostSession session)
         {
             _settings = settings;
+            _session = session;
         }
+
+        /// <summary>The screen as the host draws it, as text.</summary>
+        public Task<byte[]> TakeScreenshot() => Task.FromResult(Encoding.UTF8.GetBytes(_session.Screen()));
 
         public event EventHandler<EventArgs> DevicePositionChanged;
 

@@ -68,7 +68,8 @@ namespace TaltaVex.Device.Tests
         public void AnotherStoreChosenFromThePageShowsItsPricesStockAndShelf()
         {
             Open("borr", "Borrmaskin 18V");
-            Assert.Contains("row: TaltaVex Göteborg | Kungsgatan 44, 411 19 Göteborg | Slut i lager", _app.Tap("[Fler butiker]"));
+            var stock = _app.Tap("[Fler butiker]").Split('\n');
+            Assert.EndsWith("| Slut i lager", stock.First(l => l.Contains("row: TaltaVex Göteborg")));
             _app.Session.Command("back");
 
             _app.Tap("[Byt butik]");

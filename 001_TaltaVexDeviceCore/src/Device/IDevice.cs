@@ -30,6 +30,9 @@ namespace TaltaVex.Device.Core.Device
         /// <summary>Hands an address (tel:, mailto:, http:) to the platform to open.</summary>
         Task OpenUrlInApp(string url);
 
+        /// <summary>A picture of what the screen shows.</summary>
+        Task<byte[]> TakeScreenshot();
+
         /// <summary>A Swedish phone number ("08-123 45 00") in the form that follows "+46".</summary>
         string ParseNoneSwedishPhoneNumber(string phoneNumber);
 

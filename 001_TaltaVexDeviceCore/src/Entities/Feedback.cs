@@ -19,6 +19,14 @@ namespace TaltaVex.Device.Entities
     }
 
     /// <summary>
+    /// Feedback as it is kept on the device, with its screenshot.
+    /// </summary>
+    public class FeedbackListItem : Feedback
+    {
+        public Screenshot Screenshot { get; set; }
+    }
+
+    /// <summary>
     /// A picture of the screen, sent after the feedback it belongs to.
     /// </summary>
     public class Screenshot

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using TaltaVex.Device.Core.DependencyInjection;
+using TaltaVex.Device.Core.Exceptions;
 using TaltaVex.Device.Core.Networking;
 using TaltaVex.Device.Core.Storage;
 using TaltaVex.Device.Entities;
@@ -15,11 +18,32 @@ namespace TaltaVex.Device.Core.Repositories
     public class FeedbackRepository : IFeedbackRepository
     {
         private IRestClient _restClient;
+        private readonly IStorage _storage;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public FeedbackRepository(IRestClient restClient)
+        public FeedbackRepository(IRestClient restClient, Storage<StorageItem> storage)
         {
             _restClient = restClient;
+            _storage = storage;
+        }
+
+        public async Task SaveAsync(FeedbackListItem item)
+        {
+            if (string.IsNullOrWhiteSpace(item.Name))
+                throw new AppException("FeedbackName");
+            if (item.Email == null || !Regex.IsMatch(item.Email, @"^[^@\s]+@[^@\s]+\.[^@\s]+$"))
+                throw new AppException("EmailInvalid");
+            if (string.IsNullOrWhiteSpace(item.Message))
+                throw new AppException("FeedbackMessage");
+
+            await Send(new Feedback { Name = item.Name, Email = item.Email, Type = item.Type, Date = item.Date, Message = item.Message }, item.Screenshot);
+            var sent = new List<FeedbackListItem>(GetAll()) { item };
+            await _storage.SetAsync(StorageKey.Feedback, sent);
+        }
+
+        public IEnumerable<FeedbackListItem> GetAll()
+        {
+            return _storage.GetValue<List<FeedbackListItem>>(StorageKey.Feedback) ?? new List<FeedbackListItem>();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

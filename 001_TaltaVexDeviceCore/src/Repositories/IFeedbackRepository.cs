@@ -17,5 +17,16 @@ namespace TaltaVex.Device.Core.Repositories
         /// <returns>A <see cref="Task"/>.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task Send(Feedback feedback, Screenshot screenshot);
+
+        /// <summary>
+        /// Checks the feedback, sends it and keeps it for the history; a field that is missing or
+        /// wrong throws an AppException with the key of its message.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task SaveAsync(FeedbackListItem item);
+
+        /// <summary>The feedback sent from the device, in the order it was sent.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        System.Collections.Generic.IEnumerable<FeedbackListItem> GetAll();
     }
 }

@@ -13,5 +13,7 @@ namespace TaltaVex.Device.Core.Storage
         public const string StorePickedFromPosition = "StorePickedFromPosition";
         public const string SearchString = "SearchString";
         public const string PreferredMapApplication = "PreferredMapApplication";
+        public const string FeedbackShakeToOpenKey = "FeedbackShakeToOpen";
+        public const string Feedback = "Feedback";
     }
 }

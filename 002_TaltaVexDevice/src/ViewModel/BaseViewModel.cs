@@ -321,6 +321,9 @@ namespace TaltaVex.Device.ViewModel
             return Application.Current.MainPage.Navigation.PopModalAsync();
         }
 
+        /// <summary>The navigation of the page shown, for a view model that no page binds.</summary>
+        public INavigation CurrentNavigation => RootView.Current.Detail.Navigation;
+
         public Task NavigateBack()
         {
             return this.Navigation.PopAsync();

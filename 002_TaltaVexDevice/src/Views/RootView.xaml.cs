@@ -41,6 +41,12 @@ namespace TaltaVex.Device.Views
             BindingContext = this;
             NavigationPage.SetHasNavigationBar(this, false);
             Current = this;
+            // A shake of the device opens the feedback form, when the user has chosen so.
+            MessagingCenter.Subscribe<object>(this, MessageResources.ShakeDetected, async sender =>
+            {
+                if (_storage.GetValue<bool>(StorageKey.FeedbackShakeToOpenKey))
+                    await Detail.Navigation.PushAsync(new Feedback.FeedbackFormView());
+            });
         }
 
         public void OnToolbarSearchTapped(object source, EventArgs e)
@@ -85,9 +91,11 @@ namespace TaltaVex.Device.Views
                 case MenuType.Login:
                 case MenuType.SoltaRel:
                     // The cards kept on the device; without one, the page to add a card.
-                    if (await AppContainer.Container.Resolve<ILoyaltyMemberRepository>().LoyaltyMemberExists() == LoyaltyMemberAddState.NonExisting)
+                    if (await _loyaltyMemberRepository.LoyaltyMemberExists() == LoyaltyMemberAddState.NonExisting)
                         return new NavigationPage(new AddLoyaltyMemberView());
                     return new NavigationPage(new LoyaltyMemberlistView());
+                case MenuType.Feedback:
+                    return new NavigationPage(new Feedback.FeedbackView());
                 case MenuType.Store:
                     return new NavigationPage(new StoreTabbedView());
                 case MenuType.FavoriteStore:

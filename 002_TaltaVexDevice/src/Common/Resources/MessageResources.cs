@@ -44,6 +44,8 @@ namespace TaltaVex.Device.Common.Resources
 
         // Feedback
         public static readonly string SwitchShakeForFeedback = "ShakeForFeedbackEnableChange";
+        /// <summary>The platform felt the device being shaken.</summary>
+        public static readonly string ShakeDetected = "ShakeDetected";
 
         // wishlist
         public static readonly string ScanArticleAddWishList = "ScanWishlist";

@@ -1,14 +1,15 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
+using Autofac;
+using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Core.Device;
 using TaltaVex.Device.Core.Exceptions;
-using TaltaVex.Device.Core.Http;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Services;
-using TaltaVex.Device.Core.ViewModel;
 using TaltaVex.Device.Entities;
-using TaltaVex.Device.Resources;
+using TaltaVex.Device.Enums;
+using TaltaVex.Device.Helpers;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.ViewModel.Feedback
@@ -19,8 +20,40 @@ namespace TaltaVex.Device.ViewModel.Feedback
 
         public FeedbackFormViewModel()
         {
-            _feedbackRepository = ServiceContainer.Resolve<IFeedbackRepository>();
-            LoadingText = LocalizedStrings.FeedbackSendingText;
+            _feedbackRepository = _container.Resolve<IFeedbackRepository>();
+            LoadingText = LocalizationResources.Loading;
+        }
+
+        public string LoadingText { get; }
+
+        private string _errorMessage;
+
+        /// <summary>What is wrong with the form, after a send that it stopped.</summary>
+        public string ErrorMessage
+        {
+            get { return _errorMessage; }
+            set
+            {
+                _errorMessage = value;
+                OnPropertyChanged();
+            }
+        }
+
+        /// <summary>Puts the focus on a field; the view sets them.</summary>
+        public Action FocusName { get; set; }
+
+        public Action FocusEmail { get; set; }
+
+        public Action FocusMessage { get; set; }
+
+        /// <summary>The platform's picture of what the screen shows goes with the feedback.</summary>
+        public ICommand TakeScreenshot => new Command(async () => Screenshot = new Screenshot { Image = await _currentDevice.TakeScreenshot() });
+
+        public bool HasScreenshot => _screenshot != null;
+
+        private static string GetFeedbackTypeText(FeedbackType type)
+        {
+            return type == FeedbackType.Bug ? LocalizationResources.FeedbackBug : LocalizationResources.FeedbackGeneral;
         }
 
         private FeedbackType _feedbackType;
@@ -42,6 +75,7 @@ namespace TaltaVex.Device.ViewModel.Feedback
             {
                 _screenshot = value;
                 OnPropertyChanged();
+                OnPropertyChanged(nameof(HasScreenshot));
             }
         }
 
@@ -57,6 +91,7 @@ namespace TaltaVex.Device.ViewModel.Feedback
 
         public string Name
         {
+            get { return _name; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -67,6 +102,7 @@ namespace TaltaVex.Device.ViewModel.Feedback
 
         public string Email
         {
+            get { return _email; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -77,6 +113,7 @@ namespace TaltaVex.Device.ViewModel.Feedback
 
         public string Message
         {
+            get { return _message; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -116,15 +153,15 @@ namespace TaltaVex.Device.ViewModel.Feedback
             {
                 // The exception message is used as a lookup key into the localized resources, not
                 // shown raw.
-                ErrorMessage = new LocalizedStrings().LocalizationResources.GetLocalizedText(exc.Message);
+                ErrorMessage = LocalizationResources.ResourceManager.GetString(exc.Message, LocalizationResources.Culture);
                 
                 // Focus goes to the first field whose localized label appears in the error text,
                 // checked in the order name, email, message.
-                if (ErrorMessage.Contains(LocalizedStrings.FeedbackSendName))
+                if (ErrorMessage.Contains(LocalizationResources.FeedbackName))
                     FocusName?.Invoke();
-                else if (ErrorMessage.Contains(LocalizedStrings.FeedbackSendEmail))
+                else if (ErrorMessage.Contains(LocalizationResources.EmailInvalid))
                     FocusEmail?.Invoke();
-                else if (ErrorMessage.Contains(LocalizedStrings.FeedbackSendMessage))
+                else if (ErrorMessage.Contains(LocalizationResources.FeedbackMessage))
                     FocusMessage?.Invoke();
             }
 
@@ -132,8 +169,7 @@ namespace TaltaVex.Device.ViewModel.Feedback
             // without an AppException.
             if (submitSuccessfull)
             {
-                ToastNotification.Text1 = LocalizedStrings.FeedbackSuccesSendText;
-                ToastNotification.Show();
+                Toast.ShowInfoToast(LocalizationResources.FeedbackThanksTitle);
 
                 await CurrentNavigation.PopAsync();
             }

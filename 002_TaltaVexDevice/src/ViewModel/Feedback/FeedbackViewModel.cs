@@ -4,12 +4,13 @@ using System.Collections.Generic;
 using TaltaVex.Device.Core.Device;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Services;
-using TaltaVex.Device.Core.ViewModel;
+using System.Windows.Input;
+using Autofac;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Enums;
-using TaltaVex.Device.Tasks;
 using TaltaVex.Device.Core.Storage;
-using static TaltaVex.Device.Core.Storage.StorageKeys;
+using TaltaVex.Device.Views.Feedback;
+using static TaltaVex.Device.Core.Storage.StorageKey;
 using Xamarin.Forms;
 using System.Runtime.CompilerServices;
 
@@ -24,8 +25,20 @@ namespace TaltaVex.Device.ViewModel.Feedback
 
         public FeedbackViewModel()
         {
-            _settingsStorage = ServiceContainer.Resolve<IStorage>(StorageKeys.SettingsStorageKey);
+            _settingsStorage = _container.ResolveKeyed<IStorage>(SettingsStorageKey);
         }
+
+        /// <summary>
+        /// Opens the form for feedback of that type; the history shows what it sent once it is
+        /// closed.
+        /// </summary>
+        public ICommand NewFeedback => new Command<FeedbackType>(async type =>
+        {
+            var form = new FeedbackFormView();
+            form.ViewModel.FeedbackType = type;
+            form.Disappearing += (sender, e) => OnPropertyChanged(nameof(Items));
+            await CurrentNavigation.PushAsync(form);
+        });
         
         public FeedbackListItem SelectedItem
         {
@@ -35,10 +48,7 @@ namespace TaltaVex.Device.ViewModel.Feedback
                 // A null selection, as when a list clears its selection, opens nothing.
                 if (value != null)
                 {
-                    var viewModel = new FeedbackDetailViewModel();
-                    viewModel.FeedbackItem = value;
-
-                    CurrentNavigation.PushAsync(viewModel);
+                    CurrentNavigation.PushAsync(new FeedbackDetailView(value));
                 }
             }
         }
@@ -52,7 +62,7 @@ namespace TaltaVex.Device.ViewModel.Feedback
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                var feedbackRepository = ServiceContainer.Resolve<IFeedbackRepository>();
+                var feedbackRepository = _container.Resolve<IFeedbackRepository>();
                 var items = feedbackRepository.GetAll().ToList();
                 items.Reverse();
                 return items;
@@ -61,6 +71,7 @@ namespace TaltaVex.Device.ViewModel.Feedback
         
         public bool ShakeOn
         {
+            get { return _settingsStorage.Get<bool>(FeedbackShakeToOpenKey); }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {

@@ -12,6 +12,9 @@ namespace TaltaVex.Device.Views.Feedback
 		public FeedbackFormView ()
 		{
 			InitializeComponent ();
+			ViewModel.FocusName = () => NameEntry.Focus();
+			ViewModel.FocusEmail = () => EmailEntry.Focus();
+			ViewModel.FocusMessage = () => MessageEditor.Focus();
 		}
 
 		protected override void OnAppearing ()
