@@ -118,18 +118,20 @@ namespace TaltaVex.Api
                 FilterBrands = matches.GroupBy(p => p.Brand).Select(g => new { Name = g.Key, Count = g.Count() })
             };
 
+            // Prices are filtered and sorted as the hits show them: the store's, when one is given.
+            double Price(ProductData p) => request.SalesChannelId > 0 && p.Stores.TryGetValue(request.SalesChannelId, out var store) ? store.Price : p.Price;
             var categories = request.Categories.SelectMany(Subtree).ToHashSet();
             var hits = matches.Where(p => (categories.Count == 0 || categories.Contains(p.CategoryId))
                 && (request.FilterBrands.Count == 0 || request.FilterBrands.Contains(p.Brand))
-                && (request.MinPrice <= 0 || p.Price >= request.MinPrice)
-                && (request.MaxPrice <= 0 || p.Price <= request.MaxPrice));
+                && (request.MinPrice <= 0 || Price(p) >= request.MinPrice)
+                && (request.MaxPrice <= 0 || Price(p) <= request.MaxPrice));
 
             hits = request.SortOrder switch
             {
                 1 => hits.OrderBy(p => p.Name, SwedishOrder),
                 2 => hits.OrderByDescending(p => p.Name, SwedishOrder),
-                3 => hits.OrderBy(p => p.Price),
-                4 => hits.OrderByDescending(p => p.Price),
+                3 => hits.OrderBy(Price),
+                4 => hits.OrderByDescending(Price),
                 _ => hits
             };
             var all = hits.ToList();

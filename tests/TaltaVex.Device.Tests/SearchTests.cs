@@ -105,8 +105,21 @@ namespace TaltaVex.Device.Tests
             Assert.Contains("✓ Gardo", page);
             Assert.Equal(new[] { "Gräsklippare 46 cm", "Grästrimmer 30 cm" }, Rows(page));
 
+            // Brands add up, and a chosen one tapped again is taken off.
+            Assert.Equal(4, Rows(_app.Tap("Lumeno (2)")).Length);
+            Assert.Equal(new[] { "Gräsklippare 46 cm", "Grästrimmer 30 cm" }, Rows(_app.Tap("✓ Lumeno (2)")));
+
             page = _app.Type("range:", "1000 2000");
             Assert.Equal(new[] { "Grästrimmer 30 cm" }, Rows(page));
+
+            // A choice with no hits shows the empty state, still chosen.
+            _app.Tap("Kategori");
+            page = _app.Tap("Sågar (1)");
+            Assert.Contains("Hittade inget", page);
+            Assert.Contains("✓ Gardo", page);
+            Assert.DoesNotContain("ALERT", page);
+            // A range keeps the categories chosen.
+            Assert.Contains("Hittade inget", _app.Type("range:", "100 3000"));
 
             page = _app.Tap("[X]");
             Assert.Equal(10, Rows(page).Length);
@@ -122,6 +135,13 @@ namespace TaltaVex.Device.Tests
 
             Assert.Equal(new[] { "LED-lampa E27 806 lm", "Bordslampa Linne" }, Rows(_app.Tap("[Pris]")));
             Assert.Equal(new[] { "Bordslampa Linne", "LED-lampa E27 806 lm" }, Rows(_app.Tap("[A-Ö]")));
+
+            // Coming back from a product searches again: all hits, nothing chosen.
+            _app.Tap("row: Bordslampa Linne");
+            Do("back");
+            _app.ShowWhen("10 artiklar");
+            _app.Tap("Begränsa sökningen");
+            Assert.DoesNotContain("✓", _app.Tap("Varumärke"));
         }
 
         [Fact]

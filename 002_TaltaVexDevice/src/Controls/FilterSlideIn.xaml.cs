@@ -226,12 +226,13 @@ namespace TaltaVex.Device.Controls
 		{
 			switch (((View)sender).BindingContext)
 			{
+				// The pills are rebuilt on each reload, so a chosen one is found by its name.
 				case FilterSearchCategory category:
-					if (!_viewModel.Filter.Categories.Remove(category))
+					if (!_viewModel.Filter.Categories.Remove(_viewModel.Filter.Categories.FirstOrDefault(c => c.Name == category.Name)))
 						_viewModel.Filter.Categories.Add(category);
 					break;
 				case FilterSearchBrand brand:
-					if (!_viewModel.Filter.Brands.Remove(brand))
+					if (!_viewModel.Filter.Brands.Remove(_viewModel.Filter.Brands.FirstOrDefault(b => b.Name == brand.Name)))
 						_viewModel.Filter.Brands.Add(brand);
 					break;
 			}

@@ -387,7 +387,8 @@ namespace TaltaVex.Device.ViewModel
         {
             GlobalStateHandler.State = Filter;
             _googleAnalytics?.TrackEvent(GAEventCategory.Product, Filter.Categories.Count + Filter.Brands.Count > 0 ? GAEventAction.Filter : GAEventAction.Clear);
-            _searchParameters.FilterBrands.Clear();
+            // The chosen brands are set as the ones the search narrows by, so the merge below keeps them all.
+            _searchParameters.FilterBrands = Filter.Brands.Select(b => b.Name).ToList();
             await LoadSelectedFilercategory(new Dictionary<string, List<KeyItem>>
             {
                 { FilterConstants.Category, Filter.Categories.SelectMany(c => c.Items).Select(i => (KeyItem)new CategoryKey { Key = i.CategoryId, Name = i.Name }).ToList() },
@@ -487,6 +488,9 @@ namespace TaltaVex.Device.ViewModel
             try
             {
                 HaltSearch = false;
+                // A search loads all its hits, so nothing is chosen in the filter.
+                Filter.Categories.Clear();
+                Filter.Brands.Clear();
                 var item = parameter as SearchParameters;
                 // A SearchParameters argument starts a new search: it resets the list id counter
                 // and keeps the value and type so that later reloads can restore them.
@@ -949,7 +953,9 @@ namespace TaltaVex.Device.ViewModel
             SelectCategory(String.Format(FilterCategoryConstants.SearchResultsFor, _searchParameters.Value));
 
             TotalHits = filterItemsbyProduct.TotalHits.ToString("D") + " " + LocalizationResources.Items;
-            // Max throws on an empty Result, so callers must only pass results that contain hits.
+            // A filter with no hits keeps the price range as it was.
+            if (filterItemsbyProduct.Result.Count == 0)
+                return;
             HighestPrice = filterItemsbyProduct.Result.Max(element => element.Price);
             // The price range reaches from nothing to the highest price among the hits.
             MaxPrice = (float)HighestPrice;
@@ -988,7 +994,10 @@ namespace TaltaVex.Device.ViewModel
         private SearchParameters CreateSearchParams(double maxPrice, double minPrice, string brand)
         {
             var searchParameter = SearchParameters;
+            // The categories chosen are kept, so the range narrows within them.
+            var categories = searchParameter.Categories;
             searchParameter.CopySearchParameters(searchParameter.Value, searchParameter.Type);
+            searchParameter.Categories = categories;
             searchParameter.ListId = _listIdCounter;
             // Prices are truncated toward zero, so 99.9 becomes 99.
             searchParameter.MinPrice = (int)minPrice;
