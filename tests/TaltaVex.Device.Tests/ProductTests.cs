@@ -70,6 +70,10 @@ namespace TaltaVex.Device.Tests
             Open("borr", "Borrmaskin 18V");
             var stock = _app.Tap("[Fler butiker]").Split('\n');
             Assert.EndsWith("| Slut i lager", stock.First(l => l.Contains("row: TaltaVex Göteborg")));
+            var detail = _app.Tap("row: TaltaVex Göteborg");
+            Assert.StartsWith("== TaltaVex Göteborg ==", detail);
+            Assert.Contains(". Slut i lager\n", detail);
+            _app.Session.Command("back");
             _app.Session.Command("back");
 
             _app.Tap("[Byt butik]");

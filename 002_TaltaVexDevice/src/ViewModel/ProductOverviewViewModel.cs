@@ -296,6 +296,8 @@ namespace TaltaVex.Device.ViewModel
             Product = ProductDetail.Product;
             Title = Product.Name;
             CheckAndSetFavoriteStore();
+            // A store shown before may have had a shelf that this one lacks.
+            _productShelf = null;
             StockBalanceExist = StoreIsSet && Product.Stock.HasValue;
             if (StockBalanceExist)
             {

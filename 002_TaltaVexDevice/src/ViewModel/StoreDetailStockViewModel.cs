@@ -16,7 +16,7 @@ namespace TaltaVex.Device.ViewModel
 
         public string StoreName { get; set; }
 
-        public string StockText => StockHouse?.Stock == null ? LocalizationResources.UnknownStockError : StockHouse.Stock.Quantity + " " + LocalizationResources.InStock;
+        public string StockText => StockHouse?.Stock == null ? LocalizationResources.UnknownStockError : StockHouse.Stock.Quantity <= 0 ? LocalizationResources.OutOfStock : StockHouse.Stock.Quantity + " " + LocalizationResources.InStock;
 
         public string ShelfText => string.Join(", ", StockHouse?.Shelves?.Select(s => s.ShelfName + " " + s.ShelfNumber) ?? Enumerable.Empty<string>());
     }
