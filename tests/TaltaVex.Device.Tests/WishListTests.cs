@@ -88,6 +88,11 @@ namespace TaltaVex.Device.Tests
         [Fact]
         public void ListsAreCreatedByNewNamesSwitchedDeletedAndCleared()
         {
+            // A list that was never saved is cleared, not deleted.
+            OpenList("Inköpslistan är tom");
+            Assert.Contains("Vill du ta bort alla artiklar från önskelistan?", _app.Tap("[Radera]"));
+            Do("OK");
+
             Seed("Verktyg", 1001);
             OpenList("Borrmaskin");
             _app.Tap("[Skapa ny lista]");

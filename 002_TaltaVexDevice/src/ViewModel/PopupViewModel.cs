@@ -333,8 +333,14 @@ namespace TaltaVex.Device.ViewModel
             Toast.ShowErrorToast(LocalizationResources.OfflineHeader);
         }
 
+        /// <summary>
+        /// The view model is shared, so a shared list that was not saved is let go: the next
+        /// popup names a new list.
+        /// </summary>
         private async void CloseDialog()
         {
+            this._isLoadFromServer = false;
+            this.Initialize();
             await this.PopModalAsync();
         }
 

@@ -198,7 +198,7 @@ namespace TaltaVex.Device.ViewModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         private async void FetchMissingArticle(string barcode)
         {
-            var searchResult = await _productRepository.SearchProductsAsync(new SearchParameters { Value = barcode, Type = SearchType.Barcode, SalesChannelId = SalesChannelId });
+            var searchResult = await _productRepository.SearchProductsAsync(_wishlistHelper.CreateRequest(barcode, SearchType.Barcode));
 
             // When the barcode lookup fails, nothing is saved or reloaded and the list stays as it
             // was.
@@ -465,10 +465,10 @@ namespace TaltaVex.Device.ViewModel
 
         private async Task DeleteWishlist()
         {
-            // With only one list left, that list is not removed. The delete-all flow runs instead,
-            // so CurrentWishlists never becomes empty and the First() call below has a key to
-            // select.
-            if(CurrentWishlists.Count == 1)
+            // With only one list left, or none saved yet, that list is not removed. The delete-all
+            // flow runs instead, so CurrentWishlists never becomes empty and the First() call
+            // below has a key to select.
+            if(CurrentWishlists.Count <= 1)
             {
                 DeleteAll.Execute(null);
                 return;
