@@ -101,6 +101,23 @@ namespace TaltaVex.Device.Tests
             Thread.Sleep(1600);
             Assert.StartsWith("== Hem ==", Do("show"));
             Assert.Empty(Application.Current.MainPage.Navigation.ModalStack);
+
+            // Every home page built shares the view model; only the one shown goes offline.
+            Do("menu", "tap 1");
+            await _app.Api.StopAsync();
+            try
+            {
+                Do("menu", "tap 1");
+                _app.ShowWhen("== Ingen internetåtkomst ==");
+                Assert.Single(Application.Current.MainPage.Navigation.ModalStack);
+            }
+            finally
+            {
+                _app.StartApi();
+            }
+            Do("tap 3");
+            Thread.Sleep(1600);
+            Assert.StartsWith("== Hem ==", Do("show"));
         }
 
         [Fact]

@@ -241,7 +241,8 @@ namespace TaltaVex.Device.ViewModel
                 var type = ex is System.Net.Http.HttpRequestException || ex is TaskCanceledException
                     ? ErrorInitializingType.Connectivity
                     : ErrorInitializingType.Api;
-                this.OnErrorInitializing(this, new ErrorInitializingArgs { ErrorType = type, Message = ex.Message, Exception = ex });
+                // A network failure carries no message of its own: the page tells that the network is missing.
+                this.OnErrorInitializing(this, new ErrorInitializingArgs { ErrorType = type, Message = type == ErrorInitializingType.Connectivity ? null : ex.Message, Exception = ex });
             }
         }
 

@@ -32,6 +32,9 @@ namespace TaltaVex.Device.Views
 
 		protected override void OnErrorInitializing (object sender, ErrorInitializingArgs args)
 		{
+			// The view model is shared by every home page built; only the one shown tells of the error.
+			if (!(RootView.Current?.Detail is NavigationPage shown && shown.RootPage == this))
+				return;
 			// Only connectivity errors are handled; other error types are ignored on this page.
 			if(args.ErrorType == ErrorInitializingType.Connectivity)
 			{
