@@ -53,7 +53,8 @@ namespace TaltaVex.Host
             Loop.Run(() =>
             {
                 if (!string.IsNullOrEmpty(Settings.Language))
-                    CultureInfo.CurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(Settings.Language);
+                    // The device's language, as the culture of every thread: a phone's UI thread has none of its own.
+                    CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(Settings.Language);
                 Xamarin.Forms.Device.PlatformServices = new PlatformServices(Loop);
                 Xamarin.Forms.Device.Info = new HostDeviceInfo();
                 if (!_formsReady)
@@ -99,11 +100,9 @@ namespace TaltaVex.Host
             if (!string.IsNullOrEmpty(Settings.OpenLink))
                 Loop.Run(() => App.SendOnAppLinkRequestReceived(new Uri(Settings.OpenLink)));
             var started = Flush();
-            // The first page is laid out, unprinted, so that its elements can be told by number; an
-            // alert that it shows is printed.
+            // The first page is shown, with its elements numbered, or an alert that it shows.
             Loop.Run(Render);
-            var first = Flush();
-            return _alert != null || _actionSheet != null ? started + first : started;
+            return started + Flush();
         }
 
         public void Stop()

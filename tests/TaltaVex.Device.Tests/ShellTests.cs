@@ -140,14 +140,15 @@ namespace TaltaVex.Device.Tests
         }
 
         [Fact]
-        public async Task AChosenLanguageHoldsAndTheNextCategoryCallGoesOutInIt()
+        public void AChosenLanguageTakesEffectAtOnceAndHolds()
         {
             try
             {
+                // The same run as the start, as the program runs.
+                _app.Restart();
                 Assert.StartsWith("== Välj språk ==", Do("menu", "tap 10", "tap 1"));
                 Assert.StartsWith("== Hem ==", Do("tap 6"));
-                var categories = await AppContainer.Container.Resolve<CachedCategoryRepository>().GetAll();
-                Assert.Contains(categories, c => c.Name == "Tools");
+                Assert.Contains("1. row: Tools", Do("menu", "tap 4"));
 
                 _app.Restart();
                 Assert.Contains("row: Current Localization | en-GB", Do("menu", "tap 12"));

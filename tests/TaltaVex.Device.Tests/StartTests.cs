@@ -18,7 +18,9 @@ namespace TaltaVex.Device.Tests
         public void StartShowsTheRootPageWithItsMenuAndTheHomePage()
         {
             Assert.DoesNotContain("error", _app.StartOutput);
-            Assert.DoesNotContain("error", _app.Restart());
+            var started = _app.Restart();
+            Assert.DoesNotContain("error", started);
+            Assert.StartsWith("== Hem ==", started);
             var root = Assert.IsType<RootView>(Application.Current.MainPage);
             Assert.IsType<MainView>(((NavigationPage)root.Detail).CurrentPage);
 

@@ -1,5 +1,4 @@
 using System.Globalization;
-using System.Threading;
 using System.Threading.Tasks;
 using TaltaVex.Device.AppResources;
 using TaltaVex.Device.Core;
@@ -58,14 +57,16 @@ namespace TaltaVex.Device.Services
             return _settings.GetAsync<Locale>(LocaleKey);
         }
 
+        /// <summary>
+        /// The culture of every thread. A thread's own culture flows with async calls, and is
+        /// undone when the handler that set it, such as the language page's, returns.
+        /// </summary>
         public void SetLocalization(string languageCode, string countryCode)
         {
             var culture = new CultureInfo(languageCode + "-" + countryCode);
             LocalizationResources.Culture = culture;
             CultureInfo.DefaultThreadCurrentCulture = culture;
             CultureInfo.DefaultThreadCurrentUICulture = culture;
-            Thread.CurrentThread.CurrentCulture = culture;
-            Thread.CurrentThread.CurrentUICulture = culture;
         }
     }
 }
