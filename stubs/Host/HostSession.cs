@@ -53,7 +53,8 @@ namespace TaltaVex.Host
             Loop.Run(() =>
             {
                 if (!string.IsNullOrEmpty(Settings.Language))
-                    // The device's language, as the culture of every thread: a phone's UI thread has none of its own.
+                    // The device's language, as the culture of every thread: a phone's UI thread has
+                    // none of its own.
                     CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(Settings.Language);
                 Xamarin.Forms.Device.PlatformServices = new PlatformServices(Loop);
                 Xamarin.Forms.Device.Info = new HostDeviceInfo();
