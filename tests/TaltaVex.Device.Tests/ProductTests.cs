@@ -68,9 +68,11 @@ namespace TaltaVex.Device.Tests
         public void AnotherStoreChosenFromThePageShowsItsPricesStockAndShelf()
         {
             Open("borr", "Borrmaskin 18V");
-            var stock = _app.Tap("[Fler butiker]").Split('\n');
+            _app.Tap("[Fler butiker]");
+            var stock = _app.ShowWhen("row: TaltaVex Göteborg").Split('\n');
             Assert.EndsWith("| Slut i lager", stock.First(l => l.Contains("row: TaltaVex Göteborg")));
-            var detail = _app.Tap("row: TaltaVex Göteborg");
+            _app.Tap("row: TaltaVex Göteborg");
+            var detail = _app.ShowWhen(". Slut i lager\n");
             Assert.StartsWith("== TaltaVex Göteborg ==", detail);
             Assert.Contains(". Slut i lager\n", detail);
             _app.Session.Command("back");
@@ -79,8 +81,8 @@ namespace TaltaVex.Device.Tests
             _app.Tap("[Byt butik]");
             _app.ShowWhen("row: TaltaVex Malmö");
             _app.Tap("row: TaltaVex Malmö");
-            var page = _app.ShowWhen("TaltaVex Malmö\n");
-            Assert.Contains("1199,00 kr\n", page);
+            var page = _app.ShowWhen("1199,00 kr\n");
+            Assert.Contains("TaltaVex Malmö\n", page);
             Assert.Contains("1299,00 kr\n", page);
             Assert.Contains("Hyllplats: Gång 2 8", _app.ShowWhen("Gång 2 8"));
         }
