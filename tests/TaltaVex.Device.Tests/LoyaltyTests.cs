@@ -53,6 +53,15 @@ namespace TaltaVex.Device.Tests
 
             Add("6001000000001", "112 26");
             Assert.Contains("row: Anna Svensson | 6001000000001", _app.ShowWhen("row: Anna"));
+
+            // A card refused later leaves the card kept.
+            _app.Tap("[Lägg till kort]");
+            _app.Type("entry: (Kortnummer)", "6001000000009");
+            _app.Type("entry: ()", "11226");
+            _app.Tap("[Lägg till kort]");
+            _app.ShowWhen("Kortet finns inte.");
+            Do("back");
+            Assert.Contains("row: Anna Svensson | 6001000000001", _app.ShowWhen("row: Anna"));
         }
 
         [Fact]

@@ -136,6 +136,7 @@ namespace TaltaVex.Device.Tests
 
             await members.SetShowVat(true);
             await members.RemoveLoyaltyMember("6001000000002");
+            Assert.False(Server.VatSettings["6001000000002"]);
             Assert.DoesNotContain("moms", Do("menu", "tap 10"));
         }
 

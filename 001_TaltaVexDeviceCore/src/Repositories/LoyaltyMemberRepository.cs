@@ -33,10 +33,11 @@ namespace TaltaVex.Device.Core.Repositories
         [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<bool> DeleteAsync()
         {
-            // Local data is cleared before the VAT call, so the card number sent there is "0"
-            // rather than the removed member's number.
-            var res1 = await _storage.InvalidateAsync(LoyaltyMember.StorageKey);
+            // The VAT call goes out before local data is cleared, so it is sent for the removed
+            // member's card number.
             var vatres = await SendVatSettings(false);
+            var res1 = await _storage.InvalidateAsync(LoyaltyMember.StorageKey);
+            _member = null;
             // Both steps always run; true only if local invalidation and the server call both
             // succeeded.
             return res1 && vatres;
@@ -122,10 +123,13 @@ namespace TaltaVex.Device.Core.Repositories
         {
             var request = new SendLoyaltyMemberRequest {cardnumber = cardnumber, zipcode = zipcode};
             var response = await _restClient.SendPostRequest<SendLoyaltyMemberRequest, LoyaltyMemberResponseMessage>(request);
-            // The response is used without a null check; the member may itself be null and is
-            // still stored as the single list entry.
+            if (response == null)
+                return LoyaltyMemberStatusCode.NotFound;
             var statuscode = response.SelectedStatusCode;
             LoyaltyMember member = response.SelectedLoyaltyMember;
+            // Only a member the server found replaces the stored one.
+            if (member == null)
+                return statuscode;
             // The status code is returned whether or not the old member could be deleted and the
             // new one saved.
             bool deleted = await this.DeleteAsync();
@@ -147,12 +151,11 @@ namespace TaltaVex.Device.Core.Repositories
                 return false;
             }
             // Any match triggers DeleteAsync, which wipes the whole stored list and resets VAT on
-            // the server; the delete result is not reported.
+            // the server; its result is reported.
             var member = members.FirstOrDefault(m => m.cardnumber == cardnumber);
             if (member != null)
             {
-                await this.DeleteAsync();
-                return true;
+                return await this.DeleteAsync();
             }
             else
             {
