@@ -1,4 +1,5 @@
 using System.Linq;
+using Autofac;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.ViewModel;
 using TaltaVex.Device.Views;
@@ -112,12 +113,14 @@ namespace TaltaVex.Device.Tests
             page = _app.Type("range:", "1000 2000");
             Assert.Equal(new[] { "Grästrimmer 30 cm" }, Rows(page));
 
-            // A choice with no hits shows the empty state, still chosen.
-            _app.Tap("Kategori");
+            // A choice with no hits shows the empty state, still chosen; each label shows only its own pills.
+            Assert.DoesNotContain("Lumeno (2)", _app.Tap("Kategori"));
             page = _app.Tap("Sågar (1)");
             Assert.Contains("Hittade inget", page);
-            Assert.Contains("✓ Gardo", page);
             Assert.DoesNotContain("ALERT", page);
+            page = _app.Tap("Varumärke");
+            Assert.Contains("✓ Gardo", page);
+            Assert.DoesNotContain("Sågar (1)", page);
             // A range keeps the categories chosen.
             Assert.Contains("Hittade inget", _app.Type("range:", "100 3000"));
 
@@ -163,6 +166,21 @@ namespace TaltaVex.Device.Tests
             var crumb = _app.ShowWhen("row: Sågar");
             Assert.StartsWith("== Verktyg ==", crumb);
             Assert.Equal(new[] { "Borrmaskiner", "Sågar" }, Rows(crumb));
+
+            // Without the server each level tells that the network is missing.
+            _app.Api.StopAsync().GetAwaiter().GetResult();
+            try
+            {
+                _app.Tap("row: Sågar");
+                Assert.Contains("ALERT: Ingen internetåtkomst", _app.ShowWhen("ALERT"));
+                // The categories are read anew, as after a change of language.
+                AppContainer.Container.Resolve<Model.ICategories>().Invalidate();
+                Assert.Contains("ALERT: Ingen internetåtkomst", Do("ok", "menu", "tap 4"));
+            }
+            finally
+            {
+                _app.StartApi();
+            }
         }
     }
 }

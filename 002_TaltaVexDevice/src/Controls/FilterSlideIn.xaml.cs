@@ -161,8 +161,9 @@ namespace TaltaVex.Device.Controls
 		}
 
 		/// <summary>
-		/// The previous label is restyled as unselected and the layout hidden before the new label
-		/// is highlighted. The ref parameter lets the caller's field keep track of the last label.
+		/// The previous label is restyled as unselected and the other layout hidden before the new
+		/// label is highlighted. The ref parameter lets the caller's field keep track of the last
+		/// label.
 		/// </summary>
 		private void SetSelectedLabel(ref Label lastLabelUsed, ref StackLayout chosenLayout, Label labelTouched)
 		{
@@ -171,7 +172,7 @@ namespace TaltaVex.Device.Controls
 				lastLabelUsed.BackgroundColor = Color.White;
 				lastLabelUsed.TextColor = Color.DarkGray;
 				lastLabelUsed.FontAttributes = FontAttributes.None;
-				chosenLayout.IsVisible = false;
+				(chosenLayout == CategoriesLayout ? BrandsLayout : CategoriesLayout).IsVisible = false;
 			}
 			labelTouched.BackgroundColor = Color.DarkGray;
 			labelTouched.TextColor = Color.Black;

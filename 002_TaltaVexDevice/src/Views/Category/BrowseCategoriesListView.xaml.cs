@@ -43,10 +43,10 @@ namespace TaltaVex.Device.Views.Category
 				// Each load cancels any earlier pending request and starts with a fresh token.
 				CancellationToken ct = CancelPreviousRequest();
 				var task = Task.Run(async () => await _viewModel.GetCategories(_categoryId), ct);
-				// The load races Constants.TimeOutMilliseconds. If the delay wins, the
-				// no-connection alert is shown and the load is not awaited any further.
+				// The load races Constants.TimeOutMilliseconds. If the delay wins or the load fails,
+				// the no-connection alert is shown and the load is not awaited any further.
 				var completedTask = await Task.WhenAny(task, Task.Delay(Constants.TimeOutMilliseconds));
-				if (completedTask == task)
+				if (completedTask == task && task.Status == TaskStatus.RanToCompletion)
 				{
 					// The sorter is shown only when the loaded root has child categories.
 					sorter.IsVisible = !_viewModel.CurrentRoot.Categories.IsNullOrEmpty();

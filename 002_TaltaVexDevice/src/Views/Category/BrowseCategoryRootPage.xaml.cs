@@ -40,8 +40,8 @@ namespace TaltaVex.Device.Views.Category
 				// The root page always starts from UISettings.RootCategoryId.
 				var task = Task.Run(async () => await _viewModel.GetCategories(UISettings.RootCategoryId), ct);
 				var completedTask = await Task.WhenAny(task, Task.Delay(Constants.TimeOutMilliseconds));
-				// A timeout shows the no-connection alert instead of touching the list.
-				if (completedTask == task)
+				// A timeout or a failed load shows the no-connection alert instead of touching the list.
+				if (completedTask == task && task.Status == TaskStatus.RanToCompletion)
 				{
 					shouldHideErrorView = !_viewModel.CurrentRoot.Categories.IsNullOrEmpty();
 				}
