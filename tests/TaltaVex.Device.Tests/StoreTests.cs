@@ -55,6 +55,10 @@ namespace TaltaVex.Device.Tests
 
             Assert.Equal(new[] { "TaltaVex Göteborg", "TaltaVex Kungsholmen", "TaltaVex Malmö" }, Rows(_app.Tap("[A-Ö]")));
             Assert.Equal(new[] { "TaltaVex Kungsholmen", "TaltaVex Göteborg", "TaltaVex Malmö" }, Rows(_app.Tap("[Sortera på avstånd]")));
+
+            // The hours tab lists the week from Monday to Sunday.
+            var days = _app.Tap("tab: Öppettider").Split('\n').Select(l => l.Substring(l.IndexOf(' ') + 1)).Where(l => l.EndsWith("dag")).ToArray();
+            Assert.Equal(new[] { "Måndag", "Tisdag", "Onsdag", "Torsdag", "Fredag", "Lördag", "Söndag" }, days);
         }
 
         [Fact]

@@ -102,7 +102,7 @@ namespace TaltaVex.Device.Views
 
             // Each name binds to a view model property of that name for the day label, and to the
             // same name plus "OpeningHours" for the hours. The order here sets the row order.
-            const string weekdayStrings = "TextBlockWeekday|TextBlockSunday|TextBlockTuesday|TextBlockWednesday|TextBlockThursday|TextBlockFriday|TextBlockSaturday|TextBlockSpecial";
+            const string weekdayStrings = "TextBlockWeekday|TextBlockTuesday|TextBlockWednesday|TextBlockThursday|TextBlockFriday|TextBlockSaturday|TextBlockSunday|TextBlockSpecial";
             var weekdays = weekdayStrings.Split(new[] { '|' });
 
             // Row i holds the day label in column 0 and its hours in column 1.
