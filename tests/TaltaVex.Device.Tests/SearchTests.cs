@@ -167,7 +167,7 @@ namespace TaltaVex.Device.Tests
             Assert.StartsWith("== Verktyg ==", crumb);
             Assert.Equal(new[] { "Borrmaskiner", "Sågar" }, Rows(crumb));
 
-            // Without the server each level tells that the network is missing.
+            // Without the server each level tells that the network is missing, and loads when it is back.
             _app.Api.StopAsync().GetAwaiter().GetResult();
             try
             {
@@ -181,6 +181,8 @@ namespace TaltaVex.Device.Tests
             {
                 _app.StartApi();
             }
+            Do("ok", "menu", "tap 4");
+            Assert.Equal(new[] { "Verktyg", "Trädgård", "Belysning" }, Rows(_app.ShowWhen("row: Verktyg")));
         }
     }
 }
