@@ -54,10 +54,19 @@ namespace TaltaVex.Device.Controls
 		{
 			if (BindingContext != null)
 			{
+				// The view model bound before lets go of this view, and its slider is taken away.
+				if (_viewModel != null)
+				{
+					absoluteLayout.Children.Remove(RangeSlider);
+					RangeSlider.PropertyChanged -= Slider_PropertyChanged;
+					_viewModel.ChosenFilter.Categories.CollectionChanged -= FilterCategories_CollectionChanged;
+					_viewModel.ChosenFilter.Brands.CollectionChanged -= FilterBrands_CollectionChanged;
+					_viewModel.Filter.Categories.CollectionChanged -= FilterCategories_CollectionChanged;
+					_viewModel.Filter.Brands.CollectionChanged -= FilterBrands_CollectionChanged;
+				}
 				// The context is expected to be the SearchViewModel, because its members are read
 				// directly below.
 				_viewModel = BindingContext as SearchViewModel;
-				// Every run adds another slider and subscribes the handlers below again.
 				CreateRangeSlider(_viewModel.MinPrice, _viewModel.MaxPrice);
 				// The chosen and available collections share these handlers, so a change in any of
 				// them rebuilds the matching pill row.

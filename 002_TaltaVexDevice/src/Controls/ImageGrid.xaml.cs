@@ -15,8 +15,8 @@ namespace TaltaVex.Device.Controls
         }
 
         /// <summary>
-        /// Column count comes from masterLayout's current width. Definitions are appended to this
-        /// grid on every call and are never cleared.
+        /// Column count comes from masterLayout's current width. This grid's definitions are
+        /// built anew on every call.
         /// </summary>
         public void ChangeImages(List<String> images)
         {
@@ -35,6 +35,9 @@ namespace TaltaVex.Device.Controls
 
             // For example, 7 images in 3 columns give 7 / 3 + 1 = 3 rows.
             int rows = (int)(images.Count / columns) + 1;
+
+            ColumnDefinitions.Clear();
+            RowDefinitions.Clear();
 
             for (int i = 0; i < columns; i++)
             {
@@ -61,8 +64,7 @@ namespace TaltaVex.Device.Controls
                 masterLayout.Children.Add(imageView, currentColumn, currentRow);
 
                 currentColumn++;
-                // Wrapping follows ColumnDefinitions.Count, which counts every definition added to
-                // this grid so far.
+                // Wrapping follows ColumnDefinitions.Count, the columns of this call.
                 if(currentColumn >= ColumnDefinitions.Count)
                 {
                     currentRow++;

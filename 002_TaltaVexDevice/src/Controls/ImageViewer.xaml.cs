@@ -16,7 +16,8 @@ namespace TaltaVex.Device.Controls
         {
             ImageViewer elementCollection = ((ImageViewer)bindable);
             ObservableCollection<string> collection = (ObservableCollection<string>)newValue;
-            collection.CollectionChanged += elementCollection.ImageSources_CollectionChanged;
+            if (collection != null)
+                collection.CollectionChanged += elementCollection.ImageSources_CollectionChanged;
             elementCollection.Update();
         });
         public event EventHandler ImageTapped;

@@ -37,6 +37,7 @@ namespace TaltaVex.Device.Controls
             if (BindingContext != null)
             {
                 var channelSelectorVM = BindingContext as StoreChooserViewModel;
+                var channels = new StackLayout();
 
 
                 for (int i = 0; i < channelSelectorVM.Source.Count; ++i)
@@ -157,10 +158,11 @@ namespace TaltaVex.Device.Controls
 
                     };
                     informationGrid.GestureRecognizers.Add(recognizer);
+                    channels.Children.Add(stack);
 
 
                 }
-
+                View = channels;
             }
         }
     }

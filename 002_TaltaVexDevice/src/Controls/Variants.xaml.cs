@@ -16,7 +16,8 @@ namespace TaltaVex.Device.Controls
         {
             Variants variants = ((Variants)bindable);
             ObservableCollection<Product> collection = (ObservableCollection<Product>)newValue;
-            collection.CollectionChanged += variants.VariantProducts_CollectionChanged;
+            if (collection != null)
+                collection.CollectionChanged += variants.VariantProducts_CollectionChanged;
             variants.VariantListView.ItemsSource = collection;
         });
         public event EventHandler<ItemTappedEventArgs> ItemTapped;
@@ -27,14 +28,15 @@ namespace TaltaVex.Device.Controls
 
         /// <summary>
         /// Forwards the list's taps only if ItemTapped already has subscribers. The current handler
-        /// set is captured here, so subscribers added later are reached only after another
-        /// binding-context change.
+        /// set is captured here, in place of the one captured before, so subscribers added later
+        /// are reached only after another binding-context change.
         /// </summary>
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
             if (VariantListView != null && ItemTapped != null)
             {
+            VariantListView.ItemTapped -= ItemTapped;
             VariantListView.ItemTapped += ItemTapped;
             }
         }

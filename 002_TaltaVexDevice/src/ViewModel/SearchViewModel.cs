@@ -771,11 +771,8 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private bool IsInCategory()
         {
-            // Filter mode counts as active when the parameters say so or when the selected entry
-            // is one of the stored filter categories.
-            var filterIsCategories = _filterCategories.SingleOrDefault((element) => element.Selected && IsFilterCategories(element));
-
-            return _searchParameters.IsFilterMode || filterIsCategories != null;
+            // Filter mode counts as active when the parameters say so.
+            return _searchParameters.IsFilterMode;
         }
 
         /// <summary>

@@ -58,8 +58,8 @@ namespace TaltaVex.Device.Views
 
         void OnErrorInitializing(object sender, ErrorInitializingArgs args)
         {
-            // DisplayAlert must run on the UI thread, so the task is created cold and only started
-            // from the main-thread dispatch.
+            // DisplayAlert must run on the UI thread, so the task is created cold and only run
+            // by the main-thread dispatch, on that thread.
             var task = new Task(async () => {
                 bool result = await DisplayAlert(args.Title, args.Message, "ok", args.CancelText);
                 // DisplayAlert returns true for the accept button, so only then is the product
@@ -67,7 +67,7 @@ namespace TaltaVex.Device.Views
                 if(result == true)
                     await Navigation.PopAsync();
             });
-            Dispatcher.BeginInvokeOnMainThread(task.Start);
+            Dispatcher.BeginInvokeOnMainThread(task.RunSynchronously);
         }
 
         protected async override void OnAppearing()
