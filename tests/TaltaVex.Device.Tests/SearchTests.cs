@@ -155,6 +155,10 @@ namespace TaltaVex.Device.Tests
 
             _app.Tap("row: Verktyg");
             Assert.Equal(new[] { "Borrmaskiner", "Sågar" }, Rows(_app.ShowWhen("row: Sågar")));
+            // Back at the top the same category opens again.
+            Do("back");
+            _app.Tap("row: Verktyg");
+            Assert.Equal(new[] { "Borrmaskiner", "Sågar" }, Rows(_app.ShowWhen("row: Sågar")));
 
             _app.Tap("row: Sågar");
             var leaf = _app.ShowWhen("row: Sticksåg");

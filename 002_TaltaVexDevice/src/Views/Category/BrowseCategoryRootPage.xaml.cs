@@ -63,6 +63,8 @@ namespace TaltaVex.Device.Views.Category
 			{
 				var node = e.SelectedItem as CategoryItem;
 				NavigateToNextCategoryNode(node);
+				// Clearing the selection lets the same category be chosen again.
+				rootList.SelectedItem = null;
 			}
 		}
 
