@@ -103,8 +103,9 @@ namespace TaltaVex.Device.ViewModel
             set
             {
                 this._isBusy = value;
-                // Raises the change notification for IsNotBusy only, so bindings to the derived
-                // property refresh on each set.
+                // Raises the change notification for IsBusy and IsNotBusy, so bindings to either
+                // refresh on each set.
+                this.OnPropertyChanged(this.Cast<BaseViewModel>(), _ => this.IsBusy);
                 this.OnPropertyChanged(this.Cast<BaseViewModel>(), _ => this.IsNotBusy);
             }
         }

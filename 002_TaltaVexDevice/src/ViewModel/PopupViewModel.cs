@@ -157,6 +157,7 @@ namespace TaltaVex.Device.ViewModel
                     this.AddNewWishlist(this._sharedShoppingListName);
             });
             this.CancelAdd = new Command(this.CloseDialog);
+            this.ShowWishlistExistsToastCommand = new Command(() => this._showWishlistExistsToast());
         }
 
         private void Initialize()

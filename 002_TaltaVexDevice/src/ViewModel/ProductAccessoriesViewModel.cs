@@ -152,7 +152,7 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private async void DoAddToWishList()
         {
-            if (_product == null && _productDetail == null && _products == null)
+            if (_product == null && _productDetail == null && (_products == null || _products.Count == 0))
             {
                 Toasts.Forms.Plugin.Abstractions.ToastNotification.Notify(new Toasts.Forms.Plugin.Abstractions.ToastOptions()
                 {
@@ -166,7 +166,7 @@ namespace TaltaVex.Device.ViewModel
             }
 
             // The item is picked in order: product, then detail, then the first listed product.
-            // The list is indexed only when the other two are null.
+            // The list is indexed only when the other two are null, and then it holds an item.
             await _wishlistHelper.AddToWishlist(_product ?? _productDetail?.Product ?? _products[0], LastUsedWishlist);
 
             // All three are cleared after the add, so the next tap needs a fresh selection.

@@ -112,7 +112,7 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private async void DoAddToWishList()
         {          
-            if (_product == null && _productDetail == null && _products == null)
+            if (_product == null && _productDetail == null && (_products == null || _products.Count == 0))
             {
                 Toasts.Forms.Plugin.Abstractions.ToastNotification.Notify(new Toasts.Forms.Plugin.Abstractions.ToastOptions()
                 {

@@ -820,11 +820,10 @@ namespace TaltaVex.Device.ViewModel
         {
             _searchParameters.SearchResultCanceled = false;
 
-            // The parent entry is built from _searchValueString, which already wraps the value in
-            // quotes.
-            string parentSearchString = string.Format(FilterCategoryConstants.SearchResultsFor, _searchValueString);
+            // The parent entry is built from the search value, which the format wraps in quotes.
+            string parentSearchString = string.Format(FilterCategoryConstants.SearchResultsFor, _searchParameters.Value);
             if (_filterCategories.SingleOrDefault(element => element.Name.Equals(parentSearchString)) != null)
-                SelectCategory(string.Format(FilterCategoryConstants.SearchResultsFor, _searchValueString));
+                SelectCategory(string.Format(FilterCategoryConstants.SearchResultsFor, _searchParameters.Value));
             
             _isFilterButtonTapped = false;
 

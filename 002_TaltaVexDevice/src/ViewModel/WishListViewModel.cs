@@ -243,10 +243,10 @@ namespace TaltaVex.Device.ViewModel
                     var newItem = product.ToWishListItem();
                     if (_wishListItems.Any())
                     {
-                        // New items get a position one below the current first item, so with an
-                        // ascending position sort a new product lands at the top. Example: if the
-                        // first item has Position 3, the new item gets 2.
-                        newItem.Position = _wishListItems.First().Position - 1;
+                        // New items get a position one below the lowest one, so with an ascending
+                        // position sort a new product lands at the top. Example: if the lowest
+                        // Position is 3, the new item gets 2.
+                        newItem.Position = _wishListItems.Min(i => i.Position) - 1;
                     }
 
                     _wishListItems.Add(newItem);

@@ -93,20 +93,20 @@ namespace TaltaVex.Device.Views
 							async () => {
 								// Each action slides this page off to the left, then waits, before
 								// it retries or goes back.
-								await this.TranslateTo(-this.WidthRequest, 0, 200, Easing.CubicOut);
+								await this.TranslateTo(-this.Width, 0, 200, Easing.CubicOut);
 								await Task.Delay(300);
 								this.IsBusy = true;
 								this.ViewModel.InitializeAsync();
 							},
 						    async () => {
-								   await this.TranslateTo(-this.WidthRequest, 0, 200, Easing.CubicOut);
+								   await this.TranslateTo(-this.Width, 0, 200, Easing.CubicOut);
 						           await Task.Delay(300);
 						           this.ViewModel.NavigateBack();
 						});
 					else
 						view.ViewModel.SetAsErrorView(
 							async () => {
-								   await this.TranslateTo(-this.WidthRequest, 0, 200, Easing.CubicOut);
+								   await this.TranslateTo(-this.Width, 0, 200, Easing.CubicOut);
 								   await Task.Delay(300);
 								   this.ViewModel.NavigateBack();
 							});
@@ -119,7 +119,7 @@ namespace TaltaVex.Device.Views
 				// A missing argument moves the page off screen at once, with no animation, before
 				// the modal is closed.
 				var currentAbsoluteLayoutBounds = AbsoluteLayout.GetLayoutBounds(this);
-				currentAbsoluteLayoutBounds.X = -this.WidthRequest;
+				currentAbsoluteLayoutBounds.X = -this.Width;
 				AbsoluteLayout.SetLayoutBounds(this, currentAbsoluteLayoutBounds);
 
 				this.ViewModel.PopModalAsync();
