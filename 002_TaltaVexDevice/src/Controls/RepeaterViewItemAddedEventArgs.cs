@@ -18,12 +18,13 @@ namespace TaltaVex.Device.Controls
 
         public View View
         {
-            private get;
+            get;
             set;
         }
 
         public object Model
         {
+            get { return _model; }
             set
             {
                 _model = value;
