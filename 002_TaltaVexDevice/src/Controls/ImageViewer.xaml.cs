@@ -9,13 +9,16 @@ namespace TaltaVex.Device.Controls
     public partial class ImageViewer : Grid
     {
         /// <summary>
-        /// Attaching a collection shows it and subscribes to its changes. The view refreshes on
-        /// each change of the collection or when SelectedIndex is set.
+        /// Attaching a collection shows it and subscribes to its changes, in place of the previous
+        /// collection's. The view refreshes on each change of the collection or when SelectedIndex
+        /// is set.
         /// </summary>
         public static BindableProperty ImageSourcesProperty = BindableProperty.Create("ImageSources", typeof(ObservableCollection<string>), typeof(ImageViewer), null, BindingMode.Default, null, (bindable, oldValue, newValue) =>
         {
             ImageViewer elementCollection = ((ImageViewer)bindable);
             ObservableCollection<string> collection = (ObservableCollection<string>)newValue;
+            if (oldValue != null)
+                ((ObservableCollection<string>)oldValue).CollectionChanged -= elementCollection.ImageSources_CollectionChanged;
             if (collection != null)
                 collection.CollectionChanged += elementCollection.ImageSources_CollectionChanged;
             elementCollection.Update();

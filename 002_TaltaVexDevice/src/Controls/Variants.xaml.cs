@@ -16,6 +16,8 @@ namespace TaltaVex.Device.Controls
         {
             Variants variants = ((Variants)bindable);
             ObservableCollection<Product> collection = (ObservableCollection<Product>)newValue;
+            if (oldValue != null)
+                ((ObservableCollection<Product>)oldValue).CollectionChanged -= variants.VariantProducts_CollectionChanged;
             if (collection != null)
                 collection.CollectionChanged += variants.VariantProducts_CollectionChanged;
             variants.VariantListView.ItemsSource = collection;

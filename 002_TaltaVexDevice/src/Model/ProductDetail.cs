@@ -191,8 +191,10 @@ namespace TaltaVex.Device.Model
             get { return _shelves; }
             set
             {
-                // Assigning null throws on the subscription line. Each assignment adds a handler
-                // to the new collection, and the handler is never removed from the previous one.
+                // Assigning null throws on the subscription line. Each assignment moves the handler
+                // from the previous collection to the new one.
+                if (_shelves != null)
+                    _shelves.CollectionChanged -= Shelves_CollectionChanged;
                 _shelves = value;
                 _shelves.CollectionChanged += Shelves_CollectionChanged;
             }

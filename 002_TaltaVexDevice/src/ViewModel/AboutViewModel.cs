@@ -111,9 +111,7 @@ namespace TaltaVex.Device.ViewModel
             sb.AppendLine($"Previous Version Installed: {sbb}");
             sb.AppendLine($"Previous Build Installed: {sbbb}");
             sb.AppendLine("Version History: " + versionTracking.VersionHistory);
-            // This line prints the result of ShouldShowWhatsNew under a "Prev Version Installed"
-            // label.
-            sb.AppendLine("Prev Version Installed: " + versionTracking.ShouldShowWhatsNew());
+            sb.AppendLine("Should Show What's New: " + versionTracking.ShouldShowWhatsNew());
 
             this.AppInfoLabelValues.Add(new NameValue("General Settings", sb.ToString()));
 

@@ -299,7 +299,7 @@ namespace TaltaVex.Device.ViewModel
             try
             {
                 // Requires LoadFromServer to have found a list; otherwise this throws, and the
-                // catch only logs it.
+                // catch tells the user and logs it.
                 this._sharedShoppingList.Name = this._sharedShoppingListName;
 
                 await this._wishlistHelper.AddShoppingListFromSharedShoppinglist(this._sharedShoppingList, this._products);
@@ -310,6 +310,7 @@ namespace TaltaVex.Device.ViewModel
             }
             catch (Exception ex)
             {
+                this.Error();
                 this._logger?.LogExceptionWarning(ex);
             }
         }

@@ -80,8 +80,8 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         async Task<bool> LoadMore()
         {
-            // The busy indicator stays up until whichever request was chosen returns.
-            Busy busy = Busy.SetBusy();
+            // The busy indicator stays up until whichever request was chosen returns or fails.
+            using Busy busy = Busy.SetBusy();
 
             System.Collections.Generic.List<Product> t;
 
@@ -96,7 +96,6 @@ namespace TaltaVex.Device.ViewModel
 
             Products = new ObservableCollection<Product>(t);
             OnPropertyChanged(nameof(Products));
-            busy.Dispose();
 
             return true;
         }

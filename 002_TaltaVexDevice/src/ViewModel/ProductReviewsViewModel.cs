@@ -59,7 +59,8 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         async Task<bool> LoadMore()
         {
-            Busy busy = Busy.SetBusy();
+            // Disposed at the end as well, so a failed request does not leave the indicator up.
+            using Busy busy = Busy.SetBusy();
             TestFreaksReviews testFreaksReviews = await _productRepository.GetReviews(_productDetail.ArticleId, _nextPageUrl);
             // The fields are written directly, bypassing the property setters.
             if (_reviews == null)

@@ -65,7 +65,7 @@ namespace TaltaVex.Device.ViewModel
 
         async Task<bool> LoadMore() 
         {
-            Busy busy = Busy.SetBusy();
+            using Busy busy = Busy.SetBusy();
 
             System.Collections.Generic.List<Product> t;
 
@@ -78,7 +78,6 @@ namespace TaltaVex.Device.ViewModel
 
             Products = new ObservableCollection<Product>(t);
             OnPropertyChanged(nameof(Products));
-            busy.Dispose();
 
             return true;
         }

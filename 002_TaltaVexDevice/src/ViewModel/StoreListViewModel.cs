@@ -228,9 +228,8 @@ namespace TaltaVex.Device.ViewModel
                     if (flag6)
                     {
                         PermissionStatus requestedStatus = await this._device.RequestPermissionToAccessLocation();
-                        // Only a requested status of Unknown counts as permitted, matching the
-                        // Unknown branch below, which also fetches a position.
-                        permitted = (requestedStatus == PermissionStatus.Unknown);
+                        // Only a granted request counts as permitted.
+                        permitted = (requestedStatus == PermissionStatus.Granted);
                     }
                     else
                     {
