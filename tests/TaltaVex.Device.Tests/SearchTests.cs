@@ -113,7 +113,8 @@ namespace TaltaVex.Device.Tests
             page = _app.Type("range:", "1000 2000");
             Assert.Equal(new[] { "Grästrimmer 30 cm" }, Rows(page));
 
-            // A choice with no hits shows the empty state, still chosen; each label shows only its own pills.
+            // A choice with no hits shows the empty state, still chosen; each label shows only its
+            // own pills.
             Assert.DoesNotContain("Lumeno (2)", _app.Tap("Kategori"));
             page = _app.Tap("Sågar (1)");
             Assert.Contains("Hittade inget", page);
@@ -171,7 +172,8 @@ namespace TaltaVex.Device.Tests
             Assert.StartsWith("== Verktyg ==", crumb);
             Assert.Equal(new[] { "Borrmaskiner", "Sågar" }, Rows(crumb));
 
-            // Without the server each level tells that the network is missing, and loads when it is back.
+            // Without the server each level tells that the network is missing, and loads when it is
+            // back.
             _app.Api.StopAsync().GetAwaiter().GetResult();
             try
             {
