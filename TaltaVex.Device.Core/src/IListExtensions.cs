@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace TaltaVex.Device.Core
 {
@@ -9,7 +8,6 @@ namespace TaltaVex.Device.Core
     /// </summary>
     public static class IListExtensions
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Swap<T>(this IList<T> list, int firstIndex, int secondIndex)
         {
             System.Diagnostics.Contracts.Contract.Requires(list != null);

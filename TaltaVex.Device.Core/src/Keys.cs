@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.Core
@@ -14,7 +13,6 @@ namespace TaltaVex.Device.Core
         /// The static constructor runs once, on first access to any field, so the key service must
         /// be registered with DependencyService before that.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static Keys ()
 		{
 			// The key service is resolved once per field, and each value is fixed after this

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Logging
@@ -13,28 +12,24 @@ namespace TaltaVex.Device.Core.Logging
         /// Initalize the logger.
         /// </summary>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task Initialize();
 
         /// <summary>
         /// Log exceptions.
         /// </summary>
         /// <param name="ex">Exceptions thrown.</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void LogException(System.Exception ex);
 
         /// <summary>
         /// Logs all exceptions except transient and lost internet connection. 
         /// Logs as "Warning" at external log service
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void LogExceptionWarning(System.Exception ex);
 
         /// <summary>
         /// Logs all exceptions except transient and lost internet connection. 
         /// Logs as "Warning" at external log service
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void LogExceptionWarning(System.Exception ex, Dictionary<string, string> metadata);
             
         /// <summary>
@@ -43,7 +38,6 @@ namespace TaltaVex.Device.Core.Logging
         /// <param name="identifier">Identifier to track.</param>
         /// <param name="details">Optional details.</param>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task TrackAsync(string identifier, Dictionary<string, string> details = null);
     }
 }

@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 namespace TaltaVex.Device.Core.Mvvm
 {
     /// <summary>
@@ -10,6 +8,6 @@ namespace TaltaVex.Device.Core.Mvvm
         /// <summary>
         /// Settable, so the changed state can be cleared as well as raised.
         /// </summary>
-        bool IsDirty { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        bool IsDirty { get; set; }
     }
 }

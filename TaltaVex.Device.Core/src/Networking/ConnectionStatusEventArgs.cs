@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace TaltaVex.Device.Core.Networking
 {
@@ -10,7 +9,6 @@ namespace TaltaVex.Device.Core.Networking
     {
         public bool IsOnline { private set; get; }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ConnectionStatusEventArgs(bool isOnline)
         {
             IsOnline = isOnline;

@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Networking
@@ -14,7 +13,6 @@ namespace TaltaVex.Device.Core.Networking
         /// <typeparam name="T">Entity type.</typeparam>
         /// <param name="url">The URl to call.</param>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<T> GetAsync<T>(string url);
 
         /// <summary>
@@ -23,7 +21,6 @@ namespace TaltaVex.Device.Core.Networking
         /// <param name="url">Url to call.</param>
         /// <param name="content">Content to send.</param>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task PostAsync(string url, object content);
 
         /// <summary>
@@ -32,7 +29,6 @@ namespace TaltaVex.Device.Core.Networking
         /// <param name="url">Url to call.</param>
         /// <param name="content">Content to send.</param>
         /// <returns>A <see cref="Task"/> with response type.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<T> PostAsync<T>(string url, object content);
 
         /// <summary>
@@ -40,7 +36,6 @@ namespace TaltaVex.Device.Core.Networking
         /// </summary>
         /// <param name="url">Url to call.</param>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task DeleteAsync(string url);
 
         /// <summary>

@@ -9,7 +9,6 @@ using System.Net.Http.Headers;
 using Newtonsoft.Json;
 using XLabs.Serialization;
 using Xamarin.Forms;
-using System.Runtime.CompilerServices;
 
 namespace TaltaVex.Device.Core.Networking
 {
@@ -27,7 +26,6 @@ namespace TaltaVex.Device.Core.Networking
 
         public static event EventHandler<ConnectionStatusEventArgs> ConnectionStatusChanged;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public RestClient(HttpMessageHandler messageHandler, IDevice device)
         {
             _messageHandler = messageHandler;
@@ -137,7 +135,6 @@ namespace TaltaVex.Device.Core.Networking
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ChangeConnectionStatus(bool isOnline)
         {
             // The event is raised only when the state actually changes, so a repeated status

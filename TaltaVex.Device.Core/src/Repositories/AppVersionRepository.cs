@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using TaltaVex.Device.Core.DependencyInjection;
 using TaltaVex.Device.Core.Networking;
@@ -16,13 +15,11 @@ namespace TaltaVex.Device.Core.Repositories
     {
         private IRestClient _restClient;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public AppVersionRepository(IRestClient restClient)
         {
             _restClient = restClient;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<AppVersionResult> GetUpdateInfoAsync(AppVersion version)
         {
             var request = new AppVersionRequest() { version = version };

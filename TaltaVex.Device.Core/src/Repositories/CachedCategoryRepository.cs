@@ -5,7 +5,6 @@ using TaltaVex.Device.Entities;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Repositories
@@ -28,7 +27,6 @@ namespace TaltaVex.Device.Core.Repositories
 
         private CategoryCacheItem _categoryCacheItem;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CachedCategoryRepository(ICategoryRepository categoryRepository, ICacheProvider cacheProvider, Device.IDevice device)
         {
             _categoryRepository = categoryRepository;
@@ -39,7 +37,6 @@ namespace TaltaVex.Device.Core.Repositories
             _categoryCacheItem = _cacheService.GetCachedObjectForKey<CategoryCacheItem>(STORES_KEY);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Invalidate()
         {
             _categoryCacheItem = null;
@@ -65,7 +62,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// <summary>
         /// Writes the current in-memory item back under the same key, replacing the stored copy.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void StoreCacheObject()
         {
             _cacheService.StoreObject(STORES_KEY, _categoryCacheItem);

@@ -7,7 +7,6 @@ using Xamarin.Forms.Maps;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Repositories
@@ -30,7 +29,6 @@ namespace TaltaVex.Device.Core.Repositories
 
         private Position? _position;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CachedSalesChannelRepository(ISalesChannelRepository salesChannelRepository, ICacheProvider cacheProvider, IDevice device)
         {
             _salesChannelRepository = salesChannelRepository;
@@ -41,7 +39,6 @@ namespace TaltaVex.Device.Core.Repositories
             _storesCacheItem = _cacheService.GetCachedObjectForKey<StoresCacheItem>(STORES_KEY);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Invalidate()
         {
             _storesCacheItem = null;
@@ -50,7 +47,6 @@ namespace TaltaVex.Device.Core.Repositories
 
         public Position Position
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _position = value; }
         }
 
@@ -97,7 +93,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// <summary>
         /// Persists the in-memory stores item so the next construction can reload it.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void StoreCacheObject()
         {
             _cacheService.StoreObject(STORES_KEY, _storesCacheItem);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using TaltaVex.Device.Core.DependencyInjection;
 using TaltaVex.Device.Core.Networking;
@@ -20,7 +19,6 @@ namespace TaltaVex.Device.Core.Repositories
     {
         private IRestClient _restClient;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CampaignRepository(IRestClient restClient)
         {
             _restClient = restClient;
@@ -34,7 +32,6 @@ namespace TaltaVex.Device.Core.Repositories
             return GetCampaignsForLanguage(CultureInfo.CurrentUICulture.TwoLetterISOLanguageName);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<List<Campaign>> GetCampaignsForLanguage(string languageId)
         {
             // The language id is sent in the request's version field.

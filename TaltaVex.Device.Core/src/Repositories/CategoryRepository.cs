@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using TaltaVex.Device.Core.DependencyInjection;
 using TaltaVex.Device.Core.Networking;
@@ -18,13 +17,11 @@ namespace TaltaVex.Device.Core.Repositories
     {
         private IRestClient _restClient;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CategoryRepository(IRestClient restClient)
         {
             _restClient = restClient;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<IEnumerable<CategoryItem>> GetByLanguageIdAsync(string languageId)
         {
             var catrequest = new CategoryLanguageRequest { languageid = languageId };

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using TaltaVex.Device.Core.Model;
 
 namespace TaltaVex.Device.Core.Repositories
@@ -12,7 +11,6 @@ namespace TaltaVex.Device.Core.Repositories
     {
         private readonly List<Country> _countries;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CountryRepository()
         {
             _countries = new List<Country>();
@@ -27,14 +25,12 @@ namespace TaltaVex.Device.Core.Repositories
             _countries.Add(denmark);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Country ReadByLanguage(string languageId)
         {
             // Returns null for an unknown language id.
             return _countries.FirstOrDefault(c => c.LanguageId == languageId);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string ReadPriceTypeByCountry(string countryId)
         {
             // An unknown country id throws, and PriceType is never set in this class, so it is

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using TaltaVex.Device.Core.DependencyInjection;
@@ -20,7 +19,6 @@ namespace TaltaVex.Device.Core.Repositories
         private IRestClient _restClient;
         private readonly IStorage _storage;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public FeedbackRepository(IRestClient restClient, Storage<StorageItem> storage)
         {
             _restClient = restClient;
@@ -46,7 +44,6 @@ namespace TaltaVex.Device.Core.Repositories
             return _storage.GetValue<List<FeedbackListItem>>(StorageKey.Feedback) ?? new List<FeedbackListItem>();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task Send(Feedback feedback, Screenshot screenshot)
         {
             // Feedback is sent first; if it throws, the screenshot is never sent.

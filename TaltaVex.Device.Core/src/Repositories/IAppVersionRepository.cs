@@ -1,5 +1,4 @@
 using TaltaVex.Device.Entities;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Repositories
@@ -14,7 +13,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="version">Version.</param>
         /// <returns>A <see cref="Task{AppVersionResult}"/> of <see cref="AppVersionResult"/> .</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<AppVersionResult> GetUpdateInfoAsync(AppVersion version);
     }
 }

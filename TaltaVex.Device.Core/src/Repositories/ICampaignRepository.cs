@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 using TaltaVex.Device.Entities;
@@ -15,7 +14,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// Gets campagins.
         /// </summary>
         /// <returns> A <see cref="List{Campaign}"/> with campaigns.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<List<Campaign>> Get();
     }
 }

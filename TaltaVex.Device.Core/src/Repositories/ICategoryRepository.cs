@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using TaltaVex.Device.Entities;
 
@@ -15,7 +14,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="languageId">Language user selected.</param>
         /// <returns>a <see cref="Task{T}"/> of <see cref="CategoryItem"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<IEnumerable<CategoryItem>> GetByLanguageIdAsync(string languageId);
     }
 }

@@ -1,5 +1,4 @@
 using TaltaVex.Device.Entities;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Repositories
@@ -15,18 +14,15 @@ namespace TaltaVex.Device.Core.Repositories
         /// <param name="feedback">Feedback entity.</param>
         /// <param name="screenshot">Screenshot entity.</param>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task Send(Feedback feedback, Screenshot screenshot);
 
         /// <summary>
         /// Checks the feedback, sends it and keeps it for the history; a field that is missing or
         /// wrong throws an AppException with the key of its message.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task SaveAsync(FeedbackListItem item);
 
         /// <summary>The feedback sent from the device, in the order it was sent.</summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         System.Collections.Generic.IEnumerable<FeedbackListItem> GetAll();
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using TaltaVex.Device.Entities;
 
@@ -15,7 +14,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="member">Member to add</param>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task AddOrUpdateLoyaltyMember(LoyaltyMember member);
 
         /// <summary>
@@ -24,21 +22,18 @@ namespace TaltaVex.Device.Core.Repositories
         /// <param name="cardnumber">Card number of the member</param>
         /// <param name="postcode">Postcode the member used to signup</param>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<LoyaltyMemberStatusCode> VerifyLoyaltyMemberAsync(string cardnumber, string postcode);
 
         /// <summary>
         /// Get all loyalty members stored locally on this device.
         /// </summary>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<List<LoyaltyMember>> FetchAllLoyaltyMembers();
 
         /// <summary>
         /// Verifies if one, or more (or none) LoyaltyMembers exists offline.
         /// </summary>
         /// <returns>A <see cref="Task{T}"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<LoyaltyMemberAddState> LoyaltyMemberExists();
 
         /// <summary>
@@ -46,21 +41,18 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="cardnumber">Cardnumber that is removed</param>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<bool> RemoveLoyaltyMember(string cardnumber);
 
         /// <summary>
         /// Determines whether the instance is a office member or not
         /// </summary>
         /// <returns>True if its office, otherwise false</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         bool IsOfficeMember();
 
         /// <summary>
         /// Switches the show vat value from true to false, and false to true.
         /// </summary>
         /// <returns>A <see cref="Task{T}"/></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task SwitchShowVat();
 
         /// <summary>
@@ -68,7 +60,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// Default value is true.
         /// </summary>
         /// <returns>A <see cref="Task{T}"/></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<bool> VatShowStatus();
 
         /// <summary>
@@ -76,7 +67,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="value">Value to save</param>
         /// <returns>A <see cref="Task{T}"/></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task SetShowVat(bool value);
     }
 

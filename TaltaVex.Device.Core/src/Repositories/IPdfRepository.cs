@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Repositories
@@ -12,7 +11,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// Fetches PDF as byte[] from the given url.
         /// </summary>
         /// <returns>A <see cref="Task{TResult}"/> with <see cref="T:byte[]"/></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<byte[]> GetPdf(string url);
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Entities.RatingAndReviews;
@@ -16,7 +15,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="searchParams">Search criterias.</param>
         /// <returns>Serialized result.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<ProductSearchResult> SearchProductsAsync(SearchParameters searchParams);
 
         /// <summary>
@@ -24,7 +22,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="articleId">Product identifier.</param>
         /// <returns>A <see cref="Task{T}"/> of <see cref="Product"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<Product> Get(long articleId);
 
         /// <summary>
@@ -33,7 +30,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// <param name="articleId">Product identifier.</param>
         /// <param name="salesChannelId">Spesific selchannelid</param>
         /// <returns>A <see cref="Task{T}"/> of <see cref="Product"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<Product> Get(long articleId, int salesChannelId);
 
         /// <summary>
@@ -42,7 +38,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// <param name="articleId"></param>
         /// <param name="nextPageUrl"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<TestFreaksReviews> GetReviews(long articleId, string nextPageUrl);
 
         /// <summary>
@@ -51,14 +46,12 @@ namespace TaltaVex.Device.Core.Repositories
         /// <param name="articleId"></param>
         /// <param name="nextPageUrl"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<TestFreaksQuestions> GetQuestions(long articleId, string nextPageUrl);
 
         /// <summary>
         /// Refresh products from WebServer
         /// </summary>
         /// <returns>A <see cref="Task{T}"/> of <see cref="IList{Product}"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<IList<Product>> Refresh(IList<long> articleIds, int salesChannelId);
 
         /// <summary>
@@ -66,7 +59,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="articleId">product identifier.</param>
         /// <returns>A <see cref="Task{Product}"/> of a list of <see cref="List{Product}"/> representing spareparts.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]  
         Task<List<Product>> GetSpareparts(long articleId);
 
         /// <summary>
@@ -74,7 +66,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="articleId">The product's article id.</param>
         /// <returns><see cref="List{Product}"/> representing accessories.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<List<Product>> GetAccessories(long articleId);
 
         /// <summary>
@@ -82,7 +73,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="articleId"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<List<Product>> GetConsumableSupply(long articleId);
 
         /// <summary>
@@ -91,7 +81,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// <param name="articleId">Product identifier.</param>
         /// <param name="salesChannelId">Sales channel identifier (represents store).</param>
         /// <returns>A <see cref="Task"/> of a list of <see cref="ShelfItem"/> for a product.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<List<ShelfItem>> GetShelves(long articleId, int salesChannelId);
 
         ///<summary>
@@ -100,7 +89,6 @@ namespace TaltaVex.Device.Core.Repositories
         ///<param name="articleId">Product article id to look for</param>
         /// <param name="salesChannelId">Channel id of the store to search for products at.</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<ProductShelvesAndStock> GetShelvesAndStock(long articleId, int salesChannelId);
 
         /// <summary>
@@ -109,7 +97,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// <param name="articleId"></param>
         /// <param name="salesChannelIds">List of sales channel ids</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<List<ProductShelvesAndStock>> GetShelvesAndStock(long articleId, List<int> salesChannelIds);
         
         /// <summary>
@@ -117,7 +104,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="articleId">ArticleId for the main product we want to search for.</param>
         /// <returns>A <see cref="Task"/> of a list of a <see cref="List{Product}"/> representing variants.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<List<Product>> GetVariants(long articleId);
     }
 }

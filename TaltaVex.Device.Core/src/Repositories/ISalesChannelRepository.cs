@@ -1,6 +1,5 @@
 using TaltaVex.Device.Entities.Store;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 
@@ -15,7 +14,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// Get all from DB, nothing but the full list with languages.
         /// </summary>
         /// <returns>A <see cref="IEnumerable{T}"/> of <see cref="SalesChannel"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<IEnumerable<SalesChannel>> GetAllAsync(string languageId);
     }   
 }

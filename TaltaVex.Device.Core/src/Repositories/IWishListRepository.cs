@@ -1,7 +1,6 @@
 using TaltaVex.Device.Core.Model;
 using TaltaVex.Device.Entities;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Repositories
@@ -17,7 +16,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// <param name="item">Product</param>
         /// <param name="name"> Name of list</param>
         /// <returns>A awaitable<see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task AddOrUpdateWishList(WishListItem item, string name);
 
         /// <summary>
@@ -26,7 +24,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// <param name="item">Product</param>
         /// <param name="name">Name of list</param>
         /// <returns>A awaitable<see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task DeleteFromWishList(WishListItem item, string name);
         
         /// <summary>
@@ -34,7 +31,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="name">Name of list</param>
         /// <returns>A task containing a bool</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<bool> CheckIfWishListExist(string name);
 
         /// <summary>
@@ -42,7 +38,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="name">Name of list</param>
         /// <returns>A awaitable<see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task DeleteWishList(string name);
 
         /// <summary>
@@ -50,20 +45,17 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="name">Name of list</param>
         /// <returns>A Task with a list of items</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<IList<WishListItem>> GetWishListAsync(string name);
 
         /// <summary>
         /// Keeps the named list with these items in their order; null leaves it empty.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task Save(IList<WishListItem> items, string name);
 
         /// <summary>
         ///  Get all wishlists from the database, items sorted by name
         /// </summary>
         /// <returns>A Task with a Dictionary</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<Dictionary<string, IList<WishListItem>>> GetAllWishListsAsync();
 
         /// <summary>
@@ -71,7 +63,6 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="products">List of products to add to the shopping list.</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<string> CreateShoppingListAtServer(List<ShoppingListItem> products);
 
         /// <summary>
@@ -79,14 +70,12 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         /// <param name="id">Id ("hash") for the shopping list</param>
         /// <returns>A Task with a Shoppinglist</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<ShareShoppingList> GetFromServer(string id);
 
         /// <summary>
         /// Truncate all offline data
         /// </summary>
         /// <returns>void</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task Delete();
     }
 }

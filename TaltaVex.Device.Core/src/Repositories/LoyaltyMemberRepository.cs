@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using TaltaVex.Device.Core.DependencyInjection;
 using TaltaVex.Device.Core.Networking;
@@ -23,14 +22,12 @@ namespace TaltaVex.Device.Core.Repositories
         private const string ShowVatKey = "LoyaltyMemberShowVat";
         private LoyaltyMember _member;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public LoyaltyMemberRepository(Storage<StorageItem> storage, IRestClient restClient)
         {
             _storage = storage;
             _restClient = restClient;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<bool> DeleteAsync()
         {
             // The VAT call goes out before local data is cleared, so it is sent for the removed
@@ -43,7 +40,6 @@ namespace TaltaVex.Device.Core.Repositories
             return res1 && vatres;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<List<LoyaltyMember>> ReadAsync()
         {
             var member = await _storage.GetAsync<List<LoyaltyMember>>(LoyaltyMember.StorageKey);
@@ -93,7 +89,6 @@ namespace TaltaVex.Device.Core.Repositories
             await SendVatSettings(value);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<LoyaltyMemberAddState> SaveAsync(LoyaltyMember member)
         {
             // Saving replaces any existing member, so the list never holds more than one entry; a
@@ -118,7 +113,6 @@ namespace TaltaVex.Device.Core.Repositories
             return LoyaltyMemberAddState.Error;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<LoyaltyMemberStatusCode> VerifyLoyaltyMemberAsync(string cardnumber, string zipcode)
         {
             var request = new SendLoyaltyMemberRequest {cardnumber = cardnumber, zipcode = zipcode};
@@ -163,7 +157,6 @@ namespace TaltaVex.Device.Core.Repositories
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<bool> SendVatSettings(bool value)
         {
             // Every VAT request targets the stored card; with no member stored the card number is
@@ -179,7 +172,6 @@ namespace TaltaVex.Device.Core.Repositories
             return response != null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<bool> SendVatSettings()
         {
             var request = new SendVatSettingsRequest
@@ -192,7 +184,6 @@ namespace TaltaVex.Device.Core.Repositories
             return response != null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<bool> RemoveVatSetting()
         {
             var request = new SendVatSettingsRequest

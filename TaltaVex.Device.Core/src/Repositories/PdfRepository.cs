@@ -1,6 +1,5 @@
 using System;
 using System.Net.Http;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using TaltaVex.Device.Core.DependencyInjection;
 
@@ -13,13 +12,11 @@ namespace TaltaVex.Device.Core.Repositories
     {
         private HttpClient client;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public PdfRepository()
         {
             client = new HttpClient();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<byte[]> GetPdf(string url)
         {
             var request = new HttpRequestMessage(HttpMethod.Get, url);

@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using TaltaVex.Device.Core.Services.GoogleAnalytics;
 
 namespace TaltaVex.Device.Core.Services
@@ -12,7 +11,6 @@ namespace TaltaVex.Device.Core.Services
         /// Method that tracks a page by name.
         /// </summary>
         /// <param name="pageNameToTrack">Specified name for the page to track.</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void TrackPage(string pageNameToTrack);
 
         /// <summary>
@@ -22,7 +20,6 @@ namespace TaltaVex.Device.Core.Services
         /// <param name="eventToTrack">The event to track.</param>
         /// <param name="label">Optional label.</param>
         /// <param name="value">Optional value.</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void TrackEvent(GAEventCategory eventCategory, string eventToTrack, string label = null, long? value = null);
             
         /// <summary>
@@ -30,7 +27,6 @@ namespace TaltaVex.Device.Core.Services
         /// </summary>
         /// <param name="exceptionMessageToTrack">The exception message to track.</param>
         /// <param name="isFatalException">Was it a fatal exception.</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]  
         void TrackException(string exceptionMessageToTrack, bool isFatalException);
 
         /// <summary>
@@ -38,7 +34,6 @@ namespace TaltaVex.Device.Core.Services
         /// category is a plain string, not a GAEventCategory. Name and label are optional and
         /// default to null.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void Timing(string category, long value, string name = null, string label = null);
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using TaltaVex.Device.Core.Services.GoogleAnalytics;
 
 namespace TaltaVex.Device.Core.Services
@@ -14,7 +13,6 @@ namespace TaltaVex.Device.Core.Services
         /// </summary>
         /// <param name="pageKey">Key to register.</param>
         /// <param name="pageType">Page to register.</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void RegisterPage(string pageKey, Type pageType);
 
         /// <summary>
@@ -22,7 +20,6 @@ namespace TaltaVex.Device.Core.Services
         /// </summary>
         /// <param name="pageKey">Key to navigate to.</param>
         /// <param name="animated">Animation during navigation.</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void NavigateTo(string pageKey, bool animated = true, params object[] args);
 
         /// <summary>
@@ -30,7 +27,6 @@ namespace TaltaVex.Device.Core.Services
         /// </summary>
         /// <param name="pageType">Type to navigate to.</param>
         /// <param name="animated">Animation during navigation.</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void NavigateTo(Type pageType, bool animated = true, params object [] args);
         
         /// <summary>
@@ -38,19 +34,16 @@ namespace TaltaVex.Device.Core.Services
         /// </summary>
         /// <typeparam name="T"> type to navigate to.</typeparam>
         /// <param name="animated">Animation during navigation.</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void NavigateTo<T>(bool animated = true, params object [] args) where T: class;
 
         /// <summary>
         /// Navigate back to previous page.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]        
         void GoBack();
 
         /// <summary>
         /// Navigate to the next page in the stack.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void GoForward();
     }
 }

@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 namespace TaltaVex.Device.Core.Services
 {
     /// <summary>
@@ -11,7 +9,6 @@ namespace TaltaVex.Device.Core.Services
         /// Open sms application with text.
         /// </summary>
         /// <param name="text">Text to open in sms-application.</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void OpenSmsApp(string text);
     }
 }

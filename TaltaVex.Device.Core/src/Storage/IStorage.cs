@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Storage
@@ -14,7 +13,6 @@ namespace TaltaVex.Device.Core.Storage
         /// <param name="key">Key to save under.</param>
         /// <param name="value">Value to save.</param>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task SetAsync(string key, object value);
 
         /// <summary>
@@ -24,7 +22,6 @@ namespace TaltaVex.Device.Core.Storage
         /// <param name="key">Key to get.</param>
         /// <param name="defaultValue">Optional default value.</param>
         /// <returns>A <see cref="Task{T}"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<T> GetAsync<T>(string key, T defaultValue = default(T));
 
         /// <summary>
@@ -32,7 +29,6 @@ namespace TaltaVex.Device.Core.Storage
         /// </summary>
         /// <param name="key">Key to check if contains in store.</param>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task<bool> ContainsAsync(string key);
 
         /// <summary>
@@ -40,7 +36,6 @@ namespace TaltaVex.Device.Core.Storage
         /// </summary>
         /// <param name="key">Key to delete from store.</param>
         /// <returns>A <see cref="Task"/>.</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Task RemoveAsync(string key);
 
         /// <summary>

@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 namespace TaltaVex.Device.Core.Storage
 {
     /// <summary>
@@ -10,11 +8,11 @@ namespace TaltaVex.Device.Core.Storage
         /// <summary>
         /// Property for storing the key
         /// </summary>
-        string Key { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        string Key { get; set; }
 
         /// <summary>
         /// Propery for storing the value
         /// </summary>
-        byte[] Value { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        byte[] Value { get; set; }
     }
 }

@@ -1,5 +1,4 @@
 using SQLite.Net.Attributes;
-using System.Runtime.CompilerServices;
 
 namespace TaltaVex.Device.Core.Storage
 {
@@ -19,17 +18,13 @@ namespace TaltaVex.Device.Core.Storage
         [PrimaryKey]
         public string Key
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _key = value; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _key; }
         }
 
         public byte[] Value
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _value = value; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _value; }
         }
     }

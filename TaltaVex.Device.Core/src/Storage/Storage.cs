@@ -1,7 +1,6 @@
 using SQLite.Net;
 using XLabs.Serialization;
 using SQLite.Net.Async;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Storage
@@ -15,7 +14,6 @@ namespace TaltaVex.Device.Core.Storage
         private readonly SQLiteConnectionWithLock _sqlConnection;
         private readonly IByteSerializer _serializer;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Storage(SQLiteConnectionWithLock sqlConnection, IByteSerializer serializer)
         {
             _sqlConnection = sqlConnection;
@@ -28,7 +26,6 @@ namespace TaltaVex.Device.Core.Storage
 
         public event System.EventHandler<StorageSettingItemChangedEventArgs> Changed;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitStorage()
         {
             using (_sqlConnection.Lock())
@@ -37,7 +34,6 @@ namespace TaltaVex.Device.Core.Storage
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task SetAsync(string key, object value)
         {
             return Task.Run(() =>
@@ -51,7 +47,6 @@ namespace TaltaVex.Device.Core.Storage
             });
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<TValue> GetAsync<TValue>(string key, TValue defaultValue = default(TValue))
         {
             return Task.Run(() =>
@@ -65,7 +60,6 @@ namespace TaltaVex.Device.Core.Storage
             });
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<bool> ContainsAsync(string key)
         {
             return Task.Run(() =>
@@ -77,7 +71,6 @@ namespace TaltaVex.Device.Core.Storage
             });
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task RemoveAsync(string key)
         {
             return Task.Run(() =>

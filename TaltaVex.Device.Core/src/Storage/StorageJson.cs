@@ -2,7 +2,6 @@ using SQLite.Net;
 using SQLite.Net.Async;
 using Newtonsoft.Json;
 using XLabs.Serialization;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace TaltaVex.Device.Core.Storage
@@ -16,7 +15,6 @@ namespace TaltaVex.Device.Core.Storage
         private readonly SQLiteConnectionWithLock _sqlConnection;
         private readonly IJsonSerializer _serializer;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public StorageJson(SQLiteConnectionWithLock sqlConnection, IJsonSerializer serializer)
         {
             _sqlConnection = sqlConnection;
@@ -29,7 +27,6 @@ namespace TaltaVex.Device.Core.Storage
 
         public event System.EventHandler<StorageSettingItemChangedEventArgs> Changed;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitStorage()
         {
             using (_sqlConnection.Lock())
@@ -38,7 +35,6 @@ namespace TaltaVex.Device.Core.Storage
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task SetAsync(string key, object value)
         {
             return Task.Run(() =>
@@ -52,7 +48,6 @@ namespace TaltaVex.Device.Core.Storage
             });
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<TValue> GetAsync<TValue>(string key, TValue defaultValue = default(TValue))
         {
             return Task.Run(() =>
@@ -66,7 +61,6 @@ namespace TaltaVex.Device.Core.Storage
             });
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<bool> ContainsAsync(string key)
         {
             return Task.Run(() =>
@@ -78,7 +72,6 @@ namespace TaltaVex.Device.Core.Storage
             });
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task RemoveAsync(string key)
         {
             return Task.Run(() =>

@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 namespace TaltaVex.Device.Core.Services.GoogleAnalytics
 {
     /// <summary>
@@ -26,7 +24,6 @@ namespace TaltaVex.Device.Core.Services.GoogleAnalytics
         public static readonly string Phone;
         public static readonly string Noresult;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static GAEventAction()
 		{
 			Search = "Search";
