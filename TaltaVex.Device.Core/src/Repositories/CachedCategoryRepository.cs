@@ -14,10 +14,10 @@ namespace TaltaVex.Device.Core.Repositories
         private readonly ICategoryRepository _categoryRepository;
 
         /// <summary>
-        /// The key is "categoriesCache" despite the constant's name, so it does not collide with
-        /// the sales-channel cache key.
+        /// This key must stay distinct from the sales-channel cache key, or one cache would
+        /// overwrite the other.
         /// </summary>
-        private const string STORES_KEY = "categoriesCache";
+        private const string CATEGORIES_KEY = "categoriesCache";
 
 
 
@@ -34,7 +34,7 @@ namespace TaltaVex.Device.Core.Repositories
             _device = device;
             // The cached item is loaded once at construction and may be null if nothing was stored
             // under the key.
-            _categoryCacheItem = _cacheService.GetCachedObjectForKey<CategoryCacheItem>(STORES_KEY);
+            _categoryCacheItem = _cacheService.GetCachedObjectForKey<CategoryCacheItem>(CATEGORIES_KEY);
         }
 
         public void Invalidate()
@@ -64,7 +64,7 @@ namespace TaltaVex.Device.Core.Repositories
         /// </summary>
         private void StoreCacheObject()
         {
-            _cacheService.StoreObject(STORES_KEY, _categoryCacheItem);
+            _cacheService.StoreObject(CATEGORIES_KEY, _categoryCacheItem);
         }
     }
 }

@@ -32,19 +32,19 @@ namespace TaltaVex.Device.Core.Repositories
         {
             // The VAT call goes out before local data is cleared, so it is sent for the removed
             // member's card number.
-            var vatres = await SendVatSettings(false);
-            var res1 = await _storage.InvalidateAsync(LoyaltyMember.StorageKey);
+            var vatReset = await SendVatSettings(false);
+            var invalidated = await _storage.InvalidateAsync(LoyaltyMember.StorageKey);
             _member = null;
             // Both steps always run; true only if local invalidation and the server call both
             // succeeded.
-            return res1 && vatres;
+            return invalidated && vatReset;
         }
 
         public async Task<List<LoyaltyMember>> ReadAsync()
         {
-            var member = await _storage.GetAsync<List<LoyaltyMember>>(LoyaltyMember.StorageKey);
-            _member = member?.FirstOrDefault();
-            return member;
+            var members = await _storage.GetAsync<List<LoyaltyMember>>(LoyaltyMember.StorageKey);
+            _member = members?.FirstOrDefault();
+            return members;
         }
 
         public Task AddOrUpdateLoyaltyMember(LoyaltyMember member)

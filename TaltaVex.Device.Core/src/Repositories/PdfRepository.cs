@@ -25,9 +25,7 @@ namespace TaltaVex.Device.Core.Repositories
             var response = await client.SendAsync(request);
             if (!response.IsSuccessStatusCode)
                 return null;
-            var result = await response.Content.ReadAsByteArrayAsync();
-
-            return result;
+            return await response.Content.ReadAsByteArrayAsync();
         }
     }
 }
