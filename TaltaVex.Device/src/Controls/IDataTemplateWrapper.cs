@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 using Xamarin.Forms;
 
@@ -8,16 +7,12 @@ namespace TaltaVex.Device.Controls
 	public interface IDataTemplateWrapper
 	{
 		bool IsDefault {
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 
 		DataTemplate WrappedTemplate {
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 
@@ -26,7 +21,6 @@ namespace TaltaVex.Device.Controls
 		/// this interface.
 		/// </summary>
 		Type Type {
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
 		}
 	}

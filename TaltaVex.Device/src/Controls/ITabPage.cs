@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 namespace TaltaVex.Device.Controls
 {
 	/// <summary>
@@ -7,7 +5,6 @@ namespace TaltaVex.Device.Controls
 	/// </summary>
 	public interface ITabPage
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		void OnSelected();
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace TaltaVex.Device.Helpers
 {
@@ -8,7 +7,6 @@ namespace TaltaVex.Device.Helpers
 		/// <summary>
 		/// Returns nothing; the entered text arrives through InputDialogValueEntered.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		void ShowInputDialog(string title, string text, string ok, string cancel, int minLength = 3, int maxLength = 0);
 		event EventHandler<InputDialogEventArgs> InputDialogValueEntered;
 	}

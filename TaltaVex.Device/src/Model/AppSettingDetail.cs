@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using TaltaVex.Device.Core.Data;
 
 namespace TaltaVex.Device.Model
@@ -15,7 +14,6 @@ namespace TaltaVex.Device.Model
         public string Name
         {
             get { return _name; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _name = value;
@@ -29,7 +27,6 @@ namespace TaltaVex.Device.Model
         public bool IsToggled
         {
             get { return _isToggled; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _isToggled = value;
@@ -40,7 +37,6 @@ namespace TaltaVex.Device.Model
         public AppSettingType SettingType
         {
             get { return _settingType; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _settingType = value;

@@ -1,7 +1,6 @@
 using TaltaVex.Device.Core.Repositories;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using TaltaVex.Device.Entities;
 
@@ -14,7 +13,6 @@ namespace TaltaVex.Device.Model
     {
         private readonly CachedCategoryRepository _cachedCategoryRepository;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Categories(CachedCategoryRepository cachedCategoryRepository)
         {
             _cachedCategoryRepository = cachedCategoryRepository;
@@ -47,7 +45,6 @@ namespace TaltaVex.Device.Model
         /// <summary>
         /// Clears the cached categories, so the next load reads them from the server.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Invalidate()
         {
             _categories = null;

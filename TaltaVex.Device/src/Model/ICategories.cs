@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using TaltaVex.Device.Entities;
 
@@ -7,11 +6,8 @@ namespace TaltaVex.Device.Model
 {
 	public interface ICategories
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		CategoryItem GetById(int id);
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		IEnumerable<CategoryItem> GetAllWithParentId(int id);
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		void Invalidate();
 
 		/// <summary>All categories in the app's language, once loaded; else null.</summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TaltaVex.Device.Model.Store;
-using System.Runtime.CompilerServices;
 using TaltaVex.Device.Entities.Store;
 using System.Threading.Tasks;
 using OpeningHours = TaltaVex.Device.Model.Store.OpeningHours;
@@ -9,19 +8,14 @@ namespace TaltaVex.Device.Model
 {
 	public interface IStores
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		List<SalesChannel> GetAllStores();
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		SalesChannel GetStoreById(int id);
         /// <summary>
         /// Opening hours are looked up by sales channel id, because stores come back as
         /// SalesChannel objects.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         OpeningHours GetTodaysOpeningHours(int salesChannelId);
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		List<OpeningHours> GetOpeningHours(int salesChannelId, int numberOfDays);
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		void Invalidate();
 
 		/// <summary>The store nearest the point, within the radius in metres, or null.</summary>

@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using TaltaVex.Device.AppResources;
 
 namespace TaltaVex.Device.Resources
@@ -12,7 +11,6 @@ namespace TaltaVex.Device.Resources
 
         public LocalizationResources LocalizationResources
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _localizedResources; }
         }
     }

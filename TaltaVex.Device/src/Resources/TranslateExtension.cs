@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using TaltaVex.Device.AppResources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -16,11 +15,9 @@ namespace TaltaVex.Device.Resources
         private string _text;
         public string Text
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _text = value;  }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TranslateExtension()
         {
 

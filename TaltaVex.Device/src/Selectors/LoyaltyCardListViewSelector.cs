@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using TaltaVex.Device.Entities;
 using Xamarin.Forms;
 
@@ -14,17 +13,14 @@ namespace TaltaVex.Device.Selectors
 
         public DataTemplate SoltarelTemplate
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _soltarelTemplate = value; }
         }
 
         public DataTemplate OfficeTemplate
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _officeTemplate = value; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public LoyaltyCardListViewSelector()
         {
 

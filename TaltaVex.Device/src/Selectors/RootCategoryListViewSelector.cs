@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.Selectors
@@ -12,11 +11,9 @@ namespace TaltaVex.Device.Selectors
 
         public DataTemplate BaseCategoryTemplate
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _baseCategoryTemplate = value; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public RootCategoryListViewSelector()
         {
 

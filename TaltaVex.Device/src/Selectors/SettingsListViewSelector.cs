@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using TaltaVex.Device.Model;
 using Xamarin.Forms;
 
@@ -14,17 +13,14 @@ namespace TaltaVex.Device.Selectors
 
         public DataTemplate NormalTemplate
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _normalTemplate = value; }
         }
 
         public DataTemplate SwitchTemplate
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _switchTemplate = value; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SettingsListViewSelector()
         {
 

@@ -2,7 +2,6 @@ using System;
 using TaltaVex.Device.Core.Repositories;
 using TaltaVex.Device.Core.Storage;
 using TaltaVex.Device.Core.Storage.Test;
-using System.Runtime.CompilerServices;
 using System.Diagnostics;
 using System.Threading.Tasks;
 
@@ -13,7 +12,6 @@ namespace TaltaVex.Device.Tests
         private readonly IStorage _storage1;
         private bool _error;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SqliteThreadSafetyTest(Core.Storage.Storage<TestItem> storage1)
         {
             _storage1 = storage1;
@@ -28,13 +26,11 @@ namespace TaltaVex.Device.Tests
             return !_error;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Task CallSetAsyncTest1()
         {
             return CallSetAsync("1");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Task CallSetAsyncTest2()
         {
             return CallSetAsync("2");
@@ -44,7 +40,6 @@ namespace TaltaVex.Device.Tests
         /// Stores an item under the key and then checks it exists and reads back; any failure sets
         /// the shared error flag.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private async Task CallSetAsync(string key)
         {
             await _storage1.SetAsync(key, new TestItem());

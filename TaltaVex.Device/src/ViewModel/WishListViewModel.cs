@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Autofac;
@@ -195,7 +194,6 @@ namespace TaltaVex.Device.ViewModel
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private async void FetchMissingArticle(string barcode)
         {
             var searchResult = await _productRepository.SearchProductsAsync(_wishlistHelper.CreateRequest(barcode, SearchType.Barcode));
@@ -288,7 +286,6 @@ namespace TaltaVex.Device.ViewModel
 
         public bool CurrentStoreNotSet { get { return _currentStore == null; } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task RefreshWishList()
         {
             BeginBusy();
@@ -432,7 +429,6 @@ namespace TaltaVex.Device.ViewModel
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetWishlist(string name)
         {
             _currentWishlist = name;
@@ -444,7 +440,6 @@ namespace TaltaVex.Device.ViewModel
         /// A new list is saved straight away with no items, so it appears in GetAll before
         /// anything is added to it; a name that a list has already is refused.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<bool> CreateWishlist(string name)
         {
             if (!await _wishlistHelper.AddNewWishlist(name))
@@ -490,7 +485,6 @@ namespace TaltaVex.Device.ViewModel
             await LoadItems();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task Init()
         {
             Initializing = true;
@@ -593,14 +587,12 @@ namespace TaltaVex.Device.ViewModel
             return _wishListItems?.Where(item => item.Picked).Sum(item => item.Price * item.Quantity) ?? 0;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RecalculateSum()
         {
             OnPropertyChanged("Sum");
             OnPropertyChanged("PickedSum");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void CheckForLayoutSwitch()
         {
             // A list that has not loaded yet counts as empty.
@@ -609,7 +601,6 @@ namespace TaltaVex.Device.ViewModel
             ShowEmptyLayout = !ShowListLayout;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RemoveWishListItemFromListView(long artId)
         {
             var wishItem = _wishListItems.FirstOrDefault(item => item.ArtId == artId);
@@ -626,7 +617,6 @@ namespace TaltaVex.Device.ViewModel
             RecalculateSum();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private async Task LoadItems(bool forceSorting = false)
         {
             // The busy indicator is only started when nothing is shown yet. Both branches below
@@ -652,7 +642,6 @@ namespace TaltaVex.Device.ViewModel
             OnPropertyChanged("PickedSum");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private async void UpdateWishListItemModelList()
         {
             bool sortingOrder = false;

@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.ViewModel
@@ -9,7 +8,6 @@ namespace TaltaVex.Device.ViewModel
     /// </summary>
     public class WishlistViewGroup : ObservableCollection<WishListItemModel>
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public WishlistViewGroup(string title)
         {
             Title = title;
@@ -21,7 +19,6 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         public string Title
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _title = value; }
         }
     }

@@ -4,27 +4,23 @@ using Xamarin.Forms;
 using TaltaVex.Device.ViewModel;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Helpers;
-using System.Runtime.CompilerServices;
 
 namespace TaltaVex.Device.Views
 {
 	public class MainBaseContentPage : ContentPage
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public MainBaseContentPage () : base()
 		{
 
 		}
 
-		public bool HasInitialized { [MethodImpl(MethodImplOptions.NoInlining)] private set; [MethodImpl(MethodImplOptions.NoInlining)] get; }
+		public bool HasInitialized { private set; get; }
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnAppearing()
 		{
 			base.OnAppearing ();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnDisappearing ()
 		{
 			base.OnDisappearing ();

@@ -5,13 +5,11 @@ using TaltaVex.Device.ViewModel;
 using TaltaVex.Device.Controls.SlideIn;
 using TaltaVex.Device.Helpers;
 using TaltaVex.Device.Model;
-using System.Runtime.CompilerServices;
 
 namespace TaltaVex.Device.Views
 {
 	public class MainBaseSlideInContentPage : SlideInContentPage
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public MainBaseSlideInContentPage () : base()
 		{
 
@@ -20,9 +18,8 @@ namespace TaltaVex.Device.Views
 		/// <summary>
 		/// The setter is private, so only this class can change HasInitialized.
 		/// </summary>
-		public bool HasInitialized { [MethodImpl(MethodImplOptions.NoInlining)] private set; [MethodImpl(MethodImplOptions.NoInlining)] get; }
+		public bool HasInitialized { private set; get; }
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnAppearing()
 		{
 			base.OnAppearing ();
@@ -31,7 +28,6 @@ namespace TaltaVex.Device.Views
 		/// <summary>
 		/// Unlike MainBaseContentPage, disappearing here leaves the status bar colour as it is.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnDisappearing ()
 		{
 			base.OnDisappearing ();

@@ -3,7 +3,6 @@ using TaltaVex.Device.Core.Services;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.ViewModel;
 using System;
-using System.Runtime.CompilerServices;
 using Autofac;
 using Xamarin.Forms.Xaml;
 
@@ -15,11 +14,9 @@ namespace TaltaVex.Device.Views
         /// <summary>The message that tells the name of a wish list chosen.</summary>
         public const string WishlistSelectedMessage = "WishlistSelected";
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public PopupView() : this(null)
         {}
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public PopupView(string shoppingListId)
         {
             InitializeComponent();
@@ -37,7 +34,6 @@ namespace TaltaVex.Device.Views
                 ViewModel.LoadFromServer(shoppingListId);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnAppearing()
         {
             // ViewModel can still be null here, so the subscription is skipped until one exists.
@@ -52,18 +48,15 @@ namespace TaltaVex.Device.Views
             base.OnAppearing();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SaveWishlist(object sender, EventArgs e)
         {
             InitializeViewModel();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnErrorInitializing(object sender, Model.ErrorInitializingArgs args)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void OnSharedShoppinglistExist(object sender, ViewModel.SharedShoppinglistExistEventArgs args)
         {
             // A shared shopping list that already exists leads to the view model being initialized

@@ -3,7 +3,6 @@ using System;
 using Xamarin.Forms;
 
 using TaltaVex.Device.Controls.SlideIn.Position;
-using System.Runtime.CompilerServices;
 
 namespace TaltaVex.Device.Controls.SlideIn
 {
@@ -14,16 +13,12 @@ namespace TaltaVex.Device.Controls.SlideIn
 		/// happen.
 		/// </summary>
 		Action ShowSlideInAction {
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 
 		Action HideSlideInAction {
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 	}

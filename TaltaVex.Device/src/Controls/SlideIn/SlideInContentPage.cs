@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.Controls.SlideIn
@@ -33,11 +32,6 @@ namespace TaltaVex.Device.Controls.SlideIn
         public Action HideSlideInAction { get; set; }
 
         /// <summary>
-        /// NoInlining keeps this method as its own call frame, so it is never folded into its
-        /// caller.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        /// <summary>
         /// Method <c>ShowSlideIn</c> shows the slide in view.
         /// </summary>
         public void ShowSlideIn()
@@ -47,11 +41,6 @@ namespace TaltaVex.Device.Controls.SlideIn
             ShowSlideInAction?.Invoke();
         }
 
-        /// <summary>
-        /// NoInlining keeps this method as its own call frame, so it is never folded into its
-        /// caller.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         /// <summary>
         /// Method <c>HideSlideIn</c> hides the slide in view.
         /// </summary>

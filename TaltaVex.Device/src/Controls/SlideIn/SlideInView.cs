@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 
 namespace TaltaVex.Device.Controls.SlideIn
@@ -67,11 +66,6 @@ namespace TaltaVex.Device.Controls.SlideIn
             set {}
         }
 
-        /// <summary>
-        /// NoInlining keeps this method as its own call frame, so it is never folded into its
-        /// caller.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         /// <summary>
         /// Method <c>HideWithoutAnimations</c> sets that the slide in overlay should not be animated at all.
         /// </summary>

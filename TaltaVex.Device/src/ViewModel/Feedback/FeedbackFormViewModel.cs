@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Autofac;
 using TaltaVex.Device.AppResources;
@@ -59,7 +58,6 @@ namespace TaltaVex.Device.ViewModel.Feedback
         private FeedbackType _feedbackType;
         public FeedbackType FeedbackType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _feedbackType = value;
@@ -70,7 +68,6 @@ namespace TaltaVex.Device.ViewModel.Feedback
         private Screenshot _screenshot;
         public Screenshot Screenshot
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _screenshot = value;
@@ -85,14 +82,12 @@ namespace TaltaVex.Device.ViewModel.Feedback
 
         public string FeedbackTypeText
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return GetFeedbackTypeText(_feedbackType); }
         }
 
         public string Name
         {
             get { return _name; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _name = value;
@@ -103,7 +98,6 @@ namespace TaltaVex.Device.ViewModel.Feedback
         public string Email
         {
             get { return _email; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _email = value;
@@ -114,7 +108,6 @@ namespace TaltaVex.Device.ViewModel.Feedback
         public string Message
         {
             get { return _message; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _message = value;
@@ -124,13 +117,11 @@ namespace TaltaVex.Device.ViewModel.Feedback
 
         public ICommand Cancel
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return new Command(() => CurrentNavigation.PopAsync()); }
         }
 
         public ICommand Send
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return new Command(() => SendFormAsync()); }
         }
 
@@ -138,7 +129,6 @@ namespace TaltaVex.Device.ViewModel.Feedback
         /// Async void: exceptions other than AppException are not caught here and escape to the
         /// caller's context.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private async void SendFormAsync()
         {
             // Clears any earlier error so a resend does not show a stale message.
@@ -175,7 +165,6 @@ namespace TaltaVex.Device.ViewModel.Feedback
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private FeedbackListItem CreateFeedbackItem()
         {
             return new FeedbackListItem

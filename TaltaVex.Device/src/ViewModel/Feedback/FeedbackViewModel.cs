@@ -12,7 +12,6 @@ using TaltaVex.Device.Core.Storage;
 using TaltaVex.Device.Views.Feedback;
 using static TaltaVex.Device.Core.Storage.StorageKey;
 using Xamarin.Forms;
-using System.Runtime.CompilerServices;
 
 namespace TaltaVex.Device.ViewModel.Feedback
 {
@@ -42,7 +41,6 @@ namespace TaltaVex.Device.ViewModel.Feedback
         
         public FeedbackListItem SelectedItem
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // A null selection, as when a list clears its selection, opens nothing.
@@ -59,7 +57,6 @@ namespace TaltaVex.Device.ViewModel.Feedback
         /// </summary>
         public List<FeedbackListItem> Items
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 var feedbackRepository = _container.Resolve<IFeedbackRepository>();
@@ -72,7 +69,6 @@ namespace TaltaVex.Device.ViewModel.Feedback
         public bool ShakeOn
         {
             get { return _settingsStorage.Get<bool>(FeedbackShakeToOpenKey); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // Writes only when the stored value differs, avoiding needless storage writes; the

@@ -11,7 +11,6 @@ using TaltaVex.Device.Views;
 using TaltaVex.Device.Views.Loyalty;
 using Xamarin.Forms;
 using TaltaVex.Device.Extensions;
-using System.Runtime.CompilerServices;
 
 namespace TaltaVex.Device.ViewModel.Loyalty
 {
@@ -30,7 +29,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
         public LoyaltyMember CurrentLoyaltyMember
         {
             get { return _currentLoyaltyMember; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _currentLoyaltyMember = value;
@@ -40,7 +38,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
 
         public string MemberFullName
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _memberFullName = value;
@@ -50,7 +47,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
 
         public bool PointsVisible
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _pointsVisible = value;
@@ -60,7 +56,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
 
         public bool HasSubCategories
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _hasSubCategories = value;
@@ -70,7 +65,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
 
         public bool HasReceipts
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _hasReceipts = value;
@@ -80,7 +74,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
 
         public bool HasBonusChecks
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this._hasBonusChecks = value;
@@ -94,11 +87,9 @@ namespace TaltaVex.Device.ViewModel.Loyalty
         /// </summary>
         public bool IsGalviNiaMember
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _currentLoyaltyMember != null && _currentLoyaltyMember.Type == MemberCardType.Office; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public LoyaltyOverviewViewModel(ILoyaltyMemberRepository loyaltyMemberRepository,
             IGoogleAnalyticsService googleAnalyticsService, IDevice device)
         {
@@ -113,7 +104,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
         /// </summary>
         public ICommand ShowReceipts
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return new Command(NavigateToReceipts);
@@ -122,7 +112,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
 
         public ICommand ShowBonusChecks
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return new Command(NavigateToBonusChecks);
@@ -131,7 +120,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
 
         public ICommand ShowFullCardView
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return new Command(NavigateToFullCardview); }
         }
 
@@ -139,7 +127,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
 
         public Action ShowConfirmRemoveMemberPopup
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _showConfirmRemovePopup = value; }
         }
 
@@ -150,7 +137,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
         /// </summary>
         public ICommand ConfirmRemove
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return new Command(async () =>
@@ -164,7 +150,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
         /// Deletes the current member's card on a background task while the busy indicator shows,
         /// then toasts and pops the page.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async void RemoveCard()
         {
             using (Busy.Indicate(LocalizationResources.Loading))
@@ -183,7 +168,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
 
         public ICommand AddNewCard
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return new Command(NavigateToCredentials);
@@ -198,14 +182,12 @@ namespace TaltaVex.Device.ViewModel.Loyalty
         private Action _popThisAsync;
         public Action PopThis
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _popThisAsync = value; }
         }
 
         private Action _showPopupIncorrectCardDetails;
         public Action ShowPopupIncorrectCardDetails
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _showPopupIncorrectCardDetails = value; }
         }
 
@@ -213,7 +195,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
         /// The member is read into a local once, so a later change to the field cannot swap the
         /// card mid-navigation.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private async void NavigateToFullCardview()
         {
             var currentMember = _currentLoyaltyMember;
@@ -230,7 +211,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private async void NavigateToReceipts()
         {
             var currentMember = _currentLoyaltyMember;
@@ -246,7 +226,6 @@ namespace TaltaVex.Device.ViewModel.Loyalty
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private async void NavigateToBonusChecks()
         {
             var currentMember = _currentLoyaltyMember;
