@@ -31,7 +31,7 @@ namespace TaltaVex.Device
         private ILocaleSetter _localeHelper;
         
 
-        public static bool IsNetworkRechable
+        public static bool IsNetworkReachable
         {
             set;
             get;
@@ -143,7 +143,7 @@ namespace TaltaVex.Device
         {
             Insight.Info("RestClient_ConnectionStatusChanged");
             Insight.Info("RestClient_ConnectionStatusChanged.IsConnected =" + e.IsOnline);
-            IsNetworkRechable = e.IsOnline;
+            IsNetworkReachable = e.IsOnline;
 
             if (e.IsOnline == true)
             {
@@ -187,8 +187,8 @@ namespace TaltaVex.Device
                 LocalizationResources.Culture = new System.Globalization.CultureInfo(AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.LanguageCode + "-" + AppContainer.Container.Resolve<ISettingsRepository>().GetLocaleAsync().Result.CountryCode);
             
             }
-            var scheduler = AppContainer.Container.Resolve<ISync>();
-            await scheduler.StartSync();
+            var sync = AppContainer.Container.Resolve<ISync>();
+            await sync.StartSync();
         }
 	}
 }

@@ -13,14 +13,14 @@ namespace TaltaVex.Device.Views
 	public partial class AboutView : AboutViewXaml
 	{
 
-		private bool hasIntitialized = false;
+		private bool hasInitialized = false;
 		public AboutView () : base()
 		{
 			InitializeComponent ();
 		}
 
 		private void Initialize () {
-			this.hasIntitialized = true;
+			this.hasInitialized = true;
 
 		}
 

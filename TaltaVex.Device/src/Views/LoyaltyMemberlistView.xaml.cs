@@ -8,14 +8,14 @@ namespace TaltaVex.Device.Views
 {
 	public partial class LoyaltyMemberlistView : LoyaltyMemberlistViewXaml
 	{
-		private bool hasIntitialized = false;
+		private bool hasInitialized = false;
 		public LoyaltyMemberlistView () : base()
 		{
 			InitializeComponent ();
 		}
 
 		private void Initialize () {
-			this.hasIntitialized = true;
+			this.hasInitialized = true;
 
 		}
 

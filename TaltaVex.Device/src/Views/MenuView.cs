@@ -21,8 +21,8 @@ namespace TaltaVex.Device.Views
                 return;
 
             // A direct cast: every selected menu item must be a MenuItemEx, otherwise this throws.
-            MenuItemEx mp = (MenuItemEx)e.SelectedItem;
-            this.ViewModel.MenuItemCommand.Execute(mp.Type.ToString());
+            MenuItemEx menuItem = (MenuItemEx)e.SelectedItem;
+            this.ViewModel.MenuItemCommand.Execute(menuItem.Type.ToString());
 
             // Clearing the selection lets the same entry be chosen again; the null it raises is
             // skipped above.

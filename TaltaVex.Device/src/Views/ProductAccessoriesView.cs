@@ -59,8 +59,8 @@ namespace TaltaVex.Device.Views
 			if(e.Item == null || !(e.Item is Entities.Product))
 				return;
 			
-			var entity = e.Item as Entities.Product;
-			this.ViewModel.Navigation.PushAsync(new ProductMainView(entity.ArticleId));
+			var product = e.Item as Entities.Product;
+			this.ViewModel.Navigation.PushAsync(new ProductMainView(product.ArticleId));
 		}
 
 		protected override async void OnErrorInitializing (object sender, ErrorInitializingArgs args)

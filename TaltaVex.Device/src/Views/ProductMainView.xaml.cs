@@ -61,10 +61,9 @@ namespace TaltaVex.Device.Views
             // DisplayAlert must run on the UI thread, so the task is created cold and only run
             // by the main-thread dispatch, on that thread.
             var task = new Task(async () => {
-                bool result = await DisplayAlert(args.Title, args.Message, "ok", args.CancelText);
                 // DisplayAlert returns true for the accept button, so only then is the product
                 // page popped.
-                if(result == true)
+                if(await DisplayAlert(args.Title, args.Message, "ok", args.CancelText))
                     await Navigation.PopAsync();
             });
             Dispatcher.BeginInvokeOnMainThread(task.RunSynchronously);

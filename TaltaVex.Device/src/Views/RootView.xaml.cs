@@ -36,7 +36,7 @@ namespace TaltaVex.Device.Views
             // The home page is set at once: the root page must have its detail before it is shown.
             Detail = _navigationPage = new NavigationPage(new MainView());
             var menu = new MenuView();
-            menu.ViewModel.MenuSelected += handle_options_menuSelected;
+            menu.ViewModel.MenuSelected += OnMenuSelected;
             Master = menu;
             BindingContext = this;
             NavigationPage.SetHasNavigationBar(this, false);
@@ -54,9 +54,9 @@ namespace TaltaVex.Device.Views
             HandleMenuOptionSelectedAsync(MenuType.SearchProduct);
         }
 
-        async void handle_options_menuSelected(object sender, MenuType arg)
+        async void OnMenuSelected(object sender, MenuType menuType)
         {
-            _navigationPage = await createNavigationPageForMenuType(arg);
+            _navigationPage = await createNavigationPageForMenuType(menuType);
             Detail = _navigationPage;
             IsPresented = false;
         }
@@ -69,7 +69,7 @@ namespace TaltaVex.Device.Views
         {
             // The favorite store's id is read for every menu type, but only FavoriteStore uses it;
             // it is 0 when none is chosen.
-            var store = await _storage.GetFavoriteStoreAsync();
+            var favoriteStoreId = await _storage.GetFavoriteStoreAsync();
             switch(menuType){
                 case MenuType.Main:
                     return new NavigationPage(new MainView());
@@ -100,8 +100,8 @@ namespace TaltaVex.Device.Views
                     return new NavigationPage(new StoreTabbedView());
                 case MenuType.FavoriteStore:
                     // The favourite store's details; without one, the page that asks for it.
-                    if (store > 0)
-                        return new NavigationPage(new StoreDetailsView((int)store));
+                    if (favoriteStoreId > 0)
+                        return new NavigationPage(new StoreDetailsView((int)favoriteStoreId));
                     return new NavigationPage(new StoreEmptyStateView());
                 case MenuType.BrowseCategories:
                     return new NavigationPage(new BrowseCategoriesRootView());

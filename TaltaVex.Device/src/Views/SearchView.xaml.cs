@@ -66,20 +66,20 @@ namespace TaltaVex.Device.Views
 
             DoLayoutVisibility();
             
-            var parent = Content as Grid;
+            var content = Content as Grid;
 
-            Rectangle bounds = parent.Bounds;
+            Rectangle bounds = content.Bounds;
 
             if (ActiveView == ActiveViews.Sort)
             {
                 // Falls back to ViewCellWidth when the grid is not hosted in a SwipeFrame.
-                int width = parent.Parent is SwipeFrame ? (int)((SwipeFrame)parent.Parent).Width : ViewCellWidth;
-                var go = parent.TranslateTo(-width, 0, 100);
+                int width = content.Parent is SwipeFrame ? (int)((SwipeFrame)content.Parent).Width : ViewCellWidth;
+                var slide = content.TranslateTo(-width, 0, 100);
                 var fade = _sortPopUpView.FadeTo(0, 100);
 
                 // The panel flags are reset only after both animations finish, and on the UI
                 // context because they drive bindings.
-                Task.WhenAll(go, fade).ContinueWith(t =>
+                Task.WhenAll(slide, fade).ContinueWith(t =>
                 {
                     if (viewModel != null)
                     {
@@ -90,7 +90,7 @@ namespace TaltaVex.Device.Views
             }
             else
             {
-                parent.TranslateTo(bounds.X, bounds.Y, 10);
+                content.TranslateTo(bounds.X, bounds.Y, 10);
             }
         }     
 

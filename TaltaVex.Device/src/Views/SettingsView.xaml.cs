@@ -32,17 +32,17 @@ namespace TaltaVex.Device.Views
             offlineSwitch.IsToggled = !settings.GetEnableOfflineMode();
             // Subscribing only after the initial value is set keeps that assignment from writing
             // the setting back.
-            offlineSwitch.Toggled += switcher_Toggled;
+            offlineSwitch.Toggled += offlineSwitch_Toggled;
         }
 
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
             // Unsubscribes so a later appearance does not attach a second handler.
-            offlineSwitch.Toggled -= switcher_Toggled;
+            offlineSwitch.Toggled -= offlineSwitch_Toggled;
         }
 
-        private void switcher_Toggled(object sender, ToggledEventArgs e)
+        private void offlineSwitch_Toggled(object sender, ToggledEventArgs e)
         {
             AppSettings settings = ServiceFactory.Current.GetService<AppSettings>();
             // Inverts the switch again, so toggling it on disables offline mode.

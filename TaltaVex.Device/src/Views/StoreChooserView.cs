@@ -27,9 +27,8 @@ namespace TaltaVex.Device.Views
 		{
             // The view model must get ArticleId before InitializeComponent, so XAML bindings see a
             // configured view model and InitializeAsync runs with the id set.
-            var vm = this.ViewModel;
             if (this.ArticleId > 0)
-                vm.ArticleId = this.ArticleId;
+                this.ViewModel.ArticleId = this.ArticleId;
 
             InitializeComponent();
             // The list's own events hide the platform's, which are the ones its rows raise.
@@ -44,9 +43,9 @@ namespace TaltaVex.Device.Views
 			if(e.SelectedItem == null || !(e.SelectedItem is StoreDetail))
 				return;
 
-			var entity = e.SelectedItem as StoreDetail;
+			var store = e.SelectedItem as StoreDetail;
 			// For a product, a store shows its stock; otherwise it becomes the favourite.
-			(this.ViewModel.IsStockList ? this.ViewModel.SetStoreDetailStock : this.ViewModel.SetFavoriteStore).Execute(entity);
+			(this.ViewModel.IsStockList ? this.ViewModel.SetStoreDetailStock : this.ViewModel.SetFavoriteStore).Execute(store);
 			// Clearing the selection lets the same store be tapped again; the resulting null
 			// selection is ignored by the guard above.
 			this.StoreList.SelectedItem = null;
@@ -63,14 +62,14 @@ namespace TaltaVex.Device.Views
 				// Paging starts when the item 10 from the end appears. For example, with 50
 				// stores, showing the item at index 40 trims indices 0..29 (30 items) and requests
 				// the next page.
-				var partOfThreshold = 10;
-				if (this.ViewModel.Stores.Contains(item) && this.ViewModel.Stores.Count - partOfThreshold == this.ViewModel.Stores.IndexOf(item) && this.ViewModel.HasMore)
+				var pagingThreshold = 10;
+				if (this.ViewModel.Stores.Contains(item) && this.ViewModel.Stores.Count - pagingThreshold == this.ViewModel.Stores.IndexOf(item) && this.ViewModel.HasMore)
 				{
-					var affectedIndex = this.ViewModel.Stores.IndexOf(item) - partOfThreshold;
+					var removeCount = this.ViewModel.Stores.IndexOf(item) - pagingThreshold;
 					// Trimming only happens when more than 10 items precede the trigger item, so
 					// short lists are never trimmed.
-					if (affectedIndex > 0)
-						this.ViewModel.Stores.RemoveRange(0, affectedIndex);
+					if (removeCount > 0)
+						this.ViewModel.Stores.RemoveRange(0, removeCount);
 
 					this.ViewModel.PaginationCommand.Execute(null);
 				}

@@ -34,8 +34,7 @@ namespace TaltaVex.Device.Views
         public void OnCallButtonClicked(object sender,EventArgs args)
         {
             AnalyticsService.Current.TrackPageAction("StoreDetailsCall");
-            var viewModel = ViewModel;
-            viewModel.CallStore(PhoneType.Store);
+            ViewModel.CallStore(PhoneType.Store);
         }
     }
 

@@ -26,7 +26,7 @@ namespace TaltaVex.Device.Views
         /// Write-only shorthand that forwards the sort order straight to the view model; it keeps
         /// no value of its own.
         /// </summary>
-        private SalesChannelSortOrder _sortOrder { set { viewModel.CurrentSortOrder = value; } }
+        private SalesChannelSortOrder SortOrder { set { viewModel.CurrentSortOrder = value; } }
 
         #endregion
 
@@ -62,7 +62,7 @@ namespace TaltaVex.Device.Views
 
         protected override void OnErrorInitializing(object sender, ErrorInitializingArgs args)
         {
-            UpdateErrorMessage(args);
+            ShowErrorAlert(args);
         }
 
         private void OnStoresLoaded(object sender, EventArgs args)
@@ -70,7 +70,7 @@ namespace TaltaVex.Device.Views
             // Distances are sorted before the sort order changes, so anything reacting to the
             // order change sees them already sorted.
             StoreHelpers.SortStoreByDistance(Store.Distances);
-            this._sortOrder = SalesChannelSortOrder.ByDistance;
+            this.SortOrder = SalesChannelSortOrder.ByDistance;
         }
 
         void Initialize()
@@ -103,7 +103,7 @@ namespace TaltaVex.Device.Views
             viewModel.OnPropertyChanged(nameof(StoreListViewModel.DistanceContent));
         }
 
-        private void UpdateErrorMessage(ErrorInitializingArgs args)
+        private void ShowErrorAlert(ErrorInitializingArgs args)
         {
             DisplayAlert(args.Title ?? LocalizationResources.NoNetworkTitle, args.Message, LocalizationResources.OK);
         }
@@ -137,7 +137,7 @@ namespace TaltaVex.Device.Views
         public void SortByDistance()
         {
             StoreHelpers.SortStoreByDistance(Store.Distances);
-            this._sortOrder = SalesChannelSortOrder.ByDistance;
+            this.SortOrder = SalesChannelSortOrder.ByDistance;
             // Store.Distances is sorted in place with no new list to assign, so the change is
             // announced by hand.
             viewModel.OnPropertyChanged("DistanceContent");

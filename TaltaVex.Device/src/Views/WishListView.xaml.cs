@@ -36,15 +36,15 @@ namespace TaltaVex.Device.Views
 				var product = e.SelectedItem as WishListItemModel;
 
 				// the product page that is pushed
-				var productOverviewView = new ProductMainView (product.ArticleId);
+				var productPage = new ProductMainView (product.ArticleId);
 
 				// navigate to new page;
-				await Navigation.PushAsync (productOverviewView, animated: true);
+				await Navigation.PushAsync (productPage, animated: true);
 			};
 
 			// The selector only reacts to changes of the Wishlists property. Other property
 			// changes are ignored.
-			ViewModel.PropertyChanged += new PropertyChangedEventHandler(_model_PropertyChanged);
+			ViewModel.PropertyChanged += ViewModel_PropertyChanged;
 			// A list deleted is followed by the first list left, which becomes the one in use.
 			ViewModel.ConfirmDeleteList = async () =>
 			{
@@ -69,7 +69,7 @@ namespace TaltaVex.Device.Views
 			AnalyticsService.Current.TrackPageAction("WishlistItemTapped");
 		}
 
-		private void  _model_PropertyChanged(object sender, PropertyChangedEventArgs e)
+		private void  ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			if (e.PropertyName == "Wishlists")
 			{
@@ -156,7 +156,7 @@ namespace TaltaVex.Device.Views
 			alert.InputDialogValueEntered += Dialog_InputDialogValueEntered;
 			Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
 			{
-				await Navigation.PushAsync((NavigationPage)alert);
+				await Navigation.PushAsync(alert);
 			});
 		}
 		private void Dialog_InputDialogValueEntered(object sender, InputDialogEventArgs e)
@@ -167,7 +167,7 @@ namespace TaltaVex.Device.Views
 				alert.InputDialogValueEntered += Dialog_CreateNewList;
 				Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
 				{
-					await Navigation.PushAsync((NavigationPage)alert);
+					await Navigation.PushAsync(alert);
 				});
 			}
 			else

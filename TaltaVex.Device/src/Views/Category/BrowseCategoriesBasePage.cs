@@ -50,7 +50,7 @@ namespace TaltaVex.Device.Views.Category
 		/// <summary>
 		/// Shows the products instead of the categories, or the other way round.
 		/// </summary>
-		protected void Hidelistview(bool showProducts)
+		protected void ShowProductsOrCategories(bool showProducts)
 		{
 			if (FindByName("ItemsListView") is View categories)
 				categories.IsVisible = !showProducts;

@@ -68,7 +68,7 @@ namespace TaltaVex.Device.Views.Category
 			{
 				// This runs after success, a timeout or a caught exception, so list visibility
 				// always follows CurrentProductState.
-				Hidelistview(_viewModel.CurrentProductState);
+				ShowProductsOrCategories(_viewModel.CurrentProductState);
 			}
 		}
 

@@ -33,7 +33,7 @@ namespace TaltaVex.Device.Views.Category
 		{
 			// This stays false after a timeout or an exception. The list is hidden only when the
 			// root actually came back with categories.
-			var shouldHideErrorView = false;
+			var hasCategories = false;
 			try
 			{
 				CancellationToken ct = CancelPreviousRequest();
@@ -43,7 +43,7 @@ namespace TaltaVex.Device.Views.Category
 				// A timeout or a failed load shows the no-connection alert instead of touching the list.
 				if (completedTask == task && task.Status == TaskStatus.RanToCompletion)
 				{
-					shouldHideErrorView = !_viewModel.CurrentRoot.Categories.IsNullOrEmpty();
+					hasCategories = !_viewModel.CurrentRoot.Categories.IsNullOrEmpty();
 				}
 				else
 				{
@@ -52,8 +52,8 @@ namespace TaltaVex.Device.Views.Category
 			}
 			finally
 			{
-				if (shouldHideErrorView)
-					Hidelistview(_viewModel.CurrentProductState);
+				if (hasCategories)
+					ShowProductsOrCategories(_viewModel.CurrentProductState);
 			}
 		}
 

@@ -91,10 +91,10 @@ namespace TaltaVex.Device.Views.Product.iOS
 
 			_moreInformation = !_moreInformation;
 
-			SetVisability();
+			SetVisibility();
 		}
 
-		void SetVisability()
+		void SetVisibility()
 		{
 			LabelDescription.IsVisible = _moreInformation;
 		}
@@ -122,7 +122,7 @@ namespace TaltaVex.Device.Views.Product.iOS
 			} else {
 				Analytics.TrackEvent (GAEventCategory.Product, "Product_Overview_Manual_Movie");
 			}
-			var page = new PdfView((e.Item as TaltaVex.Device.Entities.Document).Url);
+			var page = new PdfView(doc.Url);
 			Xamarin.Forms.Device.BeginInvokeOnMainThread(async () => await Navigation.PushAsync (page, animated: true));
 
 
