@@ -91,8 +91,7 @@ namespace TaltaVex.Device.Controls
             {
                 // The source is copied to a list so it can be indexed by SelectedIndex.
                 var itemsSource = currentItemsSource.Cast<object>().ToList();
-                var selectedItem = itemsSource[this.SelectedIndex];
-                this.SelectedItem = selectedItem;
+                this.SelectedItem = itemsSource[this.SelectedIndex];
             }
 
             // Index -1 with a stored SelectedItem clears SelectedItem when Items shows a source

@@ -1,4 +1,5 @@
 using Autofac;
+using TaltaVex.Device.Common;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.Services.Tracking.Analytics;
@@ -52,10 +53,10 @@ namespace TaltaVex.Device.Controls
                 Entities.CategoryItem category = categories.GetById(categoryId);
                 // A ParentId of 0 marks a top-level category. Each level costs one more
                 // lookup, up to three.
-                if (category.ParentId != 0)
+                if (category.ParentId != UISettings.RootCategoryId)
                 {
                     Entities.CategoryItem superCategory = categories.GetById(category.ParentId);
-                    if (superCategory.ParentId != 0)
+                    if (superCategory.ParentId != UISettings.RootCategoryId)
                     {
                         label0Text = categories.GetById(superCategory.ParentId).Name;
                         _crumbIds[0] = superCategory.ParentId;
@@ -98,23 +99,23 @@ namespace TaltaVex.Device.Controls
         /// </summary>
         public void Label0Tapped(object sender, EventArgs e)
         {
-            PerformSearch(_crumbIds[0], Label0.Text);
+            OpenCategory(_crumbIds[0], Label0.Text);
         }
 
         public void Label1Tapped(object sender, EventArgs e)
         {
-            PerformSearch(_crumbIds[1], Label1.Text);
+            OpenCategory(_crumbIds[1], Label1.Text);
         }
 
         public void Label2Tapped(object sender, EventArgs e)
         {
-            PerformSearch(_crumbIds[2], Label2.Text);
+            OpenCategory(_crumbIds[2], Label2.Text);
         }
 
         /// <summary>
         /// Opens the category's page.
         /// </summary>
-        public void PerformSearch(int id, String categoryName)
+        public void OpenCategory(int id, String categoryName)
         {
             AnalyticsService.Current.TrackPageAction("BreadcrumbTapped");
             Navigation.PushAsync(new BrowseCategoriesListView(id));

@@ -1,4 +1,5 @@
 using Autofac;
+using TaltaVex.Device.Common;
 using TaltaVex.Device.Entities;
 using TaltaVex.Device.Model;
 using TaltaVex.Device.ViewModel;
@@ -22,7 +23,7 @@ namespace TaltaVex.Device.Controls
             var categories = AppContainer.Container.Resolve<ICategories>();
             await categories.ReloadAsync();
             var layout = new StackLayout();
-            foreach (var category in categories.GetAllWithParentId(0))
+            foreach (var category in categories.GetAllWithParentId(UISettings.RootCategoryId))
             {
                 var item = new CategoryItem
                 {

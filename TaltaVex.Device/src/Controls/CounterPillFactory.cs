@@ -17,7 +17,7 @@ namespace TaltaVex.Device.Controls
             return Pills(categories.Select(c => (Item: (object)c, Text: c.Name + " (" + c.TopCategory?.Count + ")", c.Selected)), selected, stateChanged, exitTapped);
         }
 
-        public static IEnumerable<View> GetLayoutBrandFlter(IEnumerable<FilterSearchBrand> brands, IList<View> selected, EventHandler stateChanged, EventHandler exitTapped)
+        public static IEnumerable<View> GetLayoutBrandFilter(IEnumerable<FilterSearchBrand> brands, IList<View> selected, EventHandler stateChanged, EventHandler exitTapped)
         {
             return Pills(brands.Select(b => (Item: (object)b, Text: b.Name + " (" + b.Count + ")", b.Selected)), selected, stateChanged, exitTapped);
         }

@@ -106,16 +106,16 @@ namespace TaltaVex.Device.Controls
 
 				// The pills are built from a copy, so the view model's FilterCategories list is
 				// left unchanged.
-				var filterCLoneList = new ObservableCollection<FilterSearchCategory>(_viewModel.FilterCategories);
+				var categoriesCopy = new ObservableCollection<FilterSearchCategory>(_viewModel.FilterCategories);
 				// Only the first removed item is looked at, matched by Name. With no match,
 				// Remove(null) returns false and the copy stays as it was.
 				if (e.OldItems != null && e.OldItems.Count > 0)
 				{
 					var first = e.OldItems[0] as FilterSearchCategory;
-					var itemToRemove = filterCLoneList.FirstOrDefault(x => x.Name == first.Name);
-					filterCLoneList.Remove(itemToRemove);
+					var itemToRemove = categoriesCopy.FirstOrDefault(x => x.Name == first.Name);
+					categoriesCopy.Remove(itemToRemove);
 				}
-				_viewModel.CategoriesView = new ObservableCollection<View>(CounterPillFactory.GetLayoutCategoryFilter(filterCLoneList, _viewModel.SelectedCategoriesView, pills_StateChanged, lExitFilter_Tapped));
+				_viewModel.CategoriesView = new ObservableCollection<View>(CounterPillFactory.GetLayoutCategoryFilter(categoriesCopy, _viewModel.SelectedCategoriesView, pills_StateChanged, ExitFilter_Tapped));
 
 				if (_viewModel.CategoriesView.Count > 0)
 				{
@@ -136,14 +136,14 @@ namespace TaltaVex.Device.Controls
 				if (FilterBrandLayout.Children != null)
 					FilterBrandLayout.Children.Clear();
 
-				var filterBClonelist = new ObservableCollection<FilterSearchBrand>(_viewModel.FilterBrands);
+				var brandsCopy = new ObservableCollection<FilterSearchBrand>(_viewModel.FilterBrands);
 				if (e.OldItems != null && e.OldItems.Count > 0)
 				{
 					var first = e.OldItems[0] as FilterSearchBrand;
-					var itemToRemove = filterBClonelist.FirstOrDefault(x => x.Name == first.Name);
-					filterBClonelist.Remove(itemToRemove);
+					var itemToRemove = brandsCopy.FirstOrDefault(x => x.Name == first.Name);
+					brandsCopy.Remove(itemToRemove);
 				}
-				_viewModel.BrandsView = new ObservableCollection<View>(CounterPillFactory.GetLayoutBrandFlter(filterBClonelist, _viewModel.SelectedBrandsView, pills_StateChanged, lExitFilter_Tapped));
+				_viewModel.BrandsView = new ObservableCollection<View>(CounterPillFactory.GetLayoutBrandFilter(brandsCopy, _viewModel.SelectedBrandsView, pills_StateChanged, ExitFilter_Tapped));
 
 				if (_viewModel.BrandsView.Count > 0)
 				{
@@ -249,7 +249,7 @@ namespace TaltaVex.Device.Controls
 			_viewModel.UpdateFilter();
 		}
 
-		private void lExitFilter_Tapped(object sender, EventArgs e)
+		private void ExitFilter_Tapped(object sender, EventArgs e)
 		{
 			OnCategoryXTapped(sender, e);
 		}
@@ -290,9 +290,8 @@ namespace TaltaVex.Device.Controls
 			RangeSlider.SetBinding(RangeSlider.MaxValueProperty, nameof(SearchViewModel.MaxPrice));
 
 			RangeSlider.Margin = new Thickness(10, 15, 10, 15);
-			// A height of -1 is AbsoluteLayout.AutoSize, so the slider takes its own height at a
-			// width of 200.
-			AbsoluteLayout.SetLayoutBounds(RangeSlider, new Rectangle(1, 0, 200, -1));
+			// The slider takes its own height at a width of 200.
+			AbsoluteLayout.SetLayoutBounds(RangeSlider, new Rectangle(1, 0, 200, AbsoluteLayout.AutoSize));
 			absoluteLayout.Children.Add(RangeSlider);
 		}
 

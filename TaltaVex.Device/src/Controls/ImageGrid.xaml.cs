@@ -25,16 +25,16 @@ namespace TaltaVex.Device.Controls
             int rowHeight = 170;
             int currentRow, currentColumn;
 
-            float columnDefs = (float)masterLayout.Width;
+            float availableWidth = (float)masterLayout.Width;
             // Before the first layout, Width is -1, so this yields 0 and the check below forces
             // one column. A width of 700 gives 3 columns of 220.
-            int columns = (int)(columnDefs / columnWidth);
+            int columns = (int)(availableWidth / columnWidth);
 
             if (columns == 0)
                 columns = 1;
 
             // For example, 7 images in 3 columns give 7 / 3 + 1 = 3 rows.
-            int rows = (int)(images.Count / columns) + 1;
+            int rows = images.Count / columns + 1;
 
             ColumnDefinitions.Clear();
             RowDefinitions.Clear();

@@ -15,13 +15,13 @@ namespace TaltaVex.Device.Controls
         /// </summary>
         public static BindableProperty ImageSourcesProperty = BindableProperty.Create("ImageSources", typeof(ObservableCollection<string>), typeof(ImageViewer), null, BindingMode.Default, null, (bindable, oldValue, newValue) =>
         {
-            ImageViewer elementCollection = ((ImageViewer)bindable);
+            ImageViewer imageViewer = ((ImageViewer)bindable);
             ObservableCollection<string> collection = (ObservableCollection<string>)newValue;
             if (oldValue != null)
-                ((ObservableCollection<string>)oldValue).CollectionChanged -= elementCollection.ImageSources_CollectionChanged;
+                ((ObservableCollection<string>)oldValue).CollectionChanged -= imageViewer.ImageSources_CollectionChanged;
             if (collection != null)
-                collection.CollectionChanged += elementCollection.ImageSources_CollectionChanged;
-            elementCollection.Update();
+                collection.CollectionChanged += imageViewer.ImageSources_CollectionChanged;
+            imageViewer.Update();
         });
         public event EventHandler ImageTapped;
 

@@ -19,7 +19,7 @@ namespace TaltaVex.Device.Controls
         }
 
         /// <summary>Lays the row out side by side.</summary>
-        public void NewStyle()
+        public void UseHorizontalLayout()
         {
             Orientation = StackOrientation.Horizontal;
         }

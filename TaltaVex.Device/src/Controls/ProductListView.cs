@@ -38,7 +38,7 @@ namespace TaltaVex.Device.Controls
 		        {
 		            var p = new ProductListItem();
                     p.Bind(item);
-                    p.NewStyle();
+                    p.UseHorizontalLayout();
 		            Content.Children.Add(p);
                     Content.Children.Add(new ContentSeparator());
 		        }

@@ -50,9 +50,9 @@ namespace TaltaVex.Device.Controls
         /// </summary>
         public async void OnAdd(object sender, EventArgs e)
         {
-            bool yesAddToWishlist = await _viewModel.AskStoreSource();
+            bool isWebShopOnly = await _viewModel.AskStoreSource();
 
-            if (!yesAddToWishlist)
+            if (!isWebShopOnly)
             {
                 await _viewModel.AddToWishlist(sender);
                 _viewModel.AnimateToAdd();

@@ -117,7 +117,7 @@ namespace TaltaVex.Device.Controls
                     informationGrid.Children.Add(description, 0, 1);
                     Grid.SetColumnSpan(description, 3);
 
-                    var dist = new Image()
+                    var pinImage = new Image()
                     {
                         
                         VerticalOptions = LayoutOptions.CenterAndExpand,
@@ -125,8 +125,8 @@ namespace TaltaVex.Device.Controls
                         Source = "Pin_Ikon2.png"
                     };
 
-                    informationGrid.Children.Add(dist, 0, 3);
-                    Grid.SetColumnSpan(dist, 1);
+                    informationGrid.Children.Add(pinImage, 0, 3);
+                    Grid.SetColumnSpan(pinImage, 1);
 
                     var distance = new Label()
                     {

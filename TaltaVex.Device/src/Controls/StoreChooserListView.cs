@@ -30,8 +30,8 @@ namespace TaltaVex.Device.Controls
                     var lists = AppContainer.Container.Resolve<IWishListRepository>().GetAllWishListsAsync().GetAwaiter().GetResult();
                     foreach (StoreDetail item in items)
                     {
-                        var hej = lists.Values.SelectMany(l => l).FirstOrDefault(i => i.ArtId == value);
-                        item.StockStatus = hej == null ? ProductStatus.Inlagd : ProductStatus.Tillagd;
+                        var listedItem = lists.Values.SelectMany(l => l).FirstOrDefault(i => i.ArtId == value);
+                        item.StockStatus = listedItem == null ? ProductStatus.Inlagd : ProductStatus.Tillagd;
                     }
                 }
             }
