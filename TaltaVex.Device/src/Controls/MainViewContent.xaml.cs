@@ -23,12 +23,12 @@ namespace TaltaVex.Device.Controls
 	    public void Initialize()
 	    {
 	        var mainPageViewModel = (MainViewModel)BindingContext;
-	        mainPageViewModel.ShortSearchStringEvent += ViewModel_ShortSearchStringEvent;
+	        mainPageViewModel.NearestStoreChanged += ViewModel_NearestStoreChanged;
 	    }
 
 
 
-	    private void ViewModel_ShortSearchStringEvent(object sender, EventArgs e)
+	    private void ViewModel_NearestStoreChanged(object sender, EventArgs e)
 	    {
 	    }
 

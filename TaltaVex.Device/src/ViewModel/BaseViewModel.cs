@@ -105,8 +105,8 @@ namespace TaltaVex.Device.ViewModel
                 this._isBusy = value;
                 // Raises the change notification for IsBusy and IsNotBusy, so bindings to either
                 // refresh on each set.
-                this.OnPropertyChanged(this.Cast<BaseViewModel>(), _ => this.IsBusy);
-                this.OnPropertyChanged(this.Cast<BaseViewModel>(), _ => this.IsNotBusy);
+                this.OnPropertyChanged(this, _ => this.IsBusy);
+                this.OnPropertyChanged(this, _ => this.IsNotBusy);
             }
         }
 

@@ -27,7 +27,7 @@ namespace TaltaVex.Device.ViewModel
         private Command _scanCommand;
         private readonly Core.Storage.IStorage _settings;
         private SalesChannel _store;
-        public event EventHandler<EventArgs> ShortSearchStringEvent;
+        public event EventHandler<EventArgs> NearestStoreChanged;
         private string _searchString;
         private Action _cameraIsNotValid;
         private bool _showStore;
@@ -62,10 +62,9 @@ namespace TaltaVex.Device.ViewModel
                 Call = new Command(async () => await _currentDevice.OpenUrlInApp("tel:+46" + _currentDevice.ParseNoneSwedishPhoneNumber(_store.Phone)));
                 MoreInfo = new Command(() => OnMenuTypeClicked(MenuType.Store));
 
-                var deviceInfo = _currentDevice;
                 // The handler is attached to the shared IDeviceInfo instance, so every new
                 // MainViewModel adds another subscription to the same event.
-                deviceInfo.DevicePositionChanged += _deviceInfo_DevicePositionChanged;
+                _currentDevice.DevicePositionChanged += OnDevicePositionChanged;
             }
         }
 
@@ -74,7 +73,7 @@ namespace TaltaVex.Device.ViewModel
         /// handler is async void, so an exception thrown after the first await cannot be caught by
         /// the event raiser.
         /// </summary>
-        private async void _deviceInfo_DevicePositionChanged(object sender, EventArgs e)
+        private async void OnDevicePositionChanged(object sender, EventArgs e)
         {
             var lat = _settings.GetValue<double>(StorageKey.DeviceLocationLatitude);
             var lon = _settings.GetValue<double>(StorageKey.DeviceLocationLongitude);
@@ -84,12 +83,10 @@ namespace TaltaVex.Device.ViewModel
             _store = await _stores.GetNearestStore(lat,lon,50000);
             if (_store != null)
             {
-                var deviceInfo = _currentDevice;
-
                 // The distance is cast to int, so any fraction is dropped. For example, 1234.9
                 // becomes 1234.
                 _store.Distance = (int)_store.Address.Coordinates.GetDistanceTo(new Xamarin.Forms.Maps.Position(lat,lon));
-                _store.DistanceToDevice = (int)deviceInfo.GetDistanceToDevice(_store.Name,_store.Address.Coordinates.Latitude,_store.Address.Coordinates.Longitude);
+                _store.DistanceToDevice = (int)_currentDevice.GetDistanceToDevice(_store.Name,_store.Address.Coordinates.Latitude,_store.Address.Coordinates.Longitude);
                 // A zero map distance falls back to the device-reported distance, so StoreDistance
                 // is not left at 0 while another measure exists.
                 if (_store.Distance == 0)
@@ -107,8 +104,8 @@ namespace TaltaVex.Device.ViewModel
                 _settings.SetValue<SalesChannel>(StorageKey.StorePickedFromPosition, _store);
                 MessagingCenter.Send<object,SalesChannel>(this, MessageResources.DeviceLocationChanged, _store);
 
-                if (ShortSearchStringEvent != null)
-                    ShortSearchStringEvent(this, e);
+                if (NearestStoreChanged != null)
+                    NearestStoreChanged(this, e);
             }
 
             // The searching flag is cleared whether or not a store was found, so the spinner state
@@ -128,8 +125,8 @@ namespace TaltaVex.Device.ViewModel
             _settings.SetValue<SalesChannel>(StorageKey.StorePickedFromPosition, _store);
             MessagingCenter.Send<object, SalesChannel>(this, MessageResources.DeviceLocationChanged, _store);
 
-            if (ShortSearchStringEvent != null)
-                ShortSearchStringEvent(this, e);
+            if (NearestStoreChanged != null)
+                NearestStoreChanged(this, e);
         }
 
         public string SearchString
@@ -350,7 +347,7 @@ namespace TaltaVex.Device.ViewModel
                 _settings.SetValue(StorageKey.DeviceLocationLatitude, position.Value.Latitude);
                 _settings.SetValue(StorageKey.DeviceLocationLongitude, position.Value.Longitude);
             }
-            _deviceInfo_DevicePositionChanged(this, EventArgs.Empty);
+            OnDevicePositionChanged(this, EventArgs.Empty);
         }
     }
 }

@@ -147,7 +147,7 @@ namespace TaltaVex.Device.ViewModel
             this._wishListRepository = _container.Resolve<IWishListRepository>();
             this._productRepository = _container.Resolve<IProductRepository>();
 
-            this.Initialize();
+            this.ResetProducts();
             // A shared list is saved under the name given; else a new list of that name is made.
             this.SaveNewWishlist = new Command(() =>
             {
@@ -160,7 +160,7 @@ namespace TaltaVex.Device.ViewModel
             this.ShowWishlistExistsToastCommand = new Command(() => this._showWishlistExistsToast());
         }
 
-        private void Initialize()
+        private void ResetProducts()
         {
             this._products = new List<Product>();
         }
@@ -188,9 +188,9 @@ namespace TaltaVex.Device.ViewModel
                 // was before.
                 if (this._sharedShoppingList != null)
                 {
-                    var shoppingList = this._sharedShoppingList.ProductIds;
+                    var productIds = this._sharedShoppingList.ProductIds;
 
-                    this._products = (await this._productRepository.Refresh(shoppingList, (int)SettingsManager.GetValueOrDefault<long>(StorageKey.FavoriteStoreId, 0))).ToList();
+                    this._products = (await this._productRepository.Refresh(productIds, (int)SettingsManager.GetValueOrDefault<long>(StorageKey.FavoriteStoreId, 0))).ToList();
                 }
             }
             catch (Exception ex)
@@ -342,7 +342,7 @@ namespace TaltaVex.Device.ViewModel
         private async void CloseDialog()
         {
             this._isLoadFromServer = false;
-            this.Initialize();
+            this.ResetProducts();
             await this.PopModalAsync();
         }
 

@@ -44,13 +44,13 @@ namespace TaltaVex.Device.ViewModel
 
         private bool _isLoadingManual;
 
-        private bool _mapIt;
+        private bool _navigateToStore;
 
         public bool NavigateToStore
         {
             set
             {
-                _mapIt = value;
+                _navigateToStore = value;
             }
         }
 
@@ -848,13 +848,13 @@ namespace TaltaVex.Device.ViewModel
         {
             using (new Busy(this))
             {
-            var answer = await _productRepository.GetVariants(this.Product.ArticleId);
+            var variants = await _productRepository.GetVariants(this.Product.ArticleId);
 
-            // The answer holds the other variants, so variants are shown when any comes back.
+            // Variants are shown when any comes back.
             // HasVariants is never reset to false here.
-            if (answer.Count > 0)
+            if (variants.Count > 0)
             {
-                VariantProducts = new ObservableCollection<Product>(answer);
+                VariantProducts = new ObservableCollection<Product>(variants);
                 this.HasVariants = true;
                 OnPropertyChanged(nameof(VariantProducts));
                 OnPropertyChanged(nameof(HasVariants));
@@ -892,18 +892,18 @@ namespace TaltaVex.Device.ViewModel
                 // one local file.
                 string fileName = selectedManual.Url.Split('/').Last() ?? "";
                 
-                var pdfByte = await _pdfRepo.GetPdf(selectedManual.Url);
+                var pdfBytes = await _pdfRepo.GetPdf(selectedManual.Url);
                 
-                var fileSerivce = _container.Resolve<IFileService>();
+                var fileService = _container.Resolve<IFileService>();
 
-                if (pdfByte != null)
+                if (pdfBytes != null)
                 {
-                    await fileSerivce.WriteFile(pdfByte, fileName);
+                    await fileService.WriteFile(pdfBytes, fileName);
                     
                     // Busy ends before the viewer opens, so the busy state does not stay up while
                     // the external viewer is showing.
                     busy.Dispose();
-                    _pdfOpener.OpenPdf(fileSerivce.GetFilePath(fileName));
+                    _pdfOpener.OpenPdf(fileService.GetFilePath(fileName));
                 }
                 else
                 {

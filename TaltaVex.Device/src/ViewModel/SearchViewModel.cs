@@ -29,7 +29,7 @@ namespace TaltaVex.Device.ViewModel
     public class SearchViewModel : BaseViewModel
     {
         public bool HaltSearch { get; private set; }
-        public string SearchValueNuffed { get; private set; }
+        public string SearchValue { get; private set; }
         public Product Product { private get; set; }
 
         private bool _filterContainsBrand;
@@ -77,8 +77,8 @@ namespace TaltaVex.Device.ViewModel
         private int _listIdCounter;
         private Command _loadSearchResultCommand;
         private Command _filterSearchResultCommand;
-        private string copyInitialSearchValue;
-        private SearchType _copySearchType;
+        private string _initialSearchValue;
+        private SearchType _initialSearchType;
         private SearchParameters _searchParameters;
         private string _searchValueString;
         private string _totalHits;
@@ -192,7 +192,7 @@ namespace TaltaVex.Device.ViewModel
             set { _filterBrands = value; }
         }
 
-        public bool IsBrandTapped
+        public bool IsFilterButtonTapped
         {
             set { _isFilterButtonTapped = value; }
         }
@@ -306,7 +306,7 @@ namespace TaltaVex.Device.ViewModel
         /// <summary>
         /// Shows a page of hits in place of the list's, or the empty state when there are none.
         /// </summary>
-        private void CompleteAndInitialize(ProductSearchResult result)
+        private void ShowResults(ProductSearchResult result)
         {
             Products.Clear();
             foreach (var product in result.Result)
@@ -389,7 +389,7 @@ namespace TaltaVex.Device.ViewModel
             _googleAnalytics?.TrackEvent(GAEventCategory.Product, Filter.Categories.Count + Filter.Brands.Count > 0 ? GAEventAction.Filter : GAEventAction.Clear);
             // The chosen brands are set as the ones the search narrows by, so the merge below keeps them all.
             _searchParameters.FilterBrands = Filter.Brands.Select(b => b.Name).ToList();
-            await LoadSelectedFilercategory(new Dictionary<string, List<KeyItem>>
+            await LoadSelectedFilterCategory(new Dictionary<string, List<KeyItem>>
             {
                 { FilterConstants.Category, Filter.Categories.SelectMany(c => c.Items).Select(i => (KeyItem)new CategoryKey { Key = i.CategoryId, Name = i.Name }).ToList() },
                 { FilterConstants.Brand, Filter.Brands.Select(b => new KeyItem { Name = b.Name }).ToList() }
@@ -457,14 +457,14 @@ namespace TaltaVex.Device.ViewModel
                 // When no product matches the barcode, the user is told so.
                 if (productResult == null)
                 {
-                    CompleteAndInitialize(new ProductSearchResult());
+                    ShowResults(new ProductSearchResult());
                     await Application.Current.MainPage.DisplayAlert(null, LocalizationResources.UnsupportedBarcode, LocalizationResources.OK);
                 }
                 else
                 {
-                    SearchValueNuffed = barcode;
+                    SearchValue = barcode;
                     Product = productResult;
-                    CompleteAndInitialize(new ProductSearchResult { HasItems = true, TotalHits = 1, Result = { productResult } });
+                    ShowResults(new ProductSearchResult { HasItems = true, TotalHits = 1, Result = { productResult } });
                 }
             }
             catch (Exception ex)
@@ -499,8 +499,8 @@ namespace TaltaVex.Device.ViewModel
                     _searchParameters = item;
                     _listIdCounter = 0;
 
-                    copyInitialSearchValue = item.Value;
-                    _copySearchType = item.Type;
+                    _initialSearchValue = item.Value;
+                    _initialSearchType = item.Type;
                 }
                 else
                 {
@@ -509,13 +509,13 @@ namespace TaltaVex.Device.ViewModel
                     _filterCategories.Clear();
 
                     _searchParameters = SearchParameters;
-                    _searchParameters.CopySearchParameters(copyInitialSearchValue, _copySearchType);
+                    _searchParameters.CopySearchParameters(_initialSearchValue, _initialSearchType);
 
                     _listIdCounter += 1;
                     _searchParameters.ListId = _listIdCounter;
                 }
 
-                SearchValueNuffed = _searchParameters.Value;
+                SearchValue = _searchParameters.Value;
                 // The search box shows what is searched: the text, the code, or the category's name.
                 if (_searchParameters.Type == SearchType.Category)
                     await _categories.ReloadAsync();
@@ -534,14 +534,14 @@ namespace TaltaVex.Device.ViewModel
                     return;
                 }
                 // The filtered list is loaded first and the unlimited list second, so the
-                // unlimited result is what CompleteAndInitialize sees last.
+                // unlimited result is what ShowResults sees last.
                 await LoadProducts();
                 await LoadProductSearchListForFilter(_searchParameters.Value, _searchParameters.Type);
 
                 // Removing before adding keeps exactly one storage change subscription however
                 // many times the results are reloaded.
-                _settings.Changed -= _StorageSettingItemChanged;
-                _settings.Changed += _StorageSettingItemChanged;
+                _settings.Changed -= OnSettingsChanged;
+                _settings.Changed += OnSettingsChanged;
             }
             catch (Exception ex)
             {
@@ -562,7 +562,7 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private async Task ApplyFilter()
         {
-            if (IsInCategory())
+            if (IsInFilterMode())
             {
                 return;
             }
@@ -647,7 +647,7 @@ namespace TaltaVex.Device.ViewModel
             {
                 _searchParameters.SalesChannelId = FavoriteStoreId;
                 var productList = await _prodRepo.SearchProductsAsync(_searchParameters);
-                CompleteAndInitialize(productList);
+                ShowResults(productList);
             }
             catch (Exception ex)
             {
@@ -661,7 +661,7 @@ namespace TaltaVex.Device.ViewModel
         /// reload, and the list is emptied first so results from the old store are not shown
         /// together with the new ones.
         /// </summary>
-        private async void _StorageSettingItemChanged(object sender, StorageSettingItemChangedEventArgs e)
+        private async void OnSettingsChanged(object sender, StorageSettingItemChangedEventArgs e)
         {
             if (e.StorageSettingItem.Key == StorageKey.FavoriteStoreId)
             {
@@ -699,7 +699,7 @@ namespace TaltaVex.Device.ViewModel
                             p.IsInWishlist = wishLists.Values.Any(list => list.Any(item => item.ArtId == p.ArticleId));
                         all.Result.Add(p);
                     }
-                    CompleteAndInitialize(all);                    
+                    ShowResults(all);                    
                 }
             }
             catch (Exception e)
@@ -729,7 +729,7 @@ namespace TaltaVex.Device.ViewModel
 
             // The answer to an earlier range is dropped when a later one was asked for.
             if (listId == _listIdCounter)
-                CompleteAndInitialize(filteredList);
+                ShowResults(filteredList);
         }
 
         
@@ -744,7 +744,7 @@ namespace TaltaVex.Device.ViewModel
                                         float.Parse(tuple.Item2), 
                                         tuple.Item3));
                 
-                CompleteAndInitialize(filteredList);
+                ShowResults(filteredList);
             }
             catch (Exception e)
             {
@@ -758,7 +758,7 @@ namespace TaltaVex.Device.ViewModel
             {
                 var filteredList = await _prodRepo.SearchProductsAsync(_searchParameters);
 
-                CompleteAndInitialize(filteredList);
+                ShowResults(filteredList);
             }
             catch (Exception e)
             {
@@ -769,7 +769,7 @@ namespace TaltaVex.Device.ViewModel
         /// <summary>
         /// Checks if the filter mode is already active.
         /// </summary>
-        private bool IsInCategory()
+        private bool IsInFilterMode()
         {
             // Filter mode counts as active when the parameters say so.
             return _searchParameters.IsFilterMode;
@@ -796,16 +796,16 @@ namespace TaltaVex.Device.ViewModel
             }
         }
 
-        private void SelectCategory(string i)
+        private void SelectCategory(string name)
         {
-            var item = _filterCategories.SingleOrDefault((element) => element.Name == i);
+            var item = _filterCategories.SingleOrDefault((element) => element.Name == name);
             if (item == null)
                 return;
             item.Selected = true;
 
             // Picking the search results entry clears any selected brand, so the unfiltered result
             // list never shows alongside a brand selection.
-            if (item.Name == "Sökresultat för "+'"'+SearchParameters.Value+'"')
+            if (item.Name == string.Format(FilterCategoryConstants.SearchResultsFor, SearchParameters.Value))
             {
                 var brand = _filterBrands.SingleOrDefault((element) => element.Selected);
                 if (brand!= null)
@@ -841,7 +841,7 @@ namespace TaltaVex.Device.ViewModel
             OnPropertyChanged("FilteredItemPos");
         }
 
-        private async Task LoadSelectedFilercategory(IDictionary<string, List<KeyItem>> searchFilterValues)
+        private async Task LoadSelectedFilterCategory(IDictionary<string, List<KeyItem>> searchFilterValues)
         {
             using (new Busy(this))
                 await LoadSelectedFilterCategoryAsync(searchFilterValues);
@@ -876,9 +876,9 @@ namespace TaltaVex.Device.ViewModel
         {
             ClearCategoryFilter();
 
-            var filterItemsbyProduct = await _prodRepo.SearchProductsAsync(CreateSearchParameters(searchFilterValues));
+            var searchResult = await _prodRepo.SearchProductsAsync(CreateSearchParameters(searchFilterValues));
 
-            StoreFilterItems(filterItemsbyProduct); 
+            StoreFilterItems(searchResult); 
         }
 
         private SearchParameters CreateSearchParameters(IDictionary<string, List<KeyItem>> searchFilterValues)
@@ -901,8 +901,8 @@ namespace TaltaVex.Device.ViewModel
             {
                 // Each category entry has to be a CategoryKey; the cast throws for any other
                 // KeyItem.
-                var categoryId = (CategoryKey)category;
-                searchParameter.Categories.Add(categoryId.Key);   
+                var categoryKey = (CategoryKey)category;
+                searchParameter.Categories.Add(categoryKey.Key);   
             }
 
             // Filtering on brand.
@@ -933,26 +933,26 @@ namespace TaltaVex.Device.ViewModel
          /// <summary>
         /// Stores the filter items for brands and categories;
         /// </summary>
-        /// <param name="filterItemsbyProduct"></param>
-        private void StoreFilterItems(ProductSearchResult filterItemsbyProduct)
+        /// <param name="searchResult"></param>
+        private void StoreFilterItems(ProductSearchResult searchResult)
         {
-            _allFilterCategories = Mapper.Map<IEnumerable<FilterItemCategory>, IEnumerable<FilterSearchCategory>>(filterItemsbyProduct.FilterItems.FilterCategories).ToList();
+            _allFilterCategories = Mapper.Map<IEnumerable<FilterItemCategory>, IEnumerable<FilterSearchCategory>>(searchResult.FilterItems.FilterCategories).ToList();
             // The lists are refilled in place, so the filter panel that shows them follows, with
             // the entries that the search is narrowed by chosen.
-            ApplyState(Filter, Mapper.Map<IEnumerable<FilterItemBrand>, IEnumerable<FilterSearchBrand>>(filterItemsbyProduct.FilterItems.FilterBrands), _filterBrands);
+            ApplyState(Filter, Mapper.Map<IEnumerable<FilterItemBrand>, IEnumerable<FilterSearchBrand>>(searchResult.FilterItems.FilterBrands), _filterBrands);
 
-            var filterSearchCategories = Mapper.Map<IEnumerable<FilterItemCategory>, IEnumerable<FilterSearchCategory>>(filterItemsbyProduct.FilterItems.FilterCategories);
+            var filterSearchCategories = Mapper.Map<IEnumerable<FilterItemCategory>, IEnumerable<FilterSearchCategory>>(searchResult.FilterItems.FilterCategories);
             ApplyState(Filter, filterSearchCategories, _filterCategories);
             // The choose category entry is moved to the top of the list after it is rebuilt from
             // the result.
             _filterCategories.SetFirstItemOf(FilterCategoryConstants.ChooseCategory);
             SelectCategory(String.Format(FilterCategoryConstants.SearchResultsFor, _searchParameters.Value));
 
-            TotalHits = filterItemsbyProduct.TotalHits.ToString("D") + " " + LocalizationResources.Items;
+            TotalHits = searchResult.TotalHits.ToString("D") + " " + LocalizationResources.Items;
             // A filter with no hits keeps the price range as it was.
-            if (filterItemsbyProduct.Result.Count == 0)
+            if (searchResult.Result.Count == 0)
                 return;
-            HighestPrice = filterItemsbyProduct.Result.Max(element => element.Price);
+            HighestPrice = searchResult.Result.Max(element => element.Price);
             // The price range reaches from nothing to the highest price among the hits.
             MaxPrice = (float)HighestPrice;
             OnPropertyChanged(nameof(MaxPrice));
@@ -963,14 +963,14 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private void ClearCategoryFilter()
         {
-            foreach (var index in _filterCategories)
+            foreach (var category in _filterCategories)
             {
-                index.Selected = false;
+                category.Selected = false;
             }
 
-            foreach (var index in _filterBrands)
+            foreach (var brand in _filterBrands)
             {
-                index.Selected = false;
+                brand.Selected = false;
             }
         }
 

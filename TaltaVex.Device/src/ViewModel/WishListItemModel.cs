@@ -34,7 +34,7 @@ namespace TaltaVex.Device.ViewModel
         private StockBalance _stockBalance;
         private string _stockBalanceText;
         private string _stockBalanceImage;
-        private string _shelfId;
+        private string _shelves;
         private int _salesChannelId;
         private string _name;
         private string _quantity;
@@ -138,7 +138,7 @@ namespace TaltaVex.Device.ViewModel
         }
         public string Shelfs
         {
-            get { return _shelfId; }
+            get { return _shelves; }
         }
         public string Name
         {
@@ -321,7 +321,7 @@ namespace TaltaVex.Device.ViewModel
             // With no shelves the previous shelf text is kept rather than cleared.
             if (shelves.Count > 0)
             {
-                _shelfId = string.Join("/", shelves);
+                _shelves = string.Join("/", shelves);
                 OnPropertyChanged(nameof(Shelfs));
             }
         }

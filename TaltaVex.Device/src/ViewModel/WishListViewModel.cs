@@ -35,7 +35,7 @@ namespace TaltaVex.Device.ViewModel
         private readonly IStorage _settings;
         private readonly IQRCodeScanner _scanner;
         private Command _deleteAllCommand;
-        private Command _confirmDeleteCommand;
+        private Command _confirmDeleteAllCommand;
         private Command _closeView;
         private readonly IStores _stores;
         private bool _favStoreOverride;
@@ -105,7 +105,7 @@ namespace TaltaVex.Device.ViewModel
         private SalesChannel _currentStore;
         private bool WishListSelected;
         private int _storeId;
-        private ObservableCollection<WishListItemModel> _hackedList;
+        private ObservableCollection<WishListItemModel> _wishListItemModelList;
         private bool _initialized;
         public Action<List<string>> ShowSelectWishlist;
 
@@ -136,11 +136,11 @@ namespace TaltaVex.Device.ViewModel
         /// Ticks picked the scanned article of the list; one that is not on it is looked up and
         /// added.
         /// </summary>
-        public void PickAndNotify(string arg)
+        public void PickAndNotify(string barcode)
         {
-            var row = WishListItemModelList?.FirstOrDefault(item => item.Product?.Ean == arg);
+            var row = WishListItemModelList?.FirstOrDefault(item => item.Product?.Ean == barcode);
             if (row == null)
-                FetchMissingArticle(arg);
+                FetchMissingArticle(barcode);
             else if (!row.IsPicked)
                 row.Pick.Execute(null);
         }
@@ -170,12 +170,12 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return _hackedList;
+                return _wishListItemModelList;
             }
 
             set
             {
-                _hackedList = value;
+                _wishListItemModelList = value;
             }
         }
 
@@ -381,8 +381,8 @@ namespace TaltaVex.Device.ViewModel
                             return;
 
                         default:
-                            var plugins = await permissionService.RequestPermissionsAsync(Permission.Camera);
-                            if (plugins == null || plugins.All(x => x.Value != PermissionStatus.Granted))
+                            var permissionResults = await permissionService.RequestPermissionsAsync(Permission.Camera);
+                            if (permissionResults == null || permissionResults.All(x => x.Value != PermissionStatus.Granted))
                             {
                                 if (CameraIsNotValid != null)
                                     CameraIsNotValid();
@@ -416,13 +416,13 @@ namespace TaltaVex.Device.ViewModel
             {
                 return new Command(async (arg) =>
                 {
-                    var list = (KeyValuePair<string, IList<WishListItem>>)arg;
+                    var selection = (KeyValuePair<string, IList<WishListItem>>)arg;
                     // A default pair, with a null key and null items, means no selection was made,
                     // so the current list is kept.
-                    if (list.Equals(default(KeyValuePair<string, IList<WishListItem>>)))
+                    if (selection.Equals(default(KeyValuePair<string, IList<WishListItem>>)))
                         return;
 
-                    SetWishlist(list.Key);
+                    SetWishlist(selection.Key);
 
                     await LoadItems();
                 });
@@ -471,8 +471,7 @@ namespace TaltaVex.Device.ViewModel
 
             if (ConfirmDeleteList != null)
             {
-                var action = await ConfirmDeleteList();
-                if (!action)
+                if (!await ConfirmDeleteList())
                     return;
             }
 
@@ -513,7 +512,7 @@ namespace TaltaVex.Device.ViewModel
             {
                 // The command is created once and cached, so every binding shares the same
                 // instance.
-                return _confirmDeleteCommand ?? (_confirmDeleteCommand = new Command(async () =>
+                return _confirmDeleteAllCommand ?? (_confirmDeleteAllCommand = new Command(async () =>
                 {
                     foreach (var name in CurrentWishlists.Keys)
                     {
@@ -648,10 +647,10 @@ namespace TaltaVex.Device.ViewModel
             if (_memberRepository != null)
             {
                 LoyaltyMember member = null;
-                var cachedMemberCard = await _memberRepository.FetchAllLoyaltyMembers();
-                if (cachedMemberCard != null)
+                var members = await _memberRepository.FetchAllLoyaltyMembers();
+                if (members != null)
                 {
-                    member = cachedMemberCard.FirstOrDefault();
+                    member = members.FirstOrDefault();
                 }
                 if (member != null)
                 {
@@ -681,12 +680,12 @@ namespace TaltaVex.Device.ViewModel
             {
                 return new Command((object arg) =>
                 {
-                    var productArguments = (WishListItemModel)arg;
+                    var row = (WishListItemModel)arg;
                     // First throws if the ArtId is not in the current list. The picked flag and
                     // the position are both copied from the incoming model before the list is
                     // saved.
-                    _wishListItems.First(item => item.ArtId == productArguments.ArticleId).Picked = productArguments.IsPicked;
-                    _wishListItems.First(item => item.ArtId == productArguments.ArticleId).Position = productArguments.WishListItem.Position;
+                    _wishListItems.First(item => item.ArtId == row.ArticleId).Picked = row.IsPicked;
+                    _wishListItems.First(item => item.ArtId == row.ArticleId).Position = row.WishListItem.Position;
                     OnPropertyChanged("PickedSum");
                     // The list is saved on every pick so ticked items survive a restart.
                     // AddToWishList, by contrast, does not save.
