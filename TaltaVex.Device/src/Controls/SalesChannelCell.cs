@@ -147,14 +147,14 @@ namespace TaltaVex.Device.Controls
 
 
                     // Only the grid carries the tap recognizer. A tap stores the chosen Id first,
-                    // then calls Logger_SelectChannel.
+                    // then calls SelectChannel.
                     TapGestureRecognizer recognizer = new TapGestureRecognizer();
                     recognizer.Tapped += (sender, args) =>
                     {
                         channelSelectorVM.SelectedChannelId = channelSelectorVM.Source[index].Id;
 
 
-                        channelSelectorVM.Logger_SelectChannel();
+                        channelSelectorVM.SelectChannel();
 
                     };
                     informationGrid.GestureRecognizers.Add(recognizer);

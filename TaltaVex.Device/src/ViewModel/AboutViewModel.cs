@@ -88,7 +88,7 @@ namespace TaltaVex.Device.ViewModel
             sb.AppendLine("Current Version: " + versionTracking.CurrentVersion.MajorMinorBuild);
             sb.AppendLine("Current Build: " + versionTracking.CurrentVersion.Build);
             sb.AppendLine("First Version Installed: " + versionTracking.FirstInstalledVersion + " Build: " + versionTracking.FirstInstalledVersion.Build);
-            var sbb = new System.Text.StringBuilder();
+            var previousVersions = new System.Text.StringBuilder();
 
             var versions = versionTracking.GetPreviousInstalledVersions();
 
@@ -96,20 +96,20 @@ namespace TaltaVex.Device.ViewModel
             // and an empty one leaves the label with nothing after it.
             foreach (var version in versions)
             {
-                sbb.AppendFormat("{0}, ", version);
+                previousVersions.AppendFormat("{0}, ", version);
             }
 
-            var sbbb = new System.Text.StringBuilder();
+            var previousBuilds = new System.Text.StringBuilder();
 
             var builds = versionTracking.GetPreviousInstalledBuilds();
 
             foreach (var build in builds)
             {
-                sbbb.AppendFormat("{0}, ", build);
+                previousBuilds.AppendFormat("{0}, ", build);
             }
 
-            sb.AppendLine($"Previous Version Installed: {sbb}");
-            sb.AppendLine($"Previous Build Installed: {sbbb}");
+            sb.AppendLine($"Previous Version Installed: {previousVersions}");
+            sb.AppendLine($"Previous Build Installed: {previousBuilds}");
             sb.AppendLine("Version History: " + versionTracking.VersionHistory);
             sb.AppendLine("Should Show What's New: " + versionTracking.ShouldShowWhatsNew());
 
@@ -117,42 +117,42 @@ namespace TaltaVex.Device.ViewModel
 
             this.AppInfoLabelValues.Add(new NameValue("Current Localization", CultureInfo.CurrentCulture.Name));
 
-            var seller = _container.Resolve<CachedSalesChannelRepository>();
+            var salesChannelRepository = _container.Resolve<CachedSalesChannelRepository>();
 
-            var s = new System.Text.StringBuilder();
+            var specialInfo = new System.Text.StringBuilder();
 
-            s.AppendLine("Version" + _container.Resolve<IDevice>().GetAppDisplayVersion());
-            s.AppendLine("Version(special)" + _container.Resolve<IDevice>().GetAppBuild());
+            specialInfo.AppendLine("Version" + _container.Resolve<IDevice>().GetAppDisplayVersion());
+            specialInfo.AppendLine("Version(special)" + _container.Resolve<IDevice>().GetAppBuild());
 
             // The "Special" row is added only when the sales channel repository resolves to a
             // non-null instance, although the text is built either way.
-            if (seller != null)
+            if (salesChannelRepository != null)
             {
-                this.AppInfoLabelValues.Add(new NameValue("Special", s.ToString()));
+                this.AppInfoLabelValues.Add(new NameValue("Special", specialInfo.ToString()));
             }
 
 
             var mail = _container.Resolve<IComposeEmailService>();
 
-            var t = new NameValue(
+            var row = new NameValue(
                 LocalizationResources.AboutCustomerServiceMail,
                 (mail.FeedbackEmail + " " + LocalizationResources.Email).ToUpper());
             // The row's second action forwards to the Mail command, so Mail must be set before the
             // row is tapped.
-            t.SecondAction = new Command(() => this.Mail.Execute(null));
+            row.SecondAction = new Command(() => this.Mail.Execute(null));
 
-            this.AppInfoLabelValues.Add(t);
+            this.AppInfoLabelValues.Add(row);
 
             var phone = _container.Resolve<ITaltaVexServiceSettings>();
 
             // DefaultPhone must be non-null here, because ToUpper would throw before the row is
             // added.
-            t = new NameValue(
+            row = new NameValue(
                 LocalizationResources.AboutCustomerServicePhone + " " + phone.DefaultPhone,
                 phone.DefaultPhone.ToUpper());
-            t.SecondAction = new Command(() => this.Call.Execute(null));
+            row.SecondAction = new Command(() => this.Call.Execute(null));
 
-            this.AppInfoLabelValues.Add(t);
+            this.AppInfoLabelValues.Add(row);
         }
 
         #endregion

@@ -25,7 +25,7 @@ namespace TaltaVex.Device.ViewModel
 
         private readonly ICategories _categories;
 
-        private ObservableCollection<CategoryItem> _categoryLevel;
+        private ObservableCollection<CategoryItem> _categoryItems;
 
         private int _categoryId;
 
@@ -43,11 +43,11 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return this._categoryLevel;
+                return this._categoryItems;
             }
             set
             {
-                this._categoryLevel = value;
+                this._categoryItems = value;
             }
         }
 
@@ -90,7 +90,7 @@ namespace TaltaVex.Device.ViewModel
         public BrowseCategoriesListViewModel(ICategories categories)
         {
             this._categories = categories;
-            this._categoryLevel = new ObservableCollection<CategoryItem>();
+            this._categoryItems = new ObservableCollection<CategoryItem>();
         }
 
         public BrowseCategoriesListViewModel() : this(_container.Resolve<ICategories>())
@@ -156,9 +156,9 @@ namespace TaltaVex.Device.ViewModel
 
             // Group level and level above
             var filteredCategories =
-                from version in this._categories.Categories
+                from category in this._categories.Categories
                                        .Where(_ => _.CategoryLevel == categoryLevel || _.CategoryLevel == categoryLevel - 1)
-                    select version;
+                    select category;
 
             var categories =
                 filteredCategories.GroupBy(_ => _.VersionName).

@@ -23,7 +23,7 @@ namespace TaltaVex.Device.ViewModel
 
         private readonly ICategories _categories;
 
-        private ObservableCollection<CategoryItem> _categoryLevel;
+        private ObservableCollection<CategoryItem> _categoryItems;
 
         private int _categoryId;
 
@@ -41,11 +41,11 @@ namespace TaltaVex.Device.ViewModel
         {
             get
             {
-                return this._categoryLevel;
+                return this._categoryItems;
             }
             set
             {
-                this._categoryLevel = value;
+                this._categoryItems = value;
             }
         }
 
@@ -73,7 +73,7 @@ namespace TaltaVex.Device.ViewModel
         {
             this._categories = categories;
             this._device = device;
-            this._categoryLevel = new ObservableCollection<CategoryItem>();
+            this._categoryItems = new ObservableCollection<CategoryItem>();
         }
 
         public BrowseCategoriesRootViewModel() : this(_container.Resolve<ICategories>(), _container.Resolve<IDevice>())
@@ -127,7 +127,7 @@ namespace TaltaVex.Device.ViewModel
             }
 
 
-            var categoryLevel =
+            var categoryLevels =
                 this._categories.Categories.
                             Where(_ => _.CategoryId == this.CategoryId || _.CategoryLevel == 0)
                 .Select(_ => _.CategoryLevel).ToList();
@@ -135,17 +135,17 @@ namespace TaltaVex.Device.ViewModel
 
             // A ToList result is never null; only the empty case can return here, leaving the list
             // cleared.
-            if (categoryLevel == null || categoryLevel.Count == 0)
+            if (categoryLevels == null || categoryLevels.Count == 0)
             {
                 return;
             }
 
             // Group level and level above
             var filteredCategories =
-                from version in
+                from category in
                     this._categories.Categories.
-                        Where(_ => _.CategoryLevel == categoryLevel[0] || _.CategoryLevel == categoryLevel[0] - 1).ToList()
-                    select version;
+                        Where(_ => _.CategoryLevel == categoryLevels[0] || _.CategoryLevel == categoryLevels[0] - 1).ToList()
+                    select category;
 
             var categories =
                 filteredCategories.GroupBy(_ => _.VersionName).

@@ -202,7 +202,7 @@ namespace TaltaVex.Device.ViewModel
                         StoreViewModel.ShowSearchingStore = false;
                         StoreViewModel.Store = _store;
                         StoreViewModel.ShowStore = true;
-                        StoreViewModel.Execute();
+                        StoreViewModel.Refresh();
                     }
                 }
                 else
@@ -211,7 +211,7 @@ namespace TaltaVex.Device.ViewModel
                     {
                         StoreViewModel.ShowSearchingStore = ShowSearchingStore;
                         StoreViewModel.ShowStore = false;
-                        StoreViewModel.Execute();
+                        StoreViewModel.Refresh();
                     }
                 }
             }

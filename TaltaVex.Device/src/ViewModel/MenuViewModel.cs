@@ -47,25 +47,25 @@ namespace TaltaVex.Device.ViewModel
             MessagingCenter.Send<object>(this, MessageResources.SetActivityIndicatorOn);
 
             // order affects sorting in menu, first in menu list
-            var departments = new List<MenuItemEx>();
+            var items = new List<MenuItemEx>();
 
             // Each entry pairs its text with the MenuType that the root page opens.
-            departments.Add(new MenuItemEx(LocalizationResources.MenuItemHome, MenuType.Main));
-            departments.Add(new MenuItemEx(LocalizationResources.MenuItemSearch, MenuType.SearchProduct));
-            departments.Add(new MenuItemEx(LocalizationResources.ScanBarcode, MenuType.Barcode));
-            departments.Add(new MenuItemEx(LocalizationResources.MenuItemBrowseCategories, MenuType.BrowseCategories));
-            departments.Add(new MenuItemEx(LocalizationResources.MenuItemProductDetail, MenuType.ProductDetail));
-            departments.Add(new MenuItemEx(LocalizationResources.MenuItemWishList, MenuType.WishList));
-            departments.Add(new MenuItemEx(LocalizationResources.MenuItemStores, MenuType.Store));
-            departments.Add(new MenuItemEx(LocalizationResources.FavoriteStore, MenuType.FavoriteStore));
-            departments.Add(new MenuItemEx(LocalizationResources.MenuItemLogin, MenuType.Login));
-            departments.Add(new MenuItemEx(LocalizationResources.MenuItemUserSettings, MenuType.UserSettings));
-            departments.Add(new MenuItemEx(LocalizationResources.Feedback, MenuType.Feedback));
+            items.Add(new MenuItemEx(LocalizationResources.MenuItemHome, MenuType.Main));
+            items.Add(new MenuItemEx(LocalizationResources.MenuItemSearch, MenuType.SearchProduct));
+            items.Add(new MenuItemEx(LocalizationResources.ScanBarcode, MenuType.Barcode));
+            items.Add(new MenuItemEx(LocalizationResources.MenuItemBrowseCategories, MenuType.BrowseCategories));
+            items.Add(new MenuItemEx(LocalizationResources.MenuItemProductDetail, MenuType.ProductDetail));
+            items.Add(new MenuItemEx(LocalizationResources.MenuItemWishList, MenuType.WishList));
+            items.Add(new MenuItemEx(LocalizationResources.MenuItemStores, MenuType.Store));
+            items.Add(new MenuItemEx(LocalizationResources.FavoriteStore, MenuType.FavoriteStore));
+            items.Add(new MenuItemEx(LocalizationResources.MenuItemLogin, MenuType.Login));
+            items.Add(new MenuItemEx(LocalizationResources.MenuItemUserSettings, MenuType.UserSettings));
+            items.Add(new MenuItemEx(LocalizationResources.Feedback, MenuType.Feedback));
             // sorting she comes last always
-            departments.Add(new MenuItemEx(LocalizationResources.About, MenuType.About));
+            items.Add(new MenuItemEx(LocalizationResources.About, MenuType.About));
 
             // Filter the list
-            MenuItems = departments.FilterIcons().ToObservableCollection();
+            MenuItems = items.FilterIcons().ToObservableCollection();
 
             MessagingCenter.Send<object>(this, MessageResources.SetActivityIndicatorOff);
 

@@ -83,18 +83,18 @@ namespace TaltaVex.Device.ViewModel
             // The busy indicator stays up until whichever request was chosen returns or fails.
             using Busy busy = Busy.SetBusy();
 
-            System.Collections.Generic.List<Product> t;
+            System.Collections.Generic.List<Product> accessories;
 
             if (_productDetail != null)
-                t = await _productRepository.GetAccessories(_productDetail.ArticleId);
+                accessories = await _productRepository.GetAccessories(_productDetail.ArticleId);
 
             else if (_products != null && _products.Count > 0)
-                t = await _productRepository.GetAccessories(_products[0].ArticleId);
+                accessories = await _productRepository.GetAccessories(_products[0].ArticleId);
 
             else
-                t = new System.Collections.Generic.List<Product>();
+                accessories = new System.Collections.Generic.List<Product>();
 
-            Products = new ObservableCollection<Product>(t);
+            Products = new ObservableCollection<Product>(accessories);
             OnPropertyChanged(nameof(Products));
 
             return true;

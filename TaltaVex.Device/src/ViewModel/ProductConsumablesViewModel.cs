@@ -29,7 +29,7 @@ namespace TaltaVex.Device.ViewModel
         private Product _product;
         private ProductDetail _productDetail;
         private ObservableCollection<Product> _products;
-        private string _comsumableNextPageUrl;
+        private string _nextPageUrl;
 
         private readonly IStorage _settings;
 
@@ -66,7 +66,7 @@ namespace TaltaVex.Device.ViewModel
 
         public string NextPageUrl
         {
-            set { _comsumableNextPageUrl = value; }
+            set { _nextPageUrl = value; }
         }
 
         public string LastUsedWishlist { get; private set; }
@@ -87,7 +87,7 @@ namespace TaltaVex.Device.ViewModel
             {
                 // The selected store comes from storage; 0 when none is set, and then the
                 // chain's prices are shown with no stock.
-                var storeInfo = _settings.GetValue<long>(StorageKey.FavoriteStoreId);
+                var favoriteStoreId = _settings.GetValue<long>(StorageKey.FavoriteStoreId);
 
                 var result = await _productRepository.GetConsumableSupply(_productDetail.ArticleId);
 
@@ -101,10 +101,10 @@ namespace TaltaVex.Device.ViewModel
                 foreach (var item in result)
                 {
                     // Each item is read again with the selected store's price and stock.
-                    _products.Add(storeInfo > 0 ? await _productRepository.Get(item.ArticleId, (int)storeInfo) : item);
+                    _products.Add(favoriteStoreId > 0 ? await _productRepository.Get(item.ArticleId, (int)favoriteStoreId) : item);
                 }
 
-                NextPageUrl = _comsumableNextPageUrl;
+                NextPageUrl = _nextPageUrl;
             }
             catch (Exception ex)
             {
@@ -122,7 +122,7 @@ namespace TaltaVex.Device.ViewModel
 
         private AlertOptions AddToWishListConfirmOptions()
         {
-            var confirmOptions = new AlertOptions
+            return new AlertOptions
             {
                 Title = LocalizationResources.Wishlist,
                 Message = LocalizationResources.AddToWishList,
@@ -130,8 +130,6 @@ namespace TaltaVex.Device.ViewModel
                 CancelText = LocalizationResources.Cancel,
                 Callback = OnListSelectionChosen
             };
-
-            return confirmOptions;
         }
 
         /// <summary>
@@ -142,14 +140,14 @@ namespace TaltaVex.Device.ViewModel
         {
             if (confirmed)
             {
-                var id1 = _wishlistHelper.LastUsedWishlist;
+                var wishlistName = _wishlistHelper.LastUsedWishlist;
 
-                if (string.IsNullOrEmpty(id1))
+                if (string.IsNullOrEmpty(wishlistName))
                 {
-                    id1 = LocalizationResources.WishListDefault;
+                    wishlistName = LocalizationResources.WishListDefault;
                 }
 
-                _wishlistHelper.AddToWishlist(_product, id1);
+                _wishlistHelper.AddToWishlist(_product, wishlistName);
                 LastUsedWishlist = null;
                 Toast.ShowInfoToast(LocalizationResources.AddedToShoppingList);
 
@@ -157,9 +155,7 @@ namespace TaltaVex.Device.ViewModel
             }
             else
             {
-                var id1 = _wishlistHelper.LastUsedWishlist;
-
-                LastUsedWishlist = id1;
+                LastUsedWishlist = _wishlistHelper.LastUsedWishlist;
 
             }
         }

@@ -27,7 +27,7 @@ namespace TaltaVex.Device.ViewModel
 
         protected override Task OnInitializeAsync()
         {
-            return ExecuteLoadPageViewModel();
+            return LoadQuestionsPage();
         }
 
         /// <summary>The question that was tapped.</summary>
@@ -36,7 +36,7 @@ namespace TaltaVex.Device.ViewModel
         /// <summary>The next page of questions, after the list's end is shown.</summary>
         public async void LoadMore()
         {
-            await ExecuteLoadPageViewModel();
+            await LoadQuestionsPage();
         }
 
         public ProductDetail ProductDetail
@@ -58,7 +58,7 @@ namespace TaltaVex.Device.ViewModel
             set { _nextPageUrl = value; }
         }
 
-        private async Task<bool> ExecuteLoadPageViewModel()
+        private async Task<bool> LoadQuestionsPage()
         {
             if (await InternetIsUnavailable())
                 return false;

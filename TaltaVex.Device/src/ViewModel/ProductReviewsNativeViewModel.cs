@@ -36,7 +36,7 @@ namespace TaltaVex.Device.ViewModel
             _productRepository = _container.Resolve<IProductRepository>();
         }
 
-        private async Task LoadTestFeaksReviews()
+        private async Task LoadTestFreaksReviews()
         {
             // Reviews are fetched by the article id, so _productDetail must be set before this runs.
             TestFreaksReviews testFreaksReviews = await _productRepository.GetReviews(_productDetail.ArticleId, null);

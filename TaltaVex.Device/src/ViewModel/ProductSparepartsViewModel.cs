@@ -67,16 +67,16 @@ namespace TaltaVex.Device.ViewModel
         {
             using Busy busy = Busy.SetBusy();
 
-            System.Collections.Generic.List<Product> t;
+            System.Collections.Generic.List<Product> spareparts;
 
             // When a detail is set, its article id drives the spare parts lookup.
             if (_productDetail != null)
-                t= await _productRepository.GetSpareparts(_productDetail.ArticleId);
+                spareparts= await _productRepository.GetSpareparts(_productDetail.ArticleId);
 
             else 
-                t= await _productRepository.GetSpareparts(_products[0].ArticleId);
+                spareparts= await _productRepository.GetSpareparts(_products[0].ArticleId);
 
-            Products = new ObservableCollection<Product>(t);
+            Products = new ObservableCollection<Product>(spareparts);
             OnPropertyChanged(nameof(Products));
 
             return true;

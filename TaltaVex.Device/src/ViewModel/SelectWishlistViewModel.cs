@@ -96,9 +96,9 @@ namespace TaltaVex.Device.ViewModel
                 NavigateToWishlistAndAdd(((PopupViewModel)sender).NewWishlistAddedName);
         }
 
-        private async void DeleteWishlist(object sender)
+        private async void DeleteWishlist(object wishlistName)
         {
-            await _repository.DeleteWishList((string)sender);
+            await _repository.DeleteWishList((string)wishlistName);
             RefreshWishlists();
         }
 

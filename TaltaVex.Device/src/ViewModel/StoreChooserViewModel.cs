@@ -97,9 +97,9 @@ namespace TaltaVex.Device.ViewModel
 			set
 			{
 				_showDistance = value;
-				foreach (var x in _storesList)
+				foreach (var store in _storesList)
 				{
-					x.ShowDistance = value;
+					store.ShowDistance = value;
 				}
 			}
 		}
@@ -116,7 +116,7 @@ namespace TaltaVex.Device.ViewModel
 		public int SelectedChannelId { get; set; }
 
 		/// <summary>The store with the selected channel id becomes the favourite.</summary>
-		public void Logger_SelectChannel()
+		public void SelectChannel()
 		{
 			SetFavoriteStore.Execute(_storesList.First(s => s.Id == SelectedChannelId));
 		}

@@ -22,17 +22,17 @@ namespace TaltaVex.Device.ViewModel
     public class StoreMapViewModel : BaseViewModel
     {
         private readonly IStores _stores;
-        private ObservableCollection<SalesChannel> _stores_elem;
+        private ObservableCollection<SalesChannel> _storesList;
         private Dictionary<Pin, SalesChannel> _pinForStore;
         private Command _loadItemsCommand;
         
 
         public ObservableCollection<SalesChannel> Stores
         {
-            get { return _stores_elem; }
+            get { return _storesList; }
             set
             {
-                _stores_elem = value;
+                _storesList = value;
             }
         }
         public Dictionary<Pin, SalesChannel> PinForStore
@@ -143,10 +143,10 @@ namespace TaltaVex.Device.ViewModel
                 return stores.Select(store => new Pin
                 {
                     Type = PinType.Place,
-                    Position = new Position((double)store.Latitude, (double)store.Longitude),
+                    Position = new Position(store.Latitude, store.Longitude),
                     Label = store.Name
                 }).ToDictionary<Pin, Pin, SalesChannel>(pin => pin, 
-                pin => stores.FirstOrDefault(s => (double)s.Latitude == pin.Position.Latitude && (double)s.Longitude == pin.Position.Longitude));
+                pin => stores.FirstOrDefault(s => s.Latitude == pin.Position.Latitude && s.Longitude == pin.Position.Longitude));
             });
         }
         public EventHandler StoresLoaded;

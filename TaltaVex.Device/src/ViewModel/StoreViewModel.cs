@@ -14,7 +14,7 @@ namespace TaltaVex.Device.ViewModel
         public bool ShowStore { get; set; }
 
         /// <summary>Shows the values set since the last call.</summary>
-        public void Execute()
+        public void Refresh()
         {
             OnPropertyChanged(nameof(Store));
             OnPropertyChanged(nameof(ShowSearchingStore));

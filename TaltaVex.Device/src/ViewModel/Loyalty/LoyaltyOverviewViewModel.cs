@@ -163,7 +163,7 @@ namespace TaltaVex.Device.ViewModel.Loyalty
 
             // Depends on PopThis having been assigned by the view; an unassigned action throws
             // here after the card is already deleted.
-            _popThisAsync();
+            _popThis();
         }
 
         public ICommand AddNewCard
@@ -179,10 +179,10 @@ namespace TaltaVex.Device.ViewModel.Loyalty
             await Navigation.PushAsync(new AddLoyaltyMemberView());
         }
 
-        private Action _popThisAsync;
+        private Action _popThis;
         public Action PopThis
         {
-            set { _popThisAsync = value; }
+            set { _popThis = value; }
         }
 
         private Action _showPopupIncorrectCardDetails;
