@@ -51,8 +51,7 @@ namespace TaltaVex.Device.ViewModel
             get { return this._isFavorite; }
             set
             {
-                bool flag = this._isFavorite == value;
-                if (!(flag))
+                if (this._isFavorite != value)
                 {
                     this._isFavorite = value;
                 }
@@ -68,12 +67,10 @@ namespace TaltaVex.Device.ViewModel
             get { return this._isOpen; }
             set
             {
-                bool flag = this._isOpen == value;
-                if (!(flag))
+                if (this._isOpen != value)
                 {
                     this._isOpen = value;
-                    bool flag2 = !value;
-                    if (flag2)
+                    if (!value)
                     {
                         this.SetupOpeningHours();
                     }
@@ -105,8 +102,7 @@ namespace TaltaVex.Device.ViewModel
             }
             set
             {
-                bool flag = this._openingHours == value;
-                if (!(flag))
+                if (this._openingHours != value)
                 {
                     this._openingHours = value;
                 }
@@ -121,8 +117,7 @@ namespace TaltaVex.Device.ViewModel
             }
             set
             {
-                bool flag = this._holidayHours == value;
-                if (!(flag))
+                if (this._holidayHours != value)
                 {
                     this._holidayHours = value;
                 }
@@ -134,8 +129,7 @@ namespace TaltaVex.Device.ViewModel
             get { return this._openingHoursLabelValues; }
             set
             {
-                bool flag = this._openingHoursLabelValues == value;
-                if (!(flag))
+                if (this._openingHoursLabelValues != value)
                 {
                     this._openingHoursLabelValues = value;
                 }
@@ -182,8 +176,7 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private void SetupOpeningHours()
         {
-            bool flag = this.HolidayHours != null && this.OpeningHours != null;
-            if ((flag))
+            if (this.HolidayHours != null && this.OpeningHours != null)
             {
                 this.OpeningHoursLabelValues = null;
             }
@@ -195,8 +188,7 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private void TryDecrementSetupCount()
         {
-            bool flag = this._openingHoursSetupCount == 0;
-            if (!(flag))
+            if (this._openingHoursSetupCount != 0)
             {
                 this._openingHoursSetupCount--;
             }
@@ -219,31 +211,25 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private async void UpdateOpeningHours()
         {
-            bool flag = this._isOpen && this.HolidayHours != null && this.OpeningHours != null && this._openingHoursSetupCount == 0;
-            if (flag)
+            if (this._isOpen && this.HolidayHours != null && this.OpeningHours != null && this._openingHoursSetupCount == 0)
             {
                 this.SetupOpeningHours();
             }
-            bool flag2 = this.HolidayHours != null && this.OpeningHours != null;
-            if (flag2)
+            if (this.HolidayHours != null && this.OpeningHours != null)
             {
-                ObservableCollection<NameValue> labelValues = DrawerHelper.GenerateOpeningHoursControl(this.OpeningHours, this.HolidayHours);
-                this.OpeningHoursLabelValues = labelValues;
+                this.OpeningHoursLabelValues = DrawerHelper.GenerateOpeningHoursControl(this.OpeningHours, this.HolidayHours);
             }
             string openingHoursString = null;
-            bool flag3 = this.OpeningHours != null;
-            if (flag3)
+            if (this.OpeningHours != null)
             {
                 // The time string comes from the first day not marked closed, in collection order.
                 OpeningHours firstOpenDay = this.OpeningHours.FirstOrDefault((OpeningHours openingHour) => !openingHour.IsClosed);
                 openingHoursString = firstOpenDay?.Open + " - " + firstOpenDay?.Close;
             }
             this.OpeningHoursString = openingHoursString;
-            bool flag4 = this.OpeningHours != null;
-            if (flag4)
+            if (this.OpeningHours != null)
             {
-                string openingDays = this.OpeningHours.BuildOpeningDays();
-                this.OpeningDaysString = openingDays;
+                this.OpeningDaysString = this.OpeningHours.BuildOpeningDays();
             }
         }
 
@@ -254,24 +240,22 @@ namespace TaltaVex.Device.ViewModel
         private async void LoadStore()
         {
             ArgumentValidator.AssertNotNull<Command>(this._loadSalesChannelCommand, "_loadSalesChannelCommand");
-            bool flag = this._store == null && this.StoreId > 0;
-            if (flag)
+            if (this._store == null && this.StoreId > 0)
             {
-                TaltaVex.Device.Model.StoreDetail store = new TaltaVex.Device.Model.StoreDetail(await Task.Run(() => this._stores.GetStoreById(this.StoreId)));
-                this._store = store;
+                this._store = new TaltaVex.Device.Model.StoreDetail(await Task.Run(() => this._stores.GetStoreById(this.StoreId)));
             }
             // Store is copied from _store after the fetch, so the bound object stays the same
             // instance and only its values change.
             this.Store.ApplyValues(this._store);
             this.OpeningHours = new ObservableCollection<OpeningHours>(this._store.OpeningHours);
             this.HolidayHours = new ObservableCollection<HolidayHours>(this._store.HolidayHours);
-            bool flag2 = this._store.IsFavorite();
-            if (flag2)
+            bool isFavorite = this._store.IsFavorite();
+            if (isFavorite)
             {
                 // A favourite shop's id is written to storage each time its details load.
                 this._storage.Add<long>(StorageKey.FavoriteStoreId, this._store.Id, false);
             }
-            this.IsFavorite = flag2;
+            this.IsFavorite = isFavorite;
             this.IsOpen = !this._stores.GetTodaysOpeningHours(this._store.Id).IsClosed;
             this.UpdateOpeningHours();
             this.OnPropertyChanged(string.Empty);

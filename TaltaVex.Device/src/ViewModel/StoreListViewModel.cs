@@ -66,8 +66,7 @@ namespace TaltaVex.Device.ViewModel
         {
             set
             {
-                bool flag = this._pinForStore == value;
-                if (!(flag))
+                if (this._pinForStore != value)
                 {
                     this._pinForStore = value;
                 }
@@ -160,8 +159,7 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         public async void RequestLocationAndNavigate(Position destination)
         {
-            bool flag = !this._locationService.IsEnabled;
-            if (!flag)
+            if (this._locationService.IsEnabled)
             {
                 bool useLocation = await this._mapsNavigation.AskToUseLocationServices(false);
                 if (useLocation)
@@ -179,16 +177,14 @@ namespace TaltaVex.Device.ViewModel
                     {
                         List<NavigationApplication> applications = this._mapsNavigation.GetAvailableMapApplications(NavigationApplication.AppleMaps);
                         NavigationApplication selectedApplication = null;
-                        bool flag3 = applications != null;
-                        if (flag3)
+                        if (applications != null)
                         {
                             // The stored preference is read again for every app; without one, the
                             // first app is preferred. If several apps share the preferred name, the
                             // last one in the list wins.
                             foreach (NavigationApplication app in applications)
                             {
-                                bool flag4 = app.Name == (this._storage.Get<string>(StorageKey.PreferredMapApplication) ?? applications[0].Name);
-                                if (flag4)
+                                if (app.Name == (this._storage.Get<string>(StorageKey.PreferredMapApplication) ?? applications[0].Name))
                                 {
                                     selectedApplication = app;
                                 }
@@ -196,8 +192,7 @@ namespace TaltaVex.Device.ViewModel
                         }
                         // When no installed app matches the stored preference, the user is told no
                         // application was found instead of being sent to a default.
-                        bool flag5 = selectedApplication != null;
-                        if (flag5)
+                        if (selectedApplication != null)
                         {
                             await this._mapsNavigation.NavigateTo(destination, this._locationService.CurrentLatitudeLongitude, NavigationMode.Driving, selectedApplication);
                         }
@@ -223,9 +218,8 @@ namespace TaltaVex.Device.ViewModel
                 {
                     // Permission is read a second time here. A request is made only when that
                     // second read returns Unknown.
-                    bool flag6 = (await this._device.HasPermissionToAccessLocation()) == PermissionStatus.Unknown;
                     bool permitted;
-                    if (flag6)
+                    if ((await this._device.HasPermissionToAccessLocation()) == PermissionStatus.Unknown)
                     {
                         PermissionStatus requestedStatus = await this._device.RequestPermissionToAccessLocation();
                         // Only a granted request counts as permitted.
@@ -253,15 +247,13 @@ namespace TaltaVex.Device.ViewModel
         /// </summary>
         private async void SortByDistance()
         {
-            bool flag = !this._locationService.IsEnabled;
-            if (!flag)
+            if (this._locationService.IsEnabled)
             {
                 try
                 {
                     this._googleAnalytics?.TrackEvent(GAEventCategory.Store, GAEventAction.Sort, "Distance");
                     await this._locationService.TrySetGetLocation(null);
-                    bool flag2 = this.Stores != null;
-                    if (flag2)
+                    if (this.Stores != null)
                     {
                         // A new collection replaces Stores rather than reordering it in place.
                         // LINQ orderby is stable, so shops at equal distance keep their previous
@@ -279,8 +271,7 @@ namespace TaltaVex.Device.ViewModel
                     // These two exact exception messages are treated as connectivity problems and
                     // shown as an alert without being tracked. Any other text, even a small
                     // wording change, falls through to error tracking and the generic toast.
-                    bool flag3 = exception.Message == "Geolocation Connection Timeout" || exception.Message == "Geolocation Network Connection Error";
-                    if (flag3)
+                    if (exception.Message == "Geolocation Connection Timeout" || exception.Message == "Geolocation Network Connection Error")
                     {
                         await Application.Current.MainPage.DisplayAlert(null, LocalizationResources.MainNoLocationGPS, LocalizationResources.OK);
                     }
