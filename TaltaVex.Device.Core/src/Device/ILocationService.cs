@@ -17,6 +17,6 @@ namespace TaltaVex.Device.Core.Device
         /// <summary>
         /// Gets a fix and keeps it; throws "Geolocation Connection Timeout" when none comes.
         /// </summary>
-        Task TrySetGetLocation(object timeout);
+        Task UpdateLocation(object timeout);
     }
 }

@@ -31,7 +31,7 @@ namespace TaltaVex.Device.Controls
                     foreach (StoreDetail item in items)
                     {
                         var listedItem = lists.Values.SelectMany(l => l).FirstOrDefault(i => i.ArtId == value);
-                        item.StockStatus = listedItem == null ? ProductStatus.Inlagd : ProductStatus.Tillagd;
+                        item.WishListStatus = listedItem == null ? ProductStatus.Inlagd : ProductStatus.Tillagd;
                     }
                 }
             }

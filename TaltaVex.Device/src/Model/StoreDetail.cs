@@ -68,10 +68,10 @@ namespace TaltaVex.Device.Model
         public string DistanceString => (_distance / 1000).ToString("0.0") + " " + LocalizationResources.DistanceUnit;
 
         /// <summary>Whether the product is on a wish list, in a list of stock per store.</summary>
-        public ProductStatus StockStatus { get; set; }
+        public ProductStatus WishListStatus { get; set; }
 
         /// <summary>The stock of the product in this store, by how much is left.</summary>
-        private StoreStatus _storeStatus => _stock == null ? StoreStatus.NoStockInfo
+        private StoreStatus StockLevel => _stock == null ? StoreStatus.NoStockInfo
             : _stock.Quantity <= 0 ? StoreStatus.NoStock
             : _stock.Quantity == 1 ? StoreStatus.AvailableForSale1MT
             : _stock.Quantity == 2 ? StoreStatus.AvailableForSale2MT
@@ -202,11 +202,10 @@ namespace TaltaVex.Device.Model
             get
             {
                 // NoStockInfo gives no icon at all.
-                if (_storeStatus == StoreStatus.NoStockInfo) return null;
+                if (StockLevel == StoreStatus.NoStockInfo) return null;
 
-                // Depends on the numeric enum values: any status below 100 shows red and anything
-                // else shows green.
-                if ((int)_storeStatus < 100) return "red_stockStatus.png";
+                // Any status below the first one for sale shows red and anything else shows green.
+                if (StockLevel < StoreStatus.AvailableForSale1MT) return "red_stockStatus.png";
 
                 return "green_stockStatus.png";
             }
@@ -218,7 +217,7 @@ namespace TaltaVex.Device.Model
             {
                 // Each known status maps to a localized text. NoStockInfo and any unlisted value
                 // give an empty string.
-                switch (_storeStatus)
+                switch (StockLevel)
                 {
                     case StoreStatus.NotConnectedToStock: return LocalizationResources.UnknownStockError;
                     case StoreStatus.NoStock: return LocalizationResources.OutOfStock;

@@ -28,7 +28,7 @@ namespace TaltaVex.Device.Services
 
         public Position? CurrentLatitudeLongitude { get; private set; }
 
-        public async Task TrySetGetLocation(object timeout)
+        public async Task UpdateLocation(object timeout)
         {
             var position = await _device.GetPositionAsync(1000, TimeSpan.FromSeconds(15));
             if (!position.HasValue)

@@ -9,12 +9,12 @@ namespace TaltaVex.Device.Tests
 {
     public class SqliteThreadSafetyTest
     {
-        private readonly IStorage _storage1;
+        private readonly IStorage _storage;
         private bool _error;
 
-        public SqliteThreadSafetyTest(Core.Storage.Storage<TestItem> storage1)
+        public SqliteThreadSafetyTest(Core.Storage.Storage<TestItem> storage)
         {
-            _storage1 = storage1;
+            _storage = storage;
         }
 
         /// <summary>
@@ -42,15 +42,15 @@ namespace TaltaVex.Device.Tests
         /// </summary>
         private async Task CallSetAsync(string key)
         {
-            await _storage1.SetAsync(key, new TestItem());
+            await _storage.SetAsync(key, new TestItem());
 
-            if (await _storage1.ExistsAsync(key) == false)
+            if (await _storage.ExistsAsync(key) == false)
             {
                 _error = true;
                 Debug.WriteLine("Fail: " + key);
             }
 
-            if (await _storage1.GetAsync<TestItem>(key) == null)
+            if (await _storage.GetAsync<TestItem>(key) == null)
             {
                 _error = true;
                 Debug.WriteLine("Fail: " + key);

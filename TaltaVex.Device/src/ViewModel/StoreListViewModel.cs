@@ -114,7 +114,7 @@ namespace TaltaVex.Device.ViewModel
         {
             try
             {
-                await this._locationService.TrySetGetLocation(null);
+                await this._locationService.UpdateLocation(null);
             }
             catch (Exception exception)
             {
@@ -168,7 +168,7 @@ namespace TaltaVex.Device.ViewModel
                     // navigating is still attempted.
                     try
                     {
-                        await this._locationService.TrySetGetLocation(null);
+                        await this._locationService.UpdateLocation(null);
                     }
                     catch
                     {
@@ -231,12 +231,12 @@ namespace TaltaVex.Device.ViewModel
                     }
                     if (permitted)
                     {
-                        await this._locationService.TrySetGetLocation(null);
+                        await this._locationService.UpdateLocation(null);
                     }
                 }
                 else if (permissionstatus == PermissionStatus.Unknown)
                 {
-                    await this._locationService.TrySetGetLocation(null);
+                    await this._locationService.UpdateLocation(null);
                 }
             }
         }
@@ -252,7 +252,7 @@ namespace TaltaVex.Device.ViewModel
                 try
                 {
                     this._googleAnalytics?.TrackEvent(GAEventCategory.Store, GAEventAction.Sort, "Distance");
-                    await this._locationService.TrySetGetLocation(null);
+                    await this._locationService.UpdateLocation(null);
                     if (this.Stores != null)
                     {
                         // A new collection replaces Stores rather than reordering it in place.
